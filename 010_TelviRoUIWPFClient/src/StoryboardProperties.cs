@@ -1,0 +1,42 @@
+using System;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+using System.Windows.Media.Animation;
+
+
+namespace TelviRo.UI.WPFClient
+{
+    public class StoryboardProperties
+    {
+        public static readonly DependencyProperty CommandProperty =
+            DependencyProperty.RegisterAttached("Command", typeof(ICommand),
+            typeof(StoryboardProperties), new PropertyMetadata(new PropertyChangedCallback(OnCommandChanged)));
+
+        public static void SetCommand(DependencyObject d, ICommand command)
+        {
+            d.SetValue(CommandProperty, command);
+        }
+
+        public static ICommand GetCommand(DependencyObject d)
+        {
+            return (ICommand)d.GetValue(CommandProperty);
+        }
+
+        private static void OnCommandChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            Storyboard storyboard = d as Storyboard;
+            // The command is read when the storyboard completes, so a command set later is the one
+            // that runs.
+            storyboard.Completed += (object sender, EventArgs args) =>
+            {
+                ICommand command = GetCommand(d);
+                // Runs only if CanExecute(null) allows it at that moment.
+                if (command.CanExecute(null))
+                {
+                    command.Execute(null);
+                }
+            };
+        }
+    }
+}

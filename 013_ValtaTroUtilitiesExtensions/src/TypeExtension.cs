@@ -1,0 +1,15 @@
+using System;
+using System.Collections.Generic;
+
+namespace ValtaTro.Utilities.Extensions
+{
+    public static class TypeExtension
+    {
+        public static bool IsGenericIEnumerable(this Type t)
+        {
+            // Matches types whose own generic arguments form their IEnumerable type. For example,
+            // List<int> gives true, while int[] gives false because it is not a generic type.
+            return t.IsGenericType && typeof(IEnumerable<>).MakeGenericType(t.GetGenericArguments()).IsAssignableFrom(t);
+        }
+    }
+}

@@ -1,0 +1,67 @@
+using System;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using BusinessLayer.BusinessEntities.Admin;
+
+namespace PresentationLayer.Admin
+{
+    public partial class AddSurcharge : System.Web.UI.Page
+    {
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            if (!this.Page.IsPostBack)
+            {
+
+                if (Session["AID"] == null)
+                    Response.Redirect("~/Default.aspx");
+            }
+        }
+        protected void btnSubmit_Click(object sender, EventArgs e)
+        {
+            if (this.Page.IsValid)
+            {
+                try
+                {
+                    Surcharge obj = new Surcharge();
+                    obj.S_Surcharge = long.Parse(txtDays.Text.Trim());
+                    obj.AddSurcharge(obj);
+                    Alert(this.Page, "Surcharge is successfully added");
+                }
+                catch (Exception Ex)
+                {
+                    Response.Write(Ex.Message);
+                }
+            }
+        }
+
+        protected void btnCancel_Click(object sender, EventArgs e)
+        {
+            
+        }
+        public void Alert(Page page, string message)
+        {
+            String js = "alert('" + message + "');" +
+                     "window.location='Surcharges.aspx';";
+            ScriptManager.RegisterStartupScript(page,
+                page.GetType(),
+                "ALPS",
+                js,
+                true);
+        }
+        public void Alert1(Page page, string message)
+        {
+            String js = "alert('" + message + "');";
+            ScriptManager.RegisterStartupScript(page,
+                page.GetType(),
+                "ALPS",
+                js,
+                true);
+        }
+        public Default1_admin Master
+        {
+            get { return (Default1_admin)base.Master; }
+        }
+      
+    }
+}

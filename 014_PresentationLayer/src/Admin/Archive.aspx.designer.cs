@@ -1,0 +1,23 @@
+namespace PresentationLayer.Admin
+{
+    public partial class Archive
+    {
+        protected global::System.Web.UI.WebControls.TextBox txtFDate;
+        protected global::System.Web.UI.WebControls.ImageButton iPopup;
+        protected global::AjaxControlToolkit.CalendarExtender Calendar1;
+        protected global::System.Web.UI.WebControls.CompareValidator cmpFDate;
+        protected global::System.Web.UI.WebControls.TextBox txtTDate;
+        protected global::System.Web.UI.WebControls.ImageButton iPopup1;
+        protected global::AjaxControlToolkit.CalendarExtender CalendarExtender1;
+        protected global::System.Web.UI.WebControls.CompareValidator cmpVal;
+        protected global::System.Web.UI.WebControls.TextBox txtApp;
+        protected global::System.Web.UI.WebControls.DropDownList ddlStatus;
+        protected global::System.Web.UI.WebControls.TextBox txtCargo;
+        protected global::System.Web.UI.WebControls.TextBox txtFrom;
+        protected global::System.Web.UI.WebControls.TextBox txtTo;
+        protected global::System.Web.UI.WebControls.Button btnSubmit;
+        protected global::System.Web.UI.WebControls.Button btnPdf;
+        protected global::System.Web.UI.WebControls.Button btnExcel;
+        protected global::System.Web.UI.WebControls.GridView gvPermit;
+    }
+}

@@ -1,0 +1,8 @@
+namespace PresentationLayer.Admin
+{
+    public partial class Departments
+    {
+        protected global::System.Web.UI.UpdatePanel upRegister;
+        protected global::System.Web.UI.WebControls.GridView gvDept;
+    }
+}

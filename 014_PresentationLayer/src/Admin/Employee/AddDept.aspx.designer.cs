@@ -1,0 +1,12 @@
+namespace PresentationLayer.Admin.Employee
+{
+    public partial class AddDept
+    {
+        protected global::System.Web.UI.UpdatePanel upRegister;
+        protected global::System.Web.UI.WebControls.Label lbldesi;
+        protected global::System.Web.UI.WebControls.TextBox txtDept;
+        protected global::System.Web.UI.WebControls.RequiredFieldValidator rfvDept;
+        protected global::System.Web.UI.WebControls.Button btnSubmit;
+        protected global::System.Web.UI.WebControls.Button btnCancel;
+    }
+}

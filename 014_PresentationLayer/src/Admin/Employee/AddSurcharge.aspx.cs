@@ -1,0 +1,69 @@
+using System;
+using System.Web.UI.WebControls;
+
+namespace PresentationLayer.Admin.Employee
+{
+    public partial class AddSurcharge : System.Web.UI.Page
+    {
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            if (!Page.IsPostBack)
+            {
+                if (Session["Designation"] == null)
+                {
+                    Response.Redirect("~/Default.aspx");
+                }
+                lbldesi.Text = Session["Designation"].ToString() + " - ";
+                Master.lbl_User = Session["EFullName"].ToString();
+            }
+        }
+
+        protected void btnSubmit_Click(object sender, EventArgs e)
+        {
+            if (Page.IsValid)
+            {
+                try
+                {
+                    BusinessLayer.BusinessEntities.Admin.Surcharge obj = new BusinessLayer.BusinessEntities.Admin.Surcharge();
+                    obj.S_Surcharge = Int64.Parse(txtDays.Text.Trim());
+                    obj.AddSurcharge(obj);
+                    Alert(this.Page, "Surcharge is successfully added");
+                }
+                catch (Exception ex)
+                {
+                    Response.Write(Server.HtmlEncode(ex.Message));
+                }
+            }
+        }
+
+        protected void btnCancel_Click(object sender, EventArgs e)
+        {
+
+        }
+
+        #region Specific
+
+        public void Alert(System.Web.UI.Page page, string message)
+        {
+            string script = "alert('" + message + "');window.location='Surcharges.aspx';";
+            System.Web.UI.ScriptManager.RegisterStartupScript(page, page.GetType(), "ALPS", script, true);
+        }
+
+        public void Alert1(System.Web.UI.Page page, string message)
+        {
+            string script = "alert('" + message + "');";
+            System.Web.UI.ScriptManager.RegisterStartupScript(page, page.GetType(), "ALPS", script, true);
+        }
+
+        #endregion
+
+        #region Properties
+
+        public PresentationLayer.Default1_custom Master
+        {
+            get { return (PresentationLayer.Default1_custom)base.Master; }
+        }
+
+        #endregion
+    }
+}

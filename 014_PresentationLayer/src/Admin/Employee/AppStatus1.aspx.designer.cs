@@ -1,0 +1,14 @@
+namespace PresentationLayer.Admin.Employee
+{
+
+
+    public partial class AppStatus1
+    {
+
+        protected global::System.Web.UI.UpdatePanel upRegister;
+
+        protected global::System.Web.UI.WebControls.Label lbldesi;
+
+        protected global::System.Web.UI.WebControls.GridView gvPermit;
+    }
+}

@@ -1,0 +1,71 @@
+using System;
+using System.Linq;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+
+namespace PresentationLayer.Admin.Employee
+{
+    public partial class Axels : System.Web.UI.Page
+    {
+        public new Default1_custom Master
+        {
+            get
+            {
+                return (Default1_custom)base.Master;
+            }
+        }
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            if (Session["Designation"] == null)
+            {
+                Response.Redirect("~/Default.aspx");
+            }
+
+            if (!Page.IsPostBack)
+            {
+                BusinessLayer.BusinessEntities.Admin.AxelDetails objAxel = new BusinessLayer.BusinessEntities.Admin.AxelDetails();
+                lbldesi.Text = Session["Designation"].ToString() + " - ";
+                Master.lbl_User = Session["EFullName"].ToString();
+                gvAxel.DataSource = objAxel.GetAxelDetails();
+                gvAxel.DataBind();
+
+
+            }
+        }
+        protected void lnkView_Click(object sender, EventArgs e)
+        {
+            //Retrieve the GridView row indentified by NamingContainer of the clicked LinkButton control.
+            GridViewRow gvRow = (GridViewRow)((LinkButton)sender).NamingContainer;
+            //Retrieve value from searched GridView row
+            Label lblCR = (Label)gvRow.FindControl("lblSNo");
+            //Redirect to the desired page using the retrieved value as a a query string
+
+            Response.Redirect("UpdateAxel.aspx?pID=" + BusinessLayer.Common.Utility.GetEncryptedData(lblCR.Text));
+        }
+
+        protected void gvAxel_PageIndexChanging(object sender, GridViewPageEventArgs e)
+        {
+            gvAxel.PageIndex = e.NewPageIndex;
+            BusinessLayer.BusinessEntities.Admin.AxelDetails objAxel = new BusinessLayer.BusinessEntities.Admin.AxelDetails();
+            gvAxel.DataSource = objAxel.GetAxelDetails();
+            gvAxel.DataBind();
+
+        }
+
+        protected void axelRowDataBound(object sender, GridViewRowEventArgs e)
+        {
+            if (e.Row.RowType == DataControlRowType.DataRow)
+            {
+                TableCell tcFees = e.Row.Cells[4];
+
+                int fees = int.Parse(tcFees.Text);
+
+
+
+
+                tcFees.Text = string.Format("{0:n0}", fees);
+            }
+        }
+    }
+}

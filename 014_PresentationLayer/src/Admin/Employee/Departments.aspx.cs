@@ -1,0 +1,63 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+using BusinessLayer.BusinessEntities.Admin;
+using BusinessLayer.Common;
+using System.Net.Mail;
+using BusinessLayer.BusinessEntities.EmailMain;
+
+namespace PresentationLayer.Admin.Employee
+{
+    public partial class Departments : System.Web.UI.Page
+    {
+        #region Page Controls
+        public Default1_custom Master
+        {
+            get
+            {
+                return base.Master as Default1_custom;
+            }
+        }
+        #endregion
+
+        #region Events
+
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            if (Session["Designation"] == null)
+            {
+                Response.Redirect("~/Default.aspx");
+
+            }
+            if (!Page.IsPostBack)
+            {
+                Department objDept = new Department();
+                lbldesi.Text = Session["Designation"].ToString() + " - ";
+                Master.lbl_User = Session["EFullName"].ToString();
+                gvDept.DataSource = objDept.GetDepartments();
+                gvDept.DataBind();
+            }
+        }
+        #endregion
+
+        #region Methods
+        #endregion
+        protected void lnkView_Click(object sender, EventArgs e)
+        {
+            GridViewRow grvr = (GridViewRow)((LinkButton)sender).NamingContainer;
+            LinkButton lnkV = (LinkButton)grvr.FindControl("lnkView");
+            Response.Redirect("UpdateDept.aspx?aID=" + Utility.GetEncryptedData(lnkV.Text));
+        }
+        protected void gvDept_PageIndexChanging(Object sender, GridViewPageEventArgs e)
+        {
+            gvDept.PageIndex = e.NewPageIndex;
+            Department objDept = new Department();
+            gvDept.DataSource = objDept.GetDepartments();
+            gvDept.DataBind();
+        }
+    }
+}

@@ -1,0 +1,18 @@
+namespace PresentationLayer.Admin.Employee
+{
+    public partial class SetupEText
+    {
+        protected global::System.Web.UI.UpdatePanel upRegister;
+        protected global::System.Web.UI.WebControls.Label lbldesi;
+        protected global::System.Web.UI.WebControls.DropDownList ddlFlow;
+        protected global::System.Web.UI.WebControls.RequiredFieldValidator rfvFlow;
+        protected global::System.Web.UI.WebControls.TextBox txtDays;
+        protected global::System.Web.UI.WebControls.RequiredFieldValidator rfvDays;
+        protected global::System.Web.UI.WebControls.RegularExpressionValidator revnum;
+        protected global::System.Web.UI.WebControls.Button btnSubmit;
+        protected global::System.Web.UI.WebControls.Button btnUpdate;
+        protected global::System.Web.UI.WebControls.Button btnDelete;
+        protected global::System.Web.UI.WebControls.Button btnCancel;
+        protected global::System.Web.UI.WebControls.GridView gvDept;
+    }
+}

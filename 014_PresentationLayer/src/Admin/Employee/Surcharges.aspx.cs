@@ -1,0 +1,58 @@
+using System;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+
+using BusinessLayer.Common;
+using BusinessLayer.BusinessEntities.Admin;
+using BusinessLayer.BusinessEntities.Employee;
+namespace PresentationLayer.Admin.Employee
+{
+    public class Surcharges : System.Web.UI.Page
+    {
+        protected UpdatePanel upRegister;
+        protected Label lbldesi;
+        protected GridView gvDept;
+
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            if (Session["Designation"] == null)
+            {
+                Response.Redirect("~/Default.aspx");
+            }
+
+            if (!Page.IsPostBack)
+            {
+
+                Surcharge objSur = new Surcharge();
+                lbldesi.Text = Session["Designation"].ToString() + " - ";
+                Master.lbl_User = Session["EFullName"].ToString();
+
+                gvDept.DataSource = objSur.GetSurcharges();
+                gvDept.DataBind();
+            }
+        }
+
+        protected void lnkView_Click(object sender, EventArgs e)
+        {
+            GridViewRow row = (GridViewRow)(((LinkButton)sender).NamingContainer);
+            LinkButton lnk = (LinkButton)row.FindControl("lnkView");
+        }
+        protected void gvDept_PageIndexChanging(object sender, GridViewPageEventArgs e)
+        {
+            gvDept.PageIndex = e.NewPageIndex;
+            Surcharge objSur = new Surcharge();
+
+            gvDept.DataSource = objSur.GetSurcharges();
+            gvDept.DataBind();
+        }
+
+        public Default1_custom Master
+        {
+            get
+            {
+                return (Default1_custom)base.Master;
+            }
+        }
+    }
+}

@@ -1,0 +1,27 @@
+namespace PresentationLayer.Admin.Employee
+{
+    public partial class WB_Report
+    {
+        protected global::System.Web.UI.UpdatePanel upRegister;
+        protected global::System.Web.UI.WebControls.TextBox txtFDate;
+        protected global::System.Web.UI.WebControls.ImageButton iPopup;
+        protected global::System.Web.UI.WebControls.RequiredFieldValidator rfvFDate;
+        protected global::System.Web.UI.WebControls.CompareValidator cmpFDate;
+        protected global::AjaxControlToolkit.CalendarExtender Calendar1;
+        protected global::System.Web.UI.WebControls.TextBox txtTDate;
+        protected global::System.Web.UI.WebControls.ImageButton iPopup1;
+        protected global::System.Web.UI.WebControls.RequiredFieldValidator RequiredFieldValidator1;
+        protected global::System.Web.UI.WebControls.CompareValidator cmpVal;
+        protected global::AjaxControlToolkit.CalendarExtender CalendarExtender1;
+        protected global::System.Web.UI.WebControls.DropDownList ddlRegion;
+        protected global::System.Web.UI.WebControls.RequiredFieldValidator rfvRegion;
+        protected global::System.Web.UI.WebControls.DropDownList ddlWBS;
+        protected global::System.Web.UI.WebControls.RequiredFieldValidator rfvWBS;
+        protected global::System.Web.UI.WebControls.DropDownList ddlWB;
+        protected global::System.Web.UI.WebControls.RequiredFieldValidator rfvWB;
+        protected global::System.Web.UI.WebControls.Button btnSubmit;
+        protected global::System.Web.UI.WebControls.Button btnPdf;
+        protected global::System.Web.UI.WebControls.Button btnExcel;
+        protected global::System.Web.UI.WebControls.GridView gvDept;
+    }
+}

@@ -1,0 +1,44 @@
+using System;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using BusinessLayer.BusinessEntities.Admin;
+
+namespace PresentationLayer.Admin
+{
+    public partial class Heights : System.Web.UI.Page
+    {
+        public Default1_admin Master
+        {
+            get { return base.Master as Default1_admin; }
+        }
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            if (Session["AID"] == null)
+            {
+                this.Response.Redirect("~/Default.aspx");
+            }
+            if (!IsPostBack)
+            {
+                Tanesco_Height dept = new Tanesco_Height();
+                gvDept.DataSource = dept.GetHeights();
+                gvDept.DataBind();
+            }
+        }
+        protected void lnkView_Click(object sender, EventArgs e)
+        {
+            LinkButton lnk = (LinkButton)sender;
+            GridViewRow row = (GridViewRow)lnk.NamingContainer;
+
+            LinkButton lblname = (LinkButton)row.FindControl("lnkView");
+
+        }
+        protected void gvDept_PageIndexChanging(object sender, GridViewPageEventArgs e)
+        {
+            gvDept.PageIndex = e.NewPageIndex;
+            Tanesco_Height dept = new Tanesco_Height();
+            gvDept.DataSource = dept.GetHeights();
+            gvDept.DataBind();
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace PresentationLayer.Admin
+{
+    public partial class PayPermit
+    {
+        protected global::System.Web.UI.UpdatePanel upRegister;
+        protected global::System.Web.UI.WebControls.TextBox txtVeh;
+        protected global::System.Web.UI.WebControls.RequiredFieldValidator rfvVeh;
+        protected global::System.Web.UI.WebControls.Button btnSubmit;
+        protected global::System.Web.UI.WebControls.Button btnCancel;
+    }
+}

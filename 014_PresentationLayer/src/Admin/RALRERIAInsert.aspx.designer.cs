@@ -1,0 +1,7 @@
+namespace PresentationLayer.Admin
+{
+    public partial class RALRERIAInsert
+    {
+        protected global::System.Web.UI.UpdatePanel upRegister;
+    }
+}

@@ -1,0 +1,15 @@
+namespace PresentationLayer.Admin
+{
+    public partial class SetupFee
+    {
+        protected global::System.Web.UI.UpdatePanel upRegister;
+        protected global::System.Web.UI.WebControls.TextBox txtDays;
+        protected global::System.Web.UI.WebControls.RequiredFieldValidator rfvDays;
+        protected global::System.Web.UI.WebControls.RegularExpressionValidator revDays;
+        protected global::System.Web.UI.WebControls.Button btnSubmit;
+        protected global::System.Web.UI.WebControls.Button btnUpdate;
+        protected global::System.Web.UI.WebControls.Button btnDelete;
+        protected global::System.Web.UI.WebControls.Button btnCancel;
+        protected global::System.Web.UI.WebControls.GridView gvDept;
+    }
+}

@@ -1,0 +1,165 @@
+using System;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using BusinessLayer.BusinessEntities.Admin;
+
+namespace PresentationLayer.Admin
+{
+    public partial class SetupLoadC : System.Web.UI.Page
+    {
+        LoadC dep = new LoadC();
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            if (!Page.IsPostBack)
+            {
+                if (Session["AID"] == null)
+                {
+                    Response.Redirect("~/Default.aspx");
+                }
+                gvDept.DataSource = dep.GetLoadCs();
+                gvDept.DataBind();
+            }
+        }
+
+        protected void btnSubmit_Click(object sender, EventArgs e)
+        {
+            if (Page.IsValid)
+            {
+                try
+                {
+                    LoadC dep = new LoadC();
+                    if (dep.ValidateLoadC(txtVeh.Text.Trim()))
+                    {
+                        this.Alert1(this.Page, "Load category name is alredy exists, please enter new one");
+                    }
+                    else
+                    {
+                        dep.LoadC_Name = txtVeh.Text.Trim();
+                        dep.AddLoadC(dep);
+                        this.Alert(this.Page, "New load category name successfully added");
+                    }
+                }
+                catch (Exception ex)
+                { Response.Write(ex.Message); }
+            }
+        }
+        protected void btnUpdate_Click(object sender, EventArgs e)
+        {
+            if (Page.IsValid)
+            {
+                try
+                {
+                    long i = 0;
+                    bool sel = true;
+                    foreach (GridViewRow gr in gvDept.Rows)
+                    {
+                        RadioButton rw = (RadioButton)gr.FindControl("rbDept");
+                        if (rw.Checked == true)
+                        {
+                            i = long.Parse(gr.Cells[2].Text);
+                            sel = false;
+                        }
+                    }
+                    if (sel == false)
+                    {
+                        if (dep.ValidateLoadC(txtVeh.Text.Trim()))
+                        {
+                            this.Alert1(this.Page, "Load category name is alredy exists, please enter new one");
+                        }
+                        else
+                        {
+                            dep.SNO = i;
+                            dep.LoadC_Name = txtVeh.Text.Trim();
+                            dep.UpdateLoadC(dep);
+                            this.Alert(this.Page, "Existing load category name successfully updated");
+                        }
+
+                    }
+                    else { this.Alert1(this.Page, "Please select the load category name"); }
+                }
+                catch (Exception ex)
+                { Response.Write(ex.Message); }
+
+            }
+        }
+
+        protected void gvDept_PageIndexChanging(object sender, GridViewPageEventArgs e)
+        {
+            gvDept.PageIndex = e.NewPageIndex;
+
+            LoadC dep = new LoadC();
+            gvDept.DataSource = dep.GetLoadCs();
+            gvDept.DataBind();
+        }
+
+        protected void rbDept_CheckedChanged(object sender, EventArgs e)
+        {
+            long i = 0;
+
+            foreach (GridViewRow gr in gvDept.Rows)
+            {
+                RadioButton rw = (RadioButton)gr.FindControl("rbDept");
+                rw.Checked = false;
+            }
+
+            RadioButton rd = (RadioButton)sender;
+
+            GridViewRow grd = (GridViewRow)rd.NamingContainer;
+            RadioButton rw1 = (RadioButton)grd.FindControl("rbDept");
+            rw1.Checked = true;
+            i = long.Parse(grd.Cells[2].Text);
+
+            LoadC emp = dep.EditLoadC((int)i);
+
+            if (emp != null)
+            {
+                txtVeh.Text = emp.LoadC_Name;
+            }
+        }
+
+        protected void btnDelete_Click(object sender, EventArgs e)
+        {
+            long i = 0;
+            bool sel = true;
+            foreach (GridViewRow gr in gvDept.Rows)
+            {
+                RadioButton rw = (RadioButton)gr.FindControl("rbDept");
+                if (rw.Checked == true)
+                {
+                    i = long.Parse(gr.Cells[2].Text);
+                    sel = false;
+                }
+            }
+            if (sel == false)
+            {
+                dep.DeleteLoadC(i);
+                this.Alert(this.Page, "Existing load category successfully deleted");
+            }
+            else { this.Alert1(this.Page, "Please select the cargo"); }
+        }
+
+        protected void btnCancel_Click(object sender, EventArgs e)
+        {
+            Response.Redirect("SetupLoadC.aspx");
+        }
+
+        public void Alert(Page page, string message)
+        {
+            string script = "alert('" + message + "');window.location='SetupLoadC.aspx';";
+            ScriptManager.RegisterStartupScript(page, page.GetType(), "ALPS", script, true);
+        }
+
+        public void Alert1(Page page, string message)
+        {
+            string script = "alert('" + message + "');";
+            ScriptManager.RegisterStartupScript(page, page.GetType(), "ALPS", script, true);
+        }
+
+        public new Default1_admin Master
+        {
+            get { return (Default1_admin)base.Master; }
+        }
+
+    }
+}

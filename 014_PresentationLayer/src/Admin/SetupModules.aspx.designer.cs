@@ -1,0 +1,16 @@
+namespace PresentationLayer.Admin
+{
+    public partial class SetupModules
+    {
+        protected global::System.Web.UI.UpdatePanel upRegister;
+        protected global::System.Web.UI.WebControls.TextBox txtCode;
+        protected global::System.Web.UI.WebControls.TextBox txtname;
+        protected global::System.Web.UI.WebControls.RequiredFieldValidator rfvname;
+        protected global::System.Web.UI.WebControls.RadioButtonList rbStatus;
+        protected global::System.Web.UI.WebControls.Button btnSubmit;
+        protected global::System.Web.UI.WebControls.Button btnUpdate;
+        protected global::System.Web.UI.WebControls.Button btnDelete;
+        protected global::System.Web.UI.WebControls.Button btnCancel;
+        protected global::System.Web.UI.WebControls.GridView gvDept;
+    }
+}

@@ -1,0 +1,15 @@
+namespace PresentationLayer.Admin
+{
+    public partial class Templates
+    {
+        protected global::System.Web.UI.UpdatePanel upRegister;
+
+        protected global::System.Web.UI.WebControls.LinkButton lnkDPolice;
+
+        protected global::System.Web.UI.WebControls.LinkButton lnkDTanesco;
+
+        protected global::System.Web.UI.WebControls.LinkButton lnkAdvg;
+
+        protected global::System.Web.UI.WebControls.LinkButton lnkEng;
+    }
+}

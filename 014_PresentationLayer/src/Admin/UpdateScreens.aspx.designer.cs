@@ -1,0 +1,12 @@
+namespace PresentationLayer.Admin
+{
+    public partial class UpdateScreens
+    {
+        protected global::System.Web.UI.WebControls.LinkButton lnkecat;
+        protected global::System.Web.UI.WebControls.DropDownList ddlDesig;
+        protected global::System.Web.UI.WebControls.RequiredFieldValidator rfvDesig;
+        protected global::System.Web.UI.WebControls.CheckBoxList chkOpt;
+        protected global::System.Web.UI.WebControls.Button btnSubmit;
+        protected global::System.Web.UI.WebControls.Button btnCancel;
+    }
+}

@@ -1,0 +1,8 @@
+namespace PresentationLayer.Admin
+{
+    public partial class Vehicles
+    {
+        protected global::System.Web.UI.UpdatePanel upRegister;
+        protected global::System.Web.UI.WebControls.GridView gvVeh;
+    }
+}

@@ -1,0 +1,29 @@
+using System;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.Services;
+
+namespace PresentationLayer.Admin
+{
+    public class WS : System.Web.UI.Page
+    {
+        protected void Page_Load(object sender, EventArgs e)
+        {
+        }
+
+        [WebMethod]
+        public void GetAbnormal()
+        {
+            var objABV = new BusinessLayer.BusinessEntities.Transporter.ABV();
+            var lstpd = objABV.GetPaymentDetails1();
+
+            System.Web.Script.Serialization.JavaScriptSerializer oSerializer = new System.Web.Script.Serialization.JavaScriptSerializer();
+            oSerializer.MaxJsonLength = Int32.MaxValue;
+
+            var json = oSerializer.Serialize(lstpd);
+
+            Context.Response.Write(json);
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace PresentationLayer.Permit
+{
+    public partial class ConfirmActivate
+    {
+        protected global::System.Web.UI.UpdatePanel upRegistration;
+    }
+}

@@ -1,0 +1,13 @@
+namespace PresentationLayer.Permit
+{
+    public partial class Inbox
+    {
+        protected global::System.Web.UI.UpdatePanel upRegister;
+
+        protected global::System.Web.UI.WebControls.LinkButton lnkEnglish;
+
+        protected global::System.Web.UI.WebControls.LinkButton lnkSwahili;
+
+        protected global::System.Web.UI.WebControls.GridView gvPermit;
+    }
+}

@@ -1,0 +1,12 @@
+namespace PresentationLayer.Permit
+{
+    public partial class PaymentStatus1
+    {
+        protected global::System.Web.UI.UpdatePanel upRegistration;
+        protected global::System.Web.UI.WebControls.Label lblsta;
+        protected global::System.Web.UI.WebControls.Label lblResponse;
+        protected global::System.Web.UI.WebControls.Label lblReceipt;
+        protected global::System.Web.UI.WebControls.Label lblStatus;
+        protected global::System.Web.UI.WebControls.LinkButton lnkDB;
+    }
+}

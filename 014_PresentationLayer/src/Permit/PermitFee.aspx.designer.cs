@@ -1,0 +1,45 @@
+namespace PresentationLayer.Permit
+{
+    public partial class PermitFee
+    {
+        protected global::System.Web.UI.WebControls.Label lblview;
+        protected global::System.Web.UI.WebControls.Label lblfee;
+        protected global::System.Web.UI.WebControls.LinkButton lnkEnglish;
+        protected global::System.Web.UI.WebControls.LinkButton lnkSwahili;
+        protected global::System.Web.UI.WebControls.Label lbl_P_Fee;
+        protected global::System.Web.UI.WebControls.Label lbl_ALPS;
+        protected global::System.Web.UI.WebControls.Label lbl_Permit_Fee;
+        protected global::System.Web.UI.WebControls.GridView gvSurcharge;
+        protected global::System.Web.UI.WebControls.GridView gvGVM;
+        protected global::System.Web.UI.WebControls.Label lblTotal_PerFee;
+        protected global::System.Web.UI.WebControls.Label lblTF;
+        protected global::System.Web.UI.WebControls.Label lbl_PerFee;
+        protected global::System.Web.UI.WebControls.Label lblApp;
+        protected global::System.Web.UI.WebControls.Label lblPFee;
+        protected global::System.Web.UI.WebControls.Label lblSurcharges;
+        protected global::System.Web.UI.WebControls.Label lblSF;
+        protected global::System.Web.UI.WebControls.Label lbl_TotalFee;
+        protected global::System.Web.UI.WebControls.Label lbltotF;
+        protected global::System.Web.UI.WebControls.Label lblcnttxt;
+        protected global::System.Web.UI.WebControls.Label lblcnt;
+        protected global::System.Web.UI.WebControls.Label lbl_RefNo;
+        protected global::System.Web.UI.WebControls.Label iRef;
+        protected global::System.Web.UI.WebControls.Label lbl_One;
+        protected global::System.Web.UI.WebControls.Label lblUSD;
+        protected global::System.Web.UI.WebControls.Label lbl_AsOn;
+        protected global::System.Web.UI.WebControls.Label lblDate;
+        protected global::System.Web.UI.WebControls.Label lbl_Total_Permit_Fee;
+        protected global::System.Web.UI.WebControls.Label lbltot;
+        protected global::System.Web.UI.WebControls.Label lbltzs;
+        protected global::System.Web.UI.WebControls.Label lbltottzs;
+        protected global::System.Web.UI.WebControls.Button btnPay;
+
+        public new Default1 Master
+        {
+            get
+            {
+                return ((Default1)(base.Master));
+            }
+        }
+    }
+}
