@@ -58,7 +58,7 @@ namespace BusinessLayer.Implementations
             {
                 // The default role is added only after creation succeeds, and its result is not
                 // part of the returned value.
-                await _userManager.AddToRoleAsync(user, "Uživatel");
+                await _userManager.AddToRoleAsync(user, "Klient");
             }
             return registerResult;
         }

@@ -33,9 +33,9 @@ namespace BusinessLayer.Implementations
             // Validation fails before any lookups, so invalid input never reaches the database.
             if (CheckAtributtes(application) != "Ok") return "Přihlášku nelze vytvořit, protože nebyly zadány všechny požadované údaje a nebo některý údaj byl nevalidní. Zkuste to prosím znovu";
 
-            User user = await _userManager.FindByIdAsync(application.UserID);
+            User user = await _userManager.FindByIdAsync(application.ClientID);
             // The user is looked up before its ID is checked for null; applications without a
-            // UserID are allowed further down.
+            // ClientID are allowed further down.
             Event ev = _eventRepository.GetByID(application.EventID.ToString());
 
             if (ev == null) return ApplicationErrors.EventNotFound(application.EventID.ToString());
@@ -47,13 +47,13 @@ namespace BusinessLayer.Implementations
             if (DateTime.Now > EndOfApplications.AddMinutes(5))
                 return ApplicationErrors.EndOfApplication(EndOfApplications, ev.OrganizerPhone);
 
-            if (application.UserID != null)
+            if (application.ClientID != null)
             {
-                if (user == null) return ApplicationErrors.UserNotFound(application.UserID);
+                if (user == null) return ApplicationErrors.UserNotFound(application.ClientID);
 
-                // One application per user per event. Anonymous applications (no UserID) skip this
+                // One application per user per event. Anonymous applications (no ClientID) skip this
                 // check.
-                Application duplicateApplication = _applicationRepository.Get().Where(a => a.UserID == application.UserID && a.EventID == application.EventID).FirstOrDefault();
+                Application duplicateApplication = _applicationRepository.Get().Where(a => a.ClientID == application.ClientID && a.EventID == application.EventID).FirstOrDefault();
 
                 if (duplicateApplication == null)
                 {
@@ -90,17 +90,17 @@ namespace BusinessLayer.Implementations
         }
         public async Task<string> EditAsync(Application application)
         {
-            User user = await _userManager.FindByIdAsync(application.UserID);
+            User user = await _userManager.FindByIdAsync(application.ClientID);
             if (_eventRepository.GetByID(application.EventID.ToString()) == null) return ApplicationErrors.EventNotFound(application.EventID.ToString());
 
-            if (application.UserID != null)
+            if (application.ClientID != null)
             {
-                if (user == null) return ApplicationErrors.UserNotFound(application.UserID);
+                if (user == null) return ApplicationErrors.UserNotFound(application.ClientID);
 
                 // Excludes the application being edited, so saving it unchanged is not seen as a
                 // duplicate. If a duplicate is found, nothing is updated but "Ok" is still
                 // returned.
-                Application existingApplication = _applicationRepository.Get().Where(a => a.UserID == application.UserID && a.EventID == application.EventID && a.ID != application.ID).FirstOrDefault();
+                Application existingApplication = _applicationRepository.Get().Where(a => a.ClientID == application.ClientID && a.EventID == application.EventID && a.ID != application.ID).FirstOrDefault();
 
                 if (existingApplication == null)
                 {
@@ -137,9 +137,9 @@ namespace BusinessLayer.Implementations
         {
             return _applicationRepository.GetByID(id);
         }
-        public IEnumerable<Application> GetUserApplications(string id)
+        public IEnumerable<Application> GetClientApplications(string id)
         {
-            return _applicationRepository.Get().Where(a => a.UserID == id);
+            return _applicationRepository.Get().Where(a => a.ClientID == id);
         }
         public IEnumerable<Application> GetEventApplication(string id)
         {
@@ -155,16 +155,16 @@ namespace BusinessLayer.Implementations
         /// <summary>
         /// All deletions are queued first, then saved with a single Save.
         /// </summary>
-        public void DeleteUserApplications(string id)
+        public void DeleteClientApplications(string id)
         {
-            IEnumerable<Application> applications = _applicationRepository.Get().Where(a => a.UserID == id);
+            IEnumerable<Application> applications = _applicationRepository.Get().Where(a => a.ClientID == id);
             foreach (var app in applications)
             {
                 _applicationRepository.Delete(app.ID.ToString());
             }
             _applicationRepository.Save();
         }
-        public IEnumerable<Application> GetUserApplicationsByWeek(string id)
+        public IEnumerable<Application> GetClientApplicationsByWeek(string id)
         {
             DateTime today = DateTime.Today;
             int dayOfWeek = (int)today.DayOfWeek;
@@ -174,7 +174,7 @@ namespace BusinessLayer.Implementations
             // The window is really today plus 6 days, not the calendar week.
             DateTime lastDayOfWeek = today.AddDays(6);
 
-            IEnumerable<Application> applications= _applicationRepository.Get().Where(a => a.UserID == id);
+            IEnumerable<Application> applications= _applicationRepository.Get().Where(a => a.ClientID == id);
             foreach (var application in applications)
             {
                 // The Event is loaded per application so the filter below can read Event.Start.

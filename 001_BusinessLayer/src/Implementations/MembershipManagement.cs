@@ -40,10 +40,10 @@ namespace BusinessLayer.Implementations
         public async Task<string> Create(Membership membership)
         {
             // The user found here is not used again in this method.
-            User user = await _userManager.FindByIdAsync(membership.UserID);
+            User user = await _userManager.FindByIdAsync(membership.ClientID);
 
             //Collision with users membership
-            Membership CollisionMembership = _membershipRepository.Get().Where(m => m.UserID == membership.UserID &&
+            Membership CollisionMembership = _membershipRepository.Get().Where(m => m.ClientID == membership.ClientID &&
                          membership.Start >= m.Start && membership.Start <= m.End).FirstOrDefault();
 
             // A new membership is rejected when its start falls on or between the start and end of
@@ -131,10 +131,10 @@ namespace BusinessLayer.Implementations
         /// Deletes user´s memberships from database
         /// </summary>
         /// <param name="id">User ID</param>
-        public void DeleteUserMemeberships(string id)
+        public void DeleteClientMemeberships(string id)
         {
             // All deletes are queued first and written in a single Save.
-            IEnumerable<Membership> userMemberships = GetUserMemeberships(id);
+            IEnumerable<Membership> userMemberships = GetClientMemeberships(id);
             foreach (var m in userMemberships)
             {
                 _membershipRepository.Delete(m.ID.ToString());
@@ -159,11 +159,11 @@ namespace BusinessLayer.Implementations
         {
             // Memberships of Admin users cannot be edited. The caller gets the user-not-found
             // message in that case.
-            if (await _userManager.IsInRoleAsync(membership.User, "Admin"))
-                return MembershipErrors.UserNotFound(membership.UserID);
+            if (await _userManager.IsInRoleAsync(membership.Client, "Admin"))
+                return MembershipErrors.ClientNotFound(membership.ClientID);
 
             //Collision with users membership
-            Membership CollisionMembership = _membershipRepository.Get().Where(m => m.UserID == membership.UserID &&
+            Membership CollisionMembership = _membershipRepository.Get().Where(m => m.ClientID == membership.ClientID &&
                          membership.Start >= m.Start && membership.Start <= m.End && m.ID != membership.ID).FirstOrDefault();
 
             if (CollisionMembership != null)
@@ -262,10 +262,10 @@ namespace BusinessLayer.Implementations
         /// </summary>
         /// <param name="id">User ID</param>
         /// <returns>Returns user;s memberships</returns>
-        public IEnumerable<Membership> GetUserMemeberships(string id)
+        public IEnumerable<Membership> GetClientMemeberships(string id)
         {
             // Filters by user ID only, so memberships of every state and date are returned.
-            return _membershipRepository.Get().Where(m => m.UserID == id);
+            return _membershipRepository.Get().Where(m => m.ClientID == id);
         }
         /// <summary>
         /// Gets membership type from database by id
