@@ -28,6 +28,18 @@ namespace TelviRo.Business.Entities
         /// <summary>
         /// Property is not changing
         /// </summary>
-        None
+        None,
+        /// <summary>
+        /// Value has not been loaded yet
+        /// </summary>
+        NotLoaded,
+        /// <summary>
+        /// Old value is being unloaded
+        /// </summary>
+        Unloaded,
+        /// <summary>
+        /// New value has been loaded
+        /// </summary>
+        Loaded
     }
 }

@@ -67,8 +67,8 @@ namespace TelviRo.Business.Components
         {
             Authors.Instance.Remove(authorName);
             
-            // Path is "<base>Heroes\<hero> by <author>.xml", e.g. "Axe by Bob.xml".
-            var filePath = string.Format("{0}Heroes\\{1} by {2}.xml", AppDomain.CurrentDomain.BaseDirectory, heroName, authorName);
+            // Path is "<base>\Heroes\<hero> by <author>.xml", e.g. "Axe by Bob.xml", where HeroDataAccess saves it.
+            var filePath = string.Format("{0}\\Heroes\\{1} by {2}.xml", ValtaTro.Utilities.Helpers.IOHelper.ApplicationStartupPath, heroName, authorName);
 
             bool fileDeleted = false;
             if (File.Exists(filePath))

@@ -100,6 +100,8 @@ namespace TelviRo.Business.Entities.Updates
                     percentage = (int)((totalBytesReaded * 100) / (fileSize));
                 }
 
+                // The file is closed before completion is raised, so listeners can read and hash it.
+                fileStream.Close();
                 // Cancelled is true when the loop ended because the flag was cleared, not because
                 // the stream ran out.
                 OnEventOccured(DownloadUpdatesCompleted, new AsyncCompletedEventArgs(null, !downloadUpdates, null));
@@ -125,7 +127,7 @@ namespace TelviRo.Business.Entities.Updates
 
         private void OnEventOccured<T>(EventHandler<T> handler, T args) where T : EventArgs
         {
-            Action invokeMethod = () =>
+            System.Action invokeMethod = () =>
             {
                 if (handler != null)
                     handler(this, args);

@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 
-namespace BusinessLayer
+namespace TelviRo.Business.Entities
 {
     public static class ImageCoping
     {

@@ -1,9 +1,9 @@
 using System.Collections.ObjectModel;
 
-namespace BusinessLayer
+namespace TelviRo.Business.Entities
 {
 	/// <summary>
-	/// Skills is the same collection instance as _collection, not a copy.
+	/// Skills is the same collection instance as collection, not a copy.
 	/// </summary>
 	public class SkillBuild : AbstractBuild<Skill>
 	{
@@ -11,7 +11,7 @@ namespace BusinessLayer
 		{
 			get
 			{
-				return _collection;
+				return collection;
 			}
 		}
 	}

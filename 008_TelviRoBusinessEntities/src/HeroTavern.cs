@@ -1,4 +1,4 @@
-namespace BusinessLayer
+namespace TelviRo.Business.Entities
 {
     public class HeroTavern : AbstractHero
     {
@@ -15,7 +15,7 @@ namespace BusinessLayer
             set
             {
                 _tavern = value;
-                NotifyPropertyChanged(nameof(TavernHero));
+                OnPropertyChanged(nameof(TavernHero));
             }
         }
         public int Position
@@ -24,18 +24,9 @@ namespace BusinessLayer
             set
             {
                 _position = value;
-                NotifyPropertyChanged(nameof(Position));
+                OnPropertyChanged(nameof(Position));
             }
         }
 
-    }
-
-    /// <summary>
-    /// The two factions a hero can belong to.
-    /// </summary>
-    public enum Side
-    {
-        Scourge,
-        Sentinel
     }
 }

@@ -1,4 +1,4 @@
-namespace LogicLayer
+namespace ValtaTro.Utilities.Helpers
 {
     using System.ComponentModel;
     using System.Windows;

@@ -1,4 +1,4 @@
-namespace BusinessLayer
+namespace TelviRo.Business.Entities
 {
 	/// <summary>
 	/// A skill entry in a skill build.
@@ -23,7 +23,7 @@ namespace BusinessLayer
 			{
 				_skillName = value;
 
-				NotifyPropertyChanged("Name");
+				OnPropertyChanged("Name");
 			}
 		}
 
@@ -40,7 +40,7 @@ namespace BusinessLayer
 			{
 				_skillLevel = value;
 
-				NotifyPropertyChanged("Level");
+				OnPropertyChanged("Level");
 			}
 		}
 

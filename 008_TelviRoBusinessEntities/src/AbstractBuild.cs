@@ -1,17 +1,17 @@
 using System.Net.NetworkInformation;
 using System.Collections.ObjectModel;
 
-namespace BusinessLayer
+namespace TelviRo.Business.Entities
 {
 	/// <summary>
-	/// Shared base for named builds. Each subclass exposes _collection under its own property name.
+	/// Shared base for named builds. Each subclass exposes collection under its own property name.
 	/// </summary>
 	public abstract class AbstractBuild<T> : AbstractNotifyClass
 	{
 		protected string _name;
 		protected string _oldName;
 		protected string _comment;
-		protected ObservableCollection<T> _collection = new ObservableCollection<T>();
+		protected ObservableCollection<T> collection = new ObservableCollection<T>();
 
 
 		public string Name
@@ -26,7 +26,7 @@ namespace BusinessLayer
 				_oldName = _name;
 				_name = value;
 
-				NotifyPropertyChanged("Name");
+				OnPropertyChanged("Name");
 			}
 		}
 
@@ -40,7 +40,7 @@ namespace BusinessLayer
 			{
 				_comment = value;
 
-				NotifyPropertyChanged("Comment");
+				OnPropertyChanged("Comment");
 			}
 		}
 
@@ -51,7 +51,7 @@ namespace BusinessLayer
 		{
 			_name = _oldName;
 
-			NotifyPropertyChanged("Name");
+			OnPropertyChanged("Name");
 		}
 	} 
 }

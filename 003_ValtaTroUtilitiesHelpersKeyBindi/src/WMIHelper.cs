@@ -1,6 +1,6 @@
 using System.Globalization;
 using System.Management;
-namespace BusinessLayer {
+namespace ValtaTro.Utilities.Helpers {
     public static class WMIHelper {
         public static CultureInfo GetOperatingSystemCultureInfo() {
             var queryString = "SELECT Locale FROM Win32_OperatingSystem";

@@ -2,18 +2,20 @@ using System;
 using System.Linq;
 using System.Xml.Serialization;
 
-namespace BusinessLayer
+namespace TelviRo.Business.Entities
 {
 	/// <summary>
 	/// An item inside a hero build. It refers to a catalog Item by name and reads its url and costs
 	/// from that item.
 	/// </summary>
-	public class ItemHero : AbstractItem
+	public class ItemHero : AbstractItem, ICloneable
 	{
 		private string _type;
 		private string _comment;
 		private Item _item;
 		private ItemsCollection _itemsColl;
+		private int _amount = 1;
+		private bool _amountSpecified;
 
 		[XmlIgnore]
 		public Item Item
@@ -32,16 +34,16 @@ namespace BusinessLayer
 		{
 			get
 			{
-				return _itemName;
+				return name;
 			}
 			set
 			{
-				_itemName = value;
+				name = value;
 
 				SetUnderlyingItem();
 
-				NotifyPropertyChanged("Name");
-				NotifyPropertyChanged("ImagePath");
+				OnPropertyChanged("Name");
+				OnPropertyChanged("ImagePath");
 			}
 		}
 
@@ -55,7 +57,7 @@ namespace BusinessLayer
 			{
 				_type = value;
 
-				NotifyPropertyChanged("Type");
+				OnPropertyChanged("Type");
 			}
 		}
 
@@ -69,7 +71,7 @@ namespace BusinessLayer
 			{
 				_comment = value;
 
-				NotifyPropertyChanged("Comment");
+				OnPropertyChanged("Comment");
 			}
 		}
 
@@ -121,6 +123,36 @@ namespace BusinessLayer
 			}
 		}
 		
+		/// <summary>
+		/// How many of this item a recipe takes; written to XML only where AmountSpecified is set.
+		/// </summary>
+		public int Amount
+		{
+			get
+			{
+				return _amount;
+			}
+			set
+			{
+				_amount = value;
+
+				OnPropertyChanged("Amount");
+			}
+		}
+
+		[XmlIgnore]
+		public bool AmountSpecified
+		{
+			get
+			{
+				return _amountSpecified;
+			}
+			set
+			{
+				_amountSpecified = value;
+			}
+		}
+
 		[XmlIgnore]
 		public ItemsCollection ItemsCollection
 		{
@@ -139,9 +171,9 @@ namespace BusinessLayer
 		public ItemHero()
 		{
 			// Costs and url are left out of XML, since they are looked up again from the catalog.
-			_recipeCostSpecified = false;
-			_costSpecified = false;
-			_urlSpecified = false;
+			recipeCostSpecified = false;
+			costSpecified = false;
+			urlSpecified = false;
 		}
 		
 		/// <summary>
@@ -152,7 +184,7 @@ namespace BusinessLayer
 		{
 			try
 			{
-				_item = _itemsColl.Items.Single(i => i.Name == _itemName);
+				_item = _itemsColl.Items.Single(i => i.Name == name);
 			}
 			catch
 			{
@@ -160,9 +192,19 @@ namespace BusinessLayer
 				_item = new Item();
 			}
 
-			NotifyPropertyChanged("Cost");
-			NotifyPropertyChanged("TotalCost");
-			NotifyPropertyChanged("RecipeCost");
+			OnPropertyChanged("Cost");
+			OnPropertyChanged("TotalCost");
+			OnPropertyChanged("RecipeCost");
+		}
+
+		public ItemHero Clone()
+		{
+			return new ItemHero() { Name = this.name, Type = _type, Comment = _comment, Amount = _amount, AmountSpecified = _amountSpecified, ItemsCollection = _itemsColl };
+		}
+
+		object ICloneable.Clone()
+		{
+			return Clone();
 		}
 	}
 }

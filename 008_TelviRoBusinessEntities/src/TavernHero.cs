@@ -1,4 +1,4 @@
-namespace BusinessLayer
+namespace TelviRo.Business.Entities
 {
 	/// <summary>
 	/// Name-only view of a tavern.
@@ -17,7 +17,7 @@ namespace BusinessLayer
 			{
 				_name = value;
 
-				NotifyPropertyChanged("Name");
+				OnPropertyChanged("Name");
 			}
 		}
 

@@ -1,10 +1,9 @@
 using System;
-using PathsLib;
 using System.Net.NetworkInformation;
 using System.Xml.Serialization;
 
 
-namespace BusinessLayer
+namespace TelviRo.Business.Entities
 {
 	/// <summary>
 	/// Hero identity and side. The image file name is derived from the hero name.
@@ -24,9 +23,9 @@ namespace BusinessLayer
 			{
 				_name = value;
 
-				NotifyPropertyChanged("Name");
+				OnPropertyChanged("Name");
 				// ImagePath follows from the name, so both notifications are raised.
-				NotifyPropertyChanged("ImagePath");
+				OnPropertyChanged("ImagePath");
 			}
 		}
 
@@ -40,7 +39,7 @@ namespace BusinessLayer
 			{
 				_side = value;
 
-				NotifyPropertyChanged("Side");
+				OnPropertyChanged("Side");
 			}
 		}
 		
@@ -73,7 +72,7 @@ namespace BusinessLayer
 			// Overwrites the image at the path for the current name, then refreshes the binding.
 			ImageCoping.CopyImage(newFileName, GetImagePath());
 
-			NotifyPropertyChanged("ImagePath");
+			OnPropertyChanged("ImagePath");
 		}
 	} 
 }

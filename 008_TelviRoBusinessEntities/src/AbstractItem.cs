@@ -1,7 +1,7 @@
 using System;
 using System.Xml.Serialization;
 
-namespace BusinessLayer
+namespace TelviRo.Business.Entities
 {
 	/// <summary>
 	/// Shared base for catalog items and hero build items. The Specified flags decide which cost
@@ -9,10 +9,10 @@ namespace BusinessLayer
 	/// </summary>
 	public abstract class AbstractItem : AbstractNotifyClass
 	{
-		protected string _itemName;
-		protected bool _costSpecified;
-		protected bool _recipeCostSpecified;
-		protected bool _urlSpecified;
+		protected string name;
+		protected bool costSpecified;
+		protected bool recipeCostSpecified;
+		protected bool urlSpecified;
 
 
 		public abstract string Name { get; set; }
@@ -34,7 +34,7 @@ namespace BusinessLayer
 		{
 			get
 			{
-				return _urlSpecified;
+				return urlSpecified;
 			}
 		}
 
@@ -43,7 +43,7 @@ namespace BusinessLayer
 		{
 			get
 			{
-				return _costSpecified;
+				return costSpecified;
 			}
 		}
 
@@ -52,7 +52,7 @@ namespace BusinessLayer
 		{
 			get
 			{
-				return _recipeCostSpecified;
+				return recipeCostSpecified;
 			}
 		}
 
@@ -73,7 +73,7 @@ namespace BusinessLayer
 
 		public override string ToString()
 		{
-			return string.Format("{0}", _itemName);
+			return string.Format("{0}", name);
 		}
 
 		/// <summary>
@@ -81,14 +81,14 @@ namespace BusinessLayer
 		/// </summary>
 		private string GetImagePath()
 		{
-			return string.Format("{0}Images\\Items\\{1}.gif", AppDomain.CurrentDomain.BaseDirectory, _itemName);
+			return string.Format("{0}Images\\Items\\{1}.gif", AppDomain.CurrentDomain.BaseDirectory, name);
 		}
 
 		private void SetImage(string newFileName)
 		{
 			ImageCoping.CopyImage(newFileName, GetImagePath());
 
-			NotifyPropertyChanged("ImagePath");
+			OnPropertyChanged("ImagePath");
 		}
 	}
 }

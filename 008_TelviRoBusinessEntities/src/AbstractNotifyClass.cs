@@ -1,6 +1,6 @@
 using System.ComponentModel;
 
-namespace BusinessLayer
+namespace TelviRo.Business.Entities
 {
 	/// <summary>
 	/// Base for the model classes. It raises PropertyChanged so that WPF bindings refresh.
@@ -9,7 +9,7 @@ namespace BusinessLayer
 	{
 		public event PropertyChangedEventHandler PropertyChanged;
 
-		protected void NotifyPropertyChanged(string info)
+		protected void OnPropertyChanged(string info)
 		{
 			// Does nothing when no handler is subscribed.
 			if (PropertyChanged != null)
