@@ -53,10 +53,10 @@ Write(Html.Grid(Model).Build(columns =>
         else
             return "Ne";
     });
-    // Every row needs its User loaded. A null User fails as soon as this cell is read.
-    columns.Add(model => model.User.FirstName).Titled("Jméno");
-    columns.Add(model => model.User.LastName).Titled("Příjmení");
-    columns.Add(model => model.User.PhoneNumber).Titled("Telefon");
+    // A reservation of an event has no Client: the grid leaves these three cells empty.
+    columns.Add(model => model.Client.FirstName).Titled("Jméno");
+    columns.Add(model => model.Client.LastName).Titled("Příjmení");
+    columns.Add(model => model.Client.PhoneNumber).Titled("Telefon");
     // ActionLink already returns markup, so encoding stays off. Otherwise the link would appear as
     // literal tag text.
     columns.Add().Encoded(false).RenderedAs(

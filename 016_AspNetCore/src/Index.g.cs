@@ -36,10 +36,10 @@ Html.Grid(Model).Build(columns =>
             columns.Add(model => model.FirstName).Titled("Jméno");
             columns.Add(model => model.LastName).Titled("Příjmení").Sortable(true);;
             columns.Add(model => model.PhoneNumber).Titled("Telefon");
-            columns.Add().Encoded(false).RenderedAs(o => Html.ActionLink("Detail","Detail","User",new {userId = o.Id},new{@class= "btn btn-primary"}));
-            columns.Add().Encoded(false).RenderedAs(o => Html.ActionLink("Upravit","Edit","User",new {userId = o.Id},new{@class= "btn btn-primary"}));
-            columns.Add().Encoded(false).RenderedAs(o => Html.ActionLink("Změnit heslo","ChangePassword","Account",new {userId = o.Id},new{@class= "btn btn-primary"}));
-            columns.Add().Encoded(false).RenderedAs(o => Html.ActionLink("Smazat","Delete","User",new {userId = o.Id},new{@class= "btn btn-danger"}));
+            columns.Add().Encoded(false).RenderedAs(o => Html.ActionLink("Detail","Detail","User",new {id = o.Id},new{@class= "btn btn-primary"}));
+            columns.Add().Encoded(false).RenderedAs(o => Html.ActionLink("Upravit","Edit","User",new {id = o.Id},new{@class= "btn btn-primary"}));
+            columns.Add().Encoded(false).RenderedAs(o => Html.ActionLink("Změnit heslo","ChangePassword","Account",new {id = o.Id},new{@class= "btn btn-primary"}));
+            columns.Add().Encoded(false).RenderedAs(o => Html.ActionLink("Smazat","Delete","User",new {id = o.Id},new{@class= "btn btn-danger"}));
         }).Using(GridFilterMode.Header).Empty("Nenalezeny žádní uživatelé").Pageable(pager =>
         {
             pager.RowsPerPage = 5;

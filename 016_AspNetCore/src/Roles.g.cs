@@ -34,7 +34,7 @@ Html.Grid(Model).Build(columns =>
                 columns.Add(model => model.User.FirstName).Titled("Jméno");
                 columns.Add(model => model.User.LastName).Titled("Příjmení");
                 columns.Add(model => model.Role).Titled("Role").Sortable(true);
-                columns.Add().Encoded(false).RenderedAs(o => Html.ActionLink("Změnit roli", "SetRole", "User", new {userId = o.User.Id}, new {@class = "btn btn-primary"}));
+                columns.Add().Encoded(false).RenderedAs(o => Html.ActionLink("Změnit roli", "SetRole", "User", new {id = o.User.Id}, new {@class = "btn btn-primary"}));
             })
 .Using(GridFilterMode.Header).Empty("Nenalezeni žádní uživatelé").Pageable(pager =>
         {

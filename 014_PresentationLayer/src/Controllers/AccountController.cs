@@ -112,7 +112,7 @@ namespace PresentationLayer.Controllers
                 {
                     Message = "Klient s uživatelským jménem: " + model.Username + " nebyl v databázi nalezen",
                     ViewName = "Index",
-                    ControllerName = "Client"
+                    ControllerName = "User"
                 };
                 return RedirectToAction("Error", "Home", error);
             }
@@ -157,7 +157,7 @@ namespace PresentationLayer.Controllers
                 {
                     Message = ClientErrors.ClientNotFound(id),
                     ViewName = "Index",
-                    ControllerName = "Clients",
+                    ControllerName = "User",
                 };
                 return RedirectToAction("Error", "Home", error);
             }
@@ -185,7 +185,7 @@ namespace PresentationLayer.Controllers
                 {
                     Message = ClientErrors.ClientNotFound(model.ClientID),
                     ViewName = "Index",
-                    ControllerName = "Clients",
+                    ControllerName = "User",
                 };
                 return RedirectToAction("Error", "Home", error);
             }
@@ -210,7 +210,7 @@ namespace PresentationLayer.Controllers
                 await _userManager.UpdateAsync(Client);
             }
 
-            return RedirectToAction("Detail", "Client", new { id = model.ClientID });
+            return RedirectToAction("Detail", "User", new { id = model.ClientID });
 
         }
 
@@ -226,7 +226,7 @@ namespace PresentationLayer.Controllers
                 {
                     Message = ClientErrors.ClientNotFound(id),
                     ViewName = "Index",
-                    ControllerName = "Clients",
+                    ControllerName = "User",
                 };
                 return RedirectToAction("Error", "Home", error);
             }
@@ -263,7 +263,7 @@ namespace PresentationLayer.Controllers
                 {
                     Message = ClientErrors.ClientNotFound(model.ClientID),
                     ViewName = "Index",
-                    ControllerName = "Clients",
+                    ControllerName = "User",
                 };
                 return RedirectToAction("Error", "Home", error);
             }

@@ -89,7 +89,7 @@ namespace PresentationLayer.Controllers
         [HttpPost]
         [AllowAnonymous]
         [ValidateAntiForgeryToken]
-        public async Task<IActionResult> CreateByHostAsync(EventDetail model)
+        public async Task<IActionResult> CreateByHost(EventDetail model)
         {
             Application application = new Application
             {

@@ -30,7 +30,7 @@ namespace PresentationLayer.Controllers
 
             foreach (var membership in memberships)
             {
-                membership.User = _clientManagement.GetByID(membership.UserID);
+                membership.Client = _clientManagement.GetByID(membership.ClientID);
                 membership.Type = _membershipManagement.GetTypeByID(membership.MembershipTypeID.ToString());
             }
 
@@ -79,7 +79,7 @@ namespace PresentationLayer.Controllers
             {
                 MembershipTypeID = model.TypeID,
                 Price = type.Price,
-                UserID = model.ClientID,
+                ClientID = model.ClientID,
                 Start = model.Start
             };
             var result = await _membershipManagement.Create(membership);
@@ -108,7 +108,7 @@ namespace PresentationLayer.Controllers
 
                 return RedirectToAction("Error", "Home", error);
             }
-            membership.User = _clientManagement.GetByID(membership.UserID);
+            membership.Client = _clientManagement.GetByID(membership.ClientID);
             membership.Type = _membershipManagement.GetTypeByID(membership.MembershipTypeID.ToString());
             return View(membership);
         }
@@ -133,7 +133,7 @@ namespace PresentationLayer.Controllers
             {
                 MembershipID = membership.ID,
                 TypeID = membership.MembershipTypeID,
-                Client = _clientManagement.GetByID(membership.UserID),
+                Client = _clientManagement.GetByID(membership.ClientID),
                 Start = membership.Start,
                 Types = _membershipManagement.GetAllTypes()
             };

@@ -84,8 +84,8 @@ namespace PresentationLayer.Controllers
 
             var model = new MyMemberships()
             {
-                CurrentMembership = membermships.Where(m => m.State == MembershipState.Actual).FirstOrDefault(),
-                PastMemberships = membermships.Where(m => m.State == MembershipState.Past)
+                CurrentMembership = membermships.Where(m => m.State == MembershipState.Active).FirstOrDefault(),
+                PastMemberships = membermships.Where(m => m.State == MembershipState.Expired)
             };
 
             return View(model);

@@ -77,7 +77,7 @@ namespace PresentationLayer.Controllers
                 {
                     Message = BusinessLayer.ErrorClass.ClientErrors.ClientNotFound(id),
                     ViewName = "Index",
-                    ControllerName = "Client"
+                    ControllerName = "User"
                 };
 
                 return RedirectToAction("Error", "Home", error);
@@ -96,7 +96,7 @@ namespace PresentationLayer.Controllers
 
             if (role == "Admin" && !User.IsInRole("Admin"))
             {
-                return RedirectToAction("Index", "Client");
+                return RedirectToAction("Index", "User");
             }
 
             _reservationManagement.RemoveClientReservations(id);
@@ -107,7 +107,7 @@ namespace PresentationLayer.Controllers
 
             _clientManagement.Delete(id);
 
-            return RedirectToAction("Index", "Client");
+            return RedirectToAction("Index", "User");
         }
 
         /// <summary>
@@ -125,7 +125,7 @@ namespace PresentationLayer.Controllers
                 {
                     Message = BusinessLayer.ErrorClass.ClientErrors.ClientNotFound(id),
                     ViewName = "Index",
-                    ControllerName = "Client"
+                    ControllerName = "User"
                 };
 
                 return RedirectToAction("Error", "Home", error);
@@ -135,7 +135,7 @@ namespace PresentationLayer.Controllers
 
             if (role == "Admin" && !User.IsInRole("Admin"))
             {
-                return RedirectToAction("Index", "Client");
+                return RedirectToAction("Index", "User");
             }
 
             Models.UserModels.EditClient model = new Models.UserModels.EditClient()
@@ -177,7 +177,7 @@ namespace PresentationLayer.Controllers
 
             if (role == "Admin" && !User.IsInRole("Admin"))
             {
-                return RedirectToAction("Index", "Client");
+                return RedirectToAction("Index", "User");
             }
 
             client.FirstName = model.FirstName;
@@ -196,7 +196,7 @@ namespace PresentationLayer.Controllers
                 return View(model);
             }
 
-            return RedirectToAction("Index", "Client");
+            return RedirectToAction("Index", "User");
             
         }
 
@@ -292,10 +292,10 @@ namespace PresentationLayer.Controllers
 
             if (model.GeneratePassword)
             {
-                return RedirectToAction("ClientPassword", "Client", new { password });
+                return RedirectToAction("ClientPassword", "User", new { password });
             }
 
-            return RedirectToAction("Index", "Client");
+            return RedirectToAction("Index", "User");
         }
 
         /// <summary>
@@ -316,7 +316,7 @@ namespace PresentationLayer.Controllers
         public async Task<IActionResult> Roles()
         {
             IEnumerable<User> users = _clientManagement.GetAll();
-            List<Models.UserModels.ClientsRole> roles = new List<Models.UserModels.ClientsRole>();
+            List<Models.UserModels.UsersRole> roles = new List<Models.UserModels.UsersRole>();
 
             foreach (var item in users)
             {
@@ -326,7 +326,7 @@ namespace PresentationLayer.Controllers
                 {
                     if (User.IsInRole("Admin"))
                     {
-                        roles.Add(new Models.UserModels.ClientsRole()
+                        roles.Add(new Models.UserModels.UsersRole()
                         {
                             Client = item,
                             Role = role
@@ -335,7 +335,7 @@ namespace PresentationLayer.Controllers
                 }
                 else
                 {
-                    roles.Add(new Models.UserModels.ClientsRole()
+                    roles.Add(new Models.UserModels.UsersRole()
                     {
                         Client = item,
                         Role = role
@@ -380,7 +380,7 @@ namespace PresentationLayer.Controllers
         {
             if (model.RoleName == "Admin" && !User.IsInRole("Admin"))
             {
-                return RedirectToAction("Roles", "Client");
+                return RedirectToAction("Roles", "User");
             }
 
             var user = _clientManagement.GetByID(model.ClientID);
@@ -396,7 +396,7 @@ namespace PresentationLayer.Controllers
                 return View(model);
             }
 
-            return RedirectToAction("Roles", "Client");
+            return RedirectToAction("Roles", "User");
         }
     }
 }

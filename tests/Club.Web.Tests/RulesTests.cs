@@ -1,0 +1,119 @@
+using System;
+using System.Net;
+using System.Net.Http;
+using System.Text.Json;
+using System.Text.RegularExpressions;
+using System.Threading.Tasks;
+using Xunit;
+
+namespace Club.Web.Tests
+{
+    /// <summary>
+    /// The rules, branches and error paths that the jobs rest on.
+    /// </summary>
+    [Collection("club")]
+    public class RulesTests
+    {
+        private readonly ClubFactory factory;
+
+        public RulesTests(ClubFactory factory)
+        {
+            this.factory = factory;
+        }
+
+        private static async Task<string> Text(HttpResponseMessage response)
+        {
+            Assert.Equal(HttpStatusCode.OK, response.StatusCode);
+            return WebUtility.HtmlDecode(await response.Content.ReadAsStringAsync());
+        }
+
+        [Fact]
+        public async Task SignInAndRegisterRefuseUnknownUsersWrongPasswordsAndTakenNames()
+        {
+            HttpClient client = factory.Anonymous();
+            string error = (await client.Submit("/Account/Login", "/Account/Login", ("Username", "nikdo"), ("Pasword", "Heslo123"))).Location();
+            Assert.StartsWith("/Home/Error", error);
+            Assert.Contains("Klient s uživatelským jménem: nikdo nebyl v databázi nalezen", await client.Page(error));
+
+            HttpResponseMessage response = await client.Submit("/Account/Login", "/Account/Login", ("Username", "member"), ("Pasword", "Spatne11"));
+            Assert.Contains("Zadali jste špatné uživatelské jméno nebo heslo", await Text(response));
+
+            response = await client.Submit("/Account/Register", "/Account/Register", ("FirstName", "Karel"), ("LastName", "Druhy"),
+                ("Email", "karel@klub.cz"), ("UserName", "member"), ("Phone", "777555666"), ("Password", "Karel123"));
+            Assert.Contains("V systému již existuje uživatel s uživatelským jménem member", await Text(response));
+        }
+
+        [Fact]
+        public async Task FormsRefuseWhatTheValidatorsForbid()
+        {
+            HttpClient staff = await factory.SignIn("boss");
+            HttpResponseMessage response = await staff.Submit("/Season/Create", "/Season/Create", ("Start", Http.Day(0)), ("End", Http.Day(10)));
+            Assert.Contains("Datum začátku sezóny musí být větší než je aktuální datum", await Text(response));
+
+            DateTime start = DateTime.Today.AddDays(30).AddHours(9);
+            response = await staff.Submit("/Events/Create", "/Events/Create", ("Name", "Jarni turnaj"), ("Type", "Tournament"),
+                ("Start", start.ToString("s")), ("End", start.AddHours(3).ToString("s")), ("EndOfApplications", start.AddDays(-1).ToString("s")),
+                ("OrganizerName", "Jan Novak"), ("OrganizerPhone", "777123456"), ("Venue", "Kurty"));
+            Assert.Contains("Pro událost typu turnaj musí být alespoň jeden kurt rezervovaný", await Text(response));
+
+            response = await staff.Submit("/Reservations/CourtAvaibility", "/Reservations/Create", ("Court", "1"),
+                ("Start", Http.Day(8) + "T19:00"), ("End", Http.Day(9) + "T09:00"));
+            Assert.Contains("Datum konce rezervace musí být stejný den jako je začátek rezervace", await Text(response));
+        }
+
+        [Fact]
+        public async Task AReservationIsRefusedOnATakenCourtAndOutsideSeasons()
+        {
+            HttpClient member = await factory.SignIn("member");
+            string day = Http.Day(6);
+            Assert.Equal("/Profile/Reservations", (await member.Submit("/Reservations/CourtAvaibility", "/Reservations/Create",
+                ("Court", "3"), ("Start", day + "T14:00"), ("End", day + "T15:00"))).Location());
+
+            string error = (await member.Submit("/Reservations/CourtAvaibility", "/Reservations/Create",
+                ("Court", "3"), ("Start", day + "T14:30"), ("End", day + "T15:30"))).Location();
+            Assert.Contains("Kurt 3 je v tuto dobu již rezervován", await member.Page(error));
+
+            error = (await member.Submit("/Reservations/CourtAvaibility", "/Reservations/Create",
+                ("Court", "3"), ("Start", Http.Day(70) + "T14:00"), ("End", Http.Day(70) + "T15:00"))).Location();
+            Assert.Contains("v tuto dobu není otevřená sezóna", await member.Page(error));
+        }
+
+        [Fact]
+        public async Task GetDataClosesDaysOutsideSeasonsAndLetsStaffReserveForOthers()
+        {
+            JsonElement slot = (await factory.Anonymous().Json("/Reservations/GetData?date=" + Http.Day(70))).GetProperty("courtThree")[0];
+            Assert.Equal("closed", slot.GetProperty("avaibility").GetString());
+            Assert.Equal("", slot.GetProperty("function").GetString());
+
+            HttpClient staff = await factory.SignIn("boss");
+            slot = (await staff.Json("/Reservations/GetData?date=" + Http.Day(7))).GetProperty("courtOne")[0];
+            Assert.Equal("ReserveAdmin(\"8:00\",1)", slot.GetProperty("function").GetString());
+        }
+
+        [Fact]
+        public async Task AnEventTakesAMemberOnceAndNoOneAfterItsDeadline()
+        {
+            HttpClient staff = await factory.SignIn("boss");
+            DateTime start = DateTime.Today.AddDays(40).AddHours(10);
+            foreach ((string name, DateTime deadline) in new[] { ("Trenink mladeze", start.AddDays(-2)), ("Trenink dospelych", DateTime.Today.AddDays(-1)) })
+            {
+                Assert.Equal("/Events", (await staff.Submit("/Events/Create", "/Events/Create", ("Name", name), ("Type", "Training"),
+                    ("Start", start.ToString("s")), ("End", start.AddHours(2).ToString("s")), ("EndOfApplications", deadline.ToString("s")),
+                    ("OrganizerName", "Jan Novak"), ("OrganizerPhone", "777123456"), ("Venue", "Hala"))).Location());
+            }
+            string events = await factory.Anonymous().Page("/Events");
+            string open = Regex.Match(events, "Trenink mladeze</td>.*?/Events/Detail/(\\d+)", RegexOptions.Singleline).Groups[1].Value;
+            string closed = Regex.Match(events, "Trenink dospelych</td>.*?/Events/Detail/(\\d+)", RegexOptions.Singleline).Groups[1].Value;
+
+            HttpClient member = await factory.SignIn("member");
+            Assert.Equal("/Events", (await member.Submit("/Events/Detail/" + open, "/Application/CreateByClient", ("Application.EventID", open))).Location());
+            string error = (await member.Submit("/Events/Detail/" + open, "/Application/CreateByClient", ("Application.EventID", open))).Location();
+            Assert.Contains("Uživatel Karel Clen je na tuto událost již přihlášen", await member.Page(error));
+
+            HttpClient guest = factory.Anonymous();
+            error = (await guest.Submit("/Account/Login", "/Application/CreateByHost", ("Application.EventID", closed),
+                ("Application.FirstName", "Petr"), ("Application.LastName", "Maly"), ("Application.Phone", "777888999"))).Location();
+            Assert.Contains("Přihlašování na událost skončilo", await guest.Page(error));
+        }
+    }
+}
