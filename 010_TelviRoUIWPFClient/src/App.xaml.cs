@@ -36,7 +36,7 @@ namespace TelviRo.UI.WPFClient
             this.DispatcherUnhandledException += App_DispatcherUnhandledException;
         }
 
-        private void ApplicationExceptionHandler_ExceptionOccured(object sender, CustomEventArgs.ApplicationExceptionEventArgs e)
+        private void ApplicationExceptionHandler_ExceptionOccured(object sender, TelviRo.Business.Entities.CustomEventArgs.ApplicationExceptionEventArgs e)
         {
             var formatter = new AppTextExceptionFormatter();
 

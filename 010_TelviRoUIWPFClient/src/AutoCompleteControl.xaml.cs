@@ -170,6 +170,20 @@ namespace TelviRo.UI.WPFClient
             SuggestList();
         }
 
+        private void listBox_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            // The chosen entry becomes the text; the suggestions are not rebuilt for it.
+            var entry = listBox.SelectedItem as AutoCompleteEntry;
+            if (entry != null && TargetControl != null)
+            {
+                bool selecting = userIsSelectingItem;
+                userIsSelectingItem = true;
+                TargetControl.Text = entry.Name;
+                TargetControl.SelectionStart = TargetControl.Text.Length;
+                userIsSelectingItem = selecting;
+            }
+        }
+
         private void SuggestList()
         {
             var element = TargetControl.Text;

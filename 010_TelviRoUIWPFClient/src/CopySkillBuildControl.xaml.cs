@@ -32,6 +32,7 @@ namespace TelviRo.UI.WPFClient
                 CopySkillBuildSettings.Default.Orientation = "";
             }
 
+            CopySkillBuildSettings.Default.Save();
             return true;
         }
 

@@ -1,7 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
 using TelviRo.UI.WPFClient.ViewModels;
-using MS = Microsoft.Windows.Controls;
+using MS = System.Windows.Controls;
 
 namespace TelviRo.UI.WPFClient
 {

@@ -11,8 +11,6 @@ using BusinessLayer.Common;
 using BusinessLayer.BusinessEntities.Transporter;
 using BusinessLayer.BusinessEntities.Employee;
 using BusinessLayer.BusinessEntities.Admin;
-using BusinessLayer.BusinessLogic.Employee;
-using BusinessLayer.BusinessLogic.Transporter;
 using System.Security.AccessControl;
 using System.Net.NetworkInformation;
 using System.Security.Cryptography;

@@ -10,7 +10,6 @@ using BusinessLayer.BusinessEntities.Transporter;
 using System.Text;
 using System.Collections.Generic;
 using BusinessLayer.BusinessEntities.Admin;
-using BusinessLayer.BusinessEntities.CommanClass;
 
 namespace PresentationLayer
 {

@@ -13,7 +13,7 @@ namespace PresentationLayer.Admin
     {
         NewPermit np = new NewPermit();
         ApplicationStatus aps = new ApplicationStatus();
-        Registration reg = new Registration();
+        BusinessLayer.BusinessEntities.Transporter.Registration reg = new BusinessLayer.BusinessEntities.Transporter.Registration();
         public string TRAC = string.Empty;
         public string WCC = string.Empty;
         public string Desig = string.Empty;

@@ -5,7 +5,6 @@ using System.Web.UI.WebControls;
 using BusinessLayer.BusinessEntities.Transporter;
 using BusinessLayer.BusinessEntities.Admin;
 using BusinessLayer.BusinessEntities.Employee;
-using BusinessLayer.BLL;
 
 namespace PresentationLayer.Pcheck
 {
@@ -58,7 +57,7 @@ namespace PresentationLayer.Pcheck
                 UserDetails _objUser = new UserDetails();
                 NewPermit _newObj = new NewPermit();
                 WeightTicketGVM _objWT = new WeightTicketGVM();
-                Permit _objPermit = new Permit();
+                BusinessLayer.BusinessEntities.Transporter.Permit _objPermit = new BusinessLayer.BusinessEntities.Transporter.Permit();
 
 
             }
@@ -106,7 +105,7 @@ namespace PresentationLayer.Pcheck
                     {
                         num = 0L;
                     }
-                    Permit _objPermit = new Permit();
+                    BusinessLayer.BusinessEntities.Transporter.Permit _objPermit = new BusinessLayer.BusinessEntities.Transporter.Permit();
                     NewPermit _objNPermit = new NewPermit();
                     UserDetails _objUD = new UserDetails();
                     WBS_Details _objWBS = new WBS_Details();
@@ -119,7 +118,7 @@ namespace PresentationLayer.Pcheck
                     if (_objVP != null) { PermitValidDays = _objVP.Valid_Days; }
                     if (_objPermit.ValidatePermitNumber(num))
                     {
-                        Permit valP = _objPermit.GetApplication(num);
+                        BusinessLayer.BusinessEntities.Transporter.Permit valP = _objPermit.GetApplication(num);
                         if (valP != null)
                         {
                             string PermitAN = valP.Permit_Application_No;

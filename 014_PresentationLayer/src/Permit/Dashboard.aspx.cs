@@ -1,5 +1,4 @@
 using BusinessLayer.BusinessEntities.Admin;
-using BusinessLayer.BusinessEntities.Police;
 using BusinessLayer.BusinessEntities.Transporter;
 using BusinessLayer.Common;
 using System;
@@ -15,7 +14,7 @@ namespace PresentationLayer.Permit
     public partial class Dashboard : System.Web.UI.Page
     {
         public string lang = "";
-        Registration empUser = new Registration();
+        BusinessLayer.BusinessEntities.Transporter.Registration empUser = new BusinessLayer.BusinessEntities.Transporter.Registration();
         /// <summary>
         /// Builds the dashboard only on the first GET; postbacks from the language links skip the
         /// counting and go straight to their click handlers.
@@ -35,7 +34,7 @@ namespace PresentationLayer.Permit
                 {
                     // The saved language comes back in the Veh_Reg_No field of the returned
                     // Registration; a null result leaves lang empty, which is treated as English.
-                    Registration reg = empUser.GetLanguage((long)Session["TID"]);
+                    BusinessLayer.BusinessEntities.Transporter.Registration reg = empUser.GetLanguage((long)Session["TID"]);
                     if (reg != null)
                     {
                         lang = reg.Veh_Reg_No;
@@ -77,7 +76,7 @@ namespace PresentationLayer.Permit
                     empUser.Transporter_ID = int.Parse(Session["TID"].ToString());
                     empUser.UpdateTime(empUser);
                     NewPermit rs = new NewPermit();
-                    Invoice rec = new Invoice();
+                    BusinessLayer.BusinessEntities.Employee.Invoice rec = new BusinessLayer.BusinessEntities.Employee.Invoice();
 
                     
                     // Runs before the applications are fetched, so the counts below reflect

@@ -25,9 +25,9 @@ namespace PresentationLayer.Permit
 
             }
         }
-        public new PresentationLayer.Permit.Default1_Plain Master
+        public new Default1_Plain Master
         {
-            get { return ((PresentationLayer.Permit.Default1_Plain)base.Master); }
+            get { return ((Default1_Plain)base.Master); }
         }
         protected void btnReg_Click(object sender, EventArgs e)
         {
@@ -77,7 +77,7 @@ namespace PresentationLayer.Permit
                                 {
                                     from = "no-reply@mailer.example";
                                     msg = new System.Net.Mail.MailMessage(from, toemail, subject, bodyText);
-                                    net = new System.Net.Mail.SmtpClient("203.0.113.10", 587);
+                                    net = new System.Net.Mail.SmtpClient(System.Web.Configuration.WebConfigurationManager.AppSettings["SmtpServer"], 587);
                                     net.UseDefaultCredentials = false;
                                     net.Credentials = new System.Net.NetworkCredential("no-reply@mailer.example", "SMTP_PASSWORD");
                                 }
@@ -128,7 +128,7 @@ namespace PresentationLayer.Permit
                                 {
                                     from = "no-reply@mailer.example";
                                     msg = new System.Net.Mail.MailMessage(from, toemail, subject, bodyText);
-                                    net = new System.Net.Mail.SmtpClient("203.0.113.10", 587);
+                                    net = new System.Net.Mail.SmtpClient(System.Web.Configuration.WebConfigurationManager.AppSettings["SmtpServer"], 587);
                                     net.UseDefaultCredentials = false;
                                     net.Credentials = new System.Net.NetworkCredential("no-reply@mailer.example", "SMTP_PASSWORD");
                                 }

@@ -13,9 +13,9 @@ namespace PresentationLayer.Permit
             {
             }
         }
-        public new PresentationLayer.Permit.Default1_Plain Master
+        public new Default1_Plain Master
         {
-            get { return ((PresentationLayer.Permit.Default1_Plain)base.Master); }
+            get { return ((Default1_Plain)base.Master); }
         }
     }
 }

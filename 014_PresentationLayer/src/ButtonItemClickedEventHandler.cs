@@ -1,9 +1,0 @@
-namespace PresentationLayer
-{
-    /// <summary>
-    /// A <see cref="Delegate"/> to handle <see cref="ButtonItemClickedEventArgs"/>.
-    /// </summary>
-    public delegate void ButtonItemClickedEventHandler(
-        object sender,
-        ButtonItemClickedEventArgs e);
-}
