@@ -1,0 +1,50 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using BusinessLayer.Common;
+
+namespace BusinessLayer.BusinessEntities.Admin
+{
+    /// <summary>A load height limit (table zallalin_height).</summary>
+    public class Zallalin_Height
+    {
+        public int SNO { get; set; }
+        public decimal Height { get; set; }
+
+        public void AddHeight(Zallalin_Height x)
+        {
+            DBHelper.Execute("INSERT INTO zallalin_height (height) VALUES (@height)", "@height", x.Height);
+        }
+
+        public void UpdateHeight(Zallalin_Height x)
+        {
+            DBHelper.Execute("UPDATE zallalin_height SET height = @height WHERE sno = @key", "@height", x.Height, "@key", x.SNO);
+        }
+
+        /// <summary>Keeps the row as history (it stays for the audit trail and the applications that name it).</summary>
+        public void UpdateHeiHist(Zallalin_Height x)
+        {
+            DBHelper.Execute("UPDATE zallalin_height SET history = 'yes' WHERE sno = @key", "@key", x.SNO);
+        }
+
+        public void DeleteHeight(long id)
+        {
+            DBHelper.Execute("DELETE FROM zallalin_height WHERE sno = @key", "@key", id);
+        }
+
+        public Zallalin_Height EditHeight(long id)
+        {
+            return DBHelper.One<Zallalin_Height>("SELECT t.sno AS `SNO`, t.height AS `Height` FROM zallalin_height t WHERE t.sno = @key", "@key", id);
+        }
+
+        public DataTable GetHeights()
+        {
+            return DBHelper.Table("SELECT t.sno AS `SNO`, t.height AS `Height` FROM zallalin_height t WHERE (t.history IS NULL OR t.history != 'yes') ORDER BY t.sno");
+        }
+
+        public bool ValidateHeight(decimal value)
+        {
+            return DBHelper.Exists("SELECT t.sno FROM zallalin_height t WHERE t.height = @v0 AND (t.history IS NULL OR t.history != 'yes')", "@v0", value);
+        }
+    }
+}

@@ -1,0 +1,92 @@
+-- Permits: the data signing in needs, and a few applications for the dashboards.
+-- Passwords are stored the way the pages compare them: Utility.GetEncryptedData (base64 of the UTF-8 text).
+-- Safe to run again: reference rows with the same key are left as they are; the seeded accounts get their
+-- password and a clean sign-in state back (not signed in, no failed attempts, not blocked) at each load.
+--   admin@ministry.example       Admin@2024      administrator    -> Admin/Dashboard.aspx
+--   officer@ministry.example     Officer@2024    employee, ALC    -> Admin/Employee/Dashboard.aspx
+--   police@ministry.example      Police@2024     employee, Police -> Pcheck/SearchPermit.aspx
+--   transporter@haulage.example  Transport@2024  transporter      -> Permit/Dashboard.aspx
+--   lockout@haulage.example      Lockout@2024    transporter kept for trying the lockout
+
+INSERT INTO emp_details (emp_details_id, emp_no, full_name, email_id, pwd, designation, status_code, department, workstation, mobile_number, emp_active, region_id, region_name, wbs_id, wbs_name, wb_id, wb_name) VALUES
+ (1, 'ADM-001', 'Administrator', 'admin@ministry.example', 'QWRtaW5AMjAyNA==', 'Admin', 0, 'Administration', 'Head Office', '255700000001', 'Active', NULL, NULL, NULL, NULL, NULL, NULL),
+ (2, 'EMP-002', 'Asha Officer', 'officer@ministry.example', 'T2ZmaWNlckAyMDI0', 'ALC', 1, 'Abnormal Loads', 'Head Office', '255700000002', 'Active', NULL, NULL, NULL, NULL, NULL, NULL),
+ (3, 'EMP-003', 'Juma Police', 'police@ministry.example', 'UG9saWNlQDIwMjQ=', 'Police', 12, 'Traffic Police', 'Kimara', '255700000003', 'Active', 1, 'Dar es Salaam', 1, 'Kimara', 'WB01', 'Kimara Weighbridge')
+ ON DUPLICATE KEY UPDATE pwd = VALUES(pwd), emp_active = 'Active', flag = 'false', c_time = NULL, log_att = NULL, log_time = NULL, log_status = NULL;
+
+INSERT INTO transporter_reg (transporter_id, trans_comp_reg_no, transporter_name, transporter_type, contact_person, designation, address1, pobox, city, country, isd_code, contact_per_phone, mobile_number, contact_per_email, email_id, pwd, t_status, veh_reg_no) VALUES
+ (1, 'TIN-100-200-300', 'Haulage Example Ltd', 'Company', 'Neema Transporter', 'Operations Manager', 'Plot 12, Port Road', 'P.O. Box 100', 'Dar es Salaam', 'Tanzania', '+255', '754000001', '754000001', 'transporter@haulage.example', 'transporter@haulage.example', 'VHJhbnNwb3J0QDIwMjQ=', 'Active', 'english'),
+ (2, 'TIN-400-500-600', 'Lockout Haulage Ltd', 'Company', 'Baraka Lockout', 'Manager', 'Plot 7, Bandari Road', 'P.O. Box 200', 'Tanga', 'Tanzania', '+255', '754000002', '754000002', 'lockout@haulage.example', 'lockout@haulage.example', 'TG9ja291dEAyMDI0', 'Active', 'english')
+ ON DUPLICATE KEY UPDATE pwd = VALUES(pwd), t_status = 'Active', flag = 'false', c_time = NULL, log_att = NULL, log_time = NULL, log_status = NULL;
+
+-- Modules and the access rights the employee menu and pages read (MCode = module code).
+INSERT IGNORE INTO modules (sno, code, name, module_status) VALUES
+ (1, 'M01', 'Admin', 'Active'), (2, 'M02', 'Reports', 'Active'), (3, 'M03', 'Transactions', 'Active'), (4, 'M04', 'Flow', 'Active');
+INSERT IGNORE INTO access_rights (sno, designation, mcode, screen_name, r_add, r_update, r_delete, r_view) VALUES
+ (1, 'ALC', 'M03', 'Change Password', 'Y', 'Y', 'Y', 'Y'),
+ (2, 'ALC', 'M03', 'Outbox', 'N', 'N', 'N', 'Y'),
+ (3, 'ALC', 'M03', 'Archive', 'N', 'N', 'N', 'Y'),
+ (4, 'ALC', 'M03', 'Resend Control No', 'N', 'N', 'N', 'Y'),
+ (5, 'ALC', 'M01', 'Cargo', 'Y', 'Y', 'N', 'Y'),
+ (6, 'ALC', 'M01', 'Category', 'Y', 'Y', 'N', 'Y'),
+ (7, 'ALC', 'M02', 'Reports', 'N', 'N', 'N', 'Y'),
+ (8, 'ALC', 'M04', 'Forward to ALE', 'Y', 'N', 'N', 'Y'),
+ (9, 'Police', 'M03', 'Weighbridge Verification', 'Y', 'N', 'N', 'Y'),
+ (10, 'Police', 'M03', 'Change Password', 'Y', 'Y', 'Y', 'Y');
+
+-- Designations of the work flow with their status codes (the desks applications move between).
+INSERT IGNORE INTO designation (sno, desig, desig_name, status_codes) VALUES
+ (1, 'ALC', 'Abnormal Load Clerk', 1), (2, 'ALE', 'Abnormal Load Engineer', 2), (3, 'ADS', 'Assistant Director', 3),
+ (4, 'DSE', 'Director of Safety and Environment', 4), (5, 'DPS', 'Deputy Permanent Secretary', 5), (6, 'PS', 'Permanent Secretary', 6),
+ (7, 'DM', 'Deputy Minister', 7), (8, 'Minister', 'Minister', 8), (11, 'SE', 'Senior Engineer', 11), (12, 'Police', 'Traffic Police', 12),
+ (13, 'Weighbridge', 'Weighbridge Operator', 13);
+
+-- The police officer's region, weighbridge station and weighbridge.
+INSERT IGNORE INTO region (regionid, region_name, region_status) VALUES (1, 'Dar es Salaam', 'Active');
+INSERT IGNORE INTO wbs (wbsid, wbs_name, region_id) VALUES (1, 'Kimara', 1);
+INSERT IGNORE INTO weighbridge (wbid, wb_name, wbs_id) VALUES ('WB01', 'Kimara Weighbridge', 1);
+
+-- Setup values.
+INSERT IGNORE INTO permit_days (sno, valid_days) VALUES (1, 30);
+INSERT IGNORE INTO invoice_days (sno, days) VALUES (1, 14);
+INSERT IGNORE INTO permit_fee (permit_fee_sno, fee) VALUES (1, 150);
+INSERT IGNORE INTO surcharge (sno, s_surcharge) VALUES (1, 10);
+INSERT IGNORE INTO cargo_names (sno, cargo) VALUES (1, 'Transformer'), (2, 'Excavator'), (3, 'Others');
+INSERT IGNORE INTO permit_vehicle (vehicle_sno, vehicle_name, no_registrations) VALUES (1, 'Low Bed Trailer', 2), (2, 'Semi Trailer', 2);
+INSERT IGNORE INTO dimensions_category_master (sno, width_from, width_to, length_from, length_to, permit_required, escort_veh_required, no_of_escor_veh, weight_ticket, letter_trafic_police, survey_route_report, advertisement) VALUES
+ (1, 0, 3.5, 0, 25, 'yes', 'no', 0, 'yes', 'no', 'no', 'no'), (2, 3.51, 5, 0, 30, 'yes', 'yes', 1, 'yes', 'yes', 'no', 'no'), (3, 5.01, 10, 0, 40, 'yes', 'yes', 2, 'yes', 'yes', 'yes', 'yes');
+
+-- Mail goes to the mail catcher on this machine (no credentials, no TLS). Text of flow 2: password recovery.
+INSERT INTO smtp_settings (sno, smtp_address, smtp_port, from_address, smtp_uname, smtp_password, ssl_enable) VALUES
+ (1, '127.0.0.1', '587', 'no-reply@permits.example', 'no-reply@permits.example', 'c210cA==', 'false')
+ ON DUPLICATE KEY UPDATE smtp_address = VALUES(smtp_address), smtp_port = VALUES(smtp_port), from_address = VALUES(from_address), smtp_uname = VALUES(smtp_uname),
+ smtp_password = VALUES(smtp_password), ssl_enable = VALUES(ssl_enable), history = NULL;
+INSERT IGNORE INTO email_text (sno, flow_id, e_text) VALUES (1, '2', 'Dear user, you asked for your EPermit password.');
+
+-- Swahili captions of the transporter screens.
+INSERT IGNORE INTO language_menu (sno, dashboard, inbox, apermit, uapplications, vpdata, archive, templates, cpassword) VALUES
+ (1, 'Dashibodi', 'Sanduku la Barua', 'Omba Kibali', 'Sasisha Maombi', 'Taarifa Binafsi', 'Kumbukumbu', 'Violezo', 'Badili Nenosiri');
+INSERT IGNORE INTO language_dash (sno, dashboard, view, tapplications, inprocess, apayment, apermit, preceived) VALUES
+ (1, 'Dashibodi', 'Tazama', 'Jumla ya Maombi', 'Yanashughulikiwa', 'Idhini ya Malipo', 'Kibali Kimetolewa', 'Malipo Yamepokelewa');
+INSERT IGNORE INTO language_others (sno, welcome, logtime, logout, no_comment, police, tanesco) VALUES
+ (1, 'Karibu', 'Muda wa Kuingia', 'Toka', 'Hakuna Maoni', 'Polisi', 'TANESCO');
+
+-- Three applications of the transporter: one on the ALC desk, one approved for payment, one with an issued
+-- permit (number 1001: search "EAC-EP1001" on the police page).
+INSERT IGNORE INTO permit_apply (application_no, permit_app_no, transporter_id, posted_date, status, cargo_type, cargo_name, cargo_details, axle_configuration, total_length, total_width, total_height, total_weight, route_from, route_to, route_via, audit_date) VALUES
+ (1, 'APP-0001', 1, NOW() - INTERVAL 1 DAY, 'Process', '1', 1, '40 t transformer', '1+2+3', 22.5, 4.2, 4.8, 68000, 'Dar es Salaam', 'Morogoro', 'Chalinze', NOW() - INTERVAL 1 DAY),
+ (2, 'APP-0002', 1, NOW() - INTERVAL 5 DAY, 'Approved for Payment', '2', 2, 'Excavator on low-bed', '1+2+3', 18.0, 3.4, 4.1, 52000, 'Dar es Salaam', 'Dodoma', 'Morogoro', NOW() - INTERVAL 2 DAY),
+ (3, 'APP-0003', 1, NOW() - INTERVAL 9 DAY, 'Issued Permit', '1', 1, '35 t transformer', '1+2+2', 20.0, 3.9, 4.6, 61000, 'Tanga', 'Arusha', 'Moshi', NOW() - INTERVAL 2 DAY);
+INSERT IGNORE INTO application_status (sno, application_no, status, status_id, comments_from) VALUES
+ (1, 1, 'Process', 1, 'Transporter'),
+ (2, 2, 'Approved for Payment', 4, 'DSE'),
+ (3, 3, 'Issued Permit', 4, 'DSE');
+INSERT IGNORE INTO permit_vehicle_details (sno, permit_app_no, vehicle_sno, registration_no) VALUES
+ (1, 'APP-0001', 1, 'T 101 AAA'), (2, 'APP-0002', 2, 'T 202 BBB'), (3, 'APP-0003', 1, 'T 303 CCC'), (4, 'APP-0003', 1, 'T 304 CCD');
+INSERT IGNORE INTO permit_invoice (sno, permit_app_no, permit_fee, surcharge_fee, total_fee, submit_date, control_no, status) VALUES
+ (1, 'APP-0002', 150.00, 25.00, 175.00, NOW() - INTERVAL 2 DAY, '991100000002', 'Pending'),
+ (2, 'APP-0003', 140.00, 20.00, 160.00, NOW() - INTERVAL 7 DAY, '991100000003', 'Paid');
+INSERT IGNORE INTO payment_table (payment_sno, application_no, payment_trans_no, receipt_no, payment_date, control_num, amount, pay_name, status) VALUES
+ (1, 'APP-0003', 'TRX-0003', 'RCPT-0003', NOW() - INTERVAL 6 DAY, '991100000003', 160.00, 'Haulage Example Ltd', 'Passed');
+INSERT IGNORE INTO permit_details (sno, permit_no, application_no, permit_date, invoice_no, transporter_name, authorized, status) VALUES
+ (1, 1001, 'APP-0003', NOW() - INTERVAL 2 DAY, 2, 'Haulage Example Ltd', 'Director of Roads', 'Issued');
