@@ -21,5 +21,7 @@ for proj in tests/*/*.csproj; do
     passed=$((passed + ${p:-0})); failed=$((failed + ${f:-0}))
     rm -f "$log"
 done
+# the Permits tests started the site through its start script: stop it again
+bash 014_PresentationLayer/Permits/stop.sh >/dev/null 2>&1 || true
 echo "$passed passed, $failed failed"
 exit $status
