@@ -22,7 +22,7 @@ namespace TelviRo.Tests
         {
             public byte[] Content;
             public bool WaitForCancel;
-            public event EventHandler<DownloadUpdatesProgressChangedEventArgs> DownloadUpdatesProgressChanged;
+            public event EventHandler<DownloadUpdatesProgressChangedEventArgs> DownloadUpdatesProgressChanged { add { } remove { } }
             public event EventHandler<AsyncCompletedEventArgs> DownloadUpdatesCompleted;
             public bool IsBusy { get; set; }
 
