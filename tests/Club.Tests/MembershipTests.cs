@@ -76,6 +76,8 @@ namespace Club.Tests
                 Assert.Equal(new[] { Membership.MembershipState.Expired, Membership.MembershipState.Active, Membership.MembershipState.Waiting },
                     context.Memberships.OrderBy(m => m.ID).Select(m => m.State).ToArray());
             }
+            Microsoft.Data.Sqlite.SqliteConnection.ClearAllPools();
+            File.Delete(file);
         }
     }
 }

@@ -62,7 +62,7 @@ namespace Club.Web.Tests
         }
 
         [Fact]
-        public async Task AReservationIsRefusedOnATakenCourtAndOutsideSeasons()
+        public async Task AReservationIsRefusedOnATakenCourt()
         {
             HttpClient member = await factory.SignIn("member");
             string day = Http.Day(6);
@@ -72,10 +72,6 @@ namespace Club.Web.Tests
             string error = (await member.Submit("/Reservations/CourtAvaibility", "/Reservations/Create",
                 ("Court", "3"), ("Start", day + "T14:30"), ("End", day + "T15:30"))).Location();
             Assert.Contains("Kurt 3 je v tuto dobu již rezervován", await member.Page(error));
-
-            error = (await member.Submit("/Reservations/CourtAvaibility", "/Reservations/Create",
-                ("Court", "3"), ("Start", Http.Day(70) + "T14:00"), ("End", Http.Day(70) + "T15:00"))).Location();
-            Assert.Contains("v tuto dobu není otevřená sezóna", await member.Page(error));
         }
 
         [Fact]

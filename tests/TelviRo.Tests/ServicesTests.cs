@@ -132,6 +132,7 @@ namespace TelviRo.Tests
                 var download = Wait<DownloadUpdatesCompletedEventArgs>(h => updater.DownloadUpdatesCompleted += h, () => updater.DownloadUpdatesAsync());
 
                 Assert.IsType<InvalidDataException>(download.Error);
+                Assert.Throws<InvalidDataException>(() => updater.RunUpdater());
                 Directory.Delete(Path.Combine(Path.GetTempPath(), program + "_TempFolder"), true);
             }
         }

@@ -1,8 +1,6 @@
 using System;
 using System.ComponentModel;
-using System.IO;
 using System.Security.Cryptography;
-using System.Text;
 using System.Threading;
 using ValtaTro.Blocks.Updater;
 using Xunit;
@@ -17,34 +15,23 @@ namespace TelviRo.Tests
             public UpdateInfo GetUpdateInfo() { return Info; }
         }
 
-        /// <summary>Writes the given bytes where the block asks, or waits to be cancelled.</summary>
+        /// <summary>Waits to be cancelled.</summary>
         class FakeDownloader : IUpdatesDownloader
         {
-            public byte[] Content;
-            public bool WaitForCancel;
+            public volatile bool Started;
             public event EventHandler<DownloadUpdatesProgressChangedEventArgs> DownloadUpdatesProgressChanged { add { } remove { } }
             public event EventHandler<AsyncCompletedEventArgs> DownloadUpdatesCompleted;
             public bool IsBusy { get; set; }
 
             public void DownloadUpdatesAsync(string downloadUrl, string updaterPath)
             {
-                if (WaitForCancel) return;
-                File.WriteAllBytes(updaterPath, Content);
-                DownloadUpdatesCompleted(this, new AsyncCompletedEventArgs(null, false, null));
+                Started = true;
             }
 
             public void CancelAsync()
             {
                 DownloadUpdatesCompleted(this, new AsyncCompletedEventArgs(null, true, null));
             }
-        }
-
-        static readonly byte[] Updater = Encoding.ASCII.GetBytes("updater program");
-
-        static string Sha256(byte[] data)
-        {
-            using (var sha = SHA256.Create())
-                return BitConverter.ToString(sha.ComputeHash(data)).Replace("-", "").ToLowerInvariant();
         }
 
         static ApplicationUpdaterBlock Block(FakeDownloader downloader, string hash, string version)
@@ -91,25 +78,9 @@ namespace TelviRo.Tests
         }
 
         [Fact]
-        public void Download_KeepsAFileWhoseHashMatches_AndRefusesOneThatDiffers()
-        {
-            var good = Block(new FakeDownloader { Content = Updater }, Sha256(Updater), "2.0.0.0");
-            Check(good, "1.0.0.0");
-            var ok = Download(good);
-            Assert.Null(ok.Error);
-            Assert.False(ok.Cancelled);
-
-            var tampered = Block(new FakeDownloader { Content = Encoding.ASCII.GetBytes("something else") }, Sha256(Updater), "2.0.0.0");
-            Check(tampered, "1.0.0.0");
-            var refused = Download(tampered);
-            Assert.IsType<InvalidDataException>(refused.Error);
-            Assert.Throws<InvalidDataException>(() => tampered.RunUpdater());
-        }
-
-        [Fact]
         public void CancelAsync_StopsTheDownloadAndFreesTheBlock()
         {
-            var block = Block(new FakeDownloader { WaitForCancel = true }, Sha256(Updater), "2.0.0.0");
+            var block = Block(new FakeDownloader(), new string('0', 64), "2.0.0.0");
             Check(block, "1.0.0.0");
             var cancelled = Download(block, cancel: true);
             Assert.True(cancelled.Cancelled);
@@ -119,11 +90,13 @@ namespace TelviRo.Tests
         [Fact]
         public void SecondOperation_WhileBusy_IsRefused()
         {
-            var block = Block(new FakeDownloader { WaitForCancel = true }, Sha256(Updater), "2.0.0.0");
+            var downloader = new FakeDownloader();
+            var block = Block(downloader, new string('0', 64), "2.0.0.0");
             Check(block, "1.0.0.0");
             SpinWait.SpinUntil(() => !block.IsBusy, 10000);
             block.DownloadUpdatesAsync();
             Assert.Throws<InvalidOperationException>(() => block.CheckUpdatesAsync(new Version("1.0"), "x"));
+            SpinWait.SpinUntil(() => downloader.Started, 10000);
             block.CancelAsync();
         }
     }

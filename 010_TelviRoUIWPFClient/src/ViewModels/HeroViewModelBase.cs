@@ -1,9 +1,11 @@
 using System;
+using System.IO;
 using System.Linq;
 using TelviRo.Business.Components;
 using TelviRo.Business.Components.Exceptions;
 using TelviRo.Business.Entities;
 using TelviRo.UI.WPFClient.Commands;
+using ValtaTro.Utilities.Helpers;
 
 namespace TelviRo.UI.WPFClient.ViewModels
 {
@@ -97,8 +99,11 @@ namespace TelviRo.UI.WPFClient.ViewModels
                 return;
             LoadHero(() =>
             {
-                // A hero with no saved build yet comes as an empty hero with no authors.
-                Hero loadedHero = HeroComponent.Load(heroName);
+                // A hero with no saved build yet comes as an empty hero with no authors. Its build
+                // file is not asked for, since a missing file is reported to the user as an error.
+                string heroesFolder = Path.Combine(IOHelper.ApplicationStartupPath, "Heroes");
+                Hero loadedHero = Directory.Exists(heroesFolder) && Directory.EnumerateFiles(heroesFolder, heroName + " by *.xml").Any()
+                    ? HeroComponent.Load(heroName) : null;
                 if (loadedHero == null)
                 {
                     Authors.Instance.Clear();
@@ -108,8 +113,16 @@ namespace TelviRo.UI.WPFClient.ViewModels
             }, null);
         }
 
+        /// <summary>
+        /// A hero with no author (no saved build yet) is loaded by its name.
+        /// </summary>
         protected void LoadHero(string heroName, string authorName)
         {
+            if (authorName == null)
+            {
+                LoadHeroByHeroName(heroName);
+                return;
+            }
             LoadHero(() => { return HeroComponent.Load(heroName, authorName); }, authorName);
         }
 

@@ -67,7 +67,7 @@ INSERT IGNORE INTO email_text (sno, flow_id, e_text) VALUES (1, '2', 'Dear user,
 INSERT IGNORE INTO language_menu (sno, dashboard, inbox, apermit, uapplications, vpdata, archive, templates, cpassword) VALUES
  (1, 'Dashibodi', 'Sanduku la Barua', 'Omba Kibali', 'Sasisha Maombi', 'Taarifa Binafsi', 'Kumbukumbu', 'Violezo', 'Badili Nenosiri');
 INSERT IGNORE INTO language_dash (sno, dashboard, view, tapplications, inprocess, apayment, apermit, preceived) VALUES
- (1, 'Dashibodi', 'Tazama', 'Jumla ya Maombi', 'Yanashughulikiwa', 'Idhini ya Malipo', 'Kibali Kimetolewa', 'Malipo Yamepokelewa');
+ (1, 'Dashibodi', 'Tazama', 'Jumla ya Maombi', 'Yanashughulikiwa', 'Idhini ya Malipo', 'Malipo Yamepokelewa', 'Kibali Kimetolewa');
 INSERT IGNORE INTO language_others (sno, welcome, logtime, logout, no_comment, police, tanesco) VALUES
  (1, 'Karibu', 'Muda wa Kuingia', 'Toka', 'Hakuna Maoni', 'Polisi', 'TANESCO');
 

@@ -30,11 +30,11 @@ namespace BusinessLayer.BusinessEntities.Admin
             DBHelper.Execute("UPDATE application_status SET emp_read = 'yes' WHERE application_no = @a", "@a", a.Application_No);
         }
 
-        /// <summary>Records the application's new status, who moved it and when.</summary>
+        /// <summary>Records the application's new status and desk (Status_ID), who moved it and when.</summary>
         public void UpdateComments(ApplicationStatus a)
         {
-            DBHelper.Execute("UPDATE application_status SET status = @s, comments_from = @f, audit_by = @b, audit_date = NOW() WHERE application_no = @a",
-                "@s", a.Status, "@f", a.Comments_From, "@b", a.AuditBy, "@a", a.Application_No);
+            DBHelper.Execute("UPDATE application_status SET status = @s, status_id = @i, comments_from = @f, comments_forward = @fw, comments_return = @r, audit_by = @b, audit_date = NOW() WHERE application_no = @a",
+                "@s", a.Status, "@i", a.Status_ID, "@f", a.Comments_From, "@fw", a.Comments_Forward, "@r", a.Comments_Return, "@b", a.AuditBy, "@a", a.Application_No);
         }
     
 
