@@ -82,76 +82,20 @@ namespace BusinessLayer.BusinessEntities.Admin
 
         public void AddAssign(Assign x)
         {
-            DBHelper.Execute("INSERT INTO assign_screens (`a_payment_dse`, `a_permit_dse`, `a_users`, `archive`, `assign_screens`, `assign_user`, `audit_trail`, `cargo_names`, `change_password`, `desig`, `designation`, `dynamic_reports`, `email_text`, `fwd_ads_ale`, `fwd_ale_alc`, `fwd_dm_ps`, `fwd_dps_dse`, `fwd_dse_ads`, `fwd_minister_dm`, `fwd_minister_ps`, `fwd_ps_dps`, `fwd_ps_dse`, `invoice_validity`, `language`, `misc1`, `misc2`, `misc3`, `misc4`, `misc5`, `misc6`, `misc7`, `misc8`, `misc9`, `outbox`, `r_ads_dse`, `r_alc_ale`, `r_ale_ads`, `r_dm_minister`, `r_dse_dps`, `r_dse_ps`, `r_ps_dm`, `r_ps_minister`, `r_transporter_dse`, `reports`, `s_axle_overload`, `s_axles`, `s_categories`, `s_depts`, `s_employees`, `s_gvm_overload`, `s_p_days`, `s_p_fees`, `s_p_surcharge`, `s_p_vehicles`, `s_s_vehicles`, `s_tanesco_height`, `search_permit_po_wb`, `sms_set`, `sms_text`, `smtp_set`, `status_id`, `t_use`, `transporter_details`) VALUES (@p0, @p1, @p2, @p3, @p4, @p5, @p6, @p7, @p8, @p9, @p10, @p11, @p12, @p13, @p14, @p15, @p16, @p17, @p18, @p19, @p20, @p21, @p22, @p23, @p24, @p25, @p26, @p27, @p28, @p29, @p30, @p31, @p32, @p33, @p34, @p35, @p36, @p37, @p38, @p39, @p40, @p41, @p42, @p43, @p44, @p45, @p46, @p47, @p48, @p49, @p50, @p51, @p52, @p53, @p54, @p55, @p56, @p57, @p58, @p59, @p60, @p61, @p62)",
-                "@p0", x.A_Payment_DSE,
-                "@p1", x.A_Permit_DSE,
-                "@p2", x.A_Users,
-                "@p3", x.Archive,
-                "@p4", x.Assign_Screens,
-                "@p5", x.Assign_User,
-                "@p6", x.Audit_Trail,
-                "@p7", x.Cargo_Names,
-                "@p8", x.Change_Password,
-                "@p9", x.Desig,
-                "@p10", x.Designation,
-                "@p11", x.Dynamic_Reports,
-                "@p12", x.Email_Text,
-                "@p13", x.FWD_ADS_ALE,
-                "@p14", x.FWD_ALE_ALC,
-                "@p15", x.FWD_DM_PS,
-                "@p16", x.FWD_DPS_DSE,
-                "@p17", x.FWD_DSE_ADS,
-                "@p18", x.FWD_Minister_DM,
-                "@p19", x.FWD_Minister_PS,
-                "@p20", x.FWD_PS_DPS,
-                "@p21", x.FWD_PS_DSE,
-                "@p22", x.Invoice_Validity,
-                "@p23", x.Language,
-                "@p24", x.Misc1,
-                "@p25", x.Misc2,
-                "@p26", x.Misc3,
-                "@p27", x.Misc4,
-                "@p28", x.Misc5,
-                "@p29", x.Misc6,
-                "@p30", x.Misc7,
-                "@p31", x.Misc8,
-                "@p32", x.Misc9,
-                "@p33", x.Outbox,
-                "@p34", x.R_ADS_DSE,
-                "@p35", x.R_ALC_ALE,
-                "@p36", x.R_ALE_ADS,
-                "@p37", x.r_DM_Minister,
-                "@p38", x.R_DSE_DPS,
-                "@p39", x.R_DSE_PS,
-                "@p40", x.R_PS_DM,
-                "@p41", x.R_PS_Minister,
-                "@p42", x.R_Transporter_DSE,
-                "@p43", x.Reports,
-                "@p44", x.S_Axle_Overload,
-                "@p45", x.S_Axles,
-                "@p46", x.S_Categories,
-                "@p47", x.S_Depts,
-                "@p48", x.S_Employees,
-                "@p49", x.S_GVM_Overload,
-                "@p50", x.S_P_Days,
-                "@p51", x.S_P_Fees,
-                "@p52", x.S_P_Surcharge,
-                "@p53", x.S_P_Vehicles,
-                "@p54", x.S_S_Vehicles,
-                "@p55", x.S_TANESCO_Height,
-                "@p56", x.Search_Permit_PO_WB,
-                "@p57", x.SMS_Set,
-                "@p58", x.SMS_Text,
-                "@p59", x.SMTP_Set,
-                "@p60", x.Status_ID,
-                "@p61", x.T_Use,
-                "@p62", x.Transporter_Details);
+            DBHelper.Execute("INSERT INTO assign_screens (`a_payment_dse`, `a_permit_dse`, `a_users`, `archive`, `assign_screens`, `assign_user`, `audit_trail`, `cargo_names`, `change_password`, `desig`, `designation`, `dynamic_reports`, `email_text`, `fwd_ads_ale`, `fwd_ale_alc`, `fwd_dm_ps`, `fwd_dps_dse`, `fwd_dse_ads`, `fwd_minister_dm`, `fwd_minister_ps`, `fwd_ps_dps`, `fwd_ps_dse`, `invoice_validity`, `language`, `misc1`, `misc2`, `misc3`, `misc4`, `misc5`, `misc6`, `misc7`, `misc8`, `misc9`, `outbox`, `r_ads_dse`, `r_alc_ale`, `r_ale_ads`, `r_dm_minister`, `r_dse_dps`, `r_dse_ps`, `r_ps_dm`, `r_ps_minister`, `r_transporter_dse`, `reports`, `s_axle_overload`, `s_axles`, `s_categories`, `s_depts`, `s_employees`, `s_gvm_overload`, `s_p_days`, `s_p_fees`, `s_p_surcharge`, `s_p_vehicles`, `s_s_vehicles`, `s_tanesco_height`, `search_permit_po_wb`, `sms_set`, `sms_text`, `smtp_set`, `status_id`, `t_use`, `transporter_details`) VALUES (@p0, @p1, @p2, @p3, @p4, @p5, @p6, @p7, @p8, @p9, @p10, @p11, @p12, @p13, @p14, @p15, @p16, @p17, @p18, @p19, @p20, @p21, @p22, @p23, @p24, @p25, @p26, @p27, @p28, @p29, @p30, @p31, @p32, @p33, @p34, @p35, @p36, @p37, @p38, @p39, @p40, @p41, @p42, @p43, @p44, @p45, @p46, @p47, @p48, @p49, @p50, @p51, @p52, @p53, @p54, @p55, @p56, @p57, @p58, @p59, @p60, @p61, @p62)", Values(x));
         }
 
         /// <summary>Replaces the designation's assignments.</summary>
         public void UpdateAssign(Assign x)
         {
-            DBHelper.Execute("UPDATE assign_screens SET `a_payment_dse` = @p0, `a_permit_dse` = @p1, `a_users` = @p2, `archive` = @p3, `assign_screens` = @p4, `assign_user` = @p5, `audit_trail` = @p6, `cargo_names` = @p7, `change_password` = @p8, `desig` = @p9, `dynamic_reports` = @p11, `email_text` = @p12, `fwd_ads_ale` = @p13, `fwd_ale_alc` = @p14, `fwd_dm_ps` = @p15, `fwd_dps_dse` = @p16, `fwd_dse_ads` = @p17, `fwd_minister_dm` = @p18, `fwd_minister_ps` = @p19, `fwd_ps_dps` = @p20, `fwd_ps_dse` = @p21, `invoice_validity` = @p22, `language` = @p23, `misc1` = @p24, `misc2` = @p25, `misc3` = @p26, `misc4` = @p27, `misc5` = @p28, `misc6` = @p29, `misc7` = @p30, `misc8` = @p31, `misc9` = @p32, `outbox` = @p33, `r_ads_dse` = @p34, `r_alc_ale` = @p35, `r_ale_ads` = @p36, `r_dm_minister` = @p37, `r_dse_dps` = @p38, `r_dse_ps` = @p39, `r_ps_dm` = @p40, `r_ps_minister` = @p41, `r_transporter_dse` = @p42, `reports` = @p43, `s_axle_overload` = @p44, `s_axles` = @p45, `s_categories` = @p46, `s_depts` = @p47, `s_employees` = @p48, `s_gvm_overload` = @p49, `s_p_days` = @p50, `s_p_fees` = @p51, `s_p_surcharge` = @p52, `s_p_vehicles` = @p53, `s_s_vehicles` = @p54, `s_tanesco_height` = @p55, `search_permit_po_wb` = @p56, `sms_set` = @p57, `sms_text` = @p58, `smtp_set` = @p59, `status_id` = @p60, `t_use` = @p61, `transporter_details` = @p62 WHERE designation = @p10",
+            DBHelper.Execute("UPDATE assign_screens SET `a_payment_dse` = @p0, `a_permit_dse` = @p1, `a_users` = @p2, `archive` = @p3, `assign_screens` = @p4, `assign_user` = @p5, `audit_trail` = @p6, `cargo_names` = @p7, `change_password` = @p8, `desig` = @p9, `dynamic_reports` = @p11, `email_text` = @p12, `fwd_ads_ale` = @p13, `fwd_ale_alc` = @p14, `fwd_dm_ps` = @p15, `fwd_dps_dse` = @p16, `fwd_dse_ads` = @p17, `fwd_minister_dm` = @p18, `fwd_minister_ps` = @p19, `fwd_ps_dps` = @p20, `fwd_ps_dse` = @p21, `invoice_validity` = @p22, `language` = @p23, `misc1` = @p24, `misc2` = @p25, `misc3` = @p26, `misc4` = @p27, `misc5` = @p28, `misc6` = @p29, `misc7` = @p30, `misc8` = @p31, `misc9` = @p32, `outbox` = @p33, `r_ads_dse` = @p34, `r_alc_ale` = @p35, `r_ale_ads` = @p36, `r_dm_minister` = @p37, `r_dse_dps` = @p38, `r_dse_ps` = @p39, `r_ps_dm` = @p40, `r_ps_minister` = @p41, `r_transporter_dse` = @p42, `reports` = @p43, `s_axle_overload` = @p44, `s_axles` = @p45, `s_categories` = @p46, `s_depts` = @p47, `s_employees` = @p48, `s_gvm_overload` = @p49, `s_p_days` = @p50, `s_p_fees` = @p51, `s_p_surcharge` = @p52, `s_p_vehicles` = @p53, `s_s_vehicles` = @p54, `s_tanesco_height` = @p55, `search_permit_po_wb` = @p56, `sms_set` = @p57, `sms_text` = @p58, `smtp_set` = @p59, `status_id` = @p60, `t_use` = @p61, `transporter_details` = @p62 WHERE designation = @p10", Values(x));
+        }
+
+        /// <summary>The values of @p0, @p1, ... in the order of the INSERT's and UPDATE's columns.</summary>
+        static object[] Values(Assign x)
+        {
+            return new object[]
+            {
                 "@p0", x.A_Payment_DSE,
                 "@p1", x.A_Permit_DSE,
                 "@p2", x.A_Users,
@@ -214,7 +158,8 @@ namespace BusinessLayer.BusinessEntities.Admin
                 "@p59", x.SMTP_Set,
                 "@p60", x.Status_ID,
                 "@p61", x.T_Use,
-                "@p62", x.Transporter_Details);
+                "@p62", x.Transporter_Details
+            };
         }
     }
 }

@@ -26,27 +26,28 @@ namespace BusinessLayer.BusinessEntities.Admin
 
         public void AddUser(Language_Dash x)
         {
-            DBHelper.Execute("INSERT INTO language_dash (`apayment`, `apermit`, `dashboard`, `inprocess`, `preceived`, `tapplications`, `view`) VALUES (@p0, @p1, @p2, @p3, @p4, @p5, @p6)",
-                "@p0", x.APayment,
-                "@p1", x.APermit,
-                "@p2", x.Dashboard,
-                "@p3", x.Inprocess,
-                "@p4", x.PReceived,
-                "@p5", x.TApplications,
-                "@p6", x.View);
+            DBHelper.Execute("INSERT INTO language_dash (`apayment`, `apermit`, `dashboard`, `inprocess`, `preceived`, `tapplications`, `view`) VALUES (@p0, @p1, @p2, @p3, @p4, @p5, @p6)", Values(x));
         }
 
         /// <summary>Changes the captions (the table holds one row).</summary>
         public void UpdateContact(Language_Dash x)
         {
-            DBHelper.Execute("UPDATE language_dash SET `apayment` = @p0, `apermit` = @p1, `dashboard` = @p2, `inprocess` = @p3, `preceived` = @p4, `tapplications` = @p5, `view` = @p6",
+            DBHelper.Execute("UPDATE language_dash SET `apayment` = @p0, `apermit` = @p1, `dashboard` = @p2, `inprocess` = @p3, `preceived` = @p4, `tapplications` = @p5, `view` = @p6", Values(x));
+        }
+
+        /// <summary>The values of @p0, @p1, ... in the order of the INSERT's and UPDATE's columns.</summary>
+        static object[] Values(Language_Dash x)
+        {
+            return new object[]
+            {
                 "@p0", x.APayment,
                 "@p1", x.APermit,
                 "@p2", x.Dashboard,
                 "@p3", x.Inprocess,
                 "@p4", x.PReceived,
                 "@p5", x.TApplications,
-                "@p6", x.View);
+                "@p6", x.View
+            };
         }
     }
 }

@@ -27,21 +27,20 @@ namespace BusinessLayer.BusinessEntities.Admin
 
         public void AddUser(Language_Menu x)
         {
-            DBHelper.Execute("INSERT INTO language_menu (`apermit`, `archive`, `cpassword`, `dashboard`, `inbox`, `templates`, `uapplications`, `vpdata`) VALUES (@p0, @p1, @p2, @p3, @p4, @p5, @p6, @p7)",
-                "@p0", x.Apermit,
-                "@p1", x.Archive,
-                "@p2", x.CPassword,
-                "@p3", x.Dashboard,
-                "@p4", x.Inbox,
-                "@p5", x.Templates,
-                "@p6", x.UApplications,
-                "@p7", x.VPdata);
+            DBHelper.Execute("INSERT INTO language_menu (`apermit`, `archive`, `cpassword`, `dashboard`, `inbox`, `templates`, `uapplications`, `vpdata`) VALUES (@p0, @p1, @p2, @p3, @p4, @p5, @p6, @p7)", Values(x));
         }
 
         /// <summary>Changes the captions (the table holds one row).</summary>
         public void UpdateContact(Language_Menu x)
         {
-            DBHelper.Execute("UPDATE language_menu SET `apermit` = @p0, `archive` = @p1, `cpassword` = @p2, `dashboard` = @p3, `inbox` = @p4, `templates` = @p5, `uapplications` = @p6, `vpdata` = @p7",
+            DBHelper.Execute("UPDATE language_menu SET `apermit` = @p0, `archive` = @p1, `cpassword` = @p2, `dashboard` = @p3, `inbox` = @p4, `templates` = @p5, `uapplications` = @p6, `vpdata` = @p7", Values(x));
+        }
+
+        /// <summary>The values of @p0, @p1, ... in the order of the INSERT's and UPDATE's columns.</summary>
+        static object[] Values(Language_Menu x)
+        {
+            return new object[]
+            {
                 "@p0", x.Apermit,
                 "@p1", x.Archive,
                 "@p2", x.CPassword,
@@ -49,7 +48,8 @@ namespace BusinessLayer.BusinessEntities.Admin
                 "@p4", x.Inbox,
                 "@p5", x.Templates,
                 "@p6", x.UApplications,
-                "@p7", x.VPdata);
+                "@p7", x.VPdata
+            };
         }
     }
 }

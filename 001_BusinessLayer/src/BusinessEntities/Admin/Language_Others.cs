@@ -29,23 +29,20 @@ namespace BusinessLayer.BusinessEntities.Admin
 
         public void AddUser(Language_Others x)
         {
-            DBHelper.Execute("INSERT INTO language_others (`logout`, `logtime`, `no_comment`, `other1`, `other2`, `other3`, `other4`, `police`, `tanesco`, `welcome`) VALUES (@p0, @p1, @p2, @p3, @p4, @p5, @p6, @p7, @p8, @p9)",
-                "@p0", x.Logout,
-                "@p1", x.Logtime,
-                "@p2", x.No_Comment,
-                "@p3", x.Other1,
-                "@p4", x.Other2,
-                "@p5", x.Other3,
-                "@p6", x.Other4,
-                "@p7", x.Police,
-                "@p8", x.Tanesco,
-                "@p9", x.Welcome);
+            DBHelper.Execute("INSERT INTO language_others (`logout`, `logtime`, `no_comment`, `other1`, `other2`, `other3`, `other4`, `police`, `tanesco`, `welcome`) VALUES (@p0, @p1, @p2, @p3, @p4, @p5, @p6, @p7, @p8, @p9)", Values(x));
         }
 
         /// <summary>Changes the captions (the table holds one row).</summary>
         public void UpdateContact(Language_Others x)
         {
-            DBHelper.Execute("UPDATE language_others SET `logout` = @p0, `logtime` = @p1, `no_comment` = @p2, `other1` = @p3, `other2` = @p4, `other3` = @p5, `other4` = @p6, `police` = @p7, `tanesco` = @p8, `welcome` = @p9",
+            DBHelper.Execute("UPDATE language_others SET `logout` = @p0, `logtime` = @p1, `no_comment` = @p2, `other1` = @p3, `other2` = @p4, `other3` = @p5, `other4` = @p6, `police` = @p7, `tanesco` = @p8, `welcome` = @p9", Values(x));
+        }
+
+        /// <summary>The values of @p0, @p1, ... in the order of the INSERT's and UPDATE's columns.</summary>
+        static object[] Values(Language_Others x)
+        {
+            return new object[]
+            {
                 "@p0", x.Logout,
                 "@p1", x.Logtime,
                 "@p2", x.No_Comment,
@@ -55,7 +52,8 @@ namespace BusinessLayer.BusinessEntities.Admin
                 "@p6", x.Other4,
                 "@p7", x.Police,
                 "@p8", x.Tanesco,
-                "@p9", x.Welcome);
+                "@p9", x.Welcome
+            };
         }
     }
 }

@@ -26,27 +26,28 @@ namespace BusinessLayer.BusinessEntities.Admin
 
         public void AddUser(Language_Password x)
         {
-            DBHelper.Execute("INSERT INTO language_password (`cpass`, `curpassword`, `newpassword`, `pexpired`, `repassword`, `reset`, `submit`) VALUES (@p0, @p1, @p2, @p3, @p4, @p5, @p6)",
-                "@p0", x.CPass,
-                "@p1", x.CurPassword,
-                "@p2", x.NewPassword,
-                "@p3", x.PExpired,
-                "@p4", x.RePassword,
-                "@p5", x.Reset,
-                "@p6", x.Submit);
+            DBHelper.Execute("INSERT INTO language_password (`cpass`, `curpassword`, `newpassword`, `pexpired`, `repassword`, `reset`, `submit`) VALUES (@p0, @p1, @p2, @p3, @p4, @p5, @p6)", Values(x));
         }
 
         /// <summary>Changes the captions (the table holds one row).</summary>
         public void UpdateContact(Language_Password x)
         {
-            DBHelper.Execute("UPDATE language_password SET `cpass` = @p0, `curpassword` = @p1, `newpassword` = @p2, `pexpired` = @p3, `repassword` = @p4, `reset` = @p5, `submit` = @p6",
+            DBHelper.Execute("UPDATE language_password SET `cpass` = @p0, `curpassword` = @p1, `newpassword` = @p2, `pexpired` = @p3, `repassword` = @p4, `reset` = @p5, `submit` = @p6", Values(x));
+        }
+
+        /// <summary>The values of @p0, @p1, ... in the order of the INSERT's and UPDATE's columns.</summary>
+        static object[] Values(Language_Password x)
+        {
+            return new object[]
+            {
                 "@p0", x.CPass,
                 "@p1", x.CurPassword,
                 "@p2", x.NewPassword,
                 "@p3", x.PExpired,
                 "@p4", x.RePassword,
                 "@p5", x.Reset,
-                "@p6", x.Submit);
+                "@p6", x.Submit
+            };
         }
     }
 }
