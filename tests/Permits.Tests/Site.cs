@@ -7,6 +7,7 @@ using System.Net;
 using System.Net.Http;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
+using MySqlConnector;
 using Xunit;
 
 namespace Permits.Tests
@@ -60,21 +61,68 @@ namespace Permits.Tests
             return r;
         }
 
-        /// <summary>Posts the form of the current page: its hidden fields, the given fields (short control ids), and the button.</summary>
+        /// <summary>
+        /// Posts the form of the current page as a browser does: its fields with their current values (hidden, text,
+        /// checked boxes, selected options, text areas), the given fields (short control ids; null unticks or leaves
+        /// out), and the button: a submit button by its name, a LinkButton (or any control) through __EVENTTARGET.
+        /// </summary>
         public async Task Post(string button, params (string Id, string Value)[] fields)
         {
-            var form = Regex.Matches(Html, "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\"")
-                .ToDictionary(m => m.Groups[1].Value, m => WebUtility.HtmlDecode(m.Groups[2].Value));
+            var form = Fields();
             foreach (var (id, value) in fields)
-                form[Name(id)] = value;
-            form[Name(button)] = "x";
+            {
+                if (value == null) form.Remove(Name(id)); else form[Name(id)] = value;
+            }
+            if (button != null)
+            {
+                string name = Name(button);
+                if (Regex.IsMatch(Html, "<input[^>]*type=\"(submit|image)\"[^>]*name=\"" + Regex.Escape(name) + "\"|<input[^>]*name=\"" + Regex.Escape(name) + "\"[^>]*type=\"(submit|image)\""))
+                    form[name] = "x";
+                else
+                {
+                    form["__EVENTTARGET"] = name;
+                    form["__EVENTARGUMENT"] = "";
+                }
+            }
             var r = await http.PostAsync(Address, new FormUrlEncodedContent(form));
             await Read(r);
+        }
+
+        Dictionary<string, string> Fields()
+        {
+            var form = new Dictionary<string, string>();
+            foreach (Match m in Regex.Matches(Html, "<input\\b[^>]*>", RegexOptions.IgnoreCase))
+            {
+                string type = Attr(m.Value, "type") ?? "text", name = Attr(m.Value, "name");
+                if (name == null || type == "submit" || type == "button" || type == "image" || type == "file") continue;
+                if ((type == "checkbox" || type == "radio") && !Regex.IsMatch(m.Value, "\\bchecked\\b")) continue;
+                form[name] = Attr(m.Value, "value") ?? (type == "checkbox" || type == "radio" ? "on" : "");
+            }
+            foreach (Match m in Regex.Matches(Html, "<select\\b([^>]*)>(.*?)</select>", RegexOptions.Singleline | RegexOptions.IgnoreCase))
+            {
+                string name = Attr(m.Groups[1].Value, "name");
+                var options = Regex.Matches(m.Groups[2].Value, "<option\\b[^>]*>").Cast<Match>().Select(o => o.Value).ToList();
+                string chosen = options.FirstOrDefault(o => Regex.IsMatch(o, "\\bselected\\b")) ?? options.FirstOrDefault();
+                if (name != null && chosen != null) form[name] = Attr(chosen, "value") ?? "";
+            }
+            foreach (Match m in Regex.Matches(Html, "<textarea\\b([^>]*)>(.*?)</textarea>", RegexOptions.Singleline | RegexOptions.IgnoreCase))
+            {
+                string name = Attr(m.Groups[1].Value, "name");
+                if (name != null) form[name] = WebUtility.HtmlDecode(m.Groups[2].Value.TrimStart('\r', '\n'));
+            }
+            return form;
+        }
+
+        static string Attr(string tag, string attr)
+        {
+            var m = Regex.Match(tag, "\\s" + attr + "=\"([^\"]*)\"", RegexOptions.IgnoreCase);
+            return m.Success ? WebUtility.HtmlDecode(m.Groups[1].Value) : null;
         }
 
         string Name(string id)
         {
             var m = Regex.Match(Html, "name=\"([^\"]*\\$" + Regex.Escape(id) + ")\"");
+            if (!m.Success) m = Regex.Match(Html, "__doPostBack\\((?:&#39;|')([^'&]*\\$" + Regex.Escape(id) + ")(?:&#39;|')");
             Assert.True(m.Success, "no control " + id + " on " + Address);
             return m.Groups[1].Value;
         }
@@ -91,6 +139,37 @@ namespace Permits.Tests
         {
             await Get("Default.aspx");
             await Post("btnLogin", ("txtEmail", email), ("txtPwd", password));
+        }
+    }
+
+    /// <summary>The site's database, for what a test sets up beside the pages or reads back (values as parameters).</summary>
+    public static class Db
+    {
+        const string Connection = "server=127.0.0.1;port=3306;database=permits;uid=permits;pwd=permits;SslMode=None";
+
+        public static object Scalar(string sql, params (string Name, object Value)[] args)
+        {
+            using var con = new MySqlConnection(Connection);
+            con.Open();
+            using var cmd = new MySqlCommand(sql, con);
+            foreach (var (name, value) in args)
+                cmd.Parameters.AddWithValue(name, value);
+            return cmd.ExecuteScalar();
+        }
+
+        /// <summary>
+        /// A transporter of its own for a test, active, as seed.sql makes them (password Transport@2024): a signed-in
+        /// transporter is refused a second session for a minute, and the seeded one's applications are counted.
+        /// </summary>
+        public static string NewTransporter(string company)
+        {
+            string email = "t" + Guid.NewGuid().ToString("N").Substring(0, 10) + "@haulage.example";
+            Scalar("INSERT INTO transporter_reg (trans_comp_reg_no, transporter_name, transporter_type, contact_person, designation, " +
+                   "address1, pobox, city, country, isd_code, contact_per_phone, mobile_number, contact_per_email, email_id, pwd, t_status, veh_reg_no) " +
+                   "VALUES (@tin, @company, 'Company', @contact, 'Manager', 'Plot 1, Test Road', 'P.O. Box 1', 'Dar es Salaam', 'Tanzania', '+255', " +
+                   "'754000009', '754000009', @email, @email, 'VHJhbnNwb3J0QDIwMjQ=', 'Active', 'english')",
+                   ("@tin", "TIN-" + email.Substring(1, 9)), ("@company", company), ("@contact", company + " Contact"), ("@email", email));
+            return email;
         }
     }
 }
