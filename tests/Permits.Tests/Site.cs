@@ -18,12 +18,20 @@ namespace Permits.Tests
         public const string Base = "https://127.0.0.1/";
         public const string MailDir = "/var/lib/permits/mail/new";
 
+        public static string Root
+        {
+            get
+            {
+                var dir = new DirectoryInfo(AppContext.BaseDirectory);
+                while (!File.Exists(Path.Combine(dir.FullName, "Enterprise.sln")))
+                    dir = dir.Parent;
+                return dir.FullName;
+            }
+        }
+
         public SiteFixture()
         {
-            var dir = new DirectoryInfo(AppContext.BaseDirectory);
-            while (!File.Exists(Path.Combine(dir.FullName, "Enterprise.sln")))
-                dir = dir.Parent;
-            var start = new ProcessStartInfo("bash", Path.Combine(dir.FullName, "014_PresentationLayer", "Permits", "start.sh"))
+            var start = new ProcessStartInfo("bash", Path.Combine(Root, "014_PresentationLayer", "Permits", "start.sh"))
             { RedirectStandardOutput = true };
             using var p = Process.Start(start);
             string output = p.StandardOutput.ReadToEnd();
@@ -134,6 +142,21 @@ namespace Permits.Tests
         }
 
         public string Page => Address.AbsolutePath;
+
+        /// <summary>The text of the captcha image the current page shows (this browser's session), read by tests/CaptchaReader.</summary>
+        public async Task<string> Captcha()
+        {
+            var src = Regex.Match(Html, "src=\"([^\"]*GenerateCaptcha\\.aspx[^\"]*)\"");
+            Assert.True(src.Success, "no captcha on " + Address);
+            string file = Path.GetTempFileName();
+            File.WriteAllBytes(file, await http.GetByteArrayAsync(new Uri(Address, WebUtility.HtmlDecode(src.Groups[1].Value))));
+            string reader = Path.Combine(SiteFixture.Root, "tests", "CaptchaReader", "bin", "Debug", "net48", "CaptchaReader.exe");
+            using var p = Process.Start(new ProcessStartInfo("mono", reader + " " + file) { RedirectStandardOutput = true });
+            string text = p.StandardOutput.ReadToEnd().Trim();
+            p.WaitForExit();
+            File.Delete(file);
+            return text;
+        }
 
         public async Task SignIn(string email, string password)
         {
