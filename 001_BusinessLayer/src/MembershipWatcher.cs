@@ -50,9 +50,9 @@ namespace BusinessLayer
                     membership.State = DataLayer.Models.Membership.MembershipState.Expired;
                     _membershipRepository.Update(membership);
                 }
-                // Only Expired memberships whose range covers today go back to Active. A
-                // membership ending exactly today matches neither branch and keeps its state.
-                if(membership.Start.Date <= now.Date && membership.End.Date > now.Date && membership.State == DataLayer.Models.Membership.MembershipState.Expired)
+                // Waiting and Expired memberships whose range covers today, its last day included,
+                // become Active.
+                if(membership.Start.Date <= now.Date && membership.End.Date >= now.Date && membership.State != DataLayer.Models.Membership.MembershipState.Active)
                 {
                     membership.State = DataLayer.Models.Membership.MembershipState.Active;
                     _membershipRepository.Update(membership);

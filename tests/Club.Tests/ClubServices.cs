@@ -15,17 +15,18 @@ using System;
 namespace Club.Tests
 {
     /// <summary>
-    /// The services joined as Startup joins them, on a fresh in-memory SQLite database, within one
-    /// request scope.
+    /// The services joined as Startup joins them, on a fresh SQLite database (in memory unless another
+    /// is given), within one request scope.
     /// </summary>
     public sealed class ClubServices : IDisposable
     {
-        private readonly SqliteConnection _connection = new SqliteConnection("Data Source=:memory:");
+        private readonly SqliteConnection _connection;
         private readonly ServiceProvider _provider;
         private readonly IServiceScope _scope;
 
-        public ClubServices()
+        public ClubServices(string connection = "Data Source=:memory:")
         {
+            _connection = new SqliteConnection(connection);
             _connection.Open();
             var services = new ServiceCollection();
             services.AddLogging();

@@ -30,42 +30,50 @@ namespace Club.Tests
 
             Membership stored = memberships.GetClientMemeberships(member.Id).Single();
             Assert.Equal(start.AddDays(30), stored.End);
-            Assert.Equal(Membership.MembershipState.Active, stored.State);
+            Assert.Equal(Membership.MembershipState.Waiting, stored.State);
         }
 
         [Fact]
-        public void ASeasonLongMembershipEndsWithTheSeason()
+        public void ASeasonLongMembershipEndsWithTheSeasonItStartsIn()
         {
             using var club = new ClubServices();
             Season season = club.OpenSeason(DateTime.Today.AddDays(-5), DateTime.Today.AddDays(100));
+            Season next = club.OpenSeason(DateTime.Today.AddDays(101), DateTime.Today.AddDays(300));
             User member = club.NewUser("sezona");
             var memberships = club.Get<IMembershipManagement>();
             var type = new MembershipType { Name = "Sezónní", Price = 2000, AllSeasonValidity = true };
             memberships.CreateType(type);
 
             Assert.Equal("Ok", memberships.Create(new Membership { ClientID = member.Id, MembershipTypeID = type.ID, Price = 2000, Start = DateTime.Today.AddDays(1) }).Result);
-            Assert.Equal(season.End, memberships.GetClientMemeberships(member.Id).Single().End);
+            Assert.Equal("Ok", memberships.Create(new Membership { ClientID = member.Id, MembershipTypeID = type.ID, Price = 2000, Start = DateTime.Today.AddDays(150) }).Result);
+            Assert.Equal(new[] { season.End, next.End }, memberships.GetClientMemeberships(member.Id).OrderBy(m => m.Start).Select(m => m.End));
         }
 
         /// <summary>
         /// The watcher opens its own context with no options, which reads the same settings as the
-        /// web host: here the environment variables point it at a SQLite file.
+        /// web host: here the environment variables point it, and the services, at a SQLite file.
+        /// A membership made today is current at once and stays so after the watcher has run; one
+        /// that waited for its start is current from then on, its last day included.
         /// </summary>
         [Fact]
-        public void TheWatcherExpiresEndedMembershipsAndReactivatesCurrentOnes()
+        public void TheWatcherExpiresEndedMembershipsAndMakesCurrentOnesActive()
         {
             string file = Path.Combine(Path.GetTempPath(), "club-watcher-" + Guid.NewGuid() + ".db");
             Environment.SetEnvironmentVariable("DatabaseProvider", "Sqlite");
             Environment.SetEnvironmentVariable("ConnectionStrings__connection", "Data Source=" + file);
             const string admin = "429bb3f0-0f1b-423e-a802-7143cbf9765c";
             DateTime today = DateTime.Today;
-            using (var context = new DatabaseContext())
+            using (var club = new ClubServices("Data Source=" + file))
             {
-                context.Database.EnsureCreated();
+                User member = club.NewUser("dnes");
+                var memberships = club.Get<IMembershipManagement>();
+                Assert.Equal("Ok", memberships.Create(new Membership { ClientID = member.Id, MembershipTypeID = 1, Price = 150, Start = today }).Result);
+                Assert.Equal(Membership.MembershipState.Active, memberships.GetClientMemeberships(member.Id).Single().State);
+                var context = club.Get<DatabaseContext>();
                 context.Memberships.AddRange(
                     new Membership { ClientID = admin, MembershipTypeID = 1, Start = today.AddDays(-40), End = today.AddDays(-1), State = Membership.MembershipState.Active },
                     new Membership { ClientID = admin, MembershipTypeID = 1, Start = today.AddDays(-5), End = today.AddDays(5), State = Membership.MembershipState.Expired },
-                    new Membership { ClientID = admin, MembershipTypeID = 1, Start = today.AddDays(-5), End = today.AddDays(5), State = Membership.MembershipState.Waiting });
+                    new Membership { ClientID = admin, MembershipTypeID = 1, Start = today.AddDays(-5), End = today, State = Membership.MembershipState.Waiting });
                 context.SaveChanges();
             }
 
@@ -73,7 +81,7 @@ namespace Club.Tests
 
             using (var context = new DatabaseContext())
             {
-                Assert.Equal(new[] { Membership.MembershipState.Expired, Membership.MembershipState.Active, Membership.MembershipState.Waiting },
+                Assert.Equal(new[] { Membership.MembershipState.Active, Membership.MembershipState.Expired, Membership.MembershipState.Active, Membership.MembershipState.Active },
                     context.Memberships.OrderBy(m => m.ID).Select(m => m.State).ToArray());
             }
             Microsoft.Data.Sqlite.SqliteConnection.ClearAllPools();

@@ -51,8 +51,8 @@ namespace BusinessLayer.Implementations
             if (CollisionMembership != null)
                 return "Uživateli nelze nastavit členství, protože již má nastavéné členství na tuto dobu";
 
-            //Set state of membership
-            if (membership.Start.ToShortDateString() == DateTime.Now.ToShortDateString())
+            //Set state of membership: Active from its first day, Waiting before it
+            if (membership.Start.ToShortDateString() != DateTime.Now.ToShortDateString())
                 membership.State = Membership.MembershipState.Waiting;
             else
                 membership.State = Membership.MembershipState.Active;
@@ -63,9 +63,8 @@ namespace BusinessLayer.Implementations
             // the start.
             if (membershipType.AllSeasonValidity)
             {
-                // Picks the first season that began on or before the membership start and has not
-                // yet ended as of now.
-                DateTime endOfSeason = _seasonRepository.Get().Where(s => s.Start <= membership.Start && s.End >= DateTime.Now).FirstOrDefault().End;
+                // Picks the season that contains the membership start.
+                DateTime endOfSeason = _seasonRepository.Get().Where(s => s.Start <= membership.Start && s.End >= membership.Start).FirstOrDefault().End;
                 membership.End = endOfSeason;
             }
             else
@@ -172,16 +171,16 @@ namespace BusinessLayer.Implementations
             // An ID that is not stored is not updated, yet the method still returns "Ok".
             if (_membershipRepository.GetByID(membership.ID.ToString()) != null)
             {
-                // Same rule as Create: a start on today's date gives Waiting, and any other date
-                // gives Active. Only the calendar date is compared.
-                if (membership.Start.ToShortDateString() == DateTime.Now.ToShortDateString())
+                // Same rule as Create: a start on today's date gives Active, and any other date
+                // gives Waiting. Only the calendar date is compared.
+                if (membership.Start.ToShortDateString() != DateTime.Now.ToShortDateString())
                     membership.State = Membership.MembershipState.Waiting;
                 else
                     membership.State = Membership.MembershipState.Active;
                 MembershipType membershipType = _membershipTypeRepository.GetByID(membership.MembershipTypeID.ToString());
                 if (membershipType.AllSeasonValidity)
                 {
-                    // Unlike Create, the season here is the one that contains the membership
+                    // As in Create, the season here is the one that contains the membership
                     // start.
                     DateTime endOfSeason = _seasonRepository.Get().Where(s => s.Start <= membership.Start && s.End >= membership.Start).FirstOrDefault().End;
                     membership.End = endOfSeason;
