@@ -133,6 +133,38 @@ namespace Club.Web.Tests
         }
 
         [Fact]
+        public async Task StaffEditsASeasonLongMembershipType()
+        {
+            HttpClient staff = await factory.SignIn("boss");
+            HttpResponseMessage response = await staff.Submit("/Membership/CreateType", "/Membership/CreateType", ("Type", "Sezonni"), ("Price", "2000"), ("AllSeason", "true"));
+            Assert.Equal("/Membership/Types", response.Location());
+            string type = Regex.Match(await staff.Page("/Membership/Types"), "Sezonni</td>.*?/Membership/EditType/(\\d+)", RegexOptions.Singleline).Groups[1].Value;
+
+            Assert.Matches("checked=\"checked\"[^>]*name=\"AllSeason\"", await staff.Page("/Membership/EditType/" + type));
+            response = await staff.Submit("/Membership/EditType/" + type, "/Membership/EditType", ("ID", type), ("Type", "Sezonni"), ("Price", "2500"), ("AllSeason", "true"));
+            Assert.Equal("/Membership/Types", response.Location());
+            Assert.Contains("<td>Sezonni</td><td>2500</td><td>0</td><td>Ano</td>", await staff.Page("/Membership/Types"));
+        }
+
+        [Fact]
+        public async Task StaffEditsAnEventAndKeepsTheCourtsItBooks()
+        {
+            HttpClient staff = await factory.SignIn("boss");
+            DateTime start = DateTime.Today.AddDays(25).AddHours(9);
+            (string, string)[] fields = { ("Type", "Training"), ("Start", start.ToString("s")), ("End", start.AddHours(4).ToString("s")),
+                ("OrganizerName", "Jan Novak"), ("OrganizerPhone", "777123456"), ("Venue", "Kurty klubu"), ("CourtThree", "true") };
+            Assert.Equal("/Events", (await staff.Submit("/Events/Create", "/Events/Create", fields.Append(("Name", "Zimni kemp")).ToArray())).Location());
+            string id = Regex.Match(await staff.Page("/Events"), "Zimni kemp</td>.*?/Events/Detail/(\\d+)", RegexOptions.Singleline).Groups[1].Value;
+
+            string form = await staff.Page("/Events/Edit/" + id);
+            Assert.Matches("checked=\"checked\"[^>]*name=\"CourtThree\"", form);
+            Assert.DoesNotMatch("checked=\"checked\"[^>]*name=\"Court(One|Two)\"", form);
+            HttpResponseMessage response = await staff.Submit("/Events/Edit/" + id, "/Events/Edit", fields.Append(("Name", "Zimni kemp mladeze")).Append(("EventID", id)).ToArray());
+            Assert.Equal("/Events/Detail/" + id, response.Location());
+            Assert.Equal("empty", (await staff.Json("/Reservations/GetData?date=" + Http.Day(25))).GetProperty("courtThree")[2].GetProperty("avaibility").GetString());
+        }
+
+        [Fact]
         public async Task StaffCreatesAUserSetsItsRoleAndDeletesIt()
         {
             HttpClient staff = await factory.SignIn("boss");

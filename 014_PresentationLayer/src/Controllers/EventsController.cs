@@ -111,7 +111,10 @@ namespace PresentationLayer.Controllers
                 Type = Enum.GetName(typeof(Event.EventType), e.Type),
                 EndOfApplications = e.EndOfApplications,
                 Start = e.Start,
-                End = e.End
+                End = e.End,
+                CourtOne = e.Courts.Any(c => c.Court == 1),
+                CourtTwo = e.Courts.Any(c => c.Court == 2),
+                CourtThree = e.Courts.Any(c => c.Court == 3)
             };
             //uložení všech dostupných typů události
             ViewBag.Types = Enum.GetValues(typeof(Event.EventType)).Cast<Event.EventType>().ToList();

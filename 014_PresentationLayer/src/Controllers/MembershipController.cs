@@ -253,6 +253,7 @@ namespace PresentationLayer.Controllers
                 Price = type.Price,
                 ID = type.ID,
                 Validity = type.Validity,
+                AllSeason = type.AllSeasonValidity,
             };
 
             return View(model);

@@ -29,6 +29,7 @@ namespace DataLayer.DAO.Repositories
             // Throws before querying when the id is not a valid Int32.
             int idToGet = Int32.Parse(id);
             return context.Events
+                .Include(e => e.Courts)
                 .Where(e => e.ID == idToGet)
                 .FirstOrDefault();
         }
