@@ -18,9 +18,10 @@ namespace BusinessLayer.BusinessEntities.Admin
             DBHelper.Execute("INSERT INTO sms_text (flow_id, e_text, audit_by, audit_date) VALUES (@flow_id, @e_text, @audit_by, NOW())", "@flow_id", x.Flow_ID, "@e_text", x.E_Text, "@audit_by", x.AuditBy);
         }
 
+        /// <summary>Changes the text of the work-flow step (the pages give the step, not the row).</summary>
         public void UpdateSText(SText x)
         {
-            DBHelper.Execute("UPDATE sms_text SET flow_id = @flow_id, e_text = @e_text, audit_by = @audit_by, audit_date = NOW() WHERE sno = @key", "@flow_id", x.Flow_ID, "@e_text", x.E_Text, "@audit_by", x.AuditBy, "@key", x.SNO);
+            DBHelper.Execute("UPDATE sms_text SET e_text = @e_text, audit_by = @audit_by, audit_date = NOW() WHERE flow_id = @flow_id AND (history IS NULL OR history != 'yes')", "@e_text", x.E_Text, "@audit_by", x.AuditBy, "@flow_id", x.Flow_ID);
         }
 
         public void DeleteSText(long id)

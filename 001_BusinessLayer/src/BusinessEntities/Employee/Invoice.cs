@@ -116,11 +116,11 @@ namespace BusinessLayer.BusinessEntities.Employee
         public DataTable GetIDetails_DMine(DateTime from, DateTime to)
         {
             return DBHelper.Table("SELECT i.sno AS SNO, i.permit_app_no AS Permit_Application_No, i.permit_fee AS Permit_Fee, i.surcharge_fee AS Surcharge_Fee, i.total_fee AS Total_Fee, i.submit_date AS Submit_Date, "
-                + "i.control_no AS Control_No, c.cargo AS Cargo_Type, (SELECT GROUP_CONCAT(v.registration_no ORDER BY v.sno SEPARATOR '/') FROM permit_vehicle_details v WHERE v.permit_app_no = i.permit_app_no) AS Truck_No, "
+                + "i.control_no AS Control_No, p.cargo_type AS Cargo_Type, (SELECT GROUP_CONCAT(v.registration_no ORDER BY v.sno SEPARATOR '/') FROM permit_vehicle_details v WHERE v.permit_app_no = i.permit_app_no) AS Truck_No, "
                 + "p.axle_configuration AS Axel_Configuration, p.total_height AS Total_Height, p.total_length AS Total_Length, p.total_width AS Total_Width, p.mass_weight AS Mass_Weight, p.total_weight AS Total_Weight, "
                 + "p.cargo_details AS Cargo_Details, p.route_from AS Route_From, p.route_to AS Route_To, p.route_via AS Route_Via, p.cargoload AS CargoLoad, p.loadcat AS LoadCat, "
                 + "COALESCE(t.transporter_name, t.contact_person) AS Applicant_Name FROM permit_invoice i LEFT JOIN permit_apply p ON p.permit_app_no = i.permit_app_no "
-                + "LEFT JOIN transporter_reg t ON t.transporter_id = p.transporter_id LEFT JOIN cargo_names c ON c.sno = p.cargo_name WHERE i.submit_date >= @f AND i.submit_date < @t ORDER BY i.sno",
+                + "LEFT JOIN transporter_reg t ON t.transporter_id = p.transporter_id WHERE i.submit_date >= @f AND i.submit_date < @t ORDER BY i.sno",
                 "@f", from.Date, "@t", to.Date.AddDays(1));
         }
     

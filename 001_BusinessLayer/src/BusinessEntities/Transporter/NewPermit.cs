@@ -378,11 +378,11 @@ namespace BusinessLayer.BusinessEntities.Transporter
         /// <summary>The applications filed between two dates, in the columns of the data-mining screen.</summary>
         public DataTable GePDetails_DMine(DateTime from, DateTime to)
         {
-            return DBHelper.Table("SELECT p.permit_app_no AS Permit_Application_No, c.cargo AS Cargo_Type, (SELECT GROUP_CONCAT(v.registration_no ORDER BY v.sno SEPARATOR '/') FROM permit_vehicle_details v WHERE v.permit_app_no = p.permit_app_no) AS Truck_No, "
+            return DBHelper.Table("SELECT p.permit_app_no AS Permit_Application_No, p.cargo_type AS Cargo_Type, (SELECT GROUP_CONCAT(v.registration_no ORDER BY v.sno SEPARATOR '/') FROM permit_vehicle_details v WHERE v.permit_app_no = p.permit_app_no) AS Truck_No, "
                 + "p.posted_date AS Application_Date, p.axle_configuration AS Axel_Configuration, p.total_height AS Total_Height, p.total_length AS Total_Length, p.total_width AS Total_Width, p.mass_weight AS Mass_Weight, "
                 + "p.total_weight AS Total_Weight, p.cargo_details AS Cargo_Details, p.route_from AS Route_From, p.route_to AS Route_To, p.route_via AS Route_Via, p.cargoload AS CargoLoad, p.loadcat AS LoadCat, "
                 + "COALESCE(t.transporter_name, t.contact_person) AS Applicant_Name, p.status AS Status FROM permit_apply p LEFT JOIN transporter_reg t ON t.transporter_id = p.transporter_id "
-                + "LEFT JOIN cargo_names c ON c.sno = p.cargo_name WHERE p.posted_date >= @f AND p.posted_date < @t ORDER BY p.application_no", "@f", from.Date, "@t", to.Date.AddDays(1));
+                + "WHERE p.posted_date >= @f AND p.posted_date < @t ORDER BY p.application_no", "@f", from.Date, "@t", to.Date.AddDays(1));
         }
 }
 }

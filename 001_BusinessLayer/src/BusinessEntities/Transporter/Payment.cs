@@ -149,12 +149,12 @@ namespace BusinessLayer.BusinessEntities.Transporter
         public DataTable GetPaymentDetails_DMine(DateTime from, DateTime to)
         {
             return DBHelper.Table("SELECT y.payment_sno AS Payment_SNO, y.application_no AS Application_No, y.payment_trans_no AS Payment_Trans_No, y.receipt_no AS Receipt_No, y.payment_date AS Payment_Date, "
-                + "y.control_num AS Control_Num, y.pay_name AS Pay_Name, y.pay_email AS Pay_Email, y.cell_num AS Cell_Num, c.cargo AS Cargo_Type, "
+                + "y.control_num AS Control_Num, y.pay_name AS Pay_Name, y.pay_email AS Pay_Email, y.cell_num AS Cell_Num, p.cargo_type AS Cargo_Type, "
                 + "(SELECT GROUP_CONCAT(v.registration_no ORDER BY v.sno SEPARATOR '/') FROM permit_vehicle_details v WHERE v.permit_app_no = y.application_no) AS Truck_No, "
                 + "p.axle_configuration AS Axel_Configuration, p.total_height AS Total_Height, p.total_length AS Total_Length, p.total_width AS Total_Width, p.mass_weight AS Mass_Weight, p.total_weight AS Total_Weight, "
                 + "p.cargo_details AS Cargo_Details, p.route_from AS Route_From, p.route_to AS Route_To, p.route_via AS Route_Via, p.cargoload AS CargoLoad, p.loadcat AS LoadCat, "
                 + "COALESCE(t.transporter_name, t.contact_person) AS Applicant_Name, i.sno AS Invoice_No, i.total_fee AS Invoice_Amount FROM payment_table y "
-                + "LEFT JOIN permit_apply p ON p.permit_app_no = y.application_no LEFT JOIN transporter_reg t ON t.transporter_id = p.transporter_id LEFT JOIN cargo_names c ON c.sno = p.cargo_name "
+                + "LEFT JOIN permit_apply p ON p.permit_app_no = y.application_no LEFT JOIN transporter_reg t ON t.transporter_id = p.transporter_id "
                 + "LEFT JOIN permit_invoice i ON i.sno = (SELECT MAX(x.sno) FROM permit_invoice x WHERE x.permit_app_no = y.application_no) WHERE y.payment_date >= @f AND y.payment_date < @t ORDER BY y.payment_sno",
                 "@f", from.Date, "@t", to.Date.AddDays(1));
         }

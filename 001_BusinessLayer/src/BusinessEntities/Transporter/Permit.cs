@@ -114,13 +114,13 @@ namespace BusinessLayer.BusinessEntities.Transporter
         public DataTable GetPermitDetails_DMine(DateTime from, DateTime to)
         {
             return DBHelper.Table("SELECT d.permit_no AS Permit_No, d.application_no AS Permit_Application_No, d.permit_date AS Permit_Date, d.permit_fee AS Permit_Fee, d.surcharge_fee AS Surcharge_Fee, "
-                + "c.cargo AS Cargo_Type, (SELECT GROUP_CONCAT(v.registration_no ORDER BY v.sno SEPARATOR '/') FROM permit_vehicle_details v WHERE v.permit_app_no = d.application_no) AS Truck_No, "
+                + "p.cargo_type AS Cargo_Type, (SELECT GROUP_CONCAT(v.registration_no ORDER BY v.sno SEPARATOR '/') FROM permit_vehicle_details v WHERE v.permit_app_no = d.application_no) AS Truck_No, "
                 + "p.axle_configuration AS Axel_Configuration, p.total_height AS Total_Height, p.total_length AS Total_Length, p.total_width AS Total_Width, p.mass_weight AS Mass_Weight, p.total_weight AS Total_Weight, "
                 + "p.cargo_details AS Cargo_Details, p.route_from AS Route_From, p.route_to AS Route_To, p.route_via AS Route_Via, p.cargoload AS CargoLoad, p.loadcat AS LoadCat, "
                 + "COALESCE(t.transporter_name, t.contact_person) AS Applicant_Name, d.invoice_no AS Invoice_No, i.total_fee AS Invoice_Amount, d.receipt_no AS Rec_No, "
                 + "(SELECT SUM(y.amount) FROM payment_table y WHERE y.application_no = d.application_no AND y.status = 'Passed') AS T_Amount "
                 + "FROM permit_details d LEFT JOIN permit_apply p ON p.permit_app_no = d.application_no LEFT JOIN transporter_reg t ON t.transporter_id = p.transporter_id "
-                + "LEFT JOIN cargo_names c ON c.sno = p.cargo_name LEFT JOIN permit_invoice i ON i.sno = d.invoice_no WHERE d.permit_date >= @f AND d.permit_date < @t ORDER BY d.sno",
+                + "LEFT JOIN permit_invoice i ON i.sno = d.invoice_no WHERE d.permit_date >= @f AND d.permit_date < @t ORDER BY d.sno",
                 "@f", from.Date, "@t", to.Date.AddDays(1));
         }
     }

@@ -36,10 +36,10 @@ namespace BusinessLayer.BusinessEntities.Transporter
             return DBHelper.ListOrEmpty<VehicleRegistration>("SELECT * FROM permit_vehicle_details WHERE vehicle_sno = @v AND permit_app_no = @a ORDER BY sno", "@v", vehicleSno, "@a", permitAppNo);
         }
 
-        /// <summary>The latest application entry of a registration number, or null.</summary>
-        public VehicleRegistration GetDet(string registrationNo)
+        /// <summary>The first vehicle registration of an application, or null.</summary>
+        public VehicleRegistration GetDet(string permitAppNo)
         {
-            return DBHelper.One<VehicleRegistration>("SELECT * FROM permit_vehicle_details WHERE registration_no = @r ORDER BY sno DESC LIMIT 1", "@r", registrationNo);
+            return DBHelper.One<VehicleRegistration>("SELECT * FROM permit_vehicle_details WHERE permit_app_no = @a ORDER BY sno LIMIT 1", "@a", permitAppNo);
         }
 
         /// <summary>True when an application names a vehicle of this permit vehicle type.</summary>
