@@ -90,3 +90,14 @@ INSERT IGNORE INTO payment_table (payment_sno, application_no, payment_trans_no,
  (1, 'APP-0003', 'TRX-0003', 'RCPT-0003', NOW() - INTERVAL 6 DAY, '991100000003', 160.00, 'Haulage Example Ltd', 'Passed');
 INSERT IGNORE INTO permit_details (sno, permit_no, application_no, permit_date, invoice_no, transporter_name, authorized, status) VALUES
  (1, 1001, 'APP-0003', NOW() - INTERVAL 2 DAY, 2, 'Haulage Example Ltd', 'Director of Roads', 'Issued');
+
+-- The ALC officer's rights on the setup screens of SMS, SMTP, e-mail and SMS texts, terms, notices and language, and on transporter activation.
+INSERT IGNORE INTO access_rights (sno, designation, mcode, screen_name, r_add, r_update, r_delete, r_view) VALUES
+ (1800, 'ALC', 'M01', 'SMS Settings', 'Y', 'Y', 'Y', 'Y'),
+ (1801, 'ALC', 'M01', 'SMTP Settings', 'Y', 'Y', 'Y', 'Y'),
+ (1802, 'ALC', 'M01', 'Email Text', 'Y', 'Y', 'Y', 'Y'),
+ (1803, 'ALC', 'M01', 'SMS Text', 'Y', 'Y', 'Y', 'Y'),
+ (1804, 'ALC', 'M01', 'Terms of Use', 'Y', 'Y', 'Y', 'Y'),
+ (1805, 'ALC', 'M01', 'Notifications', 'Y', 'Y', 'Y', 'Y'),
+ (1806, 'ALC', 'M01', 'Language', 'Y', 'Y', 'Y', 'Y'),
+ (1807, 'ALC', 'M03', 'Transporter Activation', 'Y', 'Y', 'Y', 'Y');

@@ -3,11 +3,8 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using PresentationLayer;
 using BusinessLayer.BusinessEntities.Admin;
-using BusinessLayer.BusinessEntities.Vehicle;
-using BusinessLayer.SqlDBHelper;
 using System.Data.SqlClient;
 using BusinessLayer.BusinessEntities.Transporter;
-using BusinessLayer.BusinessEntities.Master;
 using BusinessLayer.Common;
 
 namespace PresentationLayer.Admin.Employee

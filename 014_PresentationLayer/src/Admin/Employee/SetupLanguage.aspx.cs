@@ -5,7 +5,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using BusinessLayer.BusinessEntities.Admin;
 using BusinessLayer.BusinessEntities.Employee;
-using BusinessLayer.BusinessServices.Employee;
 
 namespace PresentationLayer.Admin.Employee
 {

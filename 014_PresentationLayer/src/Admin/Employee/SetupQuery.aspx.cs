@@ -10,9 +10,6 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.WebControls.Expressions;
 using System.IO;
 using BusinessLayer.BusinessEntities.Admin;
-using BusinessLayer.BusinessProcess.Login;
-using BusinessLayer.BusinessProcess.Admin;
-using PresentationLayer.MasterPages;
 using BusinessLayer.BusinessEntities.Transporter;
 using Excel = OfficeOpenXml;
 namespace PresentationLayer.Admin.Employee

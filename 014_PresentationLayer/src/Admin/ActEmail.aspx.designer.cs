@@ -1,0 +1,5 @@
+namespace PresentationLayer.Admin {
+    public partial class ActEmail {
+        protected global::System.Web.UI.WebControls.GridView gvPermit;
+    }
+}
