@@ -41,6 +41,7 @@ namespace Permits.Tests
     {
         readonly HttpClient http;
         public string Html { get; private set; } = "";
+        public byte[] Bytes { get; private set; } = new byte[0];  // the body as sent, for downloads
         public Uri Address { get; private set; }
 
         public Browser(bool followRedirects = true)
@@ -130,6 +131,7 @@ namespace Permits.Tests
         async Task Read(HttpResponseMessage r)
         {
             Address = r.RequestMessage.RequestUri;
+            Bytes = await r.Content.ReadAsByteArrayAsync();
             Html = await r.Content.ReadAsStringAsync();
         }
 
