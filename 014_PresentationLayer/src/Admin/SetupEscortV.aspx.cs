@@ -8,8 +8,6 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using BusinessLayer.BusinessEntities.Admin;
 using BusinessLayer.BusinessEntities.Transporter;
-using BusinessLayer.Components;
-using PresentationLayer.Services; 
 #endregion
 
 namespace PresentationLayer.Admin

@@ -1,6 +1,5 @@
 using BusinessLayer.BusinessEntities.Admin;
 using BusinessLayer.BusinessEntities.Transporter;
-using Resources;
 using System;
 using System.Collections.Generic;
 using System.Configuration;

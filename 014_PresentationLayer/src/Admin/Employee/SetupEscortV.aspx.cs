@@ -3,7 +3,6 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using BusinessLayer.BusinessEntities.Admin;
-using BusinessLayer.BusinessEntities.BTask;
 using BusinessLayer.BusinessEntities.Transporter;
 
 namespace PresentationLayer.Admin.Employee

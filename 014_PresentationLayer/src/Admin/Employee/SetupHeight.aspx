@@ -1,0 +1,29 @@
+<%@ Page Title="TANESCO height" Language="C#" MasterPageFile="~/Default1_custom.Master" AutoEventWireup="true" CodeBehind="SetupHeight.aspx.cs" Inherits="PresentationLayer.Admin.Employee.SetupHeight" %>
+<asp:Content ID="Content2" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+    <asp:UpdatePanel ID="upRegister" runat="server">
+        <ContentTemplate>
+            <h2><asp:Label ID="lbldesi" runat="server" />TANESCO height</h2>
+            <table>
+                <tr><td>Height (m)</td><td>
+                    <asp:TextBox ID="txtHeight" runat="server" />
+                    <asp:RequiredFieldValidator ID="rfvHeight" runat="server" ControlToValidate="txtHeight" ErrorMessage="Enter the height" Display="Dynamic" />
+                    <asp:RegularExpressionValidator ID="revHeight" runat="server" ControlToValidate="txtHeight" ValidationExpression="^\d{1,9}(\.\d{1,2})?$" ErrorMessage="Enter a number (up to 2 decimals)" Display="Dynamic" /></td></tr>
+            </table>
+            <p><asp:Button ID="btnSubmit" runat="server" Text="Add" OnClick="btnSubmit_Click" />
+                <asp:Button ID="btnUpdate" runat="server" Text="Update" OnClick="btnUpdate_Click" />
+                <asp:Button ID="btnDelete" runat="server" Text="Delete" CausesValidation="false" OnClick="btnDelete_Click" />
+                <asp:Button ID="btnCancel" runat="server" Text="Cancel" CausesValidation="false" OnClick="btnCancel_Click" /></p>
+            <asp:GridView ID="gvDept" runat="server" AutoGenerateColumns="false" AllowPaging="true" PageSize="20" EmptyDataText="Nothing set up yet"
+                OnPageIndexChanging="gvDept_PageIndexChanging">
+                <Columns>
+                    <asp:TemplateField HeaderText="Select">
+                        <ItemTemplate><asp:RadioButton ID="rbDept" runat="server" AutoPostBack="true" OnCheckedChanged="rbDept_CheckedChanged" CausesValidation="false" /></ItemTemplate>
+                    </asp:TemplateField>
+                    <asp:TemplateField HeaderText="No."><ItemTemplate><%# Container.DataItemIndex + 1 %></ItemTemplate></asp:TemplateField>
+                    <asp:BoundField DataField="SNO" HeaderText="Code" />
+                    <asp:BoundField DataField="Height" HeaderText="Height (m)" />
+                </Columns>
+            </asp:GridView>
+        </ContentTemplate>
+    </asp:UpdatePanel>
+</asp:Content>
