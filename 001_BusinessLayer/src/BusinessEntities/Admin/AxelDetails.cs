@@ -119,16 +119,16 @@ namespace BusinessLayer.BusinessEntities.Admin
             DBHelper.Execute("DELETE FROM axle_details WHERE gvm_cal_sno = @id", "@id", gvmCalSno);
         }
 
-        /// <summary>The axles of a configuration in order.</summary>
+        /// <summary>The axles of a configuration in order, each with its own row number in Gvm_Cal_Sno (the key the callers join and update by).</summary>
         public List<AxelDetails> AxelWeight_SNo_List(long gvmCalSno)
         {
-            return DBHelper.ListOrEmpty<AxelDetails>("SELECT * FROM axle_details WHERE gvm_cal_sno = @g ORDER BY sno", "@g", gvmCalSno);
+            return DBHelper.ListOrEmpty<AxelDetails>("SELECT sno, sno AS gvm_cal_sno, axel_no, axel_allowed_weight, gsno, groupname FROM axle_details WHERE gvm_cal_sno = @g ORDER BY sno", "@g", gvmCalSno);
         }
 
-        /// <summary>Every axle of every configuration.</summary>
+        /// <summary>The axles of the configuration set in Gvm_Cal_Sno, in order.</summary>
         public List<AxelDetails> EAxelDetails()
         {
-            return DBHelper.ListOrEmpty<AxelDetails>("SELECT * FROM axle_details ORDER BY gvm_cal_sno, sno");
+            return DBHelper.ListOrEmpty<AxelDetails>("SELECT * FROM axle_details WHERE gvm_cal_sno = @g ORDER BY sno", "@g", Gvm_Cal_Sno);
         }
 
         /// <summary>

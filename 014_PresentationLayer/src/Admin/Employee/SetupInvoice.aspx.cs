@@ -238,7 +238,7 @@ namespace PresentationLayer.Admin.Employee
         }
         protected void btnCancel_Click(object sender, EventArgs e)
         {
-            Response.Redirect("SetupDays.aspx");
+            Response.Redirect("SetupInvoice.aspx");
         }
         public void Alert(Page page, string message)
         {

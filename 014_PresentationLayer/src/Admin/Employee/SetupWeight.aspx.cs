@@ -195,15 +195,10 @@ namespace PresentationLayer.Admin.Employee
             {
                 BusinessLayer.BusinessEntities.Admin.CategoryDetails odep = new BusinessLayer.BusinessEntities.Admin.CategoryDetails();
                 BusinessLayer.BusinessEntities.Transporter.NewPermit pm = new BusinessLayer.BusinessEntities.Transporter.NewPermit();
-                BusinessLayer.BusinessEntities.Admin.CategoryDetails odep1 = odep.ECategoryDetails(RefNo);
+                BusinessLayer.BusinessEntities.Admin.MassWeight odep1 = dep.EMassWeight(RefNo);
                 if (odep1 != null)
                 {
-                    if (pm.ValidateCategory(RefNo))
-                    {
-                        Alert1(this.Page, "This category mapped with existing permit, you cannot delete this category");
-                        return;
-                    }
-                    odep.DeleteCategory((int)RefNo);
+                    dep.DeleteCategory((int)RefNo);
                     Alert(this.Page, "Category data successfully deleted");
                 }
             }
