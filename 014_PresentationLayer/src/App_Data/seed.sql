@@ -34,6 +34,17 @@ INSERT IGNORE INTO access_rights (sno, designation, mcode, screen_name, r_add, r
  (9, 'Police', 'M03', 'Weighbridge Verification', 'Y', 'N', 'N', 'Y'),
  (10, 'Police', 'M03', 'Change Password', 'Y', 'Y', 'Y', 'Y');
 
+-- The setup screens of fees, days, heights, surcharges, weights, overloads, overhang, axles and vehicles on the ALC's menu;
+-- axle groups for the axle configurations.
+INSERT IGNORE INTO access_rights (sno, designation, mcode, screen_name, r_add, r_update, r_delete, r_view) VALUES
+ (1600, 'ALC', 'M01', 'Permit Fee', 'Y', 'Y', 'Y', 'Y'), (1601, 'ALC', 'M01', 'Permit Validity', 'Y', 'Y', 'Y', 'Y'),
+ (1602, 'ALC', 'M01', 'TANESCO Height', 'Y', 'Y', 'Y', 'Y'), (1603, 'ALC', 'M01', 'Permit Surcharge', 'Y', 'Y', 'Y', 'Y'),
+ (1604, 'ALC', 'M01', 'Invoice Validity', 'Y', 'Y', 'Y', 'Y'), (1605, 'ALC', 'M01', 'Cargo by Weight', 'Y', 'Y', 'Y', 'Y'),
+ (1606, 'ALC', 'M01', 'Overload Fee for Axles', 'Y', 'Y', 'Y', 'Y'), (1607, 'ALC', 'M01', 'Overload Fee for GVM', 'Y', 'Y', 'Y', 'Y'),
+ (1608, 'ALC', 'M01', 'Permitted Overhang', 'Y', 'Y', 'Y', 'Y'), (1609, 'ALC', 'M01', 'Axles Configuration', 'Y', 'Y', 'Y', 'Y'),
+ (1610, 'ALC', 'M01', 'Escort Vehicle', 'Y', 'Y', 'Y', 'Y'), (1611, 'ALC', 'M01', 'Permit Vehicle', 'Y', 'Y', 'Y', 'Y');
+INSERT IGNORE INTO axle_groups (sno, group_name, descr) VALUES (1600, 'Single', 'single axle'), (1601, 'Tandem', 'two axles');
+
 -- Designations of the work flow with their status codes (the desks applications move between).
 INSERT IGNORE INTO designation (sno, desig, desig_name, status_codes) VALUES
  (1, 'ALC', 'Abnormal Load Clerk', 1), (2, 'ALE', 'Abnormal Load Engineer', 2), (3, 'ADS', 'Assistant Director', 3),
