@@ -1,374 +1,314 @@
 using System;
-using System.IO;
-using System.IO.Compression;
 using System.Linq;
-using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Xunit;
 
 namespace Permits.Tests
 {
-    // Setup of SMS, SMTP, e-mail and SMS texts, terms, notices, language, transporter activation, queries and templates.
-    // Rows a test makes carry a unique text and go in a finally; settings a test changes are put back there.
+    // The setup screens of fees, days, weights, overloads, axles, cargo and categories (Admin and Admin/Employee).
+    // Each test makes its own rows with values no seed uses and removes them at the end.
     [Collection("site")]
     public class SetupTests
     {
-        static string Unique(string what) => what + " " + Guid.NewGuid().ToString("N").Substring(0, 8);
+        static readonly Random Rnd = new Random();
 
-        /// <summary>The short id of a control in the grid row that shows the text (the row's radio button by default).</summary>
-        static string Row(Browser b, string text, string control = "rbDept")
+        static long Long(object o) => Convert.ToInt64(o);
+
+        static string Alert(Browser b) => Regex.Match(b.Html, @"alert\('([^']*)'\)").Groups[1].Value;
+
+        /// <summary>Ticks the grid row whose cells show the texts (the last one when several do), as its radio button posts back.</summary>
+        static async Task Select(Browser b, params string[] texts)
         {
-            foreach (Match r in Regex.Matches(b.Html, "<tr[^>]*>(.*?)</tr>", RegexOptions.Singleline))
-            {
-                var m = Regex.Match(r.Groups[1].Value, "\\$(gv\\w+\\$ctl\\d+\\$" + control + ")");
-                if (r.Groups[1].Value.Contains(text) && m.Success) return m.Groups[1].Value;
-            }
-            throw new Xunit.Sdk.XunitException("no row with " + text + " on " + b.Address);
+            var row = Regex.Matches(b.Html, @"<tr\b.*?</tr>", RegexOptions.Singleline).Cast<Match>()
+                .Last(m => m.Value.Contains("rbDept") && texts.All(t => Regex.IsMatch(m.Value, @"<td>\s*" + Regex.Escape(t) + @"\s*</td>")));
+            string radio = Regex.Match(row.Value, @"name=""[^""]*\$(gvDept\$\w+\$rbDept)""").Groups[1].Value;
+            await b.Post(radio, (radio, "rbDept"));
         }
 
-        static async Task Select(Browser b, string text)
-        {
-            string id = Row(b, text);
-            await b.Post(id, (id, "rbDept"));
-        }
+        static string Field(Browser b, string id) =>
+            Regex.Match(b.Html, @"<input[^>]*name=""[^""]*\$" + id + @"""[^>]*>").Value;
 
-        /// <summary>True when the validator shows its message (a valid one is rendered hidden).</summary>
-        static bool Shown(Browser b, string validator) =>
-            Regex.IsMatch(b.Html, "<span id=\"\\w*_" + validator + "\" style=\"color:Red;\">");
-
-        /// <summary>A day in the pattern the page's date picker writes (the server's short date).</summary>
-        static string Day(Browser b, DateTime day)
+        [Fact]
+        public async Task Admin_adds_updates_and_deletes_a_permit_fee_and_keeps_a_fee_in_use_as_history()
         {
-            string pattern = Regex.Match(b.Html, "&#39;([^&]*)&#39;\\.replace").Groups[1].Value;
-            return pattern.Replace("yyyy", day.ToString("yyyy")).Replace("MM", day.ToString("MM")).Replace("dd", day.ToString("dd"));
-        }
-
-        static async Task<string> PasswordMail(string email)
-        {
-            var before = DateTime.UtcNow.AddSeconds(-1);
-            var p = new Browser();
-            await p.Get("Permit/ForgotPassword.aspx");
-            await p.Post("btnReg", ("txtEmail", email));
-            return Directory.GetFiles(SiteFixture.MailDir)
-                .Where(f => File.GetLastWriteTimeUtc(f) >= before)
-                .Select(File.ReadAllText)
-                .Single(m => m.Contains("To: " + email));
-        }
-
-        static async Task<Browser> Admin()
-        {
+            long f1 = Rnd.Next(900000, 949999), f2 = f1 + 50000, f3 = f2 + 50000;
+            string app = "T16-" + Guid.NewGuid().ToString("N").Substring(0, 8);
             var b = new Browser();
             await b.SignIn("admin@ministry.example", "Admin@2024");
-            return b;
-        }
-
-        [Fact]
-        public async Task Sender_set_on_the_smtp_screen_sends_the_next_mail()
-        {
-            var b = await Admin();
-            Assert.Contains("Admin/SetupSMTP.aspx", b.Html);
-            string email = Db.NewTransporter("Smtp Haulage");
+            Assert.Contains("/Admin/SetupFee.aspx\">Permit Fee</a>", b.Html);
             try
             {
-                await b.Get("Admin/SetupSMTP.aspx");
-                await Select(b, "no-reply@permits.example");
-                await b.Post("btnUpdate", ("txtEmail", "permits.desk@ministry.example"));
-                Assert.Contains("Successfully updated", b.Html);
+                await b.Get("Admin/SetupFee.aspx");
+                await b.Post("btnSubmit", ("txtDays", ""));
+                Assert.Contains(">Enter the permit fee</span>", b.Html);
+                await b.Post("btnSubmit", ("txtDays", "12a"));
+                Assert.Contains(">Enter a whole number</span>", b.Html);
+                Assert.Equal("", Alert(b));
 
-                Assert.Contains("From: permits.desk@ministry.example", await PasswordMail(email));
+                await b.Post("btnSubmit", ("txtDays", f1.ToString()));
+                Assert.Equal("Permit fee successfully added", Alert(b));
+                long id = Long(Db.Scalar("SELECT permit_fee_sno FROM permit_fee WHERE fee = @f", ("@f", f1)));
+
+                await b.Get("Admin/SetupFee.aspx");
+                await b.Post("btnDelete");
+                Assert.Equal("Please select the permit fee", Alert(b));
+
+                // not yet on an application: the row itself changes
+                await Select(b, f1.ToString());
+                Assert.Contains("value=\"" + f1 + "\"", Field(b, "txtDays"));
+                await b.Post("btnUpdate", ("txtDays", f2.ToString()));
+                Assert.Equal("Successfully updated", Alert(b));
+                Assert.Equal(f2, Long(Db.Scalar("SELECT fee FROM permit_fee WHERE permit_fee_sno = @id", ("@id", id))));
+
+                // once an application's ticket names it, it can't be deleted, and a change keeps it as history
+                Db.Scalar("INSERT INTO weight_ticket_gvm (permit_app_no, pfee) VALUES (@a, @id)", ("@a", app), ("@id", id));
+                await b.Get("Admin/SetupFee.aspx");
+                await Select(b, f2.ToString());
+                await b.Post("btnDelete");
+                Assert.Equal("Permit fee is mapped with application, you cannot delete this permit fee", Alert(b));
+                await b.Post("btnUpdate", ("txtDays", f3.ToString()));
+                Assert.Equal("Successfully updated", Alert(b));
+                Assert.Equal("yes", Db.Scalar("SELECT history FROM permit_fee WHERE permit_fee_sno = @id", ("@id", id)));
+                Assert.Equal(0L, Long(Db.Scalar("SELECT audit_by FROM permit_fee WHERE fee = @f", ("@f", f3))));
+
+                await b.Get("Admin/SetupFee.aspx");
+                Assert.DoesNotContain(">" + f2 + "<", b.Html);
+                await Select(b, f3.ToString());
+                await b.Post("btnDelete");
+                Assert.Equal("Existing permit fee successfully deleted", Alert(b));
+                Assert.Equal(0L, Long(Db.Scalar("SELECT COUNT(*) FROM permit_fee WHERE fee = @f", ("@f", f3))));
             }
             finally
             {
-                Db.Scalar("UPDATE smtp_settings SET from_address = 'no-reply@permits.example' WHERE sno = 1");
+                Db.Scalar("DELETE FROM weight_ticket_gvm WHERE permit_app_no = @a", ("@a", app));
+                Db.Scalar("DELETE FROM permit_fee WHERE fee IN (@a, @b, @c)", ("@a", f1), ("@b", f2), ("@c", f3));
             }
         }
 
         [Fact]
-        public async Task Email_text_the_officer_sets_is_the_body_of_the_password_mail()
+        public async Task Officer_opens_the_setup_screens_his_rights_give_from_the_menu_and_his_changes_name_him()
         {
-            string text = Unique("Your EPermit password follows.");
-            string email = Db.NewTransporter("Text Haulage");
+            long days = Rnd.Next(400, 900);
             var b = new Browser();
             await b.SignIn("officer@ministry.example", "Officer@2024");
             try
             {
-                Assert.Contains("href='SetupEText.aspx'", b.Html);
-                await b.Get("Admin/Employee/SetupEText.aspx");
-                await b.Post("ddlFlow", ("ddlFlow", "2"));
-                Assert.DoesNotContain("btnSubmit", b.Html);        // the flow has its text: it is changed, not added
-                await b.Post("btnUpdate", ("txtDays", text));
-                Assert.Contains("Successfully updated", b.Html);
-                Assert.Equal(2L, Db.Scalar("SELECT audit_by FROM email_text WHERE e_text = @t", ("@t", text)));
+                Assert.Contains("href='SetupDays.aspx'", b.Html);
+                Assert.Contains("href='SetupCargo.aspx'", b.Html);
+                Assert.DoesNotContain("href='SetupSMTP.aspx'", b.Html);
 
-                Assert.Contains(text, await PasswordMail(email));
-            }
-            finally
-            {
-                Db.Scalar("UPDATE email_text SET e_text = 'Dear user, you asked for your EPermit password.', audit_by = NULL WHERE flow_id = '2'");
-                await b.Get("Admin/Employee/Logout.aspx");
-            }
-        }
+                await b.Get("Admin/Employee/SetupDays.aspx");
+                Assert.Contains("ALC - ", b.Html);
+                Assert.Contains("btnDelete", b.Html);
+                await b.Post("btnSubmit", ("txtDays", days.ToString()));
+                Assert.Equal("Number of days successfully added", Alert(b));
+                Assert.Equal(2L, Long(Db.Scalar("SELECT audit_by FROM permit_days WHERE valid_days = @d", ("@d", days))));
 
-        [Fact]
-        public async Task Sms_settings_are_added_changed_and_deleted()
-        {
-            string user = Unique("gateway").Replace(" ", "");
-            var b = await Admin();
-            try
-            {
-                await b.Get("Admin/SetupSMS.aspx");
-                await b.Post("btnSubmit", ("txtUname", user), ("txtPass", "Gw@2024"), ("txtFrom", "PERMITS"), ("txtMobile", "http://127.0.0.1:8086/sms"));
-                Assert.Contains("SMS settings successfully added", b.Html);
-
-                await b.Get("Admin/SetupSMS.aspx");
-                await Select(b, user);
-                Assert.Contains("value=\"Gw@2024\"", b.Html);       // the stored password comes back decoded
-                await b.Post("btnUpdate", ("txtFrom", "ALPS"));
-                Assert.Contains("Successfully updated", b.Html);
-                Assert.Equal("ALPS", Db.Scalar("SELECT from_address FROM sms_settings WHERE username = @u", ("@u", user)));
-                Assert.Equal("R3dAMjAyNA==", Db.Scalar("SELECT pwd FROM sms_settings WHERE username = @u", ("@u", user)));
-
-                await b.Get("Admin/SetupSMS.aspx");
-                await Select(b, user);
-                await b.Post("btnDelete");
-                Assert.Contains("Existing sms settings successfully deleted", b.Html);
-                Assert.Null(Db.Scalar("SELECT sno FROM sms_settings WHERE username = @u", ("@u", user)));
-            }
-            finally
-            {
-                Db.Scalar("DELETE FROM sms_settings WHERE username = @u", ("@u", user));
-            }
-        }
-
-        [Fact]
-        public async Task Sms_text_of_a_flow_is_added_then_changed_from_the_flow_list()
-        {
-            string text = Unique("Comments on your application"), changed = Unique("New comments");
-            // the flow's texts of others are kept aside, so that the flow has none
-            string aside = Db.Scalar("SELECT GROUP_CONCAT(sno) FROM sms_text WHERE flow_id = '16' AND history IS NULL") as string;
-            Db.Scalar("UPDATE sms_text SET history = 'yes' WHERE flow_id = '16' AND history IS NULL");
-            var b = await Admin();
-            try
-            {
-                await b.Get("Admin/SetupSText.aspx");
-                await b.Post("ddlFlow", ("ddlFlow", "16"));
-                await b.Post("btnSubmit", ("txtDays", text));
-                Assert.Contains("SMS text successfully added", b.Html);
-
-                await b.Get("Admin/SetupSText.aspx");
-                Assert.Contains("Comments to the applicant", b.Html);   // the grid names the flow
-                await b.Post("ddlFlow", ("ddlFlow", "16"));
-                Assert.Contains(text, b.Html);
-                Assert.DoesNotContain("btnSubmit", b.Html);
-                await b.Post("btnUpdate", ("txtDays", changed));
-                Assert.Contains("Successfully updated", b.Html);
-                Assert.Equal(changed, Db.Scalar("SELECT e_text FROM sms_text WHERE flow_id = '16' AND history IS NULL"));
-            }
-            finally
-            {
-                Db.Scalar("DELETE FROM sms_text WHERE e_text IN (@a, @b)", ("@a", text), ("@b", changed));
-                if (aside != null)
-                    Db.Scalar("UPDATE sms_text SET history = NULL WHERE FIND_IN_SET(sno, @s)", ("@s", aside));
-            }
-        }
-
-        [Fact]
-        public async Task Changed_terms_keep_the_old_text_as_history()
-        {
-            string text = Unique("Carry the permit in the cab."), changed = Unique("Carry the permit and the escort papers.");
-            var b = await Admin();
-            try
-            {
-                await b.Get("Admin/SetupTText.aspx");
-                await b.Post("btnSubmit", ("txtDays", text));
-                Assert.Contains("Terms text successfully added", b.Html);
-
-                await b.Get("Admin/SetupTText.aspx");
-                await Select(b, text);
-                await b.Post("btnUpdate", ("txtDays", changed));
-                Assert.Contains("Successfully updated", b.Html);
-                Assert.Equal("yes", Db.Scalar("SELECT history FROM terms_of_use WHERE e_text = @t", ("@t", text)));
-
-                await b.Get("Admin/SetupTText.aspx");
-                Assert.Contains(changed, b.Html);
-                Assert.DoesNotContain(text, b.Html);
-            }
-            finally
-            {
-                Db.Scalar("DELETE FROM terms_of_use WHERE e_text IN (@a, @b)", ("@a", text), ("@b", changed));
-            }
-        }
-
-        [Fact]
-        public async Task Notice_is_shown_for_its_days_and_serves_its_document()
-        {
-            string title = Unique("Road works on the A7");
-            string file = null;
-            var b = await Admin();
-            try
-            {
-                await b.Get("Admin/SetupNotify.aspx");
-                await b.Post("btnSubmit", ("txtTitle", title), ("txtDesc", "Expect delays near Mikumi."), ("txtDays", "5"), ("txtFDate", Day(b, DateTime.Today)));
-                Assert.Contains("New notification successfully added", b.Html);
-                long sno = (long)Db.Scalar("SELECT sno FROM notifications WHERE title = @t", ("@t", title));
-                Assert.Equal(DateTime.Today.AddDays(5), (DateTime)Db.Scalar("SELECT expired_date FROM notifications WHERE sno = @s", ("@s", sno)));
-
-                // its document, as an upload leaves it in the upload folder
-                file = Path.Combine("/var/lib/permits/uploads/Notifications", sno + "_detour.pdf");
-                File.WriteAllText(file, "%PDF-1.4 detour map");
-                Db.Scalar("UPDATE notifications SET doc1_ct = 'application/pdf', doc1_filename = @f WHERE sno = @s", ("@f", sno + "_detour.pdf"), ("@s", sno));
-                await b.Get("Admin/SetupNotify.aspx");
-                await Select(b, title);
-                await b.Post("lnkEDoc1");
-                Assert.Equal("%PDF-1.4 detour map", Encoding.ASCII.GetString(b.Bytes));
-
-                await b.Get("Admin/SetupNotify.aspx");
-                await Select(b, title);
-                await b.Post("btnDelete");
-                Assert.Contains("Successfully deleted", b.Html);
-                Assert.Null(Db.Scalar("SELECT sno FROM notifications WHERE title = @t", ("@t", title)));
-            }
-            finally
-            {
-                Db.Scalar("DELETE FROM notifications WHERE title = @t", ("@t", title));
-                if (file != null) File.Delete(file);
-            }
-        }
-
-        [Fact]
-        public async Task Swahili_caption_of_the_transporter_menu_is_changed()
-        {
-            string before = (string)Db.Scalar("SELECT templates FROM language_menu ORDER BY sno LIMIT 1");
-            string caption = Unique("Violezo vya Barua");
-            var b = await Admin();
-            try
-            {
-                await b.Get("Admin/SetupLanguage.aspx");
-                await b.Post("ddlPage", ("ddlPage", "Menu"));
-                Assert.Contains("value=\"" + before + "\"", b.Html);
-                await b.Post("btnMUpdate", ("txtMTemp", caption));
-                Assert.Contains("Language settings successfully updated", b.Html);
-                Assert.Equal(caption, Db.Scalar("SELECT templates FROM language_menu ORDER BY sno LIMIT 1"));
-            }
-            finally
-            {
-                Db.Scalar("UPDATE language_menu SET templates = @t", ("@t", before));
-            }
-        }
-
-        [Fact]
-        public async Task Activated_transporter_signs_in_with_the_given_password()
-        {
-            string email = "p" + Guid.NewGuid().ToString("N").Substring(0, 10) + "@haulage.example";
-            Db.Scalar("INSERT INTO transporter_reg (transporter_name, contact_person, email_id, pwd, t_status) VALUES ('Pending Haulage', 'Pending Contact', @e, 'eA==', 'InActive')", ("@e", email));
-            var b = await Admin();
-            await b.Get("Admin/ActEmail.aspx");
-            await b.Post(Row(b, email, "lnkView"));
-            Assert.Contains("Email successfully activated", b.Html);
-            Assert.Equal("Active", Db.Scalar("SELECT t_status FROM transporter_reg WHERE email_id = @e", ("@e", email)));
-
-            var t = new Browser();
-            await t.SignIn(email, "12345678");
-            Assert.Equal("/Permit/Dashboard.aspx", t.Page);
-        }
-
-        [Fact]
-        public async Task Query_exports_the_applications_of_the_dates_to_excel()
-        {
-            var b = await Admin();
-            await b.Get("Admin/SetupQuery.aspx");
-            await b.Post("btnSubmit", ("txtFDate", Day(b, DateTime.Today.AddDays(-30))), ("txtTDate", Day(b, DateTime.Today)), ("rblTables", "4"));
-
-            using var xlsx = new ZipArchive(new MemoryStream(b.Bytes));
-            string cells = new StreamReader(xlsx.GetEntry("xl/sharedStrings.xml").Open()).ReadToEnd();
-            Assert.Contains("APP-0001", cells);
-            Assert.Contains("Low Bed Trailer", cells);       // the vehicle type, by its id
-            Assert.Contains(">T 303 CCC<", cells);           // the application's first vehicle
-        }
-
-        [Fact]
-        public async Task Templates_are_downloaded()
-        {
-            var b = await Admin();
-            await b.Get("Admin/Templates.aspx");
-            await b.Post("lnkAdvg");
-            Assert.StartsWith("%PDF", Encoding.ASCII.GetString(b.Bytes, 0, 4));
-        }
-
-        [Fact]
-        public async Task Empty_past_or_reversed_input_and_an_update_without_a_row_are_refused()
-        {
-            var b = await Admin();
-            await b.Get("Admin/SetupSMTP.aspx");
-            await Select(b, "no-reply@permits.example");
-            await b.Post("btnUpdate", ("txtEmail", ""));
-            Assert.True(Shown(b, "rfvEmail"));
-            Assert.Equal("no-reply@permits.example", Db.Scalar("SELECT from_address FROM smtp_settings WHERE sno = 1"));
-
-            await b.Get("Admin/SetupSMTP.aspx");
-            await b.Post("btnUpdate", ("txtEmail", "x@permits.example"), ("txtAdd", "127.0.0.1"), ("txtPort", "587"), ("txtUname", "x"), ("txtPass", "x"), ("rblSSL", "false"));
-            Assert.Contains("Please select the smtp settings", b.Html);
-
-            string title = Unique("Old notice");
-            await b.Get("Admin/SetupNotify.aspx");
-            await b.Post("btnSubmit", ("txtTitle", title), ("txtDesc", "x"), ("txtDays", "2"), ("txtFDate", Day(b, DateTime.Today.AddDays(-2))));
-            Assert.True(Shown(b, "cmpFDate"));
-            Assert.Null(Db.Scalar("SELECT sno FROM notifications WHERE title = @t", ("@t", title)));
-
-            await b.Get("Admin/SetupQuery.aspx");
-            await b.Post("btnSubmit", ("txtFDate", Day(b, DateTime.Today)), ("txtTDate", Day(b, DateTime.Today.AddDays(-3))), ("rblTables", "4"));
-            Assert.True(Shown(b, "cmpVal"));
-            await b.Post("btnSubmit", ("txtFDate", Day(b, DateTime.Today.AddYears(-3))), ("txtTDate", Day(b, DateTime.Today.AddYears(-3))), ("rblTables", "4"));
-            Assert.Contains("No data found", b.Html);
-        }
-
-        [Fact]
-        public async Task Email_text_in_use_by_a_weight_ticket_is_not_deleted()
-        {
-            string text = Unique("Your payment receipt is attached.");
-            Db.Scalar("INSERT INTO email_text (flow_id, e_text) VALUES ('5', @t)", ("@t", text));
-            long sno = (long)Db.Scalar("SELECT sno FROM email_text WHERE e_text = @t", ("@t", text));
-            Db.Scalar("INSERT INTO weight_ticket_gvm (permit_app_no, etext) VALUES (@a, @s)", ("@a", text), ("@s", sno));
-            try
-            {
-                var b = await Admin();
-                await b.Get("Admin/SetupEText.aspx");
-                await Select(b, text);
-                await b.Post("btnDelete");
-                Assert.Contains("Email text is mapped with application", b.Html);
-                Assert.NotNull(Db.Scalar("SELECT sno FROM email_text WHERE sno = @s", ("@s", sno)));
-            }
-            finally
-            {
-                Db.Scalar("DELETE FROM weight_ticket_gvm WHERE permit_app_no = @a", ("@a", text));
-                Db.Scalar("DELETE FROM email_text WHERE sno = @s", ("@s", sno));
-            }
-        }
-
-        [Fact]
-        public async Task Officer_setup_screens_follow_the_designation_rights()
-        {
-            var b = new Browser();
-            await b.SignIn("officer@ministry.example", "Officer@2024");
-            try
-            {
-                foreach (var page in new[] { "SetupSMS", "SetupSMTP", "SetupSText", "SetupTText", "SetupNotify", "SetupLanguage", "ActEmail", "SetupQuery" })
-                    Assert.Contains("href='" + page + ".aspx'", b.Html);
-
-                Db.Scalar("UPDATE access_rights SET r_delete = 'N' WHERE sno = 1800");
-                await b.Get("Admin/Employee/SetupSMS.aspx");
+                // the ALC may add and change cargo names but not delete them
+                await b.Get("Admin/Employee/SetupCargo.aspx");
                 Assert.Contains("btnSubmit", b.Html);
                 Assert.DoesNotContain("btnDelete", b.Html);
-
-                Db.Scalar("UPDATE access_rights SET r_add = 'N', r_update = 'N', r_view = 'N' WHERE sno = 1800");
-                await b.Get("Admin/Employee/SetupSMS.aspx");
-                Assert.Equal("/Admin/Employee/Dashboard.aspx", b.Page);
             }
             finally
             {
-                Db.Scalar("UPDATE access_rights SET r_add = 'Y', r_update = 'Y', r_delete = 'Y', r_view = 'Y' WHERE sno = 1800");
                 await b.Get("Admin/Employee/Logout.aspx");
+                Db.Scalar("DELETE FROM permit_days WHERE valid_days = @d", ("@d", days));
+            }
+        }
+
+        [Fact]
+        public async Task Cargo_names_take_a_load_type_and_refuse_a_duplicate_and_a_name_in_use()
+        {
+            string tag = Guid.NewGuid().ToString("N").Substring(0, 6), load = "Load " + tag, cargo = "Cargo " + tag, renamed = "Cargo " + tag + " B";
+            var b = new Browser();
+            await b.SignIn("admin@ministry.example", "Admin@2024");
+            try
+            {
+                await b.Get("Admin/SetupLoad.aspx");
+                await b.Post("btnSubmit", ("txtVeh", load));
+                Assert.Equal("New cargo name successfully added", Alert(b));
+                long loadId = Long(Db.Scalar("SELECT sno FROM load_types WHERE load_name = @n", ("@n", load)));
+
+                await b.Get("Admin/SetupCargo.aspx");
+                Assert.Contains(">" + load + "</option>", b.Html);
+                await b.Post("btnSubmit", ("txtVeh", cargo));
+                Assert.Contains(">Select the load type</span>", b.Html);
+                await b.Post("btnSubmit", ("txtVeh", cargo), ("ddlCargo", loadId.ToString()));
+                Assert.Equal("New cargo name successfully added", Alert(b));
+                await b.Get("Admin/SetupCargo.aspx");
+                await b.Post("btnSubmit", ("txtVeh", cargo), ("ddlCargo", loadId.ToString()));
+                Assert.Equal("Cargo name is alredy exists, please enter new one", Alert(b));
+                Assert.Equal(load, Db.Scalar("SELECT cload FROM cargo_names WHERE cargo = @c", ("@c", cargo)));
+
+                await b.Get("Admin/SetupCargo.aspx");
+                await Select(b, cargo);
+                Assert.Contains("selected=\"selected\" value=\"" + loadId + "\"", b.Html);
+                await b.Post("btnUpdate", ("txtVeh", renamed));
+                Assert.Equal("Existing cargo name successfully updated", Alert(b));
+
+                await b.Get("Admin/SetupCargo.aspx");
+                await Select(b, "Transformer");   // the seeded applications carry it
+                await b.Post("btnDelete");
+                Assert.Equal("Cargo name is mapped with application, you cannot delete this cargo name", Alert(b));
+                await Select(b, renamed);
+                await b.Post("btnDelete");
+                Assert.Equal("Existing cargo name successfully deleted", Alert(b));
+                Assert.Equal(0L, Long(Db.Scalar("SELECT COUNT(*) FROM cargo_names WHERE cargo IN (@a, @b)", ("@a", cargo), ("@b", renamed))));
+            }
+            finally
+            {
+                Db.Scalar("DELETE FROM cargo_names WHERE cargo IN (@a, @b)", ("@a", cargo), ("@b", renamed));
+                Db.Scalar("DELETE FROM load_types WHERE load_name = @n", ("@n", load));
+            }
+        }
+
+        [Fact]
+        public async Task Dimension_categories_refuse_an_overlapping_width_and_a_category_in_use()
+        {
+            int from = Rnd.Next(1000, 9000);
+            string wFrom = from + ".00", wTo = (from + 1) + ".00";
+            var b = new Browser();
+            await b.SignIn("admin@ministry.example", "Admin@2024");
+            try
+            {
+                await b.Get("Admin/SetupCategory.aspx");
+                (string, string)[] yes = { ("rblPR", "yes"), ("rblPolice", "yes"), ("rblEVR", "no"), ("rblAdvg", "no"), ("rblRoute", "yes"), ("txtLFrom", "0"), ("txtLTo", "60") };
+                await b.Post("btnSubmit", yes.Concat(new[] { ("txtWFrom", wFrom), ("txtWTo", wTo) }).ToArray());
+                Assert.Equal("New category successfully added", Alert(b));
+                await b.Get("Admin/SetupCategory.aspx");
+                await b.Post("btnSubmit", yes.Concat(new[] { ("txtWFrom", (from + 0.5).ToString()), ("txtWTo", (from + 3).ToString()) }).ToArray());
+                Assert.Equal("Width alredy exists, please enter new one", Alert(b));
+
+                // escorts asked for: the number of escort vehicles opens and is kept
+                await b.Get("Admin/SetupCategory.aspx");
+                await Select(b, wFrom);
+                Assert.Contains("disabled", Field(b, "txtNVR"));
+                await b.Post("rblEVR", ("rblEVR", "yes"));
+                Assert.DoesNotContain("disabled", Field(b, "txtNVR"));
+                await b.Post("btnUpdate", ("txtNVR", "2"));
+                Assert.Equal("Category data successfully updated", Alert(b));
+                Assert.Equal(2L, Long(Db.Scalar("SELECT no_of_escor_veh FROM dimensions_category_master WHERE width_from = @w", ("@w", from))));
+
+                await b.Get("Admin/SetupCategory.aspx");
+                await Select(b, "3.51");   // the seeded applications' widths fall in it
+                await b.Post("btnDelete");
+                Assert.Equal("This category mapped with existing permit, you cannot delete this category", Alert(b));
+                await Select(b, wFrom);
+                await b.Post("btnDelete");
+                Assert.Equal("Category data successfully deleted", Alert(b));
+                Assert.Equal(0L, Long(Db.Scalar("SELECT COUNT(*) FROM dimensions_category_master WHERE width_from = @w", ("@w", from))));
+            }
+            finally
+            {
+                Db.Scalar("DELETE FROM dimensions_category_master WHERE width_from = @w", ("@w", from));
+            }
+        }
+
+        [Fact]
+        public async Task A_gross_mass_overload_fee_starts_on_a_date_not_past_and_refuses_the_same_range_that_day()
+        {
+            int from = Rnd.Next(700000, 799000);
+            var b = new Browser();
+            await b.SignIn("admin@ministry.example", "Admin@2024");
+            try
+            {
+                await b.Get("Admin/SetupOLGVM.aspx");
+                (string, string)[] fee = { ("txtFrom", from.ToString()), ("txtTo", (from + 500).ToString()), ("txtOver", "12.5") };
+                await b.Post("btnSubmit", fee.Append(("txtFDate", "2001-01-01")).ToArray());
+                Assert.Contains(">The date cannot be before today</span>", b.Html);
+                await b.Post("btnSubmit", fee.Append(("txtFDate", "2039-03-01")).ToArray());
+                Assert.Equal("New GVM overload successfully added", Alert(b));
+                await b.Get("Admin/SetupOLGVM.aspx");
+                await b.Post("btnSubmit", new[] { ("txtFrom", (from + 400).ToString()), ("txtTo", (from + 900).ToString()), ("txtOver", "20"), ("txtFDate", "2039-03-01") });
+                Assert.Equal("GVM over weight alredy exists, please enter new one", Alert(b));
+                await b.Post("btnSubmit", new[] { ("txtFrom", (from + 400).ToString()), ("txtTo", (from + 900).ToString()), ("txtOver", "20"), ("txtFDate", "2039-04-01") });
+                Assert.Equal("New GVM overload successfully added", Alert(b));
+                Assert.Equal(12.5m, Convert.ToDecimal(Db.Scalar("SELECT charge_amount FROM overload_gvm WHERE over_weight_from = @f", ("@f", from))));
+            }
+            finally
+            {
+                Db.Scalar("DELETE FROM overload_gvm WHERE over_weight_from IN (@a, @b)", ("@a", from), ("@b", from + 400));
+            }
+        }
+
+        [Fact]
+        public async Task An_axle_configuration_shows_and_changes_its_own_axles_only()
+        {
+            string vehicle = "Vehicle " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            long v = Long(Db.Scalar("INSERT INTO permit_vehicle (vehicle_name, no_registrations) VALUES (@n, 1); SELECT LAST_INSERT_ID()", ("@n", vehicle)));
+            var b = new Browser();
+            await b.SignIn("admin@ministry.example", "Admin@2024");
+            try
+            {
+                async Task Add(string configuration, string w1, string w2)
+                {
+                    await b.Get("Admin/SetupAxles.aspx");
+                    await b.Post("txtAC", ("ddlCargo", v.ToString()), ("txtAC", configuration));
+                    await b.Post("btnSubmit", ("ddlG1", "1600"), ("ddlG2", "1601"), ("txtAW1", w1), ("txtAW2", w2));
+                }
+                await Add("1+2", "7000", "15000");
+                Assert.Equal("Successfully added", Alert(b));
+                await Add("2+2", "11000", "18000");
+                Assert.Equal("Successfully added", Alert(b));
+                Assert.Equal(29000L, Long(Db.Scalar("SELECT total_gvm FROM axle_master WHERE configuration_type = @v AND axel_configuration = '2+2'", ("@v", v))));
+                await Add("2+2", "1", "2");
+                Assert.Equal("Axle Configuration already exists, please add new one", Alert(b));
+
+                await b.Get("Admin/SetupAxles.aspx");
+                await Select(b, vehicle, "2+2");
+                Assert.Contains("value=\"11000\"", Field(b, "txtAW1"));
+                Assert.Contains("value=\"18000\"", Field(b, "txtAW2"));
+                await b.Post("btnUpdate", ("txtAC", null), ("txtNA", null), ("txtAW1", "12000"));
+                Assert.Equal("Successfully Updated", Alert(b));
+                string Weights(string c) => string.Join(",", Enumerable.Range(0, 2).Select(i => Db.Scalar(
+                    "SELECT d.axel_allowed_weight FROM axle_details d JOIN axle_master m ON m.gvm_cal_sno = d.gvm_cal_sno WHERE m.configuration_type = @v AND m.axel_configuration = @c ORDER BY d.sno LIMIT 1 OFFSET " + i,
+                    ("@v", v), ("@c", c))));
+                Assert.Equal("12000,18000", Weights("2+2"));
+                Assert.Equal("7000,15000", Weights("1+2"));
+
+                await b.Get("Admin/SetupAxles.aspx");
+                await Select(b, vehicle, "1+2");
+                await b.Post("btnDelete");
+                Assert.Equal("Successfully Deleted", Alert(b));
+                Assert.Equal(2L, Long(Db.Scalar("SELECT COUNT(*) FROM axle_details d JOIN axle_master m ON m.gvm_cal_sno = d.gvm_cal_sno WHERE m.configuration_type = @v", ("@v", v))));
+            }
+            finally
+            {
+                Db.Scalar("DELETE d FROM axle_details d JOIN axle_master m ON m.gvm_cal_sno = d.gvm_cal_sno WHERE m.configuration_type = @v", ("@v", v));
+                Db.Scalar("DELETE FROM axle_master WHERE configuration_type = @v", ("@v", v));
+                Db.Scalar("DELETE FROM permit_vehicle WHERE vehicle_sno = @v", ("@v", v));
+            }
+        }
+
+        [Fact]
+        public async Task Officer_deletes_a_cargo_weight_and_the_dimension_categories_stay()
+        {
+            string mass = "Mass " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            int from = Rnd.Next(100000, 900000);
+            long categories = Long(Db.Scalar("SELECT COUNT(*) FROM dimensions_category_master"));
+            var b = new Browser();
+            await b.SignIn("officer@ministry.example", "Officer@2024");
+            try
+            {
+                await b.Get("Admin/Employee/SetupWeight.aspx");
+                await b.Post("btnSubmit", ("txtMass", mass), ("txtWFrom", from.ToString()), ("txtWTo", (from + 10).ToString()), ("rblPR", "yes"));
+                Assert.Equal("New weight successfully added", Alert(b));
+                await b.Get("Admin/Employee/SetupWeight.aspx");
+                await b.Post("btnSubmit", ("txtMass", mass + " B"), ("txtWFrom", (from + 5).ToString()), ("txtWTo", (from + 20).ToString()), ("rblPR", "no"));
+                Assert.Equal("Width alredy exists, please enter new one", Alert(b));
+
+                await b.Get("Admin/Employee/SetupWeight.aspx");
+                await Select(b, mass);
+                await b.Post("btnDelete");
+                Assert.Equal("Category data successfully deleted", Alert(b));
+                Assert.Equal(0L, Long(Db.Scalar("SELECT COUNT(*) FROM mass_weight WHERE mweight = @m", ("@m", mass))));
+                Assert.Equal(categories, Long(Db.Scalar("SELECT COUNT(*) FROM dimensions_category_master")));
+            }
+            finally
+            {
+                await b.Get("Admin/Employee/Logout.aspx");
+                Db.Scalar("DELETE FROM mass_weight WHERE mweight = @m", ("@m", mass));
             }
         }
     }
