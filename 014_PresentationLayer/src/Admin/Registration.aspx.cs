@@ -122,7 +122,7 @@ namespace PresentationLayer.Admin
                         {
                             fromEmail = "mailer@permit-portal.example";
                             message = new MailMessage(fromEmail, toEmail, subject, body);
-                            msg = new System.Net.Mail.SmtpClient("203.0.113.10", 587);
+                            msg = new System.Net.Mail.SmtpClient(System.Web.Configuration.WebConfigurationManager.AppSettings["SmtpServer"], 587);
                             msg.UseDefaultCredentials = false;
                             msg.Credentials = new System.Net.NetworkCredential("mailer@permit-portal.example", "<SMTP_PASSWORD>");
                         }

@@ -33,6 +33,10 @@ INSERT IGNORE INTO access_rights (sno, designation, mcode, screen_name, r_add, r
  (8, 'ALC', 'M04', 'Forward to ALE', 'Y', 'N', 'N', 'Y'),
  (9, 'Police', 'M03', 'Weighbridge Verification', 'Y', 'N', 'N', 'Y'),
  (10, 'Police', 'M03', 'Change Password', 'Y', 'Y', 'Y', 'Y');
+-- The setup of the organisation on the ALC officer's menu: departments, designations, groups, users, assign user.
+INSERT IGNORE INTO access_rights (sno, designation, mcode, screen_name, r_add, r_update, r_delete, r_view) VALUES
+ (1700, 'ALC', 'M01', 'Department', 'Y', 'Y', 'Y', 'Y'), (1701, 'ALC', 'M01', 'Designation', 'Y', 'Y', 'Y', 'Y'), (1702, 'ALC', 'M01', 'Groups', 'Y', 'Y', 'Y', 'Y'),
+ (1703, 'ALC', 'M01', 'Users', 'Y', 'Y', 'Y', 'Y'), (1704, 'ALC', 'M03', 'Assign User', 'Y', 'Y', 'Y', 'Y');
 
 -- Designations of the work flow with their status codes (the desks applications move between).
 INSERT IGNORE INTO designation (sno, desig, desig_name, status_codes) VALUES

@@ -22,7 +22,7 @@ namespace BusinessLayer.BusinessEntities.Admin
 
         public void UpdateActivity(Activities x)
         {
-            DBHelper.Execute("UPDATE activities SET code = @code, descr = @descr, msno = @msno, mname = @mname, activity_status = @activity_status WHERE sno = @key", "@code", x.Code, "@descr", x.Desc, "@msno", x.MSno, "@mname", x.MName, "@activity_status", x.Activity_Status, "@key", x.Sno);
+            DBHelper.Execute("UPDATE activities SET code = COALESCE(@code, code), descr = @descr, msno = COALESCE(NULLIF(@msno, 0), msno), mname = @mname, activity_status = @activity_status WHERE sno = @key", "@code", x.Code, "@descr", x.Desc, "@msno", x.MSno, "@mname", x.MName, "@activity_status", x.Activity_Status, "@key", x.Sno);
         }
 
         public void DeleteActivity(long id)

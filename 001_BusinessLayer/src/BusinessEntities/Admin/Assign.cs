@@ -3,7 +3,10 @@ using BusinessLayer.Common;
 
 namespace BusinessLayer.BusinessEntities.Admin
 {
-    /// <summary>The screens and work-flow steps assigned to a designation, "yes" per item (table assign_screens, one row a designation).</summary>
+    /// <summary>
+    /// The screens and work-flow steps assigned to a designation, "yes" per item (table assign_screens, one row a designation);
+    /// saving them also sets the designation's access rights (ARights), which the menus and pages read.
+    /// </summary>
     public class Assign
     {
         public string A_Payment_DSE { get; set; }
@@ -83,12 +86,74 @@ namespace BusinessLayer.BusinessEntities.Admin
         public void AddAssign(Assign x)
         {
             DBHelper.Execute("INSERT INTO assign_screens (`a_payment_dse`, `a_permit_dse`, `a_users`, `archive`, `assign_screens`, `assign_user`, `audit_trail`, `cargo_names`, `change_password`, `desig`, `designation`, `dynamic_reports`, `email_text`, `fwd_ads_ale`, `fwd_ale_alc`, `fwd_dm_ps`, `fwd_dps_dse`, `fwd_dse_ads`, `fwd_minister_dm`, `fwd_minister_ps`, `fwd_ps_dps`, `fwd_ps_dse`, `invoice_validity`, `language`, `misc1`, `misc2`, `misc3`, `misc4`, `misc5`, `misc6`, `misc7`, `misc8`, `misc9`, `outbox`, `r_ads_dse`, `r_alc_ale`, `r_ale_ads`, `r_dm_minister`, `r_dse_dps`, `r_dse_ps`, `r_ps_dm`, `r_ps_minister`, `r_transporter_dse`, `reports`, `s_axle_overload`, `s_axles`, `s_categories`, `s_depts`, `s_employees`, `s_gvm_overload`, `s_p_days`, `s_p_fees`, `s_p_surcharge`, `s_p_vehicles`, `s_s_vehicles`, `s_tanesco_height`, `search_permit_po_wb`, `sms_set`, `sms_text`, `smtp_set`, `status_id`, `t_use`, `transporter_details`) VALUES (@p0, @p1, @p2, @p3, @p4, @p5, @p6, @p7, @p8, @p9, @p10, @p11, @p12, @p13, @p14, @p15, @p16, @p17, @p18, @p19, @p20, @p21, @p22, @p23, @p24, @p25, @p26, @p27, @p28, @p29, @p30, @p31, @p32, @p33, @p34, @p35, @p36, @p37, @p38, @p39, @p40, @p41, @p42, @p43, @p44, @p45, @p46, @p47, @p48, @p49, @p50, @p51, @p52, @p53, @p54, @p55, @p56, @p57, @p58, @p59, @p60, @p61, @p62)", Values(x));
+            Rights(x);
         }
 
         /// <summary>Replaces the designation's assignments.</summary>
         public void UpdateAssign(Assign x)
         {
             DBHelper.Execute("UPDATE assign_screens SET `a_payment_dse` = @p0, `a_permit_dse` = @p1, `a_users` = @p2, `archive` = @p3, `assign_screens` = @p4, `assign_user` = @p5, `audit_trail` = @p6, `cargo_names` = @p7, `change_password` = @p8, `desig` = @p9, `dynamic_reports` = @p11, `email_text` = @p12, `fwd_ads_ale` = @p13, `fwd_ale_alc` = @p14, `fwd_dm_ps` = @p15, `fwd_dps_dse` = @p16, `fwd_dse_ads` = @p17, `fwd_minister_dm` = @p18, `fwd_minister_ps` = @p19, `fwd_ps_dps` = @p20, `fwd_ps_dse` = @p21, `invoice_validity` = @p22, `language` = @p23, `misc1` = @p24, `misc2` = @p25, `misc3` = @p26, `misc4` = @p27, `misc5` = @p28, `misc6` = @p29, `misc7` = @p30, `misc8` = @p31, `misc9` = @p32, `outbox` = @p33, `r_ads_dse` = @p34, `r_alc_ale` = @p35, `r_ale_ads` = @p36, `r_dm_minister` = @p37, `r_dse_dps` = @p38, `r_dse_ps` = @p39, `r_ps_dm` = @p40, `r_ps_minister` = @p41, `r_transporter_dse` = @p42, `reports` = @p43, `s_axle_overload` = @p44, `s_axles` = @p45, `s_categories` = @p46, `s_depts` = @p47, `s_employees` = @p48, `s_gvm_overload` = @p49, `s_p_days` = @p50, `s_p_fees` = @p51, `s_p_surcharge` = @p52, `s_p_vehicles` = @p53, `s_s_vehicles` = @p54, `s_tanesco_height` = @p55, `search_permit_po_wb` = @p56, `sms_set` = @p57, `sms_text` = @p58, `smtp_set` = @p59, `status_id` = @p60, `t_use` = @p61, `transporter_details` = @p62 WHERE designation = @p10", Values(x));
+            Rights(x);
+        }
+
+        /// <summary>
+        /// The access right each item stands for: the module and the screen name that the employee menu and the
+        /// pages look up in access_rights, then the items that give it (two steps of the work flow can share one).
+        /// </summary>
+        static readonly string[][] Screens =
+        {
+            new[] { "Flow", "Forward to ALE", "FWD_ALE_ALC" }, new[] { "Flow", "Forward to ADS", "FWD_ADS_ALE" },
+            new[] { "Flow", "Return to ALC", "R_ALC_ALE" }, new[] { "Flow", "Forward to DSE", "FWD_DSE_ADS" },
+            new[] { "Flow", "Return to ALE", "R_ALE_ADS" }, new[] { "Flow", "Approve for Payment", "A_Payment_DSE" },
+            new[] { "Flow", "Approve/Issue Permit", "A_Permit_DSE" }, new[] { "Flow", "Forward to DPS", "FWD_DPS_DSE" },
+            new[] { "Flow", "Forward to PS", "FWD_PS_DSE", "FWD_PS_DPS" }, new[] { "Flow", "Return to ADS", "R_ADS_DSE" },
+            new[] { "Flow", "Return to Transporter", "R_Transporter_DSE" }, new[] { "Flow", "Return to DSE", "R_DSE_DPS", "R_DSE_PS" },
+            new[] { "Flow", "Fowrard to Deputy Minister", "FWD_DM_PS" }, new[] { "Flow", "Forward to Minister", "FWD_Minister_PS", "FWD_Minister_DM" },
+            new[] { "Flow", "Return to PS", "R_PS_DM", "R_PS_Minister" }, new[] { "Flow", "Return to Deputy Minister", "r_DM_Minister" },
+            new[] { "Flow", "Forward to Senior Engineer", "Misc4" }, new[] { "Flow", "Return to Senior Engineer", "Misc5" },
+            new[] { "Transactions", "Weighbridge Verification", "Search_Permit_PO_WB" }, new[] { "Transactions", "Outbox", "Outbox" },
+            new[] { "Transactions", "Assign User", "Assign_User" }, new[] { "Transactions", "Assign User (Admin)", "A_Users" },
+            new[] { "Transactions", "Transporter Activation", "Transporter_Details" }, new[] { "Transactions", "Change Password", "Change_Password" },
+            new[] { "Transactions", "Audit Trail", "Audit_Trail" }, new[] { "Transactions", "Access Rights", "Assign_Screens" },
+            new[] { "Transactions", "Archive", "Archive" }, new[] { "Transactions", "Reconciliation", "Misc1" },
+            new[] { "Transactions", "Cancel Invoice", "Misc2" }, new[] { "Transactions", "Resend Control No", "Misc9" },
+            new[] { "Admin", "Category", "S_Categories" }, new[] { "Admin", "Department", "S_Depts" }, new[] { "Admin", "Axles Configuration", "S_Axles" },
+            new[] { "Admin", "Overload Fee for Axles", "S_Axle_Overload" }, new[] { "Admin", "Overload Fee for GVM", "S_GVM_Overload" },
+            new[] { "Admin", "Permit Vehicle", "S_P_Vehicles" }, new[] { "Admin", "Escort Vehicle", "S_S_Vehicles" }, new[] { "Admin", "Users", "S_Employees" },
+            new[] { "Admin", "Permit Fee", "S_P_Fees" }, new[] { "Admin", "Permit Surcharge", "S_P_Surcharge" }, new[] { "Admin", "Permit Validity", "S_P_Days" },
+            new[] { "Admin", "TANESCO Height", "S_TANESCO_Height" }, new[] { "Admin", "Cargo", "Cargo_Names" }, new[] { "Admin", "Invoice Validity", "Invoice_Validity" },
+            new[] { "Admin", "Designation", "Desig" }, new[] { "Admin", "Email Text", "Email_Text" }, new[] { "Admin", "SMS Text", "SMS_Text" },
+            new[] { "Admin", "SMTP Settings", "SMTP_Set" }, new[] { "Admin", "SMS Settings", "SMS_Set" }, new[] { "Admin", "Terms of Use", "T_Use" },
+            new[] { "Admin", "Language", "Language" }, new[] { "Admin", "Groups", "Misc3" }, new[] { "Admin", "Cargo by Weight", "Misc6" },
+            new[] { "Admin", "Permitted Overhang", "Misc7" }, new[] { "Admin", "Notifications", "Misc8" },
+            new[] { "Reports", "Reports", "Reports" }, new[] { "Reports", "Dynamic Reports", "Dynamic_Reports" }
+        };
+
+        /// <summary>
+        /// Writes the assignment into the access rights that the employee menu and pages read: a screen given by an
+        /// item that is "yes" gets every right (a row the designation already has stays as it is); the row of any
+        /// other screen is taken away, so it leaves the menu at the next page.
+        /// </summary>
+        static void Rights(Assign x)
+        {
+            foreach (string[] s in Screens)
+            {
+                bool given = false;
+                for (int i = 2; i < s.Length; i++)
+                {
+                    given = given || (string)typeof(Assign).GetProperty(s[i]).GetValue(x) == "yes";
+                }
+                if (given)
+                {
+                    DBHelper.Execute("INSERT INTO access_rights (designation, mcode, screen_name, r_add, r_update, r_delete, r_view) SELECT @d, m.code, @s, 'Y', 'Y', 'Y', 'Y' FROM modules m "
+                        + "WHERE m.name = @m AND m.module_status = 'Active' AND NOT EXISTS (SELECT 1 FROM access_rights r WHERE r.designation = @d AND r.screen_name = @s) ORDER BY m.sno LIMIT 1",
+                        "@d", x.Designation, "@m", s[0], "@s", s[1]);
+                }
+                else
+                {
+                    DBHelper.Execute("DELETE FROM access_rights WHERE designation = @d AND screen_name = @s", "@d", x.Designation, "@s", s[1]);
+                }
+            }
         }
 
         /// <summary>The values of @p0, @p1, ... in the order of the INSERT's and UPDATE's columns.</summary>

@@ -21,7 +21,7 @@ namespace BusinessLayer.BusinessEntities.Admin
 
         public void UpdateDesignation(Designation x)
         {
-            DBHelper.Execute("UPDATE designation SET desig = @desig, desig_name = @desig_name, status_codes = @status_codes, audit_by = @audit_by, audit_date = NOW() WHERE sno = @key", "@desig", x.Desig, "@desig_name", x.Desig_Name, "@status_codes", x.StatusCodes, "@audit_by", x.AuditBy, "@key", x.SNO);
+            DBHelper.Execute("UPDATE designation SET desig = @desig, desig_name = @desig_name, status_codes = COALESCE(NULLIF(@status_codes, 0), status_codes), audit_by = @audit_by, audit_date = NOW() WHERE sno = @key", "@desig", x.Desig, "@desig_name", x.Desig_Name, "@status_codes", x.StatusCodes, "@audit_by", x.AuditBy, "@key", x.SNO);
         }
 
         public Designation EditDesignation(int id)

@@ -19,7 +19,7 @@ namespace BusinessLayer.BusinessEntities.Admin
 
         public void UpdateGroups(Groups x)
         {
-            DBHelper.Execute("UPDATE axle_groups SET group_name = @group_name, descr = @descr WHERE sno = @key", "@group_name", x.Group_Name, "@descr", x.Desc, "@key", x.SNO);
+            DBHelper.Execute("UPDATE axle_groups SET group_name = COALESCE(@group_name, group_name), descr = @descr WHERE sno = @key", "@group_name", x.Group_Name, "@descr", x.Desc, "@key", x.SNO);
         }
 
         public void DeleteGroups(long id)

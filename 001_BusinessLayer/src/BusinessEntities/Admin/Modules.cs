@@ -20,7 +20,7 @@ namespace BusinessLayer.BusinessEntities.Admin
 
         public void UpdateModule(Modules x)
         {
-            DBHelper.Execute("UPDATE modules SET code = @code, name = @name, module_status = @module_status WHERE sno = @key", "@code", x.Code, "@name", x.Name, "@module_status", x.Module_Status, "@key", x.Sno);
+            DBHelper.Execute("UPDATE modules SET code = COALESCE(@code, code), name = @name, module_status = @module_status WHERE sno = @key", "@code", x.Code, "@name", x.Name, "@module_status", x.Module_Status, "@key", x.Sno);
         }
 
         public void DeleteModule(long id)

@@ -21,7 +21,7 @@ namespace BusinessLayer.BusinessEntities.Admin
 
         public void UpdateRole(Roles x)
         {
-            DBHelper.Execute("UPDATE roles SET code = @code, descr = @descr, admin1 = @admin1, role_status = @role_status WHERE sno = @key", "@code", x.Code, "@descr", x.Desc, "@admin1", x.Admin1, "@role_status", x.Role_Status, "@key", x.Sno);
+            DBHelper.Execute("UPDATE roles SET code = COALESCE(@code, code), descr = COALESCE(@descr, descr), admin1 = COALESCE(@admin1, admin1), role_status = @role_status WHERE sno = @key", "@code", x.Code, "@descr", x.Desc, "@admin1", x.Admin1, "@role_status", x.Role_Status, "@key", x.Sno);
         }
 
         public Roles EditRole(int id)

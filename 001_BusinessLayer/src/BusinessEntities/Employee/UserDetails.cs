@@ -69,7 +69,7 @@ namespace BusinessLayer.BusinessEntities.Employee
 
         public UserDetails GetEmpDetails(long id)
         {
-            return DBHelper.One<UserDetails>("SELECT * FROM emp_details WHERE emp_details_id = @id", "@id", id);
+            return DBHelper.One<UserDetails>("SELECT *, dept_id AS DeptID FROM emp_details WHERE emp_details_id = @id", "@id", id);
         }
 
         public UserDetails GetEmpDetails_Admin(string email)
@@ -169,10 +169,11 @@ namespace BusinessLayer.BusinessEntities.Employee
 
         public void AddUser(UserDetails ud)
         {
-            DBHelper.Execute("INSERT INTO emp_details (emp_no, full_name, email_id, pwd, designation, status_code, dept_id, department, workstation, mobile_number, emp_active, audit_by) "
-                + "VALUES (@no, @n, @e, @p, @d, @s, @dept, @dn, @w, @m, COALESCE(@a, 'Active'), @b)",
+            DBHelper.Execute("INSERT INTO emp_details (emp_no, full_name, email_id, pwd, designation, status_code, dept_id, department, workstation, mobile_number, emp_active, audit_by, "
+                + "region_id, region_name, wbs_id, wbs_name, wb_id, wb_name) VALUES (@no, @n, @e, @p, @d, @s, @dept, @dn, @w, @m, COALESCE(@a, 'Active'), @b, NULLIF(@r, 0), @rn, NULLIF(@ws, 0), @wsn, @wb, @wbn)",
                 "@no", ud.Emp_No, "@n", ud.Full_Name, "@e", ud.Email_ID, "@p", ud.Pwd, "@d", ud.Designation, "@s", ud.Status_Code, "@dept", ud.DeptID, "@dn", ud.Department,
-                "@w", ud.WorkStation, "@m", ud.Mobile_Number, "@a", ud.Emp_Active, "@b", ud.AuditBy);
+                "@w", ud.WorkStation, "@m", ud.Mobile_Number, "@a", ud.Emp_Active, "@b", ud.AuditBy,
+                "@r", ud.Region_ID, "@rn", ud.Region_Name, "@ws", ud.WBS_ID, "@wsn", ud.WBS_Name, "@wb", ud.WB_ID, "@wbn", ud.WB_Name);
         }
 
         /// <summary>True when any employee (active or not) has this e-mail.</summary>
@@ -266,13 +267,13 @@ namespace BusinessLayer.BusinessEntities.Employee
         /// <summary>The employees (the administrator left out).</summary>
         public DataTable ListofUsers()
         {
-            return DBHelper.Table(List + "WHERE status_code > 0 ORDER BY full_name");
+            return DBHelper.Table(List + "WHERE designation != 'Admin' ORDER BY full_name");
         }
 
         /// <summary>The office employees.</summary>
         public DataTable ListofUsers_New_U()
         {
-            return DBHelper.Table(List + "WHERE status_code > 0 AND designation NOT IN ('Police', 'Weighbridge') ORDER BY full_name");
+            return DBHelper.Table(List + "WHERE designation NOT IN ('Admin', 'Police', 'Weighbridge') ORDER BY full_name");
         }
 
         /// <summary>The police and weighbridge employees.</summary>
@@ -281,11 +282,12 @@ namespace BusinessLayer.BusinessEntities.Employee
             return DBHelper.Table(List + "WHERE designation IN ('Police', 'Weighbridge') ORDER BY full_name");
         }
 
-        /// <summary>Changes a police/weighbridge employee: contact, state and place of work.</summary>
+        /// <summary>Changes an employee's contact, state and place of work (police/weighbridge); what the page leaves unset stays.</summary>
         public void UpdateEmpContact(UserDetails ud)
         {
-            DBHelper.Execute("UPDATE emp_details SET full_name = @n, department = @dn, dept_id = @dept, workstation = @w, mobile_number = @m, emp_active = @a, region_id = @r, region_name = @rn, "
-                + "wbs_id = @s, wbs_name = @sn, wb_id = @wb, wb_name = @wbn WHERE emp_details_id = @id",
+            DBHelper.Execute("UPDATE emp_details SET full_name = @n, department = @dn, dept_id = @dept, workstation = @w, mobile_number = COALESCE(@m, mobile_number), emp_active = COALESCE(@a, emp_active), "
+                + "region_id = IF(@rn IS NULL, region_id, @r), region_name = COALESCE(@rn, region_name), wbs_id = IF(@sn IS NULL, wbs_id, @s), wbs_name = COALESCE(@sn, wbs_name), "
+                + "wb_id = COALESCE(@wb, wb_id), wb_name = COALESCE(@wbn, wb_name) WHERE emp_details_id = @id",
                 "@n", ud.Full_Name, "@dn", ud.Department, "@dept", ud.DeptID, "@w", ud.WorkStation, "@m", ud.Mobile_Number, "@a", ud.Emp_Active, "@r", ud.Region_ID, "@rn", ud.Region_Name,
                 "@s", ud.WBS_ID, "@sn", ud.WBS_Name, "@wb", ud.WB_ID, "@wbn", ud.WB_Name, "@id", ud.Emp_Details_ID);
         }

@@ -129,7 +129,7 @@ namespace PresentationLayer.Admin.Employee
                         {
                             from = "noreply@jallavelsolutions.example";
                             Msg = new MailMessage(from, to, sub, body);
-                            smtp = new SmtpClient("203.0.113.10", 587);
+                            smtp = new SmtpClient(System.Web.Configuration.WebConfigurationManager.AppSettings["SmtpServer"], 587);
                             smtp.UseDefaultCredentials = false;
                             smtp.Credentials = new System.Net.NetworkCredential
                             ("noreply@jallavelsolutions.example", "SMTP_PASSWORD");

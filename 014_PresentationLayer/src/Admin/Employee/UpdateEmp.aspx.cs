@@ -5,8 +5,6 @@ using BusinessLayer.BusinessEntities.Employee;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using BusinessLayer.BusinessEntities.Admin;
-using BusinessLayer.BALayer;
-using BusinessLayer.DALayer;
 using BusinessLayer.Common;
 
 namespace PresentationLayer.Admin.Employee
