@@ -16,23 +16,6 @@ namespace Permits.Tests
     {
         static string Unique(string what) => what + " " + Guid.NewGuid().ToString("N").Substring(0, 8);
 
-        /// <summary>The short id of a control in the grid row that shows the text (the row's radio button by default).</summary>
-        static string Row(Browser b, string text, string control = "rbDept")
-        {
-            foreach (Match r in Regex.Matches(b.Html, "<tr[^>]*>(.*?)</tr>", RegexOptions.Singleline))
-            {
-                var m = Regex.Match(r.Groups[1].Value, "\\$(gv\\w+\\$ctl\\d+\\$" + control + ")");
-                if (r.Groups[1].Value.Contains(text) && m.Success) return m.Groups[1].Value;
-            }
-            throw new Xunit.Sdk.XunitException("no row with " + text + " on " + b.Address);
-        }
-
-        static async Task Select(Browser b, string text)
-        {
-            string id = Row(b, text);
-            await b.Post(id, (id, "rbDept"));
-        }
-
         /// <summary>True when the validator shows its message (a valid one is rendered hidden).</summary>
         static bool Shown(Browser b, string validator) =>
             Regex.IsMatch(b.Html, "<span id=\"\\w*_" + validator + "\" style=\"color:Red;\">");
@@ -72,7 +55,7 @@ namespace Permits.Tests
             try
             {
                 await b.Get("Admin/SetupSMTP.aspx");
-                await Select(b, "no-reply@permits.example");
+                await b.Select("no-reply@permits.example");
                 await b.Post("btnUpdate", ("txtEmail", "permits.desk@ministry.example"));
                 Assert.Contains("Successfully updated", b.Html);
 
@@ -122,7 +105,7 @@ namespace Permits.Tests
                 Assert.Contains("SMS settings successfully added", b.Html);
 
                 await b.Get("Admin/SetupSMS.aspx");
-                await Select(b, user);
+                await b.Select(user);
                 Assert.Contains("value=\"Gw@2024\"", b.Html);       // the stored password comes back decoded
                 await b.Post("btnUpdate", ("txtFrom", "ALPS"));
                 Assert.Contains("Successfully updated", b.Html);
@@ -130,7 +113,7 @@ namespace Permits.Tests
                 Assert.Equal("R3dAMjAyNA==", Db.Scalar("SELECT pwd FROM sms_settings WHERE username = @u", ("@u", user)));
 
                 await b.Get("Admin/SetupSMS.aspx");
-                await Select(b, user);
+                await b.Select(user);
                 await b.Post("btnDelete");
                 Assert.Contains("Existing sms settings successfully deleted", b.Html);
                 Assert.Null(Db.Scalar("SELECT sno FROM sms_settings WHERE username = @u", ("@u", user)));
@@ -185,7 +168,7 @@ namespace Permits.Tests
                 Assert.Contains("Terms text successfully added", b.Html);
 
                 await b.Get("Admin/SetupTText.aspx");
-                await Select(b, text);
+                await b.Select(text);
                 await b.Post("btnUpdate", ("txtDays", changed));
                 Assert.Contains("Successfully updated", b.Html);
                 Assert.Equal("yes", Db.Scalar("SELECT history FROM terms_of_use WHERE e_text = @t", ("@t", text)));
@@ -219,12 +202,12 @@ namespace Permits.Tests
                 File.WriteAllText(file, "%PDF-1.4 detour map");
                 Db.Scalar("UPDATE notifications SET doc1_ct = 'application/pdf', doc1_filename = @f WHERE sno = @s", ("@f", sno + "_detour.pdf"), ("@s", sno));
                 await b.Get("Admin/SetupNotify.aspx");
-                await Select(b, title);
+                await b.Select(title);
                 await b.Post("lnkEDoc1");
                 Assert.Equal("%PDF-1.4 detour map", Encoding.ASCII.GetString(b.Bytes));
 
                 await b.Get("Admin/SetupNotify.aspx");
-                await Select(b, title);
+                await b.Select(title);
                 await b.Post("btnDelete");
                 Assert.Contains("Successfully deleted", b.Html);
                 Assert.Null(Db.Scalar("SELECT sno FROM notifications WHERE title = @t", ("@t", title)));
@@ -264,7 +247,7 @@ namespace Permits.Tests
             Db.Scalar("INSERT INTO transporter_reg (transporter_name, contact_person, email_id, pwd, t_status) VALUES ('Pending Haulage', 'Pending Contact', @e, 'eA==', 'InActive')", ("@e", email));
             var b = await Admin();
             await b.Get("Admin/ActEmail.aspx");
-            await b.Post(Row(b, email, "lnkView"));
+            await b.Post(b.Row(new[] { email }, "lnkView"));
             Assert.Contains("Email successfully activated", b.Html);
             Assert.Equal("Active", Db.Scalar("SELECT t_status FROM transporter_reg WHERE email_id = @e", ("@e", email)));
 
@@ -301,7 +284,7 @@ namespace Permits.Tests
         {
             var b = await Admin();
             await b.Get("Admin/SetupSMTP.aspx");
-            await Select(b, "no-reply@permits.example");
+            await b.Select("no-reply@permits.example");
             await b.Post("btnUpdate", ("txtEmail", ""));
             Assert.True(Shown(b, "rfvEmail"));
             Assert.Equal("no-reply@permits.example", Db.Scalar("SELECT from_address FROM smtp_settings WHERE sno = 1"));
@@ -334,7 +317,7 @@ namespace Permits.Tests
             {
                 var b = await Admin();
                 await b.Get("Admin/SetupEText.aspx");
-                await Select(b, text);
+                await b.Select(text);
                 await b.Post("btnDelete");
                 Assert.Contains("Email text is mapped with application", b.Html);
                 Assert.NotNull(Db.Scalar("SELECT sno FROM email_text WHERE sno = @s", ("@s", sno)));

@@ -145,6 +145,30 @@ namespace Permits.Tests
 
         public string Page => Address.AbsolutePath;
 
+        /// <summary>The short id of a control (by default the radio button) in the last grid row whose cells show all the texts.</summary>
+        public string Row(string[] texts, string control = "rbDept")
+        {
+            foreach (Match row in Regex.Matches(Html, "<tr\\b.*?</tr>", RegexOptions.Singleline).Cast<Match>().Reverse())
+            {
+                var cells = Regex.Matches(row.Value, "<td\\b[^>]*>(.*?)</td>", RegexOptions.Singleline)
+                    .Select(c => WebUtility.HtmlDecode(Regex.Replace(c.Groups[1].Value, "<[^>]*>", "")).Trim()).ToList();
+                var id = Regex.Match(row.Value, "\\$(\\w+\\$ctl\\d+\\$" + control + ")[\"&']");
+                if (id.Success && texts.All(t => cells.Contains(t)))
+                    return id.Groups[1].Value;
+            }
+            throw new Xunit.Sdk.XunitException("no row with " + string.Join(", ", texts) + " on " + Address);
+        }
+
+        /// <summary>Ticks the radio button of the grid row that shows the texts, as it posts back.</summary>
+        public async Task Select(params string[] texts)
+        {
+            string radio = Row(texts);
+            await Post(radio, (radio, "rbDept"));
+        }
+
+        /// <summary>The text of the alert the page's startup script shows ("" when none).</summary>
+        public string Alert => Regex.Match(Html, "alert\\('([^']*)'\\)").Groups[1].Value;
+
         /// <summary>The text of the captcha image the current page shows (this browser's session), read by tests/CaptchaReader.</summary>
         public async Task<string> Captcha()
         {
