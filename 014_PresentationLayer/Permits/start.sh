@@ -13,6 +13,7 @@ mkdir -p "$STATE"/{run,logs,tls,nginx} "$STATE"/mail/{tmp,new,cur}
 for d in Survey Horse Weight Tanesco Notifications Drawings Advg Police Hire Mass Indivisible Transporter Invoices Receipts XML_Sub XML_Sub1 XML_STA XML_Recon ALE; do
     mkdir -p "$STATE/uploads/$d"
 done
+cp -n "$SITE/App_Data/ISD.json" "$STATE/uploads/"   # dialling codes of the countries Permit/Registration offers
 
 running() { [ -f "$STATE/run/$1.pid" ] && kill -0 "$(cat "$STATE/run/$1.pid")" 2>/dev/null; }
 

@@ -15,8 +15,8 @@ INSERT INTO emp_details (emp_details_id, emp_no, full_name, email_id, pwd, desig
  ON DUPLICATE KEY UPDATE pwd = VALUES(pwd), emp_active = 'Active', flag = 'false', c_time = NULL, log_att = NULL, log_time = NULL, log_status = NULL;
 
 INSERT INTO transporter_reg (transporter_id, trans_comp_reg_no, transporter_name, transporter_type, contact_person, designation, address1, pobox, city, country, isd_code, contact_per_phone, mobile_number, contact_per_email, email_id, pwd, t_status, veh_reg_no) VALUES
- (1, 'TIN-100-200-300', 'Haulage Example Ltd', 'Company', 'Neema Transporter', 'Operations Manager', 'Plot 12, Port Road', 'P.O. Box 100', 'Dar es Salaam', 'Tanzania', '+255', '754000001', '754000001', 'transporter@haulage.example', 'transporter@haulage.example', 'VHJhbnNwb3J0QDIwMjQ=', 'Active', 'english'),
- (2, 'TIN-400-500-600', 'Lockout Haulage Ltd', 'Company', 'Baraka Lockout', 'Manager', 'Plot 7, Bandari Road', 'P.O. Box 200', 'Tanga', 'Tanzania', '+255', '754000002', '754000002', 'lockout@haulage.example', 'lockout@haulage.example', 'TG9ja291dEAyMDI0', 'Active', 'english')
+ (1, 'TIN-100-200-300', 'Haulage Example Ltd', '1', 'Neema Transporter', 'Operations Manager', 'Plot 12, Port Road', 'P.O. Box 100', 'Dar es Salaam', 'Tanzania', '+255', '754000001', '754000001', 'transporter@haulage.example', 'transporter@haulage.example', 'VHJhbnNwb3J0QDIwMjQ=', 'Active', 'english'),
+ (2, 'TIN-400-500-600', 'Lockout Haulage Ltd', '1', 'Baraka Lockout', 'Manager', 'Plot 7, Bandari Road', 'P.O. Box 200', 'Tanga', 'Tanzania', '+255', '754000002', '754000002', 'lockout@haulage.example', 'lockout@haulage.example', 'TG9ja291dEAyMDI0', 'Active', 'english')
  ON DUPLICATE KEY UPDATE pwd = VALUES(pwd), t_status = 'Active', flag = 'false', c_time = NULL, log_att = NULL, log_time = NULL, log_status = NULL;
 
 -- Modules and the access rights the employee menu and pages read (MCode = module code).
@@ -70,6 +70,14 @@ INSERT IGNORE INTO language_dash (sno, dashboard, view, tapplications, inprocess
  (1, 'Dashibodi', 'Tazama', 'Jumla ya Maombi', 'Yanashughulikiwa', 'Idhini ya Malipo', 'Malipo Yamepokelewa', 'Kibali Kimetolewa');
 INSERT IGNORE INTO language_others (sno, welcome, logtime, logout, no_comment, police, tanesco) VALUES
  (1, 'Karibu', 'Muda wa Kuingia', 'Toka', 'Hakuna Maoni', 'Polisi', 'TANESCO');
+
+-- Swahili captions of the registration, personal data, inbox and templates screens.
+INSERT IGNORE INTO language_reg (sno, transporter_type, company_name, tin, contact_person, title, pobox, city, country, zip, address2, mobile, land, email_id, captcha, register, cancel, transporter, registration, home) VALUES
+ (1000, 'Aina ya Msafirishaji', 'Jina la Kampuni', 'Namba ya Mlipakodi (TIN)', 'Mtu wa Mawasiliano', 'Cheo', 'Sanduku la Posta', 'Mji', 'Nchi', 'Msimbo wa Posta', 'Anwani',
+  'Simu ya Mkononi', 'Simu ya Mezani', 'Barua Pepe', 'Andika herufi za picha', 'Jisajili', 'Ghairi', 'Msafirishaji', 'Usajili', 'Taarifa Binafsi');
+INSERT IGNORE INTO language_inbox (sno, acolumn, appdate, appno, cname, inbox, rfrom, rto, status, view) VALUES
+ (1000, 'Sasisha Maombi', 'Tarehe ya Ombi', 'Namba ya Ombi', 'Mzigo', 'Sanduku la Barua', 'Kutoka', 'Kwenda', 'Hali', 'Tazama');
+INSERT IGNORE INTO language_templates (sno, templates) VALUES (1000, 'Violezo');
 
 -- Three applications of the transporter: one on the ALC desk, one approved for payment, one with an issued
 -- permit (number 1001: search "EAC-EP1001" on the police page).

@@ -205,9 +205,9 @@ namespace PresentationLayer.Permit
         }
 
 
-        public new PresentationLayer.Permit.Default1 Master
+        public new Default1 Master
         {
-            get { return ((PresentationLayer.Permit.Default1)base.Master); }
+            get { return ((Default1)base.Master); }
         }
     }
 }

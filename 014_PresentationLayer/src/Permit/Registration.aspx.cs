@@ -352,12 +352,12 @@ namespace PresentationLayer.Permit
                                 // current absolute URL, which keeps the scheme, host and folder.
                                 // If the URL does not contain "Registration.aspx", it passes
                                 // through unchanged.
-                                body += "<br /><a href = '" + HttpUtility.HtmlAttributeEncode(Request.Url.AbsoluteUri.Replace("Registration.aspx", "Activation.aspx?ActivationCode=" + Utility.GetEncryptedData(key.ToString()) + "&language=")) + "'>Click here to activate your account.</a>";
+                                body += "<br /><a href = '" + HttpUtility.HtmlAttributeEncode(Request.Url.AbsoluteUri.Replace("Registration.aspx", "ConfirmActivate.aspx?ActivationCode=" + Utility.GetEncryptedData(key.ToString()) + "&language=")) + "'>Click here to activate your account.</a>";
                             }
 
                             else
                             {
-                                body += "<br /><a href = '" + HttpUtility.HtmlAttributeEncode(Request.Url.AbsoluteUri.Replace("Registration.aspx", "Activation.aspx?ActivationCode=" + Utility.GetEncryptedData(key.ToString()) + "&language=" + Utility.GetEncryptedData(lang))) + "'>Click here to activate your account.</a>";
+                                body += "<br /><a href = '" + HttpUtility.HtmlAttributeEncode(Request.Url.AbsoluteUri.Replace("Registration.aspx", "ConfirmActivate.aspx?ActivationCode=" + Utility.GetEncryptedData(key.ToString()) + "&language=" + Utility.GetEncryptedData(lang))) + "'>Click here to activate your account.</a>";
 
                             }
                             body += "<br /><br />Thanks,<br />Registry Desk<br />Transport Authority<br />";
@@ -391,7 +391,7 @@ namespace PresentationLayer.Permit
                                 mailFrom = "registrations@mailer.example";
                                 m = new MailMessage(mailFrom, ToAdress, subject, body);
 
-                                smtpClient = new SmtpClient("203.0.113.25", 587);
+                                smtpClient = new SmtpClient(WebConfigurationManager.AppSettings["SmtpServer"], 587);
                                 smtpClient.UseDefaultCredentials = false;
                                 smtpClient.Credentials = new System.Net.NetworkCredential("registrations@mailer.example", "SMTP_PASSWORD_PLACEHOLDER");
 

@@ -20,7 +20,7 @@ namespace PresentationLayer.Permit
         }
         public string lang = "";
 
-        Registration empUser = new Registration();
+        BusinessLayer.BusinessEntities.Transporter.Registration empUser = new BusinessLayer.BusinessEntities.Transporter.Registration();
 
         protected void Page_Load(object sender, EventArgs e)
         {

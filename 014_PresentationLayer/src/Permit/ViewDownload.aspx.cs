@@ -86,6 +86,7 @@ namespace PresentationLayer.Permit
                         Response.AddHeader("content-disposition", "inline;filename=" + strFile);
                         byte[] hurr = System.IO.File.ReadAllBytes(fullPath);
                         Response.BinaryWrite(hurr);
+                        Response.End();
                     }
                 }
             }

@@ -151,6 +151,12 @@ namespace BusinessLayer.BusinessEntities.Transporter
                 "@po", r.Pobox, "@city", r.City, "@country", r.Country, "@isd", r.ISD_Code, "@m", r.Mobile_Number, "@h", r.Contact_Per_Home, "@e", r.Email_ID, "@p", r.Pwd, "@code", r.A_Code);
         }
 
+        /// <summary>The account registered with this activation code (A_Code, the activation mail's link), or null.</summary>
+        public Registration GetActivation(string code)
+        {
+            return DBHelper.One<Registration>("SELECT * FROM transporter_reg WHERE a_code = @c", "@c", code);
+        }
+
         /// <summary>Activates a transporter's account with the given password.</summary>
         public void UpdateActiveT(Registration r)
         {
