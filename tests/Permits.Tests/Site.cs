@@ -189,7 +189,7 @@ namespace Permits.Tests
             string email = "t" + Guid.NewGuid().ToString("N").Substring(0, 10) + "@haulage.example";
             Scalar("INSERT INTO transporter_reg (trans_comp_reg_no, transporter_name, transporter_type, contact_person, designation, " +
                    "address1, pobox, city, country, isd_code, contact_per_phone, mobile_number, contact_per_email, email_id, pwd, t_status, veh_reg_no) " +
-                   "VALUES (@tin, @company, 'Company', @contact, 'Manager', 'Plot 1, Test Road', 'P.O. Box 1', 'Dar es Salaam', 'Tanzania', '+255', " +
+                   "VALUES (@tin, @company, '1', @contact, 'Manager', 'Plot 1, Test Road', 'P.O. Box 1', 'Dar es Salaam', 'Tanzania', '+255', " +
                    "'754000009', '754000009', @email, @email, 'VHJhbnNwb3J0QDIwMjQ=', 'Active', 'english')",
                    ("@tin", "TIN-" + email.Substring(1, 9)), ("@company", company), ("@contact", company + " Contact"), ("@email", email));
             return email;
