@@ -1,4 +1,4 @@
-<%@ Page Title="Register employee" Language="C#" MasterPageFile="~/Default1_admin.master" AutoEventWireup="true" CodeBehind="Registration.aspx.cs" Inherits="PresentationLayer.Admin.Registration" %>
+<%@ Page Title="Register employee" Language="C#" MasterPageFile="~/Default1_admin.master" AutoEventWireup="true" CodeBehind="Registration.aspx.cs" Inherits="PresentationLayer.Admin.EmployeeRegistration" %>
 <asp:Content ID="Content2" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
     <asp:UpdatePanel ID="upRegister" runat="server">
         <ContentTemplate>

@@ -8,7 +8,7 @@ using System.Net.Mail;
 
 namespace PresentationLayer.Admin
 {
-    public class Registration : System.Web.UI.Page
+    public class EmployeeRegistration : System.Web.UI.Page
     {
         protected UpdatePanel upRegister;
         protected TextBox txtEmpno;

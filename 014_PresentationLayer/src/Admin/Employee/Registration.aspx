@@ -1,4 +1,4 @@
-<%@ Page Title="Register employee" Language="C#" MasterPageFile="~/Default1_custom.Master" AutoEventWireup="true" CodeBehind="Registration.aspx.cs" Inherits="PresentationLayer.Admin.Employee.Registration" %>
+<%@ Page Title="Register employee" Language="C#" MasterPageFile="~/Default1_custom.Master" AutoEventWireup="true" CodeBehind="Registration.aspx.cs" Inherits="PresentationLayer.Admin.Employee.EmployeeRegistration" %>
 <asp:Content ID="Content2" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
     <asp:UpdatePanel ID="upRegister" runat="server">
         <ContentTemplate>

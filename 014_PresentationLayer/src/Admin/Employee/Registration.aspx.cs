@@ -14,7 +14,7 @@ using System.Net.Mail;
 
 namespace PresentationLayer.Admin.Employee
 {
-    public class Registration : System.Web.UI.Page
+    public class EmployeeRegistration : System.Web.UI.Page
     {
         protected UpdatePanel upRegister;
         protected Label lbldesi;
