@@ -4,7 +4,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using BusinessLayer.BusinessEntities.Admin;
 using BusinessLayer.BusinessEntities.Transporter;
-using BusinessLayer.BusinessEntities.Common;
 using BusinessLayer.Common;
 
 namespace PresentationLayer.Admin

@@ -48,6 +48,22 @@ namespace PresentationLayer.Admin
         protected Label lblfee;
         protected Label lblsur;
         protected Literal ltadd;
+        OverHang oh = new OverHang();
+        Legal leg = new Legal();
+        TInfo ti = new TInfo();
+        public static List<string> romanNumerals = new List<string> { "M", "CM", "D", "CD", "C", "XC", "L", "XL", "X", "IX", "V", "IV", "I" };
+        public static List<int> numerals = new List<int> { 1000, 900, 500, 400, 100, 90, 50, 40, 10, 9, 5, 4, 1 };
+        public static string ToRomanNumeral(int number)
+        {
+            string result = string.Empty;
+            while (number > 0)
+            {
+                var index = numerals.FindIndex(x => x <= number);
+                number -= numerals[index];
+                result += romanNumerals[index];
+            }
+            return result;
+        }
 
         protected void Page_Load(object sender, EventArgs e)
         {
@@ -100,7 +116,7 @@ namespace PresentationLayer.Admin
                 Payment objPayment = new Payment();
                 Cargo objCargo = new Cargo();
                 Registration objReg = new Registration();
-                Permit objPermit = new Permit();
+                BusinessLayer.BusinessEntities.Transporter.Permit objPermit = new BusinessLayer.BusinessEntities.Transporter.Permit();
 
                 // Application details are loaded here for the transporter lookup and the body of
                 // the page.
@@ -148,7 +164,7 @@ namespace PresentationLayer.Admin
                     // The breadcrumb link carries the id through Utility.GetEncryptedData rather
                     // than plain text.
                     lblview.Text = "<font color='black'>&nbsp;&gt;&gt;&nbsp;</font><a class='navigationbar' href='ViewArchPermit.aspx?pID=" + Utility.GetEncryptedData(pID.ToString()) + "'>View Application</a>";
-                    Permit objChangeDesc = objPermit.GetPDetails(pno);
+                    BusinessLayer.BusinessEntities.Transporter.Permit objChangeDesc = objPermit.GetPDetails(pno);
                     Invoice objOL = objInvoice.GetIDetails(pno);
                     Surcharge objSCD = objSC.getSurcharge();
                     if (objSCD != null)
@@ -242,7 +258,7 @@ namespace PresentationLayer.Admin
                         cargoname = objGDetails.Cargo_Details;
                     }
                     objPermit.Permit_Application_No = pno;
-                    List<Permit> lstPFS = objPermit.GetPermitFees();
+                    List<BusinessLayer.BusinessEntities.Transporter.Permit> lstPFS = objPermit.GetPermitFees();
                     long tproute = 0;
                     decimal tpsur = 0;
                     string pPermitInv = "";
@@ -255,7 +271,7 @@ namespace PresentationLayer.Admin
                         // rows of 300 and 200 shows USD 500.
                         tproute = lstPFS.Sum(pf => pf.Permit_Fee);
                         tpsur = lstPFS.Sum(pf => pf.Surcharge_Fee);
-                        foreach (Permit objPF in lstPFS)
+                        foreach (BusinessLayer.BusinessEntities.Transporter.Permit objPF in lstPFS)
                         {
                             // A row's invoice and receipt numbers join the permit list only when
                             // that row carries a permit fee. The surcharge list works the same way

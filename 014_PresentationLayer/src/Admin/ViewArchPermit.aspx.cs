@@ -8,7 +8,6 @@ using BusinessLayer.BusinessEntities.Admin;
 using BusinessLayer.BusinessEntities.Employee;
 using BusinessLayer.BusinessEntities.Transporter;
 using BusinessLayer.Common;
-using BusinessLayer.DataAccessLayer;
 using PresentationLayer.Admin;
 using System.Web;
 using System.Collections.Generic;
@@ -1311,7 +1310,7 @@ namespace PresentationLayer.Admin
             AddComments ac = new AddComments();
             NewPermit np = new NewPermit();
             ApplicationStatus ps = new ApplicationStatus();
-            Permit p = new Permit();
+            BusinessLayer.BusinessEntities.Transporter.Permit p = new BusinessLayer.BusinessEntities.Transporter.Permit();
             NewPermit n = np.GePDetails(pID);
             if (n != null)
             {

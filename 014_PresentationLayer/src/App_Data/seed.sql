@@ -90,3 +90,18 @@ INSERT IGNORE INTO payment_table (payment_sno, application_no, payment_trans_no,
  (1, 'APP-0003', 'TRX-0003', 'RCPT-0003', NOW() - INTERVAL 6 DAY, '991100000003', 160.00, 'Haulage Example Ltd', 'Passed');
 INSERT IGNORE INTO permit_details (sno, permit_no, application_no, permit_date, invoice_no, transporter_name, authorized, status) VALUES
  (1, 1001, 'APP-0003', NOW() - INTERVAL 2 DAY, 2, 'Haulage Example Ltd', 'Director of Roads', 'Issued');
+
+-- The issued permit 1001 (APP-0003): the axle configuration of its vehicle type, its weight ticket, axles and surcharge,
+-- and its vehicle's dimensions (laden, unladen, load), which the permit, archive and police check pages read.
+INSERT IGNORE INTO axle_master (gvm_cal_sno, configuration_type, axel_configuration, no_axels, total_gvm) VALUES (1500, 1, '1+2+2', 3, 56000);
+INSERT IGNORE INTO axle_details (sno, gvm_cal_sno, axel_no, axel_allowed_weight, gsno, groupname) VALUES
+ (1500, 1500, 1, 8000, 1, 'Single'), (1501, 1500, 2, 24000, 2, 'Tandem'), (1502, 1500, 3, 24000, 2, 'Tandem');
+INSERT IGNORE INTO weight_ticket_gvm (weight_ticket_sno, permit_app_no, axel_configuration, cargo_details, route_from, route_to, route_via, transporter_name, driver, gvm_actual_weight, gvm_allowed_weight, overload_gvm_weight, overload_gvm_fee, gvm_surcharge_amount, pfee, psurcharge, pdays, iedays) VALUES
+ (1500, 'APP-0003', '1+2+2', '35 t transformer', 'Tanga', 'Arusha', 'Moshi', 'Haulage Example Ltd', 'Omari Driver', 61000, 56000, 5000, 20.00, 0, 1, 1, 1, 1);
+INSERT IGNORE INTO weight_ticket_axel (sno, weight_ticket_sno, axel_no, axel_actual_weight, axel_allowed_weight, axle_space, overload_weight, adjusted_weight, fees, axel_surcharge_amount, surcharge_rate) VALUES
+ (1500, 1500, '1', 9000, 8000, '0', 1000, 0, 0, 0, 10), (1501, 1500, '2', 26000, 24000, '3.2', 2000, 0, 0, 0, 10), (1502, 1500, '3', 26000, 24000, '6.4', 2000, 0, 0, 0, 10);
+INSERT IGNORE INTO weight_ticket_surcharge (sno, weight_ticket_sno, surcharge, axel_gvm_surcharge, surcharge_type) VALUES (1500, 1500, 20.00, 2.00, 'GVM');
+INSERT IGNORE INTO tinfo (sno, application_no, type, laden, unladen, `load`) VALUES
+ (1500, 'APP-0003', 'Length', '20.00', '16.00', '12.00'), (1501, 'APP-0003', 'Height', '4.60', '1.20', '3.40'), (1502, 'APP-0003', 'Width', '3.90', '2.60', '3.90'),
+ (1503, 'APP-0003', 'Mass', '61000', '26000', '35000'), (1504, 'APP-0003', 'Rear overhang', '1.50', '', ''), (1505, 'APP-0003', 'Front overhang', '0.50', '', ''),
+ (1506, 'APP-0003', 'Front projection', '0.00', '', ''), (1507, 'APP-0003', 'Right overhang', '0.30', '', ''), (1508, 'APP-0003', 'Left overhang', '0.30', '', '');

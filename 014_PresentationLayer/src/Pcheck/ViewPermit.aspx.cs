@@ -68,7 +68,7 @@ namespace PresentationLayer.Pcheck
                 BusinessLayer.BusinessEntities.Admin.P_Vehicle vn = new P_Vehicle();
                 BusinessLayer.BusinessEntities.Admin.Vehicle vc = new Vehicle();
                 BusinessLayer.BusinessEntities.Transporter.EVRegistration evr = new EVRegistration();
-                BusinessLayer.BusinessEntities.Transporter.Permit P = new Permit();
+                BusinessLayer.BusinessEntities.Transporter.Permit P = new BusinessLayer.BusinessEntities.Transporter.Permit();
 
                 BusinessLayer.BusinessEntities.Transporter.NewPermit np;
                 np = ta.GePDetails(pID);

@@ -26,6 +26,12 @@ namespace BusinessLayer.BusinessEntities.Admin
         public decimal Axel_GVM_Surcharge { get; set; }
         public string Surcharge_Type { get; set; }
 
+        /// <summary>The total surcharge of a ticket as GetTotalSurcharge gives it (0 when it has none), for the pages that read it as an amount.</summary>
+        public static implicit operator decimal(WeightTicketAxel a)
+        {
+            return a == null ? 0 : a.Surcharge;
+        }
+
         public void AddWeightAxel(WeightTicketAxel a)
         {
             DBHelper.Execute("INSERT INTO weight_ticket_axel (weight_ticket_sno, axel_no, axel_actual_weight, axel_allowed_weight, axle_space, overload_weight, adjusted_weight, fees, axel_surcharge_amount, surcharge_rate) "

@@ -121,7 +121,7 @@ namespace BusinessLayer.BusinessEntities.Admin
         public DataTable GetGVM(string permitApplicationNo)
         {
             return DBHelper.Table("SELECT weight_ticket_sno AS Weight_Ticket_SNo, permit_app_no AS Permit_Application_No, axel_configuration AS Axel_Configuration, gvm_actual_weight AS GVM_Actual_Weight, "
-                + "gvm_allowed_weight AS GVM_Allowed_Weight, overload_gvm_weight AS Overload_GVM_Weight, overload_gvm_fee AS Overload_GVM_Fee FROM weight_ticket_gvm WHERE permit_app_no = @a", "@a", permitApplicationNo);
+                + "gvm_allowed_weight AS GVM_Allowed_Weight, overload_gvm_weight AS Overload_GVM_Weight, overload_gvm_fee AS Overload_GVM_Fee, gvm_surcharge_amount AS GVM_Surcharge_Amount FROM weight_ticket_gvm WHERE permit_app_no = @a", "@a", permitApplicationNo);
         }
 
         /// <summary>The tickets and their axles of the applications filed between two dates, in the columns of the data-mining screen.</summary>

@@ -1,8 +1,5 @@
-using BusinessLayer.BusinessComponents.Administrator;
-using BusinessLayer.BusinessComponents.Transporter;
 using BusinessLayer.BusinessEntities;
 using BusinessLayer.BusinessEntities.Admin;
-using BusinessLayer.BusinessEntities.Desk_Officer;
 using System.Collections.Generic;
 using System.Web;
 using System.Web.UI;

@@ -4,7 +4,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using BusinessLayer.BusinessEntities.Transporter;
 using BusinessLayer.Common;
-using BusinessLayer.BusinessEntities.Login;
 using BusinessLayer.BusinessEntities.Employee;
 using AjaxControlToolkit;
 

@@ -48,7 +48,7 @@ namespace PresentationLayer.Admin.Employee
                 UserDetails objud = new UserDetails();
                 NewPermit objApp = new NewPermit();
                 WeightTicketGVM objWgvm = new WeightTicketGVM();
-                Permit objpm = new Permit();
+                BusinessLayer.BusinessEntities.Transporter.Permit objpm = new BusinessLayer.BusinessEntities.Transporter.Permit();
             }
         }
 
@@ -62,19 +62,19 @@ namespace PresentationLayer.Admin.Employee
             {
                 try
                 {
-                    Permit objpm = new Permit();
+                    BusinessLayer.BusinessEntities.Transporter.Permit objpm = new BusinessLayer.BusinessEntities.Transporter.Permit();
 
                     NewPermit objPer = new NewPermit();
                     if (objpm.ValidatePermitNumber(int.Parse(txtSearch.Text)))
                     {
-                        Permit re = objpm.GetApplication(Convert.ToInt32(txtSearch.Text.ToString()));
+                        BusinessLayer.BusinessEntities.Transporter.Permit re = objpm.GetApplication(Convert.ToInt32(txtSearch.Text.ToString()));
                         if (re != null)
                         {
                             string hre = re.Permit_Application_No;
                             NewPermit rew = objPer.GetPermitID(hre);
                             if (rew != null)
                             {
-                                string hast = rew.Application_No;
+                                string hast = rew.Application_No.ToString();
 
                                 string filePath = Server.MapPath("~/Uploads/Permits/");
                                 Response.Clear();

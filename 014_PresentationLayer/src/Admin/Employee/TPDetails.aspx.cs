@@ -1,8 +1,4 @@
-using BusinessLayer.BusinessComponents.Administrator;
-using BusinessLayer.BusinessComponents.Desk_Officer;
-using BusinessLayer.BusinessComponents.Transporter;
 using BusinessLayer.BusinessEntities;
-using BusinessLayer.BusinessEntities.Desk_Officer;
 using BusinessLayer.Common;
 using System;
 using System.Web;

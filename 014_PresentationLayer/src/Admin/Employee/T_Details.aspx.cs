@@ -7,7 +7,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Data.SqlClient;
 using BusinessLayer;
-using obout_Grid_NET;
 
 namespace PresentationLayer.Admin.Employee
 {

@@ -96,7 +96,7 @@ namespace PresentationLayer.Admin.Employee
                 Cargo obj_bal_bus_CR = new Cargo();
                 P_Vehicle obj_bal_Pbus_PV = new P_Vehicle();
                 Registration obj_RegBal = new Registration();
-                Permit obj_bal_Pbus_PP = new Permit();
+                BusinessLayer.BusinessEntities.Transporter.Permit obj_bal_Pbus_PP = new BusinessLayer.BusinessEntities.Transporter.Permit();
                 
                 NewPermit obj_Bus_NPG_ch1 = obj_NP_BAL.GePDetails(pID);
 
@@ -149,7 +149,7 @@ namespace PresentationLayer.Admin.Employee
 
                     lblview.Text = "<font color='black'>&nbsp;&gt;&gt;&nbsp;</font>" + "<a class='navigationbar' href='ViewArchPermit.aspx?pID="+Utility.GetEncryptedData(pID.ToString())+"'>View Application</a>";
 
-                    Permit obj_pBus_PGet = obj_bal_Pbus_PP.GetPDetails(permitApp);
+                    BusinessLayer.BusinessEntities.Transporter.Permit obj_pBus_PGet = obj_bal_Pbus_PP.GetPDetails(permitApp);
                     Invoice obj_bus_invo_IG = obj_invo_BAL.GetIDetails(permitApp);
 
                     Surcharge obj_bus_SU = obj_bal_bus_SUR.getSurcharge();
@@ -237,7 +237,7 @@ namespace PresentationLayer.Admin.Employee
                     #region "Calculation"
 
                     obj_bal_Pbus_PP.Permit_Application_No = permitApp;
-                    List<Permit> getFees = obj_bal_Pbus_PP.GetPermitFees();
+                    List<BusinessLayer.BusinessEntities.Transporter.Permit> getFees = obj_bal_Pbus_PP.GetPermitFees();
 
                     long totApp = 0;
                     decimal totSur = 0;
@@ -251,7 +251,7 @@ namespace PresentationLayer.Admin.Employee
                         totApp = getFees.Sum(pf => pf.Permit_Fee);
                         totSur = getFees.Sum(pf => pf.Surcharge_Fee);
 
-                        foreach (Permit pFees in getFees)
+                        foreach (BusinessLayer.BusinessEntities.Transporter.Permit pFees in getFees)
                         {
                             if (pFees.Permit_Fee > 0)
                             {

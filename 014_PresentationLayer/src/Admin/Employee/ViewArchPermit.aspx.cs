@@ -92,7 +92,7 @@ namespace PresentationLayer.Admin.Employee
                     EVRegistration er = new EVRegistration();
                     Cargo c = new Cargo();
                     PermitAmount pm = new PermitAmount();
-                    Permit p = new Permit();
+                    BusinessLayer.BusinessEntities.Transporter.Permit p = new BusinessLayer.BusinessEntities.Transporter.Permit();
                     HorseRegistration hr = new HorseRegistration();
                     gvComments.DataSource = ac.CheckComments(pID);
                     gvComments.DataBind();
@@ -1328,7 +1328,7 @@ namespace PresentationLayer.Admin.Employee
             AddComments ac = new AddComments();
             NewPermit np = new NewPermit();
             ApplicationStatus ap = new ApplicationStatus();
-            Permit p = new Permit();
+            BusinessLayer.BusinessEntities.Transporter.Permit p = new BusinessLayer.BusinessEntities.Transporter.Permit();
             BusinessLayer.BusinessEntities.Transporter.NewPermit npv = np.GePDetails(pID);
             if (npv != null)
             {

@@ -1,0 +1,7 @@
+namespace PresentationLayer.Admin
+{
+    public partial class AllApplicants
+    {
+        protected global::System.Web.UI.WebControls.GridView gvPermit;
+    }
+}
