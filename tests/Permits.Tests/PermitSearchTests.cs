@@ -1,0 +1,295 @@
+using System;
+using System.Text.RegularExpressions;
+using System.Threading.Tasks;
+using Xunit;
+
+namespace Permits.Tests
+{
+    // Issue 15: the employees' schedule pages, the archive and permit search of the admin and the employees, the
+    // transporter details, and the police/weighbridge permit check. The seeded issued permit is 1001 (APP-0003, id 3).
+    [Collection("site")]
+    public class PermitSearchTests
+    {
+        static string Alert(Browser b) => Regex.Match(b.Html, @"alert\('([^']*)'\)").Groups[1].Value;
+
+        static string Id(string application) => Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(application));
+
+        /// <summary>An employee of its own (password Officer@2024), so a test never holds a seeded account's single session.</summary>
+        static string NewEmployee(string designation, string wb = null)
+        {
+            string email = "e" + Guid.NewGuid().ToString("N").Substring(0, 10) + "@ministry.example";
+            Db.Scalar("INSERT INTO emp_details (emp_no, full_name, email_id, pwd, designation, status_code, department, workstation, mobile_number, emp_active, " +
+                      "region_id, region_name, wbs_id, wbs_name, wb_id, wb_name) VALUES (@no, @name, @email, 'T2ZmaWNlckAyMDI0', @d, 1, 'Abnormal Loads', 'Kimara', " +
+                      "'255700000009', 'Active', @r, @rn, @r, @wbs, @wb, @wbn)",
+                      ("@no", email.Substring(0, 11)), ("@name", designation + " " + email.Substring(1, 5)), ("@email", email), ("@d", designation),
+                      ("@r", wb == null ? null : (object)1), ("@rn", wb == null ? null : "Dar es Salaam"), ("@wbs", wb == null ? null : "Kimara"),
+                      ("@wb", wb), ("@wbn", wb == null ? null : wb + " Weighbridge"));
+            return email;
+        }
+
+        /// <summary>An application of a test's own transporter; gives its number and its id.</summary>
+        static (string No, string Id) NewApplication(string status, int daysSinceChange = 0)
+        {
+            string company = "Sched " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            string tid = Convert.ToString(Db.Scalar("SELECT transporter_id FROM transporter_reg WHERE email_id = @e", ("@e", Db.NewTransporter(company))));
+            string no = "APP-T" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpperInvariant();
+            Db.Scalar("INSERT INTO permit_apply (permit_app_no, transporter_id, posted_date, status, cargo_type, cargo_name, cargo_details, axle_configuration, total_length, total_width, " +
+                      "total_height, total_weight, route_from, route_to, route_via, audit_date) VALUES (@no, @t, NOW(), @s, '1', 2, 'Excavator on low-bed', '1+2+2', 18, 3.2, 4.1, 50000, " +
+                      "'Dar es Salaam', 'Mbeya', 'Iringa', NOW() - INTERVAL @d DAY)", ("@no", no), ("@t", tid), ("@s", status), ("@d", daysSinceChange));
+            return (no, Convert.ToString(Db.Scalar("SELECT application_no FROM permit_apply WHERE permit_app_no = @no", ("@no", no))));
+        }
+
+        [Fact]
+        public async Task Officer_approves_a_schedule_the_transporter_entered()
+        {
+            var app = NewApplication("Approved for Payment");
+            long tid = Convert.ToInt64(Db.Scalar("SELECT transporter_id FROM permit_apply WHERE permit_app_no = @a", ("@a", app.No)));
+            // what the transporter's Permit/PermitSchedule writes
+            Db.Scalar("INSERT INTO permit_schedule (application_no, travel_date, travel_from, travel_to, travel_time_from, travel_time_to, distance, parking_place, audit_by, audit_date) " +
+                      "VALUES (@a, '2031-03-10', 'Dar es Salaam', 'Morogoro', '06:00', '18:00', 190, 'Msamvu', @t, NOW())", ("@a", app.No), ("@t", tid));
+            string email = NewEmployee("ALC");
+            var b = new Browser();
+            await b.SignIn(email, "Officer@2024");
+            try
+            {
+                Assert.Contains("href='Archive.aspx'", b.Html);
+                await b.Get("Admin/Employee/Archive.aspx");
+                await b.Post("btnSubmit", ("txtApp", app.No));
+                await b.Post("gvPermit$ctl02$lnkView");
+                Assert.Equal("/Admin/Employee/ViewArchPermit.aspx", b.Page);
+                await b.Post("lnkAddSch");
+                Assert.Equal("/Admin/Employee/VASchedules.aspx", b.Page);
+                Assert.Contains("Msamvu", b.Html);
+
+                await b.Post("gvDept$ctl02$rbDept", ("gvDept$ctl02$rbDept", "rbDept"));
+                Assert.Contains("value=\"Morogoro\"", b.Html);
+                await b.Post("btnUpdate", ("txtTTo", "17:30"));
+                Assert.Equal("Schedule successfully updated", Alert(b));
+
+                long eid = Convert.ToInt64(Db.Scalar("SELECT emp_details_id FROM emp_details WHERE email_id = @e", ("@e", email)));
+                Assert.Equal(eid, Convert.ToInt64(Db.Scalar("SELECT audit_by FROM permit_schedule WHERE application_no = @a", ("@a", app.No))));
+                Assert.Equal("17:30", Db.Scalar("SELECT travel_time_to FROM permit_schedule WHERE application_no = @a", ("@a", app.No)));
+            }
+            finally
+            {
+                await b.Get("Admin/Employee/Logout.aspx");
+            }
+        }
+
+        [Fact]
+        public async Task Schedules_of_an_issued_permit_are_read_only_and_a_change_needs_a_chosen_schedule()
+        {
+            var app = NewApplication("Approved for Payment");
+            var b = new Browser();
+            await b.SignIn(NewEmployee("ALC"), "Officer@2024");
+            try
+            {
+                await b.Get("Admin/Employee/VASchedules.aspx?pID=" + Id("3"));
+                Assert.Contains("APP-0003", b.Html);
+                Assert.DoesNotContain("btnUpdate", b.Html);
+
+                await b.Get("Admin/Employee/VASchedules.aspx?pID=" + Id(app.Id));
+                await b.Post("btnDelete");
+                Assert.Equal("Please select the schedule", Alert(b));
+                // the employee adds one of his own, then deletes it
+                await b.Post("btnSubmit", ("txtFDate", "2031-03-11"), ("txtFrom", "Morogoro"), ("txtTo", "Iringa"), ("txtTFrom", "06:00"), ("txtTTo", "17:00"),
+                    ("txtDistance", "300"), ("txtPlace", "Iringa yard"));
+                Assert.Equal("Schedule successfully added", Alert(b));
+                await b.Get("Admin/Employee/VASchedules.aspx?pID=" + Id(app.Id));
+                await b.Post("gvDept$ctl02$rbDept", ("gvDept$ctl02$rbDept", "rbDept"));
+                await b.Post("btnDelete");
+                Assert.Equal("Existing schedule successfully deleted", Alert(b));
+                Assert.Equal(0L, Convert.ToInt64(Db.Scalar("SELECT COUNT(*) FROM permit_schedule WHERE application_no = @a", ("@a", app.No))));
+            }
+            finally
+            {
+                await b.Get("Admin/Employee/Logout.aspx");
+            }
+        }
+
+        [Fact]
+        public async Task Employee_adds_and_changes_his_own_escort_schedule()
+        {
+            var app = NewApplication("Approved for Payment");
+            var b = new Browser();
+            await b.SignIn(NewEmployee("ALC"), "Officer@2024");
+            try
+            {
+                await b.Get("Admin/Employee/PermitSchedule.aspx?pID=" + Id(app.Id));
+                await b.Post("btnReg", ("txtFDate", "2031-03-12"), ("txtFrom", "Iringa"), ("txtTo", "Mbeya"), ("txtTFrom", "06:00"), ("txtTTo", "15:00"),
+                    ("txtDistance", "320"), ("txtPlace", "Uyole"));
+                Assert.Equal("Schedule successfully added", Alert(b));
+                string sno = Convert.ToString(Db.Scalar("SELECT sno FROM emp_schedule WHERE application_no = @a", ("@a", app.No)));
+
+                await b.Get("Admin/Employee/UpdateScheduleEmp.aspx?pID=" + Id(app.Id) + "&sid=" + Id(sno));
+                Assert.Contains("value=\"Uyole\"", b.Html);
+                await b.Post("btnReg", ("txtPlace", "Uyole depot"));
+                Assert.Equal("Uyole depot", Db.Scalar("SELECT parking_place FROM emp_schedule WHERE sno = @s", ("@s", sno)));
+            }
+            finally
+            {
+                await b.Get("Admin/Employee/Logout.aspx");
+            }
+        }
+
+        [Fact]
+        public async Task Admin_finds_the_issued_permit_in_the_archive_and_opens_it()
+        {
+            var b = new Browser();
+            await b.SignIn("admin@ministry.example", "Admin@2024");
+            try
+            {
+                Assert.Contains("/Admin/Archive.aspx\">Archive</a>", b.Html);
+                await b.Get("Admin/Archive.aspx");
+                await b.Post("btnSubmit", ("txtApp", "APP-0003"));
+                Assert.Contains("Haulage Example Ltd", b.Html);
+                Assert.DoesNotContain("APP-0002", b.Html);
+                await b.Post("gvPermit$ctl02$lnkView");
+                Assert.Equal("/Admin/ViewArchPermit.aspx", b.Page);
+                Assert.Contains("value=\"T 303 CCC\"", b.Html);
+
+                await b.Get("Admin/PermitView.aspx?pID=" + Id("3"));
+                Assert.Contains("Permit Number: EAC-EP1001", b.Html);
+                await b.Get("Admin/TPDetails.aspx?pID=" + Id("3"));
+                Assert.Contains("TIN-100-200-300", b.Html);
+            }
+            finally
+            {
+                await b.Get("Admin/Logout.aspx");
+            }
+        }
+
+        [Fact]
+        public async Task Archive_search_with_nothing_entered_or_an_unknown_number_is_answered_as_the_code_says()
+        {
+            var b = new Browser();
+            await b.SignIn("admin@ministry.example", "Admin@2024");
+            try
+            {
+                await b.Get("Admin/Archive.aspx");
+                await b.Post("btnSubmit");
+                Assert.Equal("Please select Dates and Status (or) Application No (or) Dates (or) Status (or) Cargo (or) From (or) To", Alert(b));
+                await b.Post("btnSubmit", ("txtApp", "APP-9999"));
+                Assert.Equal("No data found", Alert(b));
+                Assert.DoesNotContain("gvPermit", b.Html);
+                await b.Post("btnSubmit", ("txtApp", ""), ("txtTDate", "2030-12-31"));
+                Assert.Equal("Please select From Date and To Date ", Alert(b));
+                await b.Post("btnSubmit", ("txtFDate", "2020-01-01"), ("ddlStatus", "Issued Permit"));
+                Assert.Contains("APP-0003", b.Html);
+                Assert.DoesNotContain("APP-0001", b.Html);
+            }
+            finally
+            {
+                await b.Get("Admin/Logout.aspx");
+            }
+        }
+
+        [Fact]
+        public async Task Archive_exports_the_date_range_to_pdf_and_excel()
+        {
+            var b = new Browser();
+            await b.SignIn("admin@ministry.example", "Admin@2024");
+            try
+            {
+                await b.Get("Admin/Archive.aspx");
+                await b.Post("btnPdf", ("txtFDate", "2020-01-01"), ("txtTDate", "2040-12-31"));
+                Assert.StartsWith("%PDF", b.Html);
+                Assert.EndsWith("%%EOF\n", b.Html);
+                await b.Get("Admin/Archive.aspx");
+                await b.Post("btnExcel", ("txtFDate", "2020-01-01"), ("txtTDate", "2040-12-31"));
+                Assert.StartsWith("PK", b.Html);
+                Assert.Contains("xl/worksheets/sheet1.xml", b.Html);
+            }
+            finally
+            {
+                await b.Get("Admin/Logout.aspx");
+            }
+        }
+
+        [Fact]
+        public async Task Employee_finds_a_permit_and_its_transporter()
+        {
+            var b = new Browser();
+            await b.SignIn(NewEmployee("ALC"), "Officer@2024");
+            try
+            {
+                await b.Get("Admin/Employee/Archive.aspx");
+                await b.Post("btnSubmit", ("txtApp", "APP-0003"));
+                await b.Post("gvPermit$ctl02$lnkView");
+                Assert.Contains("href='TPDetails.aspx?pID=" + Id("3") + "'", b.Html);
+                await b.Get("Admin/Employee/TPDetails.aspx?pID=" + Id("3"));
+                Assert.Contains("Neema Transporter", b.Html);
+                await b.Get("Admin/Employee/T_Details.aspx");
+                await b.Post("btnDTTsearch", ("txtTransportersSearch", "Lockout"));
+                Assert.Contains("Lockout Haulage Ltd", b.Html);
+                Assert.DoesNotContain("Haulage Example Ltd", b.Html);
+
+                await b.Get("Admin/Employee/SearchPermit.aspx");
+                await b.Post("btnSearch", ("txtSearch", "9999"));
+                Assert.Equal("Permit number not exist", Alert(b));
+                await b.Post("btnSearch", ("txtSearch", "1001"));
+                Assert.StartsWith("%PDF", b.Html);
+            }
+            finally
+            {
+                await b.Get("Admin/Employee/Logout.aspx");
+            }
+        }
+
+        [Fact]
+        public async Task Police_finds_the_issued_permit_by_its_number_and_verifies_it_once()
+        {
+            string wb = "WBT" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            var b = new Browser();
+            await b.SignIn(NewEmployee("Police", wb), "Officer@2024");
+            try
+            {
+                Assert.Equal("/Pcheck/SearchPermit.aspx", b.Page);
+                await b.Post("btnSearch", ("txtSearch", "EAC-EP1001"));
+                Assert.Equal("/Pcheck/Permit.aspx", b.Page);
+                Assert.Contains("Permit Number: EAC-EP1001", b.Html);
+                Assert.Contains("T 303 CCC, T 304 CCD", b.Html);
+
+                await b.Post("btnSubmit", ("txtFullName", "Inspector Test"), ("txtTitle", ""));
+                Assert.Equal("", Alert(b));
+                await b.Post("btnSubmit", ("txtFullName", "Inspector Test"), ("txtTitle", "Inspector"));
+                Assert.Equal("Successfully Verified", Alert(b));
+                Assert.Equal("Inspector Test", Db.Scalar("SELECT verify_name FROM wbs_details WHERE wb_id = @w AND permit_no = 1001", ("@w", wb)));
+
+                await b.Get("Pcheck/SearchPermit.aspx");
+                await b.Post("btnSearch", ("txtSearch", "EAC-EP1001"));
+                Assert.Equal("/Pcheck/SearchPermit.aspx", b.Page);
+                Assert.Equal("Permit number already verified", Alert(b));
+            }
+            finally
+            {
+                await b.Get("Admin/Employee/Logout.aspx");
+            }
+        }
+
+        [Fact]
+        public async Task Police_check_refuses_an_expired_permit_and_a_number_without_its_prefix()
+        {
+            var app = NewApplication("Issued Permit", daysSinceChange: 40);
+            long permitNo = 1_500_000 + new Random().Next(1_000_000);
+            Db.Scalar("INSERT INTO permit_details (permit_no, application_no, permit_date, transporter_name, authorized, status) VALUES (@n, @a, NOW() - INTERVAL 40 DAY, 'Test', 'Director of Roads', 'Issued')",
+                      ("@n", permitNo), ("@a", app.No));
+            var b = new Browser();
+            await b.SignIn(NewEmployee("Police", "WBT" + Guid.NewGuid().ToString("N").Substring(0, 8)), "Officer@2024");
+            try
+            {
+                await b.Post("btnSearch", ("txtSearch", "EAC-EP" + permitNo));
+                Assert.Equal("Permit Expired on " + DateTime.Today.AddDays(-10).ToString("dd/MM/yyyy"), Alert(b));
+                await b.Post("btnSearch", ("txtSearch", "1001"));
+                Assert.Equal("Permit number not exist", Alert(b));
+                await b.Post("btnSearch", ("txtSearch", ""));
+                Assert.Equal("/Pcheck/SearchPermit.aspx", b.Page);
+                Assert.Equal("", Alert(b));
+            }
+            finally
+            {
+                await b.Get("Admin/Employee/Logout.aspx");
+            }
+        }
+    }
+}
