@@ -216,7 +216,7 @@ CREATE TABLE IF NOT EXISTS permit_details (
 CREATE TABLE IF NOT EXISTS permit_invoice (
   sno BIGINT AUTO_INCREMENT PRIMARY KEY,
   permit_app_no VARCHAR(50),
-  permit_fee DECIMAL(14,2) DEFAULT 0,
+  permit_fee BIGINT DEFAULT 0,
   surcharge_fee DECIMAL(14,2) DEFAULT 0,
   total_fee DECIMAL(14,2) DEFAULT 0,
   total_fee_local DECIMAL(14,2) DEFAULT 0,
@@ -236,7 +236,7 @@ CREATE TABLE IF NOT EXISTS payment_table (
   receipt_no VARCHAR(100),
   payment_date DATETIME,
   control_num VARCHAR(50),
-  amount DECIMAL(14,2) DEFAULT 0,
+  amount BIGINT DEFAULT 0,
   pay_name VARCHAR(200),
   pay_email VARCHAR(200),
   cell_num VARCHAR(50),
@@ -1124,4 +1124,11 @@ CREATE TABLE IF NOT EXISTS reconciliation (
   payer_name VARCHAR(200),
   amount BIGINT,
   paid_date DATETIME
+);
+
+-- Employees of the three-tier demo pages AddeEmployee, DisplayEmployee, DeleteEmployee (BusinessLogicLayer.Employee).
+CREATE TABLE IF NOT EXISTS employee (
+  eno INT PRIMARY KEY,
+  ename VARCHAR(200),
+  salary DOUBLE
 );

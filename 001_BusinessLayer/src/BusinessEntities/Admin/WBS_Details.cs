@@ -39,12 +39,12 @@ namespace BusinessLayer.BusinessEntities.Admin
             return DBHelper.ListOrEmpty<WBS_Details>("SELECT wbid, wb_name FROM weighbridge WHERE wbs_id = @s ORDER BY wb_name", "@s", wbsId);
         }
 
-        /// <summary>The verifications between two dates in a region, station and weighbridge (0 or empty: all).</summary>
+        /// <summary>The verifications between two dates in a region, station and weighbridge (0, empty or "All": all).</summary>
         public DataTable Wb_Report(DateTime from, DateTime to, long regionId, long wbsId, string wbId)
         {
             return DBHelper.Table("SELECT d.sno AS SNO, d.permit_no AS Permit_No, d.permit_app_no AS Permit_App_No, d.verify_name AS Verify_Name, d.comminets AS Comminets, d.posted_date AS Posted_Date, "
                 + "e.full_name AS Full_Name, e.designation AS Designation, e.region_name AS Region_Name, e.wbs_name AS Wbs_Name, e.wb_name AS Wb_Name FROM wbs_details d LEFT JOIN emp_details e ON e.emp_details_id = d.posted_by "
-                + "WHERE d.posted_date >= @f AND d.posted_date < @t AND (@r = 0 OR e.region_id = @r) AND (@s = 0 OR e.wbs_id = @s) AND (@w = '' OR d.wb_id = @w) ORDER BY d.posted_date DESC",
+                + "WHERE d.posted_date >= @f AND d.posted_date < @t AND (@r = 0 OR e.region_id = @r) AND (@s = 0 OR e.wbs_id = @s) AND (@w = '' OR @w = 'All' OR d.wb_id = @w) ORDER BY d.posted_date DESC",
                 "@f", from.Date, "@t", to.Date.AddDays(1), "@r", regionId, "@s", wbsId, "@w", wbId ?? string.Empty);
         }
     }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using BusinessLayer.Common;
 
 namespace BusinessLayer.BusinessEntities.Transporter
@@ -7,21 +8,39 @@ namespace BusinessLayer.BusinessEntities.Transporter
     /// <summary>A row of the abnormal-load permits report: an issued permit with its load (the rows Reports.AbnormalLoadPermit selects).</summary>
     public class ABV
     {
+        [DisplayName("S.No")]
+        public int SNO { get; set; }
+        [DisplayName("Permit No")]
         public long Permit_No { get; set; }
+        [DisplayName("Permit Date")]
         public DateTime Permit_Date { get; set; }
+        [DisplayName("Application Date")]
         public DateTime Application_Date { get; set; }
+        [DisplayName("Transporter Name")]
         public string Transporter_Name { get; set; }
+        [DisplayName("Address")]
         public string Address1 { get; set; }
+        [DisplayName("Registration No")]
         public string Registration_No { get; set; }
+        [DisplayName("Axle Configuration")]
         public string Axle_Configuration { get; set; }
+        [DisplayName("Cargo")]
         public string Cargo { get; set; }
+        [DisplayName("Length")]
         public decimal Total_Length { get; set; }
+        [DisplayName("Width")]
         public decimal Total_Width { get; set; }
+        [DisplayName("Height")]
         public decimal Total_Height { get; set; }
+        [DisplayName("Weight")]
         public long Total_Weight { get; set; }
+        [DisplayName("Route From")]
         public string Route_From { get; set; }
+        [DisplayName("Route To")]
         public string Route_To { get; set; }
+        [DisplayName("Route Via")]
         public string Route_Via { get; set; }
+        [DisplayName("Authorized By")]
         public string Authorized { get; set; }
 
         const string Select = "SELECT d.permit_no, d.permit_date, p.posted_date AS application_date, COALESCE(t.transporter_name, t.contact_person) AS transporter_name, t.address1, "

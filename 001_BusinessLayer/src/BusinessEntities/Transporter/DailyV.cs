@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using BusinessLayer.Common;
 
 namespace BusinessLayer.BusinessEntities.Transporter
@@ -7,20 +8,37 @@ namespace BusinessLayer.BusinessEntities.Transporter
     /// <summary>A row of the daily transactions report: an application with its cargo and vehicles (the rows Reports.DailyTransaction selects).</summary>
     public class DailyV
     {
+        [DisplayName("S.No")]
+        public int SNO { get; set; }
+        [DisplayName("Application No")]
         public string Permit_App_No { get; set; }
+        [DisplayName("Application Date")]
         public DateTime Posted_Date { get; set; }
+        [DisplayName("Transporter Name")]
         public string Transporter_Name { get; set; }
+        [DisplayName("Cargo")]
         public string Cargo { get; set; }
+        [DisplayName("Cargo Details")]
         public string Cargo_Details { get; set; }
+        [DisplayName("Registration No")]
         public string Registration_No { get; set; }
+        [DisplayName("Axle Configuration")]
         public string Axle_Configuration { get; set; }
+        [DisplayName("Length")]
         public decimal Total_Length { get; set; }
+        [DisplayName("Width")]
         public decimal Total_Width { get; set; }
+        [DisplayName("Height")]
         public decimal Total_Height { get; set; }
+        [DisplayName("Weight")]
         public long Total_Weight { get; set; }
+        [DisplayName("Route From")]
         public string Route_From { get; set; }
+        [DisplayName("Route To")]
         public string Route_To { get; set; }
+        [DisplayName("Route Via")]
         public string Route_Via { get; set; }
+        [DisplayName("Status")]
         public string Status { get; set; }
 
         /// <summary>

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using BusinessLayer.Common;
 
 namespace BusinessLayer.BusinessEntities.Transporter
@@ -7,17 +8,31 @@ namespace BusinessLayer.BusinessEntities.Transporter
     /// <summary>A row of the invoices report: an invoice with its payment and permit (the rows Reports.GenerateInvoice selects).</summary>
     public class InvV
     {
+        [DisplayName("S.No")]
+        public int SNO { get; set; }
+        [DisplayName("Application No")]
         public string Application_No { get; set; }
+        [DisplayName("Transporter Name")]
         public string Transporter_Name { get; set; }
+        [DisplayName("Invoice No")]
         public long Invoice_No { get; set; }
+        [DisplayName("Invoice Date")]
         public DateTime Submit_Date { get; set; }
+        [DisplayName("Permit Fee")]
         public decimal Permit_Fee { get; set; }
+        [DisplayName("Surcharge Fee")]
         public decimal Surcharge_Fee { get; set; }
+        [DisplayName("Amount Paid")]
         public decimal Amount { get; set; }
+        [DisplayName("Receipt No")]
         public string Receipt_No { get; set; }
+        [DisplayName("Payment Date")]
         public DateTime Payment_Date { get; set; }
+        [DisplayName("Control No")]
         public string Control_Num { get; set; }
+        [DisplayName("Permit No")]
         public long Permit_No { get; set; }
+        [DisplayName("Permit Date")]
         public DateTime Permit_Date { get; set; }
 
         /// <summary>The invoices paid between two dates, of one transporter (0: all), or null when there is none.</summary>

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using BusinessLayer.Common;
 
 namespace BusinessLayer.BusinessEntities.Transporter
@@ -7,16 +8,29 @@ namespace BusinessLayer.BusinessEntities.Transporter
     /// <summary>A row of the payments report: a passed payment with its invoice (the rows Reports.DailyPayment selects).</summary>
     public class RepV
     {
+        [DisplayName("S.No")]
+        public int SNO { get; set; }
+        [DisplayName("Application No")]
         public string Application_No { get; set; }
+        [DisplayName("Application Date")]
         public DateTime Posted_Date { get; set; }
+        [DisplayName("Transporter Name")]
         public string Transporter_Name { get; set; }
+        [DisplayName("Invoice Date")]
         public DateTime Submit_Date { get; set; }
+        [DisplayName("Permit Fee")]
         public decimal Permit_Fee { get; set; }
+        [DisplayName("Surcharge Fee")]
         public decimal Surcharge_Fee { get; set; }
+        [DisplayName("Total Fee")]
         public decimal Total_Fee { get; set; }
+        [DisplayName("Amount Paid")]
         public decimal Amount { get; set; }
+        [DisplayName("Payment Date")]
         public DateTime Payment_Date { get; set; }
+        [DisplayName("Receipt No")]
         public string Receipt_No { get; set; }
+        [DisplayName("Control No")]
         public string Control_Num { get; set; }
 
         /// <summary>The passed payments between two dates, of one transporter (0: all), or null when there is none.</summary>
