@@ -367,7 +367,7 @@ namespace PresentationLayer.Admin
                 string text = "Page " + pageN + " of ";
                 float len = this.bf.GetWidthPoint(text, 8f);
                 Rectangle pageSize = document.PageSize;
-                this.cb.SetRGBColorFill(100, 100, 100);
+                this.cb.SetRgbColorFill(100, 100, 100);
                 this.cb.BeginText();
                 this.cb.SetFontAndSize(this.bf, 8f);
                 this.cb.SetTextMatrix(pageSize.GetLeft(40f), pageSize.GetBottom(30f));

@@ -18,7 +18,7 @@ namespace PresentationLayer.Admin
 {
     public partial class OptReports2 : Page
     {
-        Reports rpt = new Reports();
+        PresentationLayer.Reports rpt = new PresentationLayer.Reports();
         DailyV rep = new DailyV();
         CategoryDetails cat = new CategoryDetails();
         Registration reg = new Registration();
@@ -54,7 +54,7 @@ namespace PresentationLayer.Admin
             {
                 try
                 {
-                    string today = DateTime.Now.ToString("dd/MM/yyyy");
+                    string today = DateTime.Now.ToString("MM/dd/yyyy");
 
                     if (Convert.ToDateTime(rpttxtdtDateTo.Text) > Convert.ToDateTime(today))
                     {
@@ -302,7 +302,7 @@ namespace PresentationLayer.Admin
             if (Page.IsValid)
             {
                 lbldalyt.Text = " ";
-                string today = DateTime.Now.ToString("dd/MM/yyyy");
+                string today = DateTime.Now.ToString("MM/dd/yyyy");
                 if (Convert.ToDateTime(rpttxtdtDateTo.Text) > Convert.ToDateTime(today))
                 {
                     lbldalyt.Text = "\"Date To\" should be less or equal to current date!";
@@ -360,7 +360,7 @@ namespace PresentationLayer.Admin
             {
 
                 lbldalyt.Text = " ";
-                string today = DateTime.Now.ToString("dd/MM/yyyy");
+                string today = DateTime.Now.ToString("MM/dd/yyyy");
 
                 if (Convert.ToDateTime(rpttxtdtDateTo.Text) > Convert.ToDateTime(today))
                 {
@@ -520,7 +520,7 @@ namespace PresentationLayer.Admin
 
                 Rectangle pageSize = document.PageSize;
 
-                cb.SetRGBColorFill(100, 100, 100);
+                cb.SetRgbColorFill(100, 100, 100);
 
                 cb.BeginText();
                 cb.SetFontAndSize(bf, 8);

@@ -14,7 +14,7 @@ namespace PresentationLayer.Admin
 {
     public partial class OptReportsAB : System.Web.UI.Page
     {
-        Reports rpt = new Reports();
+        PresentationLayer.Reports rpt = new PresentationLayer.Reports();
 
         protected void Page_Load(object sender, EventArgs e)
         {
@@ -286,7 +286,7 @@ namespace PresentationLayer.Admin
 
                 iTextSharp.text.Rectangle pageSize = document.PageSize;
 
-                cb.SetRGBColorFill(100, 100, 100);
+                cb.SetRgbColorFill(100, 100, 100);
 
                 cb.BeginText();
                 cb.SetFontAndSize(bf, 8);

@@ -20,7 +20,7 @@ namespace PresentationLayer.Admin
 {
     public partial class OptReportsAB1 : System.Web.UI.Page
     {
-        PresentationLayer.Reports rpt = new Reports();
+        PresentationLayer.Reports rpt = new PresentationLayer.Reports();
         protected void Page_Load(object sender, EventArgs e)
         {
             if (!Page.IsPostBack)
@@ -393,7 +393,7 @@ namespace PresentationLayer.Admin
                 String text = "Page " + pageN + " of ";
                 float len = bf.GetWidthPoint(text, 8);
                 Rectangle pageSize = document.PageSize;
-                cb.SetRGBColorFill(100, 100, 100);
+                cb.SetRgbColorFill(100, 100, 100);
 
                 cb.BeginText();
                 cb.SetFontAndSize(bf, 8);

@@ -10,8 +10,6 @@ using System.Data;
 using System.Web.UI.DataVisualization.Charting;
 using System.IO;
 using System.Web.Services;
-using BusinessLayer.BusinessEntities.CommonEntities;
-using Obout.Grid;
 using System.Web.Script.Serialization;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
@@ -23,7 +21,7 @@ namespace PresentationLayer.Admin
 {
     public partial class OptReportsABM : System.Web.UI.Page
     {
-        Reports rpt = new Reports();
+        PresentationLayer.Reports rpt = new PresentationLayer.Reports();
         BusinessLayer.BusinessEntities.Transporter.ABV rep = new BusinessLayer.BusinessEntities.Transporter.ABV();
         BusinessLayer.BusinessEntities.Transporter.Registration reg = new BusinessLayer.BusinessEntities.Transporter.Registration();
        
@@ -159,7 +157,7 @@ namespace PresentationLayer.Admin
                 float len = bf.GetWidthPoint(text, 8);
                 Rectangle pageSize = document.PageSize;
 
-                cb.SetRGBColorFill(100, 100, 100);
+                cb.SetRgbColorFill(100, 100, 100);
 
                 cb.BeginText();
                 cb.SetFontAndSize(bf, 8);

@@ -19,7 +19,6 @@ using BusinessLayer.BusinessEntities.Transporter;
 using BusinessLayer.BusinessEntities.Admin;
 using BusinessLayer.Common;
 using BusinessLayer.BusinessEntities.Employee;
-using BusinessLayer.BusinessEntities.OPermit;
 using System.ComponentModel;
 
 
@@ -27,7 +26,7 @@ namespace PresentationLayer.Admin
 {
     public partial class OptReportsM : System.Web.UI.Page
     {
-        Reports rpt = new Reports();
+        PresentationLayer.Reports rpt = new PresentationLayer.Reports();
         DailyV rep = new DailyV();
         CategoryDetails cat = new CategoryDetails();
         Registration reg = new Registration();
@@ -362,7 +361,7 @@ namespace PresentationLayer.Admin
 
                 Rectangle pageSize = document.PageSize;
 
-                cb.SetRGBColorFill(100, 100, 100);
+                cb.SetRgbColorFill(100, 100, 100);
 
                 cb.BeginText();
                 cb.SetFontAndSize(bf, 8);

@@ -102,7 +102,7 @@ namespace PresentationLayer.Admin
 
                 Rectangle pageSize = document.PageSize;
 
-                cb.SetRGBColorFill(100, 100, 100);
+                cb.SetRgbColorFill(100, 100, 100);
 
                 cb.BeginText();
                 cb.SetFontAndSize(bf, 8);
@@ -156,11 +156,11 @@ namespace PresentationLayer.Admin
 
         }
 
-        public PresentationLayer.Admin.Default1_admin Master
+        public Default1_admin Master
         {
             get
             {
-                return (PresentationLayer.Admin.Default1_admin)base.Master;
+                return (Default1_admin)base.Master;
             }
         }
 

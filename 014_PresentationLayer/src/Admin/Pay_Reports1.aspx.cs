@@ -28,7 +28,7 @@ namespace PresentationLayer.Admin
         {
             get { return (Default1_admin)base.Master; }
         }
-        Reports rpt = new Reports();
+        PresentationLayer.Reports rpt = new PresentationLayer.Reports();
         Registration reg = new Registration();
         RepV rep = new RepV();
         #endregion

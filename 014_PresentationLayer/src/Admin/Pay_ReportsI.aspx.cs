@@ -31,11 +31,11 @@ namespace PresentationLayer.Admin
 
         }
 
-        public PresentationLayer.Admin.Default1_admin Master
+        public Default1_admin Master
         {
             get
             {
-                return (PresentationLayer.Admin.Default1_admin)base.Master;
+                return (Default1_admin)base.Master;
             }
         }
 

@@ -17,7 +17,7 @@ namespace PresentationLayer.Admin
 {
     public partial class Pay_ReportsI1 : System.Web.UI.Page
     {
-        Reports rpt = new Reports();
+        PresentationLayer.Reports rpt = new PresentationLayer.Reports();
         InvV rep = new InvV();
         Registration reg = new Registration();
 

@@ -5,7 +5,6 @@ using System.Web.Security;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
-using BusinessLayer.Admin;
 using BusinessLayer.BusinessEntities.Admin;
 using PresentationLayer;
 using PresentationLayer.Admin;

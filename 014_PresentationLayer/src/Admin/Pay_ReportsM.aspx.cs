@@ -15,7 +15,7 @@ namespace PresentationLayer.Admin
     {
         #region "Variables"
 
-        Reports rpt = new Reports();
+        PresentationLayer.Reports rpt = new PresentationLayer.Reports();
 
         #endregion
 

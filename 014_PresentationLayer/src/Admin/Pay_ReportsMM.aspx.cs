@@ -24,7 +24,7 @@ namespace PresentationLayer.Admin
 {
     public partial class Pay_ReportsMM : System.Web.UI.Page
     {
-        Reports rpt = new Reports();
+        PresentationLayer.Reports rpt = new PresentationLayer.Reports();
         Registration reg = new Registration();
         RepV rep = new RepV();
         protected void Page_Load(object sender, EventArgs e)

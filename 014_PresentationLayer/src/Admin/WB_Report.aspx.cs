@@ -18,7 +18,7 @@ namespace PresentationLayer.Admin
     {
         #region "Variables"
         Registration rg = new Registration();
-        Permit pm = new Permit();
+        BusinessLayer.BusinessEntities.Transporter.Permit pm = new BusinessLayer.BusinessEntities.Transporter.Permit();
         WBS_Details veh = new WBS_Details();
         NewPermit np = new NewPermit();
         #endregion

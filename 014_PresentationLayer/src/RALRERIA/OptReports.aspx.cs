@@ -380,7 +380,7 @@ namespace PresentationLayer.RALRERIA
                 Rectangle pageSize = document.PageSize;
 
                 // SetRGBColorFill takes values from 0 to 255, so 100,100,100 is a mid grey.
-                cb.SetRGBColorFill(100, 100, 100);
+                cb.SetRgbColorFill(100, 100, 100);
 
                 cb.BeginText();
                 cb.SetFontAndSize(bf, 8);

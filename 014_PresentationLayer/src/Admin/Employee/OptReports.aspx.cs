@@ -16,7 +16,6 @@ using System.Drawing.Drawing2D;
 using MySql.Data.MySqlClient;
 
 using BusinessLayer.BusinessEntities.Admin;
-using BusinessLayer.Service.General;
 using System.Net.Mail;
 using System.Net.Security;
 using System.Security.Cryptography.X509Certificates;
@@ -430,7 +429,7 @@ namespace PresentationLayer.Admin.Employee
                 float len = bf.GetWidthPoint(text, 8);
                 Rectangle pageSize = document.PageSize;
 
-                cb.SetRGBColorFill(100, 100, 100);
+                cb.SetRgbColorFill(100, 100, 100);
                 
                 cb.BeginText();
                 cb.SetFontAndSize(bf, 8);

@@ -18,7 +18,7 @@ namespace PresentationLayer.Admin.Employee
 {
     public partial class OptReports1 : System.Web.UI.Page
     {
-        Reports rpt = new Reports();
+        PresentationLayer.Reports rpt = new PresentationLayer.Reports();
         DailyV rep = new DailyV();
         CategoryDetails cat = new CategoryDetails();
         Registration reg = new Registration();
@@ -304,7 +304,7 @@ namespace PresentationLayer.Admin.Employee
                 String text = "Page " + pageN + " of ";
                 float len = bf.GetWidthPoint(text, 8);
                 Rectangle pageSize = document.PageSize;
-                cb.SetRGBColorFill(100, 100, 100);
+                cb.SetRgbColorFill(100, 100, 100);
                 cb.BeginText();
                 cb.SetFontAndSize(bf, 8);
                 cb.SetTextMatrix(pageSize.GetLeft(40), pageSize.GetBottom(30));

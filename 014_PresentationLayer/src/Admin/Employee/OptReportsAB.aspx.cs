@@ -11,7 +11,7 @@ namespace PresentationLayer.Admin.Employee
 {
     public partial class OptReportsAB1 : System.Web.UI.Page
     {
-        private Reports rpt = new Reports();
+        private PresentationLayer.Reports rpt = new PresentationLayer.Reports();
         private BusinessLayer.BusinessEntities.Transporter.ABV rep = new BusinessLayer.BusinessEntities.Transporter.ABV();
         private BusinessLayer.BusinessEntities.Transporter.Registration reg = new BusinessLayer.BusinessEntities.Transporter.Registration();
 
@@ -344,7 +344,7 @@ namespace PresentationLayer.Admin.Employee
 
                 iTextSharp.text.Rectangle pageSize = document.PageSize;
 
-                cb.SetRGBColorFill(100, 100, 100);
+                cb.SetRgbColorFill(100, 100, 100);
 
                 cb.BeginText();
                 cb.SetFontAndSize(bf, 8);
@@ -355,7 +355,7 @@ namespace PresentationLayer.Admin.Employee
 
                 cb.BeginText();
                 cb.SetFontAndSize(bf, 8);
-                cb.ShowTextAligned(iTextSharp.text.pdf.PdfWriter.ALIGN_RIGHT, "Printed On " + PrintTime.ToString(), pageSize.GetRight(40), pageSize.GetBottom(30), 0);
+                cb.ShowTextAligned(iTextSharp.text.Element.ALIGN_RIGHT, "Printed On " + PrintTime.ToString(), pageSize.GetRight(40), pageSize.GetBottom(30), 0);
                 cb.EndText();
 
             }

@@ -39,7 +39,7 @@ namespace PresentationLayer.Admin.Employee
         protected System.Web.UI.WebControls.Label lblALP;
         protected System.Web.UI.WebControls.GridView gvALPermit;
 
-        Reports rpt = new Reports();
+        PresentationLayer.Reports rpt = new PresentationLayer.Reports();
         ABV rep = new ABV();
         Registration reg = new Registration();
         protected void Page_Load(object sender, EventArgs e)
@@ -487,7 +487,7 @@ namespace PresentationLayer.Admin.Employee
 
                 Rectangle pageSize = document.PageSize;
 
-                cb.SetRGBColorFill(100, 100, 100);
+                cb.SetRgbColorFill(100, 100, 100);
 
                 cb.BeginText();
                 cb.SetFontAndSize(bf, 8);

@@ -12,7 +12,6 @@ using iTextSharp;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
 using BusinessLayer.BusinessEntities;
-using BusinessLayer.BusinessEntities.Admin.Map;
 using System.Data;
 using BusinessLayer.BusinessEntities.Transporter;
 using System.Data.SqlClient;
@@ -23,7 +22,7 @@ namespace PresentationLayer.Admin.Employee
     public partial class OptReportsM : System.Web.UI.Page
     
     {
-        Reports rpt = new Reports();
+        PresentationLayer.Reports rpt = new PresentationLayer.Reports();
         DailyV rep = new DailyV();
         CategoryDetails cat = new CategoryDetails();
         Registration reg = new Registration();
@@ -360,7 +359,7 @@ namespace PresentationLayer.Admin.Employee
                 var cb = writer.DirectContent;
                 var page = document.PageSize;
 
-                cb.SetRGBColorFill(100, 100, 100);
+                cb.SetRgbColorFill(100, 100, 100);
                 cb.BeginText();
                 cb.SetFontAndSize(bf, 8);
                 cb.SetTextMatrix(page.GetLeft(40), page.GetBottom(30));

@@ -18,7 +18,7 @@ namespace PresentationLayer.Admin.Employee
 {
     public partial class Pay_Reports1 : System.Web.UI.Page
     {
-        Reports rpt = new Reports();
+        PresentationLayer.Reports rpt = new PresentationLayer.Reports();
         Registration reg = new Registration();
         RepV rep = new RepV();
 

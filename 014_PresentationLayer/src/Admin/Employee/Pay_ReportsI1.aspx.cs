@@ -26,7 +26,7 @@ namespace PresentationLayer.Admin.Employee
 {
     public partial class Pay_ReportsI1 : System.Web.UI.Page
     {
-        private Reports rpt = new Reports();
+        private PresentationLayer.Reports rpt = new PresentationLayer.Reports();
         InvV rep = new InvV();
         Registration reg = new Registration();
         protected void Page_Load(object sender, EventArgs e)

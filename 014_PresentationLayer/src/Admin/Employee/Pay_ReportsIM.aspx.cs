@@ -25,7 +25,7 @@ namespace PresentationLayer.Admin.Employee
         {
             get { return (Default1_custom)base.Master; }
         }
-        Reports rpt = new Reports();
+        PresentationLayer.Reports rpt = new PresentationLayer.Reports();
         BusinessLayer.BusinessEntities.Transporter.InvV rep = new InvV();
         BusinessLayer.BusinessEntities.Transporter.Registration reg = new BusinessLayer.BusinessEntities.Transporter.Registration();
         protected void Page_Load(object sender, EventArgs e)
@@ -218,7 +218,7 @@ namespace PresentationLayer.Admin.Employee
 
             foreach (PropertyInfo property in properties)
             {
-                iTextSharp.text.pdf.PdfPCell cell2 = new iTextSharp.text.pdf.PdfPCell(new iTextSharp.text.Phrase(GetAttributeDisplayName(property)));
+                cell2 = new iTextSharp.text.pdf.PdfPCell(new iTextSharp.text.Phrase(GetAttributeDisplayName(property)));
                 cell2.Phrase.Font.Size = 10;
                 cell2.Phrase.Font.SetStyle(iTextSharp.text.Font.BOLD);
                 cell2.HorizontalAlignment = 1;

@@ -4,7 +4,6 @@ using System.IO;
 
 
 using System.Web;
-using BusinessLayer.ViewModels;
 using BusinessLayer.BusinessEntities.Transporter;
 using BusinessLayer.BusinessEntities.Admin;
 using PresentationLayer;
@@ -23,7 +22,7 @@ namespace PresentationLayer.Admin.Employee
         {
             get { return (Default1_custom)base.Master; }
         }
-        Reports rpt = new Reports();
+        PresentationLayer.Reports rpt = new PresentationLayer.Reports();
 
         protected void Page_Load(object sender, EventArgs e)
         {

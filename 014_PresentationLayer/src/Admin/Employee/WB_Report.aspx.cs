@@ -20,7 +20,7 @@ namespace PresentationLayer.Admin.Employee
     public partial class WB_Report : System.Web.UI.Page
     {
         Registration rg = new Registration();
-        Permit pm = new Permit();
+        BusinessLayer.BusinessEntities.Transporter.Permit pm = new BusinessLayer.BusinessEntities.Transporter.Permit();
         WBS_Details veh = new WBS_Details();
         NewPermit np = new NewPermit();
 

@@ -5,7 +5,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Data;
 using System.IO;
-using BusinessLayer.BusinessComponents.Admin;
 using BusinessLayer.BusinessEntities.Admin;
 using System.Collections.Generic;
 
@@ -255,11 +254,11 @@ namespace PresentationLayer.Admin.Reports
         /// <summary>
         /// Typed access to the page's master. The cast throws if the page uses a different master.
         /// </summary>
-        public new Admin.Default1 Master
+        public new Default1 Master
         {
             get
             {
-                return (Admin.Default1)base.Master;
+                return (Default1)base.Master;
             }
         }
     }

@@ -8,10 +8,8 @@ using BusinessLayer.BusinessEntities.Admin;
 using System.Data;
 using System.Web.UI.HtmlControls;
 using System.IO;
-using BusinessLayer.BusinessSevices.Common;
 
 using System.Data.SqlClient;
-using BusinessLayer.BusinessEntities.Common;
 
 namespace PresentationLayer.Admin.Reports
 {

@@ -1,5 +1,4 @@
 using BusinessLayer;
-using BusinessLayer.Admin;
 using BusinessLayer.BusinessEntities.Admin;
 using BusinessLayer.Common;
 using System;
