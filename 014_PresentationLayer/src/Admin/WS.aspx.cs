@@ -13,7 +13,7 @@ namespace PresentationLayer.Admin
         }
 
         [WebMethod]
-        public void GetAbnormal()
+        public static void GetAbnormal()
         {
             var objABV = new BusinessLayer.BusinessEntities.Transporter.ABV();
             var lstpd = objABV.GetPaymentDetails1();
@@ -23,7 +23,7 @@ namespace PresentationLayer.Admin
 
             var json = oSerializer.Serialize(lstpd);
 
-            Context.Response.Write(json);
+            HttpContext.Current.Response.Write(json);
         }
     }
 }

@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" CodeBehind="Test1.asmx.cs" Class="PresentationLayer.Admin.Test" %>

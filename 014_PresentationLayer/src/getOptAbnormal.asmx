@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" CodeBehind="getOptAbnormal.cs" Class="PresentationLayer.getOptAbnormal" %>
