@@ -130,8 +130,12 @@ namespace Permits.Tests
         async Task Read(HttpResponseMessage r)
         {
             Address = r.RequestMessage.RequestUri;
-            Html = await r.Content.ReadAsStringAsync();
+            Body = await r.Content.ReadAsByteArrayAsync();
+            Html = System.Text.Encoding.UTF8.GetString(Body);
         }
+
+        /// <summary>The last answer's bytes (a PDF or workbook download).</summary>
+        public byte[] Body { get; private set; } = Array.Empty<byte>();
 
         public string Page => Address.AbsolutePath;
 
