@@ -16,7 +16,7 @@ namespace PresentationLayer.Admin.Employee
         {
             get { return (Default1_custom)base.Master; }
         }
-        Reports rpt = new Reports();
+        PresentationLayer.Reports rpt = new PresentationLayer.Reports();
 
         /// <summary>
         /// Requires a designation in session, refreshes the employee's activity time on every
