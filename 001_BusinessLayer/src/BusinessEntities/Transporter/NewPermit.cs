@@ -38,7 +38,7 @@ namespace BusinessLayer.BusinessEntities.Transporter
         public string Route_To { get; set; }
         public string Route_Via { get; set; }
         public DateTime Date_Transport { get; set; }
-        public DateTime To_Transport { get; set; }
+        public DateTime? To_Transport { get; set; }
         public string Truck_Type { get; set; }
         public string Trailer_No { get; set; }
         public string Torre_Regno { get; set; }
@@ -167,6 +167,11 @@ namespace BusinessLayer.BusinessEntities.Transporter
         static object D(DateTime d)
         {
             return d == DateTime.MinValue ? (object)null : d;
+        }
+
+        static object D(DateTime? d)
+        {
+            return d.HasValue ? D(d.Value) : null;
         }
 
         /// <summary>Files an application; gives its id.</summary>

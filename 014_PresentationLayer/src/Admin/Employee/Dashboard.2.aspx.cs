@@ -8,7 +8,6 @@ using BusinessLayer.BusinessEntities.Admin;
 using BusinessLayer.BusinessEntities.Employee;
 using BusinessLayer.BusinessEntities.Transporter;
 using System.Net.Mail;
-using BusinessLayer.BusinessEntities.EmailMain;
 using System.Web.UI.HtmlControls;
 using iTextSharp.text;
 using iTextSharp.text.pdf;

@@ -3,7 +3,6 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.Security;
-using PresentationLayer.Admin.Common;
 using PresentationLayer.Admin.Employee;
 using BusinessLayer.BusinessEntities.Transporter;
 using BusinessLayer.BusinessEntities;
@@ -28,7 +27,7 @@ namespace PresentationLayer.Admin.Employee
                 NewPermit pp = new NewPermit();
                 UserDetails ud = new UserDetails();
                 AUSer au = new AUSer();
-                Permit p = new Permit();
+                BusinessLayer.BusinessEntities.Transporter.Permit p = new BusinessLayer.BusinessEntities.Transporter.Permit();
                 lbldesi.Text = Session["Designation"].ToString() + " - ";
                 Master.lbl_User = Session["EFullName"].ToString();
                 this.gvPermit.DataSource = p.GetPermitDetails();
@@ -48,7 +47,7 @@ namespace PresentationLayer.Admin.Employee
         #region "Gridview Paging"
         protected void gvPermit_PageIndexChanging(object sender, GridViewPageEventArgs e)
         {
-            Permit p = new Permit();
+            BusinessLayer.BusinessEntities.Transporter.Permit p = new BusinessLayer.BusinessEntities.Transporter.Permit();
             gvPermit.PageIndex = e.NewPageIndex;
             gvPermit.DataSource = p.GetPermitDetails();
             gvPermit.DataBind();

@@ -9,9 +9,7 @@ using BusinessLayer.Common;
 using BusinessLayer.BusinessEntities.Transporter;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
-using BusinessLayer.BusinessEntities.Payment;
 using AjaxControlToolkit;
-using obout_ASPNET_CS;
 using System.Net.Mail;
 
 namespace PresentationLayer.Admin.Employee

@@ -139,7 +139,7 @@ namespace PresentationLayer.Admin.Employee
                 TRA_Reg_Sta traObj = new TRA_Reg_Sta();
                 HorseRegistration horObj = new HorseRegistration();
                 bool encflag = true;
-                Permit perObj = new Permit();
+                BusinessLayer.BusinessEntities.Transporter.Permit perObj = new BusinessLayer.BusinessEntities.Transporter.Permit();
                 Registration rgObj = new Registration();
 
                 //assign session value to asssess a variable
@@ -947,7 +947,7 @@ namespace PresentationLayer.Admin.Employee
                     Tanesco_Height objH = objHeight.GetVHeight();
                     if (objH != null)
                     {
-                        float Theight = objH.Height;
+                        float Theight = (float)objH.Height;
                     }
 
                     if (!string.IsNullOrEmpty(vinfo.Tanesco_Required))

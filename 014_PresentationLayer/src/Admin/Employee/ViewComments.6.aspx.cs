@@ -2,7 +2,6 @@ using BusinessLayer.BusinessEntities.Admin;
 using BusinessLayer.BusinessEntities.Employee;
 using BusinessLayer.BusinessEntities.Transporter;
 using BusinessLayer.Common;
-using BusinessLayer.DataModelAccessLayer;
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -28,7 +27,7 @@ namespace PresentationLayer.Admin.Employee
                     UserDetails Proc_AssignedDetails = new UserDetails();
                     DollarConversion DollObj = new DollarConversion();
                     Registration tranDetObj = new Registration();
-                    Permit perObj = new Permit();
+                    BusinessLayer.BusinessEntities.Transporter.Permit perObj = new BusinessLayer.BusinessEntities.Transporter.Permit();
                     WeightTicketAxel washObj = new WeightTicketAxel();
                     WeightTicketGVM gvmObj = new WeightTicketGVM();
                     Invoice InvoiceObj = new Invoice();
@@ -235,7 +234,7 @@ namespace PresentationLayer.Admin.Employee
                         DollarConversion dollprocObj = DollObj.GetLatestConversion();
                         if (dollprocObj != null)
                         {
-                            DateTime exDate = dollprocObj.Exchange_Date;
+                            DateTime exDate = Convert.ToDateTime(dollprocObj.Exchange_Date);
                             paymentDate = dollprocObj.Payment_Date;
                             dollarcon = decimal.Parse(dollprocObj.Spot_Selling);
                         }

@@ -7,14 +7,8 @@ using System.Web.Security;
 using System.Net.NetworkInformation;
 using System.IO;
 using BusinessLayer.BusinessEntities.Transporter;
-using BusinessLayer.BusinessControl.Transporter;
-using BusinessLayer.SearchingOperation.Transporter;
 using BusinessLayer.BusinessEntities.Employee;
-using BusinessLayer.BusinessControl.Employee;
-using BusinessLayer.BusinessControl.Admin;
-using BusinessLayer.SearchingOperation.Employee;
 using BusinessLayer.BusinessEntities.Admin;
-using BusinessLayer.SearchingOperation.Admin;
 using BusinessLayer.Common;
 using System.Web.Security.AntiXss;
 

@@ -1,10 +1,7 @@
 namespace PresentationLayer.Admin.Employee
 {
     using BusinessLayer.BusinessEntities.Employee;
-    using BusinessLayer.BusinessEntities.Global;
     using BusinessLayer.BusinessEntities.Transporter;
-    using BusinessLayer.BusinessEntities.User;
-    using BusinessLayer.Facilitator;
     using PresentationLayer;
     using System.Web.UI;
     using System.Web.UI.HtmlControls;

@@ -111,7 +111,7 @@ namespace PresentationLayer.Admin.Employee
                 EVRegistration EVR = new EVRegistration();
                 Cargo cd = new Cargo();
                 PermitAmount pAmount = new PermitAmount();
-                Permit per = new Permit();
+                BusinessLayer.BusinessEntities.Transporter.Permit per = new BusinessLayer.BusinessEntities.Transporter.Permit();
                 
                 gvComments.DataSource = CO.CheckComments(pID);
                 gvComments.DataBind();
@@ -255,7 +255,7 @@ namespace PresentationLayer.Admin.Employee
                         Tanesco_Height G_TH = TH.GetVHeight();
                         if (G_TH != null)
                         {
-                            float Eheight = G_TH.Height;
+                            float Eheight = (float)G_TH.Height;
                         }
                         if (!string.IsNullOrEmpty(APPSNO.Tanesco_Required))
                         {
@@ -986,7 +986,7 @@ namespace PresentationLayer.Admin.Employee
             NewPermit NP = new NewPermit();
             ApplicationStatus ASS = new ApplicationStatus();
 
-            Permit p = new Permit();
+            BusinessLayer.BusinessEntities.Transporter.Permit p = new BusinessLayer.BusinessEntities.Transporter.Permit();
 
 
             NewPermit ND = NP.GePDetails(pID);
@@ -1019,7 +1019,7 @@ namespace PresentationLayer.Admin.Employee
 
                 ASS.UpdateComments(ASS);
 
-                Permit A = p.GetApplication((int)pID);
+                BusinessLayer.BusinessEntities.Transporter.Permit A = p.GetApplication((int)pID);
 
                 string  PermitAppNo = A.Permit_Application_No;
 

@@ -73,11 +73,11 @@ namespace PresentationLayer.Admin.Employee
                 P_Vehicle v = new P_Vehicle();
                 Vehicle vi = new Vehicle();
                 EVRegistration er = new EVRegistration();
-                Permit p = new Permit();
+                BusinessLayer.BusinessEntities.Transporter.Permit p = new BusinessLayer.BusinessEntities.Transporter.Permit();
                 NewPermit pp = np.GePDetails(pID);
                 ac.ViewComments((long)Session["EID"], pp.Transporter_ID, pID);
                 List<WeightTicketAxel> li = wt.CheckPDetails(pp.Permit_Application_No);
-                Permit per = p.GetPDetails(pp.Permit_Application_No);
+                BusinessLayer.BusinessEntities.Transporter.Permit per = p.GetPDetails(pp.Permit_Application_No);
                 List<EVRegistration> le = er.GetEReg(pp.Permit_Application_No);
                 if (pp != null)
                 {
@@ -232,7 +232,7 @@ namespace PresentationLayer.Admin.Employee
                     WeightTicketGVM wn = wtgvm.GetWeightNo(appno);
                     long weight_Ticket_SNo = wn.Weight_Ticket_SNo;
                     WeightTicketGVM w1 = wtgvm.GetPFee();
-                    int pf = w1.Permit_Fee;
+                    int pf = (int)w1.Permit_Fee;
                     WeightTicketAxel Gsur = wt.GetTotalSurcharge(weight_Ticket_SNo);
                     decimal gsur = Gsur.Axel_GVM_Surcharge;
                     decimal sure = pf + gsur;

@@ -12,11 +12,9 @@ using System.Configuration;
 using System.Data.OleDb;
 using BusinessLayer.BusinessEntities.Employee;
 using BusinessLayer.Common;
-using BusinessLayer.BusinessEntities.ShareLoads;
 using System.IO;
 
 using System.Net.Mail;
-using BusinessLayer.BusinessEntities.Webservice;
 namespace PresentationLayer.Admin.Employee
 {
     public partial class ViewPreviousComments : System.Web.UI.Page
