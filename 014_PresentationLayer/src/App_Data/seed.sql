@@ -101,7 +101,7 @@ INSERT IGNORE INTO permit_apply (application_no, permit_app_no, transporter_id, 
  (2, 'APP-0002', 1, NOW() - INTERVAL 5 DAY, 'Approved for Payment', '2', 2, 'Excavator on low-bed', '1+2+3', 18.0, 3.4, 4.1, 52000, 'Dar es Salaam', 'Dodoma', 'Morogoro', NOW() - INTERVAL 2 DAY),
  (3, 'APP-0003', 1, NOW() - INTERVAL 9 DAY, 'Issued Permit', '1', 1, '35 t transformer', '1+2+2', 20.0, 3.9, 4.6, 61000, 'Tanga', 'Arusha', 'Moshi', NOW() - INTERVAL 2 DAY);
 INSERT IGNORE INTO application_status (sno, application_no, status, status_id, comments_from) VALUES
- (1, 1, 'Process', 1, 'Transporter'),
+ (1, 1, 'ALC', 1, 'Transporter'),
  (2, 2, 'Approved for Payment', 4, 'DSE'),
  (3, 3, 'Issued Permit', 4, 'DSE');
 INSERT IGNORE INTO permit_vehicle_details (sno, permit_app_no, vehicle_sno, registration_no) VALUES

@@ -144,10 +144,11 @@ namespace BusinessLayer.BusinessEntities.Transporter
             return DBHelper.One<NewPermit>(Select + "WHERE p.permit_app_no = @a", "@a", permitApplicationNo);
         }
 
-        /// <summary>An application's status, or null.</summary>
+        /// <summary>An application's status and its desk: StatusID the desk's status code, Designation whose desk it is (application_status), or null.</summary>
         public NewPermit GetStatus(long applicationNo)
         {
-            return DBHelper.One<NewPermit>("SELECT application_no, permit_app_no AS permit_application_no, status FROM permit_apply WHERE application_no = @a", "@a", applicationNo);
+            return DBHelper.One<NewPermit>("SELECT p.application_no, p.permit_app_no AS permit_application_no, p.status, s.status_id AS statusid, s.status AS designation FROM permit_apply p "
+                + "LEFT JOIN application_status s ON s.application_no = p.application_no WHERE p.application_no = @a", "@a", applicationNo);
         }
 
         /// <summary>A transporter's applications, or everyone's when no transporter is given (empty when none).</summary>
