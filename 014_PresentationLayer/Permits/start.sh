@@ -1,7 +1,7 @@
 #!/bin/bash
 # Starts the Permits site on this machine and returns: MariaDB (database, user, schema and seed),
-# a mail receiver on loopback, fastcgi-mono-server4 with the site of ../src, and nginx on 127.0.0.1
-# with TLS (a self-signed key is made at first start). Stop it all with stop.sh beside this file.
+# a mail receiver on loopback, the vehicle registry stand-in of stubs/, fastcgi-mono-server4 with the site of ../src,
+# and nginx on 127.0.0.1 with TLS (a self-signed key is made at first start). Stop it all with stop.sh beside this file.
 # Needs (Debian): mariadb-server mono-fastcgi-server4 nginx-light mono-devel python3-aiosmtpd, and the .NET SDK to build.
 set -e
 HERE="$(cd "$(dirname "$0")" && pwd)"
@@ -14,6 +14,7 @@ for d in Survey Horse Weight Tanesco Notifications Drawings Advg Police Hire Mas
     mkdir -p "$STATE/uploads/$d"
 done
 cp -n "$SITE/App_Data/ISD.json" "$STATE/uploads/"   # dialling codes of the countries Permit/Registration offers
+mkdir -p "$SITE/Uploads/Route"   # route survey reports (Admin/Employee/RouteSurvey) go into the site's own folder
 
 running() { [ -f "$STATE/run/$1.pid" ] && kill -0 "$(cat "$STATE/run/$1.pid")" 2>/dev/null; }
 
@@ -36,6 +37,13 @@ mysql -uroot "$DB" < "$SITE/App_Data/seed.sql"
 if ! running smtp; then
     setsid /usr/bin/python3 -m aiosmtpd -n -l 127.0.0.1:$SMTP_PORT -c aiosmtpd.handlers.Mailbox "$STATE/mail" \
         >"$STATE/logs/smtp.log" 2>&1 < /dev/null & echo $! > "$STATE/run/smtp.pid"
+fi
+
+# the vehicle registry stand-in on 127.0.0.1:8087 (the vehicles of stubs/VehicleRegistry/vehicles.xml)
+dotnet build "$HERE/../../stubs/VehicleRegistry/VehicleRegistry.csproj" -nologo -v q -clp:ErrorsOnly
+if ! running VehicleRegistry; then
+    setsid mono "$HERE/../../stubs/VehicleRegistry/bin/Debug/net48/VehicleRegistry.exe" \
+        >"$STATE/logs/VehicleRegistry.log" 2>&1 < /dev/null & echo $! > "$STATE/run/VehicleRegistry.pid"
 fi
 
 # ASP.NET under Mono

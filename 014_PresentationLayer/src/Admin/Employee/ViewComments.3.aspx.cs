@@ -384,7 +384,7 @@ namespace PresentationLayer.Admin.Employee
                         try
                         {
                             regno = savsam.Registration_No;
-                            WebRequest request = WebRequest.Create("http://203.0.113.10/Epermit/Epermit.asmx/cmvrs_veh_det");
+                            WebRequest request = WebRequest.Create(System.Web.Configuration.WebConfigurationManager.AppSettings["VehicleRegistry"] + "/Epermit/Epermit.asmx/cmvrs_veh_det");
                             encoding = new ASCIIEncoding();
                             dataStream = encoding.GetBytes("RegNo=" + regno);
                             request.ContentType = "application/x-www-form-urlencoded";
@@ -495,7 +495,7 @@ namespace PresentationLayer.Admin.Employee
                                 ereg = Esavsam.Registration_No;
                                 ebody = eveh.Vehicle_Name;
                                 traStatus.Reason = "Successful";
-                                WebRequest request = WebRequest.Create("http://203.0.113.10/Epermit/Epermit.asmx/cmvrs_veh_det");
+                                WebRequest request = WebRequest.Create(System.Web.Configuration.WebConfigurationManager.AppSettings["VehicleRegistry"] + "/Epermit/Epermit.asmx/cmvrs_veh_det");
                                 encoding = new ASCIIEncoding();
                                 dataStream = encoding.GetBytes("RegNo=" + ereg);
                                 request.ContentType = "application/x-www-form-urlencoded";
