@@ -1,23 +1,27 @@
 #!/bin/bash
 # Starts the Permits site on this machine and returns: MariaDB (database, user, schema and seed),
-# a mail receiver on loopback, fastcgi-mono-server4 with the site of ../src, and nginx on 127.0.0.1
+# a mail receiver on loopback, the payment-gateway and SMS-gateway stand-ins of stubs/ (with the gateway
+# certificates, made at first start), fastcgi-mono-server4 with the site of ../src, and nginx on 127.0.0.1
 # with TLS (a self-signed key is made at first start). Stop it all with stop.sh beside this file.
 # Needs (Debian): mariadb-server mono-fastcgi-server4 nginx-light mono-devel python3-aiosmtpd, and the .NET SDK to build.
 set -e
 HERE="$(cd "$(dirname "$0")" && pwd)"
 SITE="$(cd "$HERE/../src" && pwd)"
-STATE="/var/lib/permits"          # uploads (Web.config FilePath), received mail, TLS key, logs, pids
+STUBS="$(cd "$HERE/../../stubs" && pwd)"
+STATE="/var/lib/permits"          # uploads (Web.config FilePath), received mail and SMS, certificates, TLS key, logs, pids
 DB=permits DBUSER=permits DBPASS=permits
 FCGI=127.0.0.1:9001 SMTP_PORT=587   # the seed points the SMTP settings here; the pages fall back to port 587 too
-mkdir -p "$STATE"/{run,logs,tls,nginx} "$STATE"/mail/{tmp,new,cur}
+mkdir -p "$STATE"/{run,logs,tls,nginx,certificates,sms,gepg} "$STATE"/mail/{tmp,new,cur}
 for d in Survey Horse Weight Tanesco Notifications Drawings Advg Police Hire Mass Indivisible Transporter Invoices Receipts XML_Sub XML_Sub1 XML_STA XML_Recon ALE; do
     mkdir -p "$STATE/uploads/$d"
 done
 
 running() { [ -f "$STATE/run/$1.pid" ] && kill -0 "$(cat "$STATE/run/$1.pid")" 2>/dev/null; }
 
-# the site's assemblies
-dotnet build "$HERE/PresentationLayer.Permits.csproj" -nologo -v q -clp:ErrorsOnly
+# the site's assemblies and the stand-ins
+for p in "$HERE/PresentationLayer.Permits.csproj" "$STUBS/GePG/GePG.csproj" "$STUBS/SmsGateway/SmsGateway.csproj"; do
+    dotnet build "$p" -nologo -v q -clp:ErrorsOnly
+done
 
 # database
 service mariadb start >/dev/null
@@ -36,6 +40,27 @@ if ! running smtp; then
     setsid /usr/bin/python3 -m aiosmtpd -n -l 127.0.0.1:$SMTP_PORT -c aiosmtpd.handlers.Mailbox "$STATE/mail" \
         >"$STATE/logs/smtp.log" 2>&1 < /dev/null & echo $! > "$STATE/run/smtp.pid"
 fi
+
+# payment gateway certificates (Web.config CertificatePath), as .pfx without a password in the format Mono reads:
+# the system's key pair (CN=ALPS) that signs the bills, and the gateway's (CN=GePG) that its stand-in signs with
+pfx() { openssl pkcs12 -export -passout pass: -certpbe PBE-SHA1-3DES -keypbe PBE-SHA1-3DES -macalg sha1 "$@"; }
+for pair in ALPS:epermitprivate:epermitpublic GePG:gepgprivate:gepgpubliccertificate; do
+    IFS=: read -r cn private public <<< "$pair"
+    [ -f "$STATE/certificates/$private.pfx" ] && continue
+    openssl req -x509 -newkey rsa:2048 -nodes -days 3650 -subj "/CN=$cn" \
+        -keyout "$STATE/certificates/$cn.key" -out "$STATE/certificates/$cn.crt" 2>/dev/null
+    pfx -inkey "$STATE/certificates/$cn.key" -in "$STATE/certificates/$cn.crt" -out "$STATE/certificates/$private.pfx"
+    pfx -nokeys -in "$STATE/certificates/$cn.crt" -out "$STATE/certificates/$public.pfx"
+    rm "$STATE/certificates/$cn.key" "$STATE/certificates/$cn.crt"
+done
+
+# stand-ins: the payment gateway on 127.0.0.1:8085 (bills in $STATE/gepg), the SMS gateway on 127.0.0.1:8086
+# (each message a file in $STATE/sms)
+for s in GePG SmsGateway; do
+    if ! running $s; then
+        setsid mono "$STUBS/$s/bin/Debug/net48/$s.exe" >"$STATE/logs/$s.log" 2>&1 < /dev/null & echo $! > "$STATE/run/$s.pid"
+    fi
+done
 
 # ASP.NET under Mono
 if ! running fastcgi; then

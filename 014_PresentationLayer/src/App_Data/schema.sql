@@ -162,7 +162,7 @@ CREATE TABLE IF NOT EXISTS permit_apply (
   hauler_telephone VARCHAR(50),
   hauler_fax VARCHAR(50),
   hauler_email VARCHAR(200),
-  tanesco_required VARCHAR(10),
+  tanesco_required VARCHAR(300),
   letter_trafic_police VARCHAR(300),
   survey_route_report VARCHAR(300),
   weight_ticket VARCHAR(300),

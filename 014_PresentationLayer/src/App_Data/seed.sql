@@ -51,7 +51,7 @@ INSERT IGNORE INTO permit_days (sno, valid_days) VALUES (1, 30);
 INSERT IGNORE INTO invoice_days (sno, days) VALUES (1, 14);
 INSERT IGNORE INTO permit_fee (permit_fee_sno, fee) VALUES (1, 150);
 INSERT IGNORE INTO surcharge (sno, s_surcharge) VALUES (1, 10);
-INSERT IGNORE INTO cargo_names (sno, cargo) VALUES (1, 'Transformer'), (2, 'Excavator'), (3, 'Others');
+INSERT IGNORE INTO cargo_names (sno, cargo, clno) VALUES (1, 'Transformer', 1100), (2, 'Excavator', 1100), (3, 'Others', 1100);
 INSERT IGNORE INTO permit_vehicle (vehicle_sno, vehicle_name, no_registrations) VALUES (1, 'Low Bed Trailer', 2), (2, 'Semi Trailer', 2);
 INSERT IGNORE INTO dimensions_category_master (sno, width_from, width_to, length_from, length_to, permit_required, escort_veh_required, no_of_escor_veh, weight_ticket, letter_trafic_police, survey_route_report, advertisement) VALUES
  (1, 0, 3.5, 0, 25, 'yes', 'no', 0, 'yes', 'no', 'no', 'no'), (2, 3.51, 5, 0, 30, 'yes', 'yes', 1, 'yes', 'yes', 'no', 'no'), (3, 5.01, 10, 0, 40, 'yes', 'yes', 2, 'yes', 'yes', 'yes', 'yes');
@@ -90,3 +90,35 @@ INSERT IGNORE INTO payment_table (payment_sno, application_no, payment_trans_no,
  (1, 'APP-0003', 'TRX-0003', 'RCPT-0003', NOW() - INTERVAL 6 DAY, '991100000003', 160.00, 'Haulage Example Ltd', 'Passed');
 INSERT IGNORE INTO permit_details (sno, permit_no, application_no, permit_date, invoice_no, transporter_name, authorized, status) VALUES
  (1, 1001, 'APP-0003', NOW() - INTERVAL 2 DAY, 2, 'Haulage Example Ltd', 'Director of Roads', 'Issued');
+
+-- Issue 11 (apply for a permit): load types and categories (cargo names by load type), axle configurations of the
+-- permit vehicles with their allowed axle loads, overload charges, mass and height limits, legal dimensions, escort
+-- vehicles, the SMS gateway (the stand-in on this machine) and its texts, and the DSE who raises automatic invoices.
+INSERT IGNORE INTO load_types (sno, load_name) VALUES (1100, 'Stable'), (1101, 'Unstable');
+INSERT IGNORE INTO load_classes (sno, loadc_name) VALUES (1100, 'Divisible'), (1101, 'Indivisible');
+INSERT IGNORE INTO cargo_names (sno, cargo, clno) VALUES (1100, 'Animals', 1101);
+INSERT IGNORE INTO axle_master (gvm_cal_sno, configuration_type, axel_configuration, no_axels, total_gvm) VALUES
+ (1100, 1, '1+2', 2, 28000), (1101, 1, '1+2+3', 3, 52000), (1102, 2, '1+2', 2, 28000), (1103, 2, '1+2+3', 3, 52000);
+INSERT IGNORE INTO axle_details (sno, gvm_cal_sno, axel_no, axel_allowed_weight, gsno, groupname) VALUES
+ (1100, 1100, 1, 10000, 1, 'Single'), (1101, 1100, 2, 18000, 2, 'Tandem'),
+ (1102, 1101, 1, 10000, 1, 'Single'), (1103, 1101, 2, 18000, 2, 'Tandem'), (1104, 1101, 3, 24000, 3, 'Tridem'),
+ (1105, 1102, 1, 10000, 1, 'Single'), (1106, 1102, 2, 18000, 2, 'Tandem'),
+ (1107, 1103, 1, 10000, 1, 'Single'), (1108, 1103, 2, 18000, 2, 'Tandem'), (1109, 1103, 3, 24000, 3, 'Tridem');
+INSERT IGNORE INTO overload_gvm (over_gvm_charg_sno, over_weight_from, over_weight_to, currency_code, charge_amount, effective_date) VALUES
+ (1100, 1, 5000, 'USD', 300, '2020-01-01'), (1101, 5001, 1000000, 'USD', 900, '2020-01-01');
+INSERT IGNORE INTO overload_axle (over_charg_sno, over_weight_from, over_weight_to, currency_code, charge_amount, group1, group2, group3, group4, group5, group6, group7, group8, effective_date) VALUES
+ (1100, 1, 2000, 'USD', 100, 100, 150, 200, 250, 0, 0, 0, 0, '2020-01-01'), (1101, 2001, 1000000, 'USD', 400, 400, 600, 800, 1000, 0, 0, 0, 0, '2020-01-01');
+INSERT IGNORE INTO mass_weight (sno, mweight, weight_from, weight_to, doc1_required) VALUES
+ (1100, 'Up to 100 t', 0, 100000, 'no'), (1101, 'Above 100 t', 100000.01, 999999999, 'yes');
+INSERT IGNORE INTO tanesco_height (sno, height) VALUES (1100, 5.5);
+INSERT IGNORE INTO legal_limits (sno, vno, vname, length, width, height, weight) VALUES
+ (1100, 1, 'Low Bed Trailer', 18, 2.6, 4.6, 52000), (1101, 2, 'Semi Trailer', 17, 2.6, 4.6, 52000);
+INSERT IGNORE INTO escort_vehicle (sno, vehicle_name) VALUES (1100, 'Pick-up with beacon'), (1101, 'Police car');
+INSERT INTO sms_settings (sno, username, pwd, from_address, mobile_service) VALUES
+ (1100, 'epermit', 'ZXBlcm1pdA==', 'EPERMIT', 'http://127.0.0.1:8086/api/v3/sendsms/plain')
+ ON DUPLICATE KEY UPDATE mobile_service = VALUES(mobile_service), history = NULL;
+INSERT IGNORE INTO sms_text (sno, flow_id, e_text) VALUES
+ (1100, '1', 'is waiting on your desk.'), (1101, '20', 'has been submitted for an abnormal load permit.');
+INSERT INTO emp_details (emp_details_id, emp_no, full_name, email_id, pwd, designation, status_code, department, workstation, mobile_number, emp_active) VALUES
+ (1100, 'EMP-1100', 'Daudi Director', 'dse@ministry.example', 'RGlyZWN0b3JAMjAyNA==', 'DSE', 4, 'Abnormal Loads', 'Head Office', '255700001100', 'Active')
+ ON DUPLICATE KEY UPDATE pwd = VALUES(pwd), emp_active = 'Active', flag = 'false', c_time = NULL, log_att = NULL, log_time = NULL, log_status = NULL;

@@ -722,7 +722,7 @@ namespace PresentationLayer.Permit
                             ti.AuditBy = (long)Session["TID"];
                             ti.AddVehicle(ti);
                             ti.Type = "Width";
-                            ti.Unladen = txtWidth.Text;
+                            ti.Unladen = txtWidth2.Text;
                             ti.Load = txtWidth1.Text;
                             ti.Laden = txtWidth.Text;
                             ti.AuditBy = (long)Session["TID"];
@@ -998,7 +998,7 @@ namespace PresentationLayer.Permit
                                             File.WriteAllText(fullPath_Sub1, send);
                                             fs1.Close();
                                         }
-                                        var httpWebRequest = (HttpWebRequest)WebRequest.Create("http://154.118.230.202/api/bill/sigqrequest");
+                                        var httpWebRequest = (HttpWebRequest)WebRequest.Create(WebConfigurationManager.AppSettings["GePGServer"] + "/api/bill/sigqrequest");
                                         var body = new XmlDocument();
 
                                         httpWebRequest.Method = "POST";

@@ -77,9 +77,9 @@ namespace PresentationLayer.Permit
             gvDept.DataSource = obj7.GetSchedules();
             gvDept.DataBind();
         }
-        public new PresentationLayer.Permit.Default1 Master
+        public new PresentationLayer.Default1 Master
         {
-            get { return ((PresentationLayer.Permit.Default1)base.Master); }
+            get { return ((PresentationLayer.Default1)base.Master); }
         }
     }
 }

@@ -1,7 +1,6 @@
 using BusinessLayer.BusinessEntities.Admin;
 using BusinessLayer.BusinessEntities.Employee;
 using System.Data.SqlClient;
-using BusinessLayer.BusinessLayer;
 using System;
 using System.Web;
 using System.Web.UI;

@@ -743,7 +743,7 @@ namespace PresentationLayer.Permit
                         ti.AddVehicle(ti);
 
                         ti.Type = "Width";
-                        ti.Unladen = txtWidth.Text;
+                        ti.Unladen = txtWidth2.Text;
                         ti.Load = txtWidth1.Text;
                         ti.Laden = txtWidth.Text;
                         ti.AuditBy = (long)(Session["TID"]);
@@ -1008,7 +1008,7 @@ namespace PresentationLayer.Permit
                                     DollarConversion bank_account = dc.GetLatestConversion();
                                     if (bank_account != null)
                                     {
-                                        DateTime exch_date = bank_account.Exchange_Date;
+                                        DateTime exch_date = Convert.ToDateTime(bank_account.Exchange_Date);
                                         exp_date = bank_account.Payment_Date;
 
                                         bot = decimal.Parse(bank_account.Spot_Selling);
@@ -1106,7 +1106,7 @@ namespace PresentationLayer.Permit
                                             }
                                         }
 
-                                        HttpWebRequest Req = (HttpWebRequest)WebRequest.Create("http://203.0.113.10/api/bill/sigqrequest");
+                                        HttpWebRequest Req = (HttpWebRequest)WebRequest.Create(System.Web.Configuration.WebConfigurationManager.AppSettings["GePGServer"] + "/api/bill/sigqrequest");
 
                                         XmlDocument xmlResponse = new XmlDocument();
                                         Req.Method = "POST";

@@ -1,20 +1,13 @@
 using System;
 using System.Web.UI;
-using PresentationLayer.Classes;
 using System.Web.UI.WebControls;
 using AjaxControlToolkit;
 using BusinessLayer.BusinessEntities.Admin;
-using BusinessLayer.BusinessProcess.Admin;
 using BusinessLayer.BusinessEntities.Transporter;
-using BusinessLayer.BusinessProcess.Permit;
 using System.Collections.Generic;
 using System.IO;
-using BusinessLayer.BusinessEntities.Vehicles;
 using PresentationLayer.Permit;
 using System.Web.UI.HtmlControls;
-using BusinessLayer.Translation;
-using BusinessLayer.SMS;
-using BusinessLayer.Utilities;
 
 namespace PresentationLayer.Permit
 {

@@ -2,7 +2,6 @@ using BusinessLayer;
 using BusinessLayer.BusinessEntities.Admin;
 using BusinessLayer.BusinessEntities.Transporter;
 using BusinessLayer.Common;
-using PresentationLayer.Common;
 using System;
 using System.Net.Mail;
 using System.Web;

@@ -9,7 +9,6 @@ using iTextSharp.text.pdf;
 using BusinessLayer.BusinessEntities.Admin;
 using System.Net.Sockets;
 using System.Web.Configuration;
-using BusinessLayer.BusinessEntities.Police;
 
 namespace  PresentationLayer.Permit
 {

@@ -13,10 +13,10 @@ namespace BusinessLayer.BusinessEntities.Admin
         public long Over_Weight_To { get; set; }
         public string Currency_Code { get; set; }
         public decimal Charge_Amount { get; set; }
-        public decimal Group1 { get; set; }
-        public decimal Group2 { get; set; }
-        public decimal Group3 { get; set; }
-        public decimal Group4 { get; set; }
+        public decimal? Group1 { get; set; }
+        public decimal? Group2 { get; set; }
+        public decimal? Group3 { get; set; }
+        public decimal? Group4 { get; set; }
         public int Group5 { get; set; }
         public int Group6 { get; set; }
         public int Group7 { get; set; }

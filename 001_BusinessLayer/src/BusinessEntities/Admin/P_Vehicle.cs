@@ -61,7 +61,7 @@ namespace BusinessLayer.BusinessEntities.Admin
             return DBHelper.Exists("SELECT t.vehicle_sno FROM permit_vehicle t WHERE t.vehicle_name = @v0 AND (t.history IS NULL OR t.history != 'yes')", "@v0", value);
         }
 
-        public P_Vehicle GetVehicleName(int id)
+        public P_Vehicle GetVehicleName(long id)
         {
             return DBHelper.One<P_Vehicle>("SELECT t.vehicle_sno AS `Vehicle_SNO`, t.vehicle_name AS `Vehicle_Name`, t.no_registrations AS `NO_Registrations` FROM permit_vehicle t WHERE t.vehicle_sno = @key", "@key", id);
         }

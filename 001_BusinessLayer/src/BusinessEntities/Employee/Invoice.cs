@@ -1,5 +1,7 @@
 using System;
+using System.Configuration;
 using System.Data;
+using System.IO;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using System.Text;
@@ -127,26 +129,18 @@ namespace BusinessLayer.BusinessEntities.Employee
 
         /// <summary>
         /// Signs a message to the payment gateway (RSA with SHA-1) with the private key of the certificate
-        /// whose subject names the system (certSubject), taken from the user's personal certificate store.
+        /// whose subject names the system (certSubject): a .pfx file of the certificate folder (Web.config CertificatePath).
         /// </summary>
         public byte[] Sign(string text, string certSubject)
         {
-            X509Store store = new X509Store(StoreName.My, StoreLocation.CurrentUser);
-            store.Open(OpenFlags.ReadOnly);
-            try
+            foreach (string file in Directory.GetFiles(ConfigurationManager.AppSettings["CertificatePath"], "*.pfx"))
             {
-                foreach (X509Certificate2 cert in store.Certificates)
+                X509Certificate2 cert = new X509Certificate2(file, string.Empty);
+                if (cert.Subject.Contains("CN=" + certSubject) && cert.HasPrivateKey)
                 {
-                    if (cert.Subject.Contains("CN=" + certSubject) && cert.HasPrivateKey)
-                    {
-                        RSA rsa = (RSA)cert.PrivateKey;
-                        return rsa.SignData(Encoding.UTF8.GetBytes(text), HashAlgorithmName.SHA1, RSASignaturePadding.Pkcs1);
-                    }
+                    RSA rsa = (RSA)cert.PrivateKey;
+                    return rsa.SignData(Encoding.UTF8.GetBytes(text), HashAlgorithmName.SHA1, RSASignaturePadding.Pkcs1);
                 }
-            }
-            finally
-            {
-                store.Close();
             }
             throw new CryptographicException("No certificate with a private key for " + certSubject);
         }
