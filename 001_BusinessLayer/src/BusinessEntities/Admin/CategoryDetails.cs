@@ -76,10 +76,10 @@ namespace BusinessLayer.BusinessEntities.Admin
             return DBHelper.One<CategoryDetails>(Select + "WHERE @w BETWEEN t.width_from AND t.width_to AND (t.history IS NULL OR t.history != 'yes') ORDER BY t.sno DESC LIMIT 1", "@w", width);
         }
 
-        /// <summary>The category in force that asks for this number of escort vehicles, or null.</summary>
-        public CategoryDetails CheckCategoryDetailsByNo(long escortVehicles)
+        /// <summary>A category by its number (what an application keeps in No_Of_Escor_Veh), or null.</summary>
+        public CategoryDetails CheckCategoryDetailsByNo(long categoryNo)
         {
-            return DBHelper.One<CategoryDetails>(Select + "WHERE t.no_of_escor_veh = @n AND (t.history IS NULL OR t.history != 'yes') ORDER BY t.sno DESC LIMIT 1", "@n", escortVehicles);
+            return DBHelper.One<CategoryDetails>(Select + "WHERE t.sno = @n", "@n", categoryNo);
         }
 
         /// <summary>Fills a drop-down with "All" and the width ranges in force ("from-to"), as the reports read them.</summary>

@@ -25,10 +25,10 @@ namespace BusinessLayer.BusinessEntities.Admin
             DBHelper.Execute("DELETE FROM tinfo WHERE application_no = @a", "@a", applicationNo);
         }
 
-        /// <summary>An application's dimensions in the order they were entered (the pages read them by position).</summary>
+        /// <summary>An application's dimensions in the order they were entered (the pages read them by position), or null.</summary>
         public List<TInfo> GetVehicleName(string applicationNo)
         {
-            return DBHelper.ListOrEmpty<TInfo>("SELECT application_no, type, laden, unladen, `load` FROM tinfo WHERE application_no = @a ORDER BY sno", "@a", applicationNo);
+            return DBHelper.List<TInfo>("SELECT application_no, type, laden, unladen, `load` FROM tinfo WHERE application_no = @a ORDER BY sno", "@a", applicationNo);
         }
     }
 }
