@@ -21,7 +21,7 @@ namespace BusinessLayer.BusinessEntities.Admin
         public long Total_GVM { get; set; }
         public long Axel_No { get; set; }
         public long Axel_Allowed_Weight { get; set; }
-        public long GSno { get; set; }
+        public long? GSno { get; set; }
         public string GroupName { get; set; }
         public long AuditBy { get; set; }
 
