@@ -76,6 +76,22 @@ namespace Permits.Tests
         /// </summary>
         public async Task Post(string button, params (string Id, string Value)[] fields)
         {
+            await Read(await http.PostAsync(Address, new FormUrlEncodedContent(Form(button, fields))));
+        }
+
+        /// <summary>As Post, sent as multipart/form-data with files for the page's FileUploads (short ids).</summary>
+        public async Task PostFiles(string button, (string Id, string FileName, byte[] Content)[] files, params (string Id, string Value)[] fields)
+        {
+            var content = new MultipartFormDataContent();
+            foreach (var field in Form(button, fields))
+                content.Add(new StringContent(field.Value), field.Key);
+            foreach (var (id, fileName, bytes) in files)
+                content.Add(new ByteArrayContent(bytes), Name(id), fileName);
+            await Read(await http.PostAsync(Address, content));
+        }
+
+        Dictionary<string, string> Form(string button, (string Id, string Value)[] fields)
+        {
             var form = Fields();
             foreach (var (id, value) in fields)
             {
@@ -92,8 +108,7 @@ namespace Permits.Tests
                     form["__EVENTARGUMENT"] = "";
                 }
             }
-            var r = await http.PostAsync(Address, new FormUrlEncodedContent(form));
-            await Read(r);
+            return form;
         }
 
         Dictionary<string, string> Fields()
