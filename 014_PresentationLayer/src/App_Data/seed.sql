@@ -171,3 +171,16 @@ INSERT IGNORE INTO sms_text (sno, flow_id, e_text) VALUES
 INSERT INTO emp_details (emp_details_id, emp_no, full_name, email_id, pwd, designation, status_code, department, workstation, mobile_number, emp_active) VALUES
  (1100, 'EMP-1100', 'Daudi Director', 'dse@ministry.example', 'RGlyZWN0b3JAMjAyNA==', 'DSE', 4, 'Abnormal Loads', 'Head Office', '255700001100', 'Active')
  ON DUPLICATE KEY UPDATE pwd = VALUES(pwd), emp_active = 'Active', flag = 'false', c_time = NULL, log_att = NULL, log_time = NULL, log_status = NULL;
+
+-- Issue 14 (the work queue and the review of an application): the work-flow steps of the desks an application passes
+-- (ALE, ADS, DSE) and their outbox, and the SMS and e-mail texts of those steps.
+INSERT IGNORE INTO access_rights (sno, designation, mcode, screen_name, r_add, r_update, r_delete, r_view) VALUES
+ (1400, 'ALE', 'M04', 'Forward to ADS', 'Y', 'N', 'N', 'Y'), (1401, 'ALE', 'M04', 'Return to ALC', 'Y', 'N', 'N', 'Y'), (1402, 'ALE', 'M03', 'Outbox', 'N', 'N', 'N', 'Y'),
+ (1403, 'ADS', 'M04', 'Forward to DSE', 'Y', 'N', 'N', 'Y'), (1404, 'ADS', 'M04', 'Return to ALE', 'Y', 'N', 'N', 'Y'), (1405, 'ADS', 'M03', 'Outbox', 'N', 'N', 'N', 'Y'),
+ (1406, 'DSE', 'M04', 'Approve for Payment', 'Y', 'N', 'N', 'Y'), (1407, 'DSE', 'M04', 'Approve/Issue Permit', 'Y', 'N', 'N', 'Y'),
+ (1408, 'DSE', 'M04', 'Return to Transporter', 'Y', 'N', 'N', 'Y'), (1409, 'DSE', 'M04', 'Return to ADS', 'Y', 'N', 'N', 'Y'), (1410, 'DSE', 'M03', 'Outbox', 'N', 'N', 'N', 'Y');
+INSERT IGNORE INTO sms_text (sno, flow_id, e_text) VALUES
+ (1400, '2', 'is waiting on your desk.'), (1401, '3', 'is waiting on your desk.'), (1402, '4', 'is waiting on your desk.'),
+ (1403, '9', 'was returned to your desk.'), (1404, '10', 'was returned to your desk.'), (1405, '16', 'was returned to you: please see the comments in EPermit.');
+INSERT IGNORE INTO email_text (sno, flow_id, e_text) VALUES
+ (1400, '3', 'Dear applicant, your EPermit application was returned to you with comments: please sign in to EPermit, read them and update the application.');

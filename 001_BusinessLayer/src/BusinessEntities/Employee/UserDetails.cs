@@ -136,10 +136,15 @@ namespace BusinessLayer.BusinessEntities.Employee
             DBHelper.Execute("UPDATE emp_details SET pwd = @p WHERE email_id = @e", "@p", ud.Pwd, "@e", ud.Email_ID);
         }
 
-        /// <summary>The employee with his delegation state (Emp_Status, Assign_Designation: the status codes whose desks he holds), or null.</summary>
+        /// <summary>
+        /// The employee with his delegation state (Emp_Status, Assign_Designation: the status codes whose desks he holds), or null.
+        /// One never part of a delegation is Active on his own desk, as the end of a delegation leaves him.
+        /// </summary>
         public UserDetails GetAssignDetails(long id)
         {
-            return DBHelper.One<UserDetails>("SELECT * FROM emp_details WHERE emp_details_id = @id", "@id", id);
+            return DBHelper.One<UserDetails>("SELECT emp_details_id, emp_no, full_name, email_id, designation, status_code, department, workstation, mobile_number, emp_active, "
+                + "COALESCE(emp_status, 'Active') AS emp_status, COALESCE(assign_designation, status_code) AS assign_designation, region_id, region_name, wbs_id, wbs_name, wb_id, wb_name "
+                + "FROM emp_details WHERE emp_details_id = @id", "@id", id);
         }
 
         /// <summary>The designation's status code of an employee.</summary>

@@ -274,7 +274,7 @@ namespace PresentationLayer.Admin.Employee
 
                     MailMessage myMessage = new MailMessage(from, to, subject, message);
                     myMessage.IsBodyHtml = true;
-                    SmtpClient myMailClient = new SmtpClient("203.0.113.10", 587);
+                    SmtpClient myMailClient = new SmtpClient(System.Web.Configuration.WebConfigurationManager.AppSettings["SmtpServer"], 587);
                     myMailClient.UseDefaultCredentials = false;
                     myMailClient.Credentials = new NetworkCredential("permits@mailer.example", "<SMTP_PASSWORD>"); //Username & Password
                     myMailClient.Send(myMessage);

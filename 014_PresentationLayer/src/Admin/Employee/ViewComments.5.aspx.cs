@@ -112,7 +112,7 @@ namespace PresentationLayer.Admin.Employee
                 MailMessage mailMsg = new MailMessage(from, to, subject, body);
                 mailMsg.IsBodyHtml = true;
 
-                SmtpClient smtpClient = new SmtpClient("203.0.113.10", 587);
+                SmtpClient smtpClient = new SmtpClient(System.Web.Configuration.WebConfigurationManager.AppSettings["SmtpServer"], 587);
                 smtpClient.UseDefaultCredentials = false;
                 smtpClient.Credentials = new System.Net.NetworkCredential("noreply@permits.example", "SMTP_PASSWORD");
                 smtpClient.Send(mailMsg);
@@ -511,7 +511,7 @@ namespace PresentationLayer.Admin.Employee
                 MailMessage mailMsg = new MailMessage(from, to, subject, body);
                 mailMsg.IsBodyHtml = true;
                 
-                SmtpClient smtpClient = new SmtpClient("203.0.113.10", 587);
+                SmtpClient smtpClient = new SmtpClient(System.Web.Configuration.WebConfigurationManager.AppSettings["SmtpServer"], 587);
                                    smtpClient.UseDefaultCredentials = false;
                                    smtpClient.Credentials = new System.Net.NetworkCredential("noreply@permits.example", "SMTP_PASSWORD");
                 smtpClient.Send(mailMsg);

@@ -317,7 +317,7 @@ namespace PresentationLayer.Admin.Employee
                         }
 
                         // Create a request using a URL that can receive a post.
-                        HttpWebRequest request = (HttpWebRequest)WebRequest.Create("http://203.0.113.202/api/bill/sigqrequest");
+                        HttpWebRequest request = (HttpWebRequest)WebRequest.Create(System.Web.Configuration.WebConfigurationManager.AppSettings["GePGServer"] + "/api/bill/sigqrequest");
 
                         XmlDocument doc = new XmlDocument();
                         request.Method = "POST"; // Post method    

@@ -519,7 +519,7 @@ namespace PresentationLayer.Admin.Employee
                     {
                         mailFrom = "permits@mail.example";
                         mail = new MailMessage(mailFrom, mailTo, mailSubject, EmpPassword);
-                        smtp = new SmtpClient("203.0.113.10", 587);
+                        smtp = new SmtpClient(System.Web.Configuration.WebConfigurationManager.AppSettings["SmtpServer"], 587);
                         smtp.UseDefaultCredentials = false;
                         smtp.Credentials = new NetworkCredential("permits@mail.example", "<SMTP_PASSWORD>");
                     }
