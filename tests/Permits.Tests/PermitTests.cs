@@ -18,10 +18,10 @@ namespace Permits.Tests
         static readonly byte[] Pdf = Encoding.ASCII.GetBytes("%PDF-1.4 test document");
 
         // as Utility.GetEncryptedData gives the pID of the links
-        static string Id(object id) => Convert.ToBase64String(Encoding.UTF8.GetBytes(id.ToString()));
+        internal static string Id(object id) => Convert.ToBase64String(Encoding.UTF8.GetBytes(id.ToString()));
 
         // the site's short date
-        static string Day(int fromToday) => DateTime.Today.AddDays(fromToday).ToString("MM/dd/yyyy", CultureInfo.InvariantCulture);
+        internal static string Day(int fromToday) => DateTime.Today.AddDays(fromToday).ToString("MM/dd/yyyy", CultureInfo.InvariantCulture);
 
         string email;   // the test's own transporter
 
@@ -44,7 +44,7 @@ namespace Permits.Tests
         /// Fills ApplyPermit as a transporter does, one choice at a time (each list posts back): a Low Bed Trailer with
         /// two axle groups ("1+2"), a stable indivisible transformer, then the rest and the horse and trailer cards.
         /// </summary>
-        static async Task FillApplication(Browser b, string journey)
+        internal static async Task FillApplication(Browser b, string journey)
         {
             await b.Get("Permit/ApplyPermit.aspx");
             await b.Post("ddlCargo", ("ddlCargo", "1"));
@@ -55,7 +55,7 @@ namespace Permits.Tests
             await b.Post("txtJDate", ("txtJDate", journey));
         }
 
-        static async Task Submit(Browser b, long weight1, long weight2, string captcha, string from, params (string, string, byte[])[] attachments)
+        internal static async Task Submit(Browser b, long weight1, long weight2, string captcha, string from, params (string, string, byte[])[] attachments)
         {
             var files = new[] { ("fuHorse1", "horse.pdf", Pdf), ("fuHorse2", "trailer.pdf", Pdf) }.Concat(attachments).ToArray();
             await b.PostFiles("btnSubmit", files,
