@@ -233,7 +233,7 @@ namespace Permits.Tests
                 {
                     await b.Get("Admin/SetupAxles.aspx");
                     await b.Post("txtAC", ("ddlCargo", v.ToString()), ("txtAC", configuration));
-                    await b.Post("btnSubmit", ("ddlG1", "1600"), ("ddlG2", "1601"), ("txtAW1", w1), ("txtAW2", w2));
+                    await b.Post("btnSubmit", ("ddlG1", "1"), ("ddlG2", "2"), ("txtAW1", w1), ("txtAW2", w2));
                 }
                 await Add("1+2", "7000", "15000");
                 Assert.Equal("Successfully added", b.Alert);
@@ -273,7 +273,7 @@ namespace Permits.Tests
         public async Task Officer_deletes_a_cargo_weight_and_the_dimension_categories_stay()
         {
             string mass = "Mass " + Guid.NewGuid().ToString("N").Substring(0, 6);
-            int from = Rnd.Next(100000, 900000);
+            int from = Rnd.Next(2000000, 90000000);   // above the seeded weights (up to 1,000 t)
             long categories = Long(Db.Scalar("SELECT COUNT(*) FROM dimensions_category_master"));
             var b = new Browser();
             await b.SignIn("officer@ministry.example", "Officer@2024");

@@ -39,7 +39,7 @@ INSERT IGNORE INTO access_rights (sno, designation, mcode, screen_name, r_add, r
  (1703, 'ALC', 'M01', 'Users', 'Y', 'Y', 'Y', 'Y'), (1704, 'ALC', 'M03', 'Assign User', 'Y', 'Y', 'Y', 'Y');
 
 -- The setup screens of fees, days, heights, surcharges, weights, overloads, overhang, axles and vehicles on the ALC's menu;
--- axle groups for the axle configurations.
+-- axle groups for the axle configurations (numbers 1-3: the overload charges of the permit fee go by the group number).
 INSERT IGNORE INTO access_rights (sno, designation, mcode, screen_name, r_add, r_update, r_delete, r_view) VALUES
  (1600, 'ALC', 'M01', 'Permit Fee', 'Y', 'Y', 'Y', 'Y'), (1601, 'ALC', 'M01', 'Permit Validity', 'Y', 'Y', 'Y', 'Y'),
  (1602, 'ALC', 'M01', 'TANESCO Height', 'Y', 'Y', 'Y', 'Y'), (1603, 'ALC', 'M01', 'Permit Surcharge', 'Y', 'Y', 'Y', 'Y'),
@@ -47,7 +47,7 @@ INSERT IGNORE INTO access_rights (sno, designation, mcode, screen_name, r_add, r
  (1606, 'ALC', 'M01', 'Overload Fee for Axles', 'Y', 'Y', 'Y', 'Y'), (1607, 'ALC', 'M01', 'Overload Fee for GVM', 'Y', 'Y', 'Y', 'Y'),
  (1608, 'ALC', 'M01', 'Permitted Overhang', 'Y', 'Y', 'Y', 'Y'), (1609, 'ALC', 'M01', 'Axles Configuration', 'Y', 'Y', 'Y', 'Y'),
  (1610, 'ALC', 'M01', 'Escort Vehicle', 'Y', 'Y', 'Y', 'Y'), (1611, 'ALC', 'M01', 'Permit Vehicle', 'Y', 'Y', 'Y', 'Y');
-INSERT IGNORE INTO axle_groups (sno, group_name, descr) VALUES (1600, 'Single', 'single axle'), (1601, 'Tandem', 'two axles');
+INSERT IGNORE INTO axle_groups (sno, group_name, descr) VALUES (1, 'Single', 'single axle'), (2, 'Tandem', 'two axles'), (3, 'Tridem', 'three axles');
 
 -- Designations of the work flow with their status codes (the desks applications move between).
 INSERT IGNORE INTO designation (sno, desig, desig_name, status_codes) VALUES
@@ -95,11 +95,11 @@ INSERT IGNORE INTO language_inbox (sno, acolumn, appdate, appno, cname, inbox, r
 INSERT IGNORE INTO language_templates (sno, templates) VALUES (1000, 'Violezo');
 
 -- Three applications of the transporter: one on the ALC desk, one approved for payment, one with an issued
--- permit (number 1001: search "EAC-EP1001" on the police page).
-INSERT IGNORE INTO permit_apply (application_no, permit_app_no, transporter_id, posted_date, status, cargo_type, cargo_name, cargo_details, axle_configuration, total_length, total_width, total_height, total_weight, route_from, route_to, route_via, audit_date) VALUES
- (1, 'APP-0001', 1, NOW() - INTERVAL 1 DAY, 'Process', '1', 1, '40 t transformer', '1+2+3', 22.5, 4.2, 4.8, 68000, 'Dar es Salaam', 'Morogoro', 'Chalinze', NOW() - INTERVAL 1 DAY),
- (2, 'APP-0002', 1, NOW() - INTERVAL 5 DAY, 'Approved for Payment', '2', 2, 'Excavator on low-bed', '1+2+3', 18.0, 3.4, 4.1, 52000, 'Dar es Salaam', 'Dodoma', 'Morogoro', NOW() - INTERVAL 2 DAY),
- (3, 'APP-0003', 1, NOW() - INTERVAL 9 DAY, 'Issued Permit', '1', 1, '35 t transformer', '1+2+2', 20.0, 3.9, 4.6, 61000, 'Tanga', 'Arusha', 'Moshi', NOW() - INTERVAL 2 DAY);
+-- permit (number 1001: search "EAC-EP1001" on the police page); no_of_escor_veh holds the dimensions category number.
+INSERT IGNORE INTO permit_apply (application_no, permit_app_no, transporter_id, posted_date, status, cargo_type, cargo_name, cargo_details, axle_configuration, total_length, total_width, total_height, total_weight, route_from, route_to, route_via, audit_date, no_of_escor_veh) VALUES
+ (1, 'APP-0001', 1, NOW() - INTERVAL 1 DAY, 'Process', '1', 1, '40 t transformer', '1+2+3', 22.5, 4.2, 4.8, 68000, 'Dar es Salaam', 'Morogoro', 'Chalinze', NOW() - INTERVAL 1 DAY, 2),
+ (2, 'APP-0002', 1, NOW() - INTERVAL 5 DAY, 'Approved for Payment', '2', 2, 'Excavator on low-bed', '1+2+3', 18.0, 3.4, 4.1, 52000, 'Dar es Salaam', 'Dodoma', 'Morogoro', NOW() - INTERVAL 2 DAY, 1),
+ (3, 'APP-0003', 1, NOW() - INTERVAL 9 DAY, 'Issued Permit', '1', 1, '35 t transformer', '1+2+2', 20.0, 3.9, 4.6, 61000, 'Tanga', 'Arusha', 'Moshi', NOW() - INTERVAL 2 DAY, 2);
 INSERT IGNORE INTO application_status (sno, application_no, status, status_id, comments_from) VALUES
  (1, 1, 'Process', 1, 'Transporter'),
  (2, 2, 'Approved for Payment', 4, 'DSE'),
@@ -158,7 +158,7 @@ INSERT IGNORE INTO overload_gvm (over_gvm_charg_sno, over_weight_from, over_weig
 INSERT IGNORE INTO overload_axle (over_charg_sno, over_weight_from, over_weight_to, currency_code, charge_amount, group1, group2, group3, group4, group5, group6, group7, group8, effective_date) VALUES
  (1100, 1, 2000, 'USD', 100, 100, 150, 200, 250, 0, 0, 0, 0, '2020-01-01'), (1101, 2001, 1000000, 'USD', 400, 400, 600, 800, 1000, 0, 0, 0, 0, '2020-01-01');
 INSERT IGNORE INTO mass_weight (sno, mweight, weight_from, weight_to, doc1_required) VALUES
- (1100, 'Up to 100 t', 0, 100000, 'no'), (1101, 'Above 100 t', 100000.01, 999999999, 'yes');
+ (1100, 'Up to 100 t', 0, 100000, 'no'), (1101, 'Above 100 t', 100000.01, 1000000, 'yes');
 INSERT IGNORE INTO tanesco_height (sno, height) VALUES (1100, 5.5);
 INSERT IGNORE INTO legal_limits (sno, vno, vname, length, width, height, weight) VALUES
  (1100, 1, 'Low Bed Trailer', 18, 2.6, 4.6, 52000), (1101, 2, 'Semi Trailer', 17, 2.6, 4.6, 52000);
