@@ -133,29 +133,41 @@ namespace Permits.Tests
         }
 
         [Fact]
-        public async Task Animals_are_approved_for_payment_at_once_with_an_invoice_and_a_control_number_asked_of_the_gateway()
+        public async Task Animals_are_approved_for_payment_at_once_with_an_invoice_priced_at_the_fee_the_admin_set_and_a_control_number_asked_of_the_gateway()
         {
-            var b = await Transporter("Cattle Haulage");
-            await b.Get("Permit/ApplyPermit.aspx");
-            await b.Post("ddlCargo", ("ddlCargo", "2"));
-            await b.Post("ddlDCargo", ("ddlDCargo", "1101"));   // unstable: divisible animals, dimensions from the legal limits
-            await b.Post("ddlAC", ("ddlAC", "1+2"));            // the axle loads are the allowed ones
-            await b.Post("txtJDate", ("txtJDate", Day(2)));
-            await b.PostFiles("btnSubmit", new[] { ("fuHorse1", "horse.pdf", Pdf), ("fuHorse2", "trailer.pdf", Pdf) },
-                ("txtCDetails", "20 cattle"), ("txtTP", "754333444"), ("txtFrom", "Arusha"), ("txtTo", "Mwanza"), ("txtVia", "Singida"),
-                ("txtVR1", "T 777 AAA"), ("txtVR2", "T 778 AAB"), ("txtCaptcha", await b.Captcha()));
-            Assert.Contains("Your permit application successfully approved for payment", b.Html);
-            var (id, no) = Latest();
+            long setFee = new Random().Next(2000000, 2999999);   // a fee the admin sets on SetupFee prices the next application
+            var admin = new Browser();
+            await admin.SignIn("admin@ministry.example", "Admin@2024");
+            await admin.Get("Admin/SetupFee.aspx");
+            await admin.Post("btnSubmit", ("txtDays", setFee.ToString()));
+            Assert.Equal("Permit fee successfully added", admin.Alert);
+            try
+            {
+                var b = await Transporter("Cattle Haulage");
+                await b.Get("Permit/ApplyPermit.aspx");
+                await b.Post("ddlCargo", ("ddlCargo", "2"));
+                await b.Post("ddlDCargo", ("ddlDCargo", "1101"));   // unstable: divisible animals, dimensions from the legal limits
+                await b.Post("ddlAC", ("ddlAC", "1+2"));            // the axle loads are the allowed ones
+                await b.Post("txtJDate", ("txtJDate", Day(2)));
+                await b.PostFiles("btnSubmit", new[] { ("fuHorse1", "horse.pdf", Pdf), ("fuHorse2", "trailer.pdf", Pdf) },
+                    ("txtCDetails", "20 cattle"), ("txtTP", "754333444"), ("txtFrom", "Arusha"), ("txtTo", "Mwanza"), ("txtVia", "Singida"),
+                    ("txtVR1", "T 777 AAA"), ("txtVR2", "T 778 AAB"), ("txtCaptcha", await b.Captcha()));
+                Assert.Contains("Your permit application successfully approved for payment", b.Html);
+                var (id, no) = Latest();
 
-            Assert.Equal("Waiting for Control No", Db.Scalar("SELECT status FROM permit_apply WHERE application_no = @a", ("@a", id)));
-            Assert.Equal("Approved for Payment", Db.Scalar("SELECT status FROM application_status WHERE application_no = @a", ("@a", id)));
-            decimal fee = Convert.ToDecimal(Db.Scalar("SELECT fee FROM permit_fee WHERE history IS NULL OR history != 'yes' ORDER BY permit_fee_sno DESC LIMIT 1"));
-            Assert.Equal(fee, Convert.ToDecimal(Db.Scalar("SELECT total_fee FROM permit_invoice WHERE permit_app_no = @n", ("@n", no))));
+                Assert.Equal("Waiting for Control No", Db.Scalar("SELECT status FROM permit_apply WHERE application_no = @a", ("@a", id)));
+                Assert.Equal("Approved for Payment", Db.Scalar("SELECT status FROM application_status WHERE application_no = @a", ("@a", id)));
+                Assert.Equal(setFee, Convert.ToDecimal(Db.Scalar("SELECT total_fee FROM permit_invoice WHERE permit_app_no = @n", ("@n", no))));
 
-            // the gateway's answer to the signed bill, as the page keeps it: accepted, with the bill's control number
-            string answer = Directory.GetFiles(Path.Combine(Uploads, "XML_STA")).Select(File.ReadAllText).Single(x => x.Contains("<BillId>" + no + "</BillId>"));
-            Assert.Contains("<TrxStsCode>7101</TrxStsCode>", answer);
-            Assert.Matches("<PayCntrNum>99[0-9]{10}</PayCntrNum>", answer);
+                // the gateway's answer to the signed bill, as the page keeps it: accepted, with the bill's control number
+                string answer = Directory.GetFiles(Path.Combine(Uploads, "XML_STA")).Select(File.ReadAllText).Single(x => x.Contains("<BillId>" + no + "</BillId>"));
+                Assert.Contains("<TrxStsCode>7101</TrxStsCode>", answer);
+                Assert.Matches("<PayCntrNum>99[0-9]{10}</PayCntrNum>", answer);
+            }
+            finally
+            {
+                Db.Scalar("DELETE FROM permit_fee WHERE fee = @f", ("@f", setFee));
+            }
         }
 
         [Fact]
