@@ -54,7 +54,7 @@ namespace PresentationLayer.Admin
         /// Typed accessor so the page can reach members of the admin master page without casting at
         /// each call.
         /// </summary>
-        public Admin.Default1_admin Master
+        public Default1_admin Master
         {
             get
             {

@@ -11,11 +11,9 @@ using System.Data;
 using System.Web.Services;
 using Newtonsoft.Json;
 using System.Drawing.Printing;
-using BusinessLayer.BusinessEntities.AnnualPerfomance;
 using OfficeOpenXml;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
-using Dsg = BusinessLayer.BusinessEntities.Dsg;
 using Emp = BusinessLayer.BusinessEntities.Employee;
 using File = System.IO.File;
 

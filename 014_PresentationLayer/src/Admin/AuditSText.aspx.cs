@@ -11,7 +11,6 @@ using System.Data.SqlClient;
 
 
 using System.IO;
-using System.Web.UI.WebControls.WebParts;
 using BusinessLayer.BusinessEntities.Admin;
 
 using iTextSharp.text;

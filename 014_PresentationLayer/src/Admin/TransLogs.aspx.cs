@@ -6,7 +6,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
-using BusinessLayer.BusinessEntities.SMDPostPaid;
 using BusinessLayer;
 using System.Data.SqlClient;
 using BusinessLayer.BusinessEntities.Admin;

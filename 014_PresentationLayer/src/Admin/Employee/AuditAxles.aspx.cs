@@ -2,7 +2,6 @@ using BusinessLayer.BusinessEntities.Admin;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
 using OfficeOpenXml;
-using PresentationLayer.Login;
 using System;
 using System.Data;
 using System.Web.UI;

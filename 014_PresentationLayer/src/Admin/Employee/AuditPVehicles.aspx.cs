@@ -4,7 +4,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using BusinessLayer.BusinessEntities.Employee;
 using BusinessLayer.BusinessEntities.Admin;
-using ExcelData;
 using System.Data;
 using BusinessLayer.Common;
 using OfficeOpenXml;

@@ -10,7 +10,6 @@ using BusinessLayer.BusinessEntities.Employee;
 using BusinessLayer.BusinessEntities.Admin;
 using System.Security;
 using System.IO;
-using BusinessLayer.BusinessEntities.WWW;
 using System.Net.Mail;
 using OfficeOpenXml;
 using OfficeOpenXml.Style;

@@ -11,7 +11,6 @@ using BusinessLayer.BusinessEntities.Admin;
 using System.Security;
 using System.IO;
 using System.Collections.Generic;
-using BusinessLayer.BusinessEntities.WWW;
 using System.Net.Mail;
 using OfficeOpenXml;
 using OfficeOpenXml.Style;

@@ -4,7 +4,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using BusinessLayer.BusinessEntities.Employee;
 using BusinessLayer.BusinessEntities.Admin;
-using ExcelData;
 using System.Data;
 using BusinessLayer.Common;
 using OfficeOpenXml;
@@ -13,7 +12,6 @@ using iTextSharp;
 using System.Data.OleDb;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
-using Excel;
 
 namespace PresentationLayer.Admin.Employee
 {

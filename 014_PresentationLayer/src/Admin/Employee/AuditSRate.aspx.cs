@@ -10,7 +10,6 @@ using iTextSharp.text.xml;
 using iTextSharp.text.pdf;
 using AjaxControlToolkit;
 using BusinessLayer.BusinessEntities.Admin;
-using BusinessLayer.BusinessEntities.Common;
 
 namespace PresentationLayer.Admin.Employee
 {
