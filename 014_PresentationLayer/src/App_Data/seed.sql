@@ -139,3 +139,6 @@ INSERT IGNORE INTO tinfo (sno, application_no, type, laden, unladen, `load`) VAL
  (1500, 'APP-0003', 'Length', '20.00', '16.00', '12.00'), (1501, 'APP-0003', 'Height', '4.60', '1.20', '3.40'), (1502, 'APP-0003', 'Width', '3.90', '2.60', '3.90'),
  (1503, 'APP-0003', 'Mass', '61000', '26000', '35000'), (1504, 'APP-0003', 'Rear overhang', '1.50', '', ''), (1505, 'APP-0003', 'Front overhang', '0.50', '', ''),
  (1506, 'APP-0003', 'Front projection', '0.00', '', ''), (1507, 'APP-0003', 'Right overhang', '0.30', '', ''), (1508, 'APP-0003', 'Left overhang', '0.30', '', '');
+
+-- The ALC officer's Audit Trail right: the audit screens and sign-in logs of the employee menu.
+INSERT IGNORE INTO access_rights (sno, designation, mcode, screen_name, r_add, r_update, r_delete, r_view) VALUES (2000, 'ALC', 'M03', 'Audit Trail', 'Y', 'Y', 'Y', 'Y');

@@ -87,18 +87,19 @@ namespace BusinessLayer.BusinessEntities.Admin
                 + "FROM axle_master m LEFT JOIN permit_vehicle v ON v.vehicle_sno = m.configuration_type ORDER BY v.vehicle_name, m.axel_configuration");
         }
 
-        const string Audit = "SELECT m.gvm_cal_sno AS Gvm_Cal_Sno, v.vehicle_name AS Vehicle_Type, m.axel_configuration AS Axel_Configuration, m.no_axels AS No_Axels, m.total_gvm AS Total_GVM, "
-            + "m.audit_date AS Audit_Date, COALESCE(e.full_name, 'Admin') AS Audit_Name FROM axle_master m LEFT JOIN permit_vehicle v ON v.vehicle_sno = m.configuration_type "
+        /// <summary>Each change of a configuration (Status_Flag I, U or D), from the audit rows the triggers of axle_master write.</summary>
+        const string Audit = "SELECT m.gvm_cal_sno AS Gvm_Cal_Sno, m.status_flag AS Status_Flag, v.vehicle_name AS Vehicle_Type, m.axel_configuration AS Axel_Configuration, m.no_axels AS No_Axels, m.total_gvm AS Total_GVM, "
+            + "m.changed_on AS Audit_Date, COALESCE(e.full_name, 'Admin') AS Audit_Name FROM axle_master_audit m LEFT JOIN permit_vehicle v ON v.vehicle_sno = m.configuration_type "
             + "LEFT JOIN emp_details e ON e.emp_details_id = m.audit_by ";
 
         public DataTable GetAxelDetails_Audit()
         {
-            return DBHelper.Table(Audit + "ORDER BY m.audit_date DESC");
+            return DBHelper.Table(Audit + "ORDER BY m.changed_on DESC");
         }
 
         public DataTable GetAxelDetails_Audit_Date(DateTime from, DateTime to)
         {
-            return DBHelper.Table(Audit + "WHERE m.audit_date >= @f AND m.audit_date < @t ORDER BY m.audit_date DESC", "@f", from.Date, "@t", to.Date.AddDays(1));
+            return DBHelper.Table(Audit + "WHERE m.changed_on >= @f AND m.changed_on < @t ORDER BY m.changed_on DESC", "@f", from.Date, "@t", to.Date.AddDays(1));
         }
 
         public void AddAxel(AxelDetails a)

@@ -31,16 +31,16 @@ namespace BusinessLayer.BusinessEntities.Admin
             return DBHelper.Table("SELECT t.over_gvm_charg_sno AS `Over_Gvm_Charg_Sno`, t.over_weight_from AS `Over_Weight_From`, t.over_weight_to AS `Over_Weight_To`, t.currency_code AS `Currency_Code`, t.charge_amount AS `Charge_Amount`, t.effective_date AS `Effective_Date` FROM overload_gvm t WHERE 1 = 1 ORDER BY t.over_gvm_charg_sno");
         }
 
-        /// <summary>Every row, history included, with who changed it and when.</summary>
+        /// <summary>Each change of a row (Status_Flag I, U or D), with who made it and when (the table's audit rows, written by its triggers).</summary>
         public DataTable GetOverloadGVM_Audit()
         {
-            return DBHelper.Table("SELECT t.over_gvm_charg_sno AS `Over_Gvm_Charg_Sno`, t.over_weight_from AS `Over_Weight_From`, t.over_weight_to AS `Over_Weight_To`, t.currency_code AS `Currency_Code`, t.charge_amount AS `Charge_Amount`, t.effective_date AS `Effective_Date`, t.audit_date AS Audit_Date, COALESCE(e.full_name, 'Admin') AS Audit_Name FROM overload_gvm t LEFT JOIN emp_details e ON e.emp_details_id = t.audit_by ORDER BY t.audit_date DESC");
+            return DBHelper.Table("SELECT t.over_gvm_charg_sno AS `Over_Gvm_Charg_Sno`, t.status_flag AS Status_Flag, t.over_weight_from AS `Over_Weight_From`, t.over_weight_to AS `Over_Weight_To`, t.currency_code AS `Currency_Code`, t.charge_amount AS `Charge_Amount`, t.effective_date AS `Effective_Date`, t.changed_on AS Audit_Date, COALESCE(e.full_name, 'Admin') AS Audit_Name FROM overload_gvm_audit t LEFT JOIN emp_details e ON e.emp_details_id = t.audit_by ORDER BY t.changed_on DESC");
         }
 
         /// <summary>As the audit list, for the changes between two dates (whole days).</summary>
         public DataTable GetOverloadGVM_Audit_Date(DateTime from, DateTime to)
         {
-            return DBHelper.Table("SELECT t.over_gvm_charg_sno AS `Over_Gvm_Charg_Sno`, t.over_weight_from AS `Over_Weight_From`, t.over_weight_to AS `Over_Weight_To`, t.currency_code AS `Currency_Code`, t.charge_amount AS `Charge_Amount`, t.effective_date AS `Effective_Date`, t.audit_date AS Audit_Date, COALESCE(e.full_name, 'Admin') AS Audit_Name FROM overload_gvm t LEFT JOIN emp_details e ON e.emp_details_id = t.audit_by WHERE t.audit_date >= @f AND t.audit_date < @t ORDER BY t.audit_date DESC", "@f", from.Date, "@t", to.Date.AddDays(1));
+            return DBHelper.Table("SELECT t.over_gvm_charg_sno AS `Over_Gvm_Charg_Sno`, t.status_flag AS Status_Flag, t.over_weight_from AS `Over_Weight_From`, t.over_weight_to AS `Over_Weight_To`, t.currency_code AS `Currency_Code`, t.charge_amount AS `Charge_Amount`, t.effective_date AS `Effective_Date`, t.changed_on AS Audit_Date, COALESCE(e.full_name, 'Admin') AS Audit_Name FROM overload_gvm_audit t LEFT JOIN emp_details e ON e.emp_details_id = t.audit_by WHERE t.changed_on >= @f AND t.changed_on < @t ORDER BY t.changed_on DESC", "@f", from.Date, "@t", to.Date.AddDays(1));
         }
 
         /// <summary>True when a range overlapping this one takes effect on the same date.</summary>

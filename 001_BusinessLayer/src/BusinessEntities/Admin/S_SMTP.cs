@@ -42,16 +42,16 @@ namespace BusinessLayer.BusinessEntities.Admin
             return DBHelper.Table("SELECT t.sno AS `SNO`, t.smtp_address AS `SMTP_Address`, t.smtp_port AS `SMTP_Port`, t.from_address AS `From_Address`, t.smtp_uname AS `SMTP_UName`, t.smtp_password AS `SMTP_Password`, t.ssl_enable AS `SSL_Enable` FROM smtp_settings t WHERE (t.history IS NULL OR t.history != 'yes') ORDER BY t.sno");
         }
 
-        /// <summary>Every row, history included, with who changed it and when.</summary>
+        /// <summary>Each change of a row (Status_Flag I, U or D), with who made it and when (the table's audit rows, written by its triggers).</summary>
         public DataTable GetSMTPS_Audit()
         {
-            return DBHelper.Table("SELECT t.sno AS `SNO`, t.smtp_address AS `SMTP_Address`, t.smtp_port AS `SMTP_Port`, t.from_address AS `From_Address`, t.smtp_uname AS `SMTP_UName`, t.smtp_password AS `SMTP_Password`, t.ssl_enable AS `SSL_Enable`, t.history AS History, t.audit_date AS Audit_Date, COALESCE(e.full_name, 'Admin') AS Audit_Name FROM smtp_settings t LEFT JOIN emp_details e ON e.emp_details_id = t.audit_by ORDER BY t.audit_date DESC");
+            return DBHelper.Table("SELECT t.sno AS `SNO`, t.status_flag AS Status_Flag, t.smtp_address AS `SMTP_Address`, t.smtp_port AS `SMTP_Port`, t.from_address AS `From_Address`, t.smtp_uname AS `SMTP_UName`, t.ssl_enable AS `SSL_Enable`, t.history AS History, t.changed_on AS Audit_Date, COALESCE(e.full_name, 'Admin') AS Audit_Name FROM smtp_settings_audit t LEFT JOIN emp_details e ON e.emp_details_id = t.audit_by ORDER BY t.changed_on DESC");
         }
 
         /// <summary>As the audit list, for the changes between two dates (whole days).</summary>
         public DataTable GetSMTPS_Audit_Date(DateTime from, DateTime to)
         {
-            return DBHelper.Table("SELECT t.sno AS `SNO`, t.smtp_address AS `SMTP_Address`, t.smtp_port AS `SMTP_Port`, t.from_address AS `From_Address`, t.smtp_uname AS `SMTP_UName`, t.smtp_password AS `SMTP_Password`, t.ssl_enable AS `SSL_Enable`, t.history AS History, t.audit_date AS Audit_Date, COALESCE(e.full_name, 'Admin') AS Audit_Name FROM smtp_settings t LEFT JOIN emp_details e ON e.emp_details_id = t.audit_by WHERE t.audit_date >= @f AND t.audit_date < @t ORDER BY t.audit_date DESC", "@f", from.Date, "@t", to.Date.AddDays(1));
+            return DBHelper.Table("SELECT t.sno AS `SNO`, t.status_flag AS Status_Flag, t.smtp_address AS `SMTP_Address`, t.smtp_port AS `SMTP_Port`, t.from_address AS `From_Address`, t.smtp_uname AS `SMTP_UName`, t.ssl_enable AS `SSL_Enable`, t.history AS History, t.changed_on AS Audit_Date, COALESCE(e.full_name, 'Admin') AS Audit_Name FROM smtp_settings_audit t LEFT JOIN emp_details e ON e.emp_details_id = t.audit_by WHERE t.changed_on >= @f AND t.changed_on < @t ORDER BY t.changed_on DESC", "@f", from.Date, "@t", to.Date.AddDays(1));
         }
 
         /// <summary>The value in force (the latest row not in history), or null.</summary>

@@ -43,16 +43,16 @@ namespace BusinessLayer.BusinessEntities.Admin
             return DBHelper.Table("SELECT t.sno AS `Sno`, t.s_surcharge AS `S_Surcharge` FROM surcharge t WHERE (t.history IS NULL OR t.history != 'yes') ORDER BY t.sno");
         }
 
-        /// <summary>Every row, history included, with who changed it and when.</summary>
+        /// <summary>Each change of a row (Status_Flag I, U or D), with who made it and when (the table's audit rows, written by its triggers).</summary>
         public DataTable GetSurcharges_Audit()
         {
-            return DBHelper.Table("SELECT t.sno AS `Sno`, t.s_surcharge AS `S_Surcharge`, t.history AS History, t.audit_date AS Audit_Date, COALESCE(e.full_name, 'Admin') AS Audit_Name FROM surcharge t LEFT JOIN emp_details e ON e.emp_details_id = t.audit_by ORDER BY t.audit_date DESC");
+            return DBHelper.Table("SELECT t.sno AS `Sno`, t.status_flag AS Status_Flag, t.s_surcharge AS `S_Surcharge`, t.history AS History, t.changed_on AS Audit_Date, COALESCE(e.full_name, 'Admin') AS Audit_Name FROM surcharge_audit t LEFT JOIN emp_details e ON e.emp_details_id = t.audit_by ORDER BY t.changed_on DESC");
         }
 
         /// <summary>As the audit list, for the changes between two dates (whole days).</summary>
         public DataTable GetSurcharges_Audit_Date(DateTime from, DateTime to)
         {
-            return DBHelper.Table("SELECT t.sno AS `Sno`, t.s_surcharge AS `S_Surcharge`, t.history AS History, t.audit_date AS Audit_Date, COALESCE(e.full_name, 'Admin') AS Audit_Name FROM surcharge t LEFT JOIN emp_details e ON e.emp_details_id = t.audit_by WHERE t.audit_date >= @f AND t.audit_date < @t ORDER BY t.audit_date DESC", "@f", from.Date, "@t", to.Date.AddDays(1));
+            return DBHelper.Table("SELECT t.sno AS `Sno`, t.status_flag AS Status_Flag, t.s_surcharge AS `S_Surcharge`, t.history AS History, t.changed_on AS Audit_Date, COALESCE(e.full_name, 'Admin') AS Audit_Name FROM surcharge_audit t LEFT JOIN emp_details e ON e.emp_details_id = t.audit_by WHERE t.changed_on >= @f AND t.changed_on < @t ORDER BY t.changed_on DESC", "@f", from.Date, "@t", to.Date.AddDays(1));
         }
 
         /// <summary>The value in force (the latest row not in history), or null.</summary>

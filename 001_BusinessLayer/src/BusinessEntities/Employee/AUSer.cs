@@ -86,15 +86,18 @@ namespace BusinessLayer.BusinessEntities.Employee
             return DBHelper.Table(Names + "WHERE a.assign_status = 'Active' AND a.audit_by = @e ORDER BY a.sno", "@e", empId);
         }
 
-        /// <summary>Every delegation, for the audit trail.</summary>
+        /// <summary>Each change of a delegation (Status_Flag I, U or D) and who made it (Audit_By, 0 = the administrator), from the audit rows the triggers of assign_user write.</summary>
+        const string Audit = "SELECT a.sno AS SNO, a.status_flag AS Status_Flag, a.assign_status AS Assign_Status, a.from_date AS From_Date, a.to_date AS To_Date, a.assign_from AS Assign_From, a.assign_to AS Assign_To, "
+            + "a.changed_on AS Audit_Date, a.audit_by AS Audit_By FROM assign_user_audit a ";
+
         public DataTable GetAssignList_Audit()
         {
-            return DBHelper.Table(Names + "ORDER BY a.audit_date DESC");
+            return DBHelper.Table(Audit + "ORDER BY a.changed_on DESC");
         }
 
         public DataTable GetAssignList_Audit_Date(DateTime from, DateTime to)
         {
-            return DBHelper.Table(Names + "WHERE a.audit_date >= @f AND a.audit_date < @t ORDER BY a.audit_date DESC", "@f", from.Date, "@t", to.Date.AddDays(1));
+            return DBHelper.Table(Audit + "WHERE a.changed_on >= @f AND a.changed_on < @t ORDER BY a.changed_on DESC", "@f", from.Date, "@t", to.Date.AddDays(1));
         }
 }
 }

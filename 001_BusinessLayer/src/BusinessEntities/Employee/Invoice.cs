@@ -102,14 +102,19 @@ namespace BusinessLayer.BusinessEntities.Employee
             return DBHelper.Table(Rows + "WHERE (i.control_no IS NULL OR i.control_no = '') AND (i.status IS NULL OR i.status NOT IN ('Cancelled', 'Expired')) ORDER BY i.sno");
         }
 
+        /// <summary>Each change of an invoice (Status_Flag I, U or D), from the audit rows the triggers of permit_invoice write.</summary>
+        const string AuditRows = "SELECT i.sno AS SNO, i.status_flag AS Status_Flag, i.permit_app_no AS Permit_Application_No, COALESCE(t.transporter_name, t.contact_person) AS Transporter_Name, i.permit_fee AS Permit_Fee, "
+            + "i.surcharge_fee AS Surcharge_Fee, i.total_fee AS Total_Fee, i.submit_date AS Submit_Date, i.expired_date AS Expired_Date, i.control_no AS Control_No, i.status AS Status, i.changed_on AS Audit_Date "
+            + "FROM permit_invoice_audit i LEFT JOIN permit_apply p ON p.permit_app_no = i.permit_app_no LEFT JOIN transporter_reg t ON t.transporter_id = p.transporter_id ";
+
         public DataTable GetIDetails_Audit()
         {
-            return DBHelper.Table(Rows + "ORDER BY i.submit_date DESC");
+            return DBHelper.Table(AuditRows + "ORDER BY i.changed_on DESC");
         }
 
         public DataTable GetIDetails_Audit_Date(DateTime from, DateTime to)
         {
-            return DBHelper.Table(Rows + "WHERE i.submit_date >= @f AND i.submit_date < @t ORDER BY i.submit_date DESC", "@f", from.Date, "@t", to.Date.AddDays(1));
+            return DBHelper.Table(AuditRows + "WHERE i.changed_on >= @f AND i.changed_on < @t ORDER BY i.changed_on DESC", "@f", from.Date, "@t", to.Date.AddDays(1));
         }
 
         /// <summary>The invoices raised between two dates, in the columns of the data-mining screen.</summary>

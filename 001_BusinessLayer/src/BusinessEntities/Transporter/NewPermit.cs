@@ -329,15 +329,20 @@ namespace BusinessLayer.BusinessEntities.Transporter
             return GetATPDetails();
         }
 
+        /// <summary>Each change of an application (Status_Flag I, U or D), from the audit rows the triggers of permit_apply write.</summary>
+        const string AuditRows = "SELECT p.application_no AS Application_No, p.status_flag AS Status_Flag, p.permit_app_no AS Permit_Application_No, COALESCE(t.transporter_name, t.contact_person) AS Transporter_Name, "
+            + "c.cargo AS Cargo, p.route_from AS Route_From, p.route_to AS Route_To, p.total_length AS Total_Length, p.total_width AS Total_Width, p.total_weight AS Total_Weight, p.status AS Status, p.changed_on AS Audit_Date "
+            + "FROM permit_apply_audit p LEFT JOIN transporter_reg t ON t.transporter_id = p.transporter_id LEFT JOIN cargo_names c ON c.sno = p.cargo_name ";
+
         /// <summary>The application changes, latest first.</summary>
         public DataTable GetTPDetails_Audit()
         {
-            return DBHelper.Table(Rows + "ORDER BY COALESCE(p.audit_date, p.posted_date) DESC");
+            return DBHelper.Table(AuditRows + "ORDER BY p.changed_on DESC");
         }
 
         public DataTable GetTPDetails_Audit_Date(DateTime from, DateTime to)
         {
-            return DBHelper.Table(Rows + "WHERE COALESCE(p.audit_date, p.posted_date) >= @f AND COALESCE(p.audit_date, p.posted_date) < @t ORDER BY COALESCE(p.audit_date, p.posted_date) DESC", "@f", from.Date, "@t", to.Date.AddDays(1));
+            return DBHelper.Table(AuditRows + "WHERE p.changed_on >= @f AND p.changed_on < @t ORDER BY p.changed_on DESC", "@f", from.Date, "@t", to.Date.AddDays(1));
         }
 
         /// <summary>The archive search: applications filed between two dates (if given) matching status, cargo, route start/end and number (if given).</summary>

@@ -135,14 +135,18 @@ namespace BusinessLayer.BusinessEntities.Transporter
             + "y.receipt_no AS Receipt_No, y.payment_date AS Payment_Date, y.control_num AS Control_Num, y.amount AS Amount, y.payment_type AS Payment_Type, y.status AS Status FROM payment_table y "
             + "LEFT JOIN permit_apply p ON p.permit_app_no = y.application_no LEFT JOIN transporter_reg t ON t.transporter_id = p.transporter_id ";
 
+        /// <summary>Each change of a payment (Status_Flag I, U or D), from the audit rows the triggers of payment_table write.</summary>
+        const string AuditRows = "SELECT y.payment_sno AS Payment_SNO, y.status_flag AS Status_Flag, y.payment_trans_no AS Payment_Trans_No, y.receipt_no AS Receipt_No, y.control_num AS Control_Num, y.application_no AS Application_No, "
+            + "y.payment_type AS Payment_Type, y.amount AS Amount, y.payment_date AS Payment_Date, y.status AS Status, y.pay_name AS Pay_Name, y.changed_on AS Audit_Date FROM payment_table_audit y ";
+
         public DataTable GetPaymentDetails_Audit()
         {
-            return DBHelper.Table(Rows + "ORDER BY y.payment_date DESC");
+            return DBHelper.Table(AuditRows + "ORDER BY y.changed_on DESC");
         }
 
         public DataTable GetPaymentDetails_Audit_Date(DateTime from, DateTime to)
         {
-            return DBHelper.Table(Rows + "WHERE y.payment_date >= @f AND y.payment_date < @t ORDER BY y.payment_date DESC", "@f", from.Date, "@t", to.Date.AddDays(1));
+            return DBHelper.Table(AuditRows + "WHERE y.changed_on >= @f AND y.changed_on < @t ORDER BY y.changed_on DESC", "@f", from.Date, "@t", to.Date.AddDays(1));
         }
 
         /// <summary>The payments made between two dates, in the columns of the data-mining screen.</summary>

@@ -195,15 +195,18 @@ namespace BusinessLayer.BusinessEntities.Transporter
             return DBHelper.Table(List + "WHERE t_status != 'Active' AND posted_date >= @d ORDER BY posted_date DESC", "@d", since);
         }
 
-        /// <summary>The transporters' details with when they were registered and last changed.</summary>
+        /// <summary>Each change of a transporter's details (Status_Flag I, U or D), from the audit rows the triggers of transporter_reg write.</summary>
+        const string AuditList = "SELECT transporter_id AS Transporter_ID, status_flag AS Status_Flag, transporter_name AS Transporter_Name, transporter_type AS Transporter_Type, trans_comp_reg_no AS Trans_Comp_Reg_No, "
+            + "contact_person AS Contact_Person, email_id AS Email_ID, mobile_number AS Mobile_Number, city AS City, country AS Country, t_status AS Status, changed_on AS Audit_Date FROM transporter_reg_audit ";
+
         public DataTable GetAllRegDetails_Audit()
         {
-            return DBHelper.Table(List + "ORDER BY COALESCE(audit_date, posted_date) DESC");
+            return DBHelper.Table(AuditList + "ORDER BY changed_on DESC");
         }
 
         public DataTable GetAllRegDetails_Audit_Date(DateTime from, DateTime to)
         {
-            return DBHelper.Table(List + "WHERE COALESCE(audit_date, posted_date) >= @f AND COALESCE(audit_date, posted_date) < @t ORDER BY COALESCE(audit_date, posted_date) DESC", "@f", from.Date, "@t", to.Date.AddDays(1));
+            return DBHelper.Table(AuditList + "WHERE changed_on >= @f AND changed_on < @t ORDER BY changed_on DESC", "@f", from.Date, "@t", to.Date.AddDays(1));
         }
 }
 }
