@@ -1,13 +1,13 @@
 using System;
 using System.Globalization;
 using System.IO;
-using System.IO.Compression;
 using System.Linq;
 using System.Text;
 using System.Text.Json;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Xunit;
+using static Permits.Tests.Download;
 
 namespace Permits.Tests
 {
@@ -21,32 +21,6 @@ namespace Permits.Tests
         static readonly string To = DateTime.Today.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture);
 
         static string B64(string s) => Convert.ToBase64String(Encoding.UTF8.GetBytes(s));
-
-        /// <summary>The text of a PDF: its content streams, uncompressed where they are FlateDecode.</summary>
-        static string PdfText(byte[] pdf)
-        {
-            string raw = Encoding.Latin1.GetString(pdf);
-            var text = new StringBuilder(raw);
-            foreach (Match m in Regex.Matches(raw, "stream\r?\n"))
-            {
-                try
-                {
-                    using var z = new ZLibStream(new MemoryStream(pdf, m.Index + m.Length, pdf.Length - m.Index - m.Length), CompressionMode.Decompress);
-                    using var r = new StreamReader(z, Encoding.Latin1);
-                    text.Append(r.ReadToEnd());
-                }
-                catch (InvalidDataException) { }
-            }
-            return text.ToString();
-        }
-
-        /// <summary>The shared strings and the first sheet of a workbook.</summary>
-        static string XlsxText(byte[] xlsx)
-        {
-            using var zip = new ZipArchive(new MemoryStream(xlsx));
-            return string.Concat(new[] { "xl/sharedStrings.xml", "xl/worksheets/sheet1.xml" }
-                .Select(n => new StreamReader(zip.GetEntry(n).Open()).ReadToEnd()));
-        }
 
         [Fact]
         public async Task Payment_report_lists_the_seeded_payment_with_its_total_and_exports_it()

@@ -2,9 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
+using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using MySqlConnector;
@@ -219,6 +221,36 @@ namespace Permits.Tests
                    "'754000009', '754000009', @email, @email, 'VHJhbnNwb3J0QDIwMjQ=', 'Active', 'english')",
                    ("@tin", "TIN-" + email.Substring(1, 9)), ("@company", company), ("@contact", company + " Contact"), ("@email", email));
             return email;
+        }
+    }
+
+    /// <summary>What a downloaded file holds, for the tests of the PDF and Excel exports.</summary>
+    public static class Download
+    {
+        /// <summary>The text of a PDF: its content streams, uncompressed where they are FlateDecode.</summary>
+        public static string PdfText(byte[] pdf)
+        {
+            string raw = Encoding.Latin1.GetString(pdf);
+            var text = new StringBuilder(raw);
+            foreach (Match m in Regex.Matches(raw, "stream\r?\n"))
+            {
+                try
+                {
+                    using var z = new ZLibStream(new MemoryStream(pdf, m.Index + m.Length, pdf.Length - m.Index - m.Length), CompressionMode.Decompress);
+                    using var r = new StreamReader(z, Encoding.Latin1);
+                    text.Append(r.ReadToEnd());
+                }
+                catch (InvalidDataException) { }
+            }
+            return text.ToString();
+        }
+
+        /// <summary>The shared strings and the first sheet of a workbook.</summary>
+        public static string XlsxText(byte[] xlsx)
+        {
+            using var zip = new ZipArchive(new MemoryStream(xlsx));
+            return string.Concat(new[] { "xl/sharedStrings.xml", "xl/worksheets/sheet1.xml" }
+                .Select(n => new StreamReader(zip.GetEntry(n).Open()).ReadToEnd()));
         }
     }
 }
