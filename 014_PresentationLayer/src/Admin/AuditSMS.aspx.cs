@@ -71,7 +71,7 @@ namespace PresentationLayer.Admin
                 gvDept.PageIndex = e.NewPageIndex;
                 S_SMTP sms = new S_SMTP();
 
-                gvDept.DataSource = sms.GetSMTPS_Audit_Date(DateTime.Parse(txtTDate.Text), DateTime.Parse(txtFDate.Text));
+                gvDept.DataSource = sms.GetSMTPS_Audit_Date(DateTime.Parse(txtFDate.Text), DateTime.Parse(txtTDate.Text));
                 gvDept.DataBind();
 
 
@@ -120,7 +120,7 @@ namespace PresentationLayer.Admin
             // only the alert.
             gvDept.Visible = false;
             S_SMTP sms = new S_SMTP();
-            gvDept.DataSource =sms.GetSMTPS_Audit_Date(DateTime.Parse(txtTDate.Text), DateTime.Parse(txtFDate.Text));
+            gvDept.DataSource =sms.GetSMTPS_Audit_Date(DateTime.Parse(txtFDate.Text), DateTime.Parse(txtTDate.Text));
             gvDept.DataBind();
 
 
@@ -154,7 +154,7 @@ namespace PresentationLayer.Admin
 
                 gvDept.AllowPaging = false;
                 S_SMTP sms = new S_SMTP();
-                gvDept.DataSource = sms.GetSMTPS_Audit_Date(DateTime.Parse(txtTDate.Text), DateTime.Parse(txtFDate.Text));
+                gvDept.DataSource = sms.GetSMTPS_Audit_Date(DateTime.Parse(txtFDate.Text), DateTime.Parse(txtTDate.Text));
                 gvDept.DataBind();
                 gvDept.Visible = false;
                 if (gvDept.Rows.Count == 0)
@@ -272,7 +272,7 @@ namespace PresentationLayer.Admin
                 gvDept.AllowPaging = false;
 
                 S_SMTP sms = new S_SMTP();
-                gvDept.DataSource = sms.GetSMTPS_Audit_Date(DateTime.Parse(txtTDate.Text), DateTime.Parse(txtFDate.Text));
+                gvDept.DataSource = sms.GetSMTPS_Audit_Date(DateTime.Parse(txtFDate.Text), DateTime.Parse(txtTDate.Text));
                 gvDept.DataBind();
                 gvDept.Visible = false;
                 if (gvDept.Rows.Count == 0)
