@@ -171,3 +171,6 @@ INSERT IGNORE INTO sms_text (sno, flow_id, e_text) VALUES
 INSERT INTO emp_details (emp_details_id, emp_no, full_name, email_id, pwd, designation, status_code, department, workstation, mobile_number, emp_active) VALUES
  (1100, 'EMP-1100', 'Daudi Director', 'dse@ministry.example', 'RGlyZWN0b3JAMjAyNA==', 'DSE', 4, 'Abnormal Loads', 'Head Office', '255700001100', 'Active')
  ON DUPLICATE KEY UPDATE pwd = VALUES(pwd), emp_active = 'Active', flag = 'false', c_time = NULL, log_att = NULL, log_time = NULL, log_status = NULL;
+
+-- The ALC officer's Audit Trail right: the audit screens and sign-in logs of the employee menu.
+INSERT IGNORE INTO access_rights (sno, designation, mcode, screen_name, r_add, r_update, r_delete, r_view) VALUES (2000, 'ALC', 'M03', 'Audit Trail', 'Y', 'Y', 'Y', 'Y');
