@@ -21,7 +21,7 @@ namespace BusinessLayer.BusinessEntities.Admin
 
         public void UpdateVehicleHW(P_Vehicle_H_W x)
         {
-            DBHelper.Execute("UPDATE permit_vehicle_hw SET vehicle_sno = @vehicle_sno, h_w_from = @h_w_from, h_w_to = @h_w_to WHERE sno = @key", "@vehicle_sno", x.Vehicle_SNO, "@h_w_from", x.H_W_From, "@h_w_to", x.H_W_To, "@key", x.SNO);
+            DBHelper.Execute("UPDATE permit_vehicle_hw SET h_w_from = @h_w_from, h_w_to = @h_w_to WHERE sno = @key", "@h_w_from", x.H_W_From, "@h_w_to", x.H_W_To, "@key", x.SNO);
         }
 
         public P_Vehicle_H_W EditVehicleHW(int id)

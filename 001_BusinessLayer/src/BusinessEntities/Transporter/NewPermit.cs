@@ -238,10 +238,10 @@ namespace BusinessLayer.BusinessEntities.Transporter
             return GetPermitID(permitApplicationNo);
         }
 
-        /// <summary>True when an application uses this vehicle type with this axle configuration.</summary>
+        /// <summary>True when an application uses this vehicle type (its id, or its name as the older screens pass it) with this axle configuration.</summary>
         public bool ValidateAxelPermit(string vehicleType, string axleConfiguration)
         {
-            return DBHelper.Exists("SELECT application_no FROM permit_apply WHERE cargo_type = @v AND axle_configuration = @a", "@v", vehicleType, "@a", axleConfiguration);
+            return DBHelper.Exists("SELECT application_no FROM permit_apply WHERE (cargo_type = @v OR cargo_type IN (SELECT vehicle_sno FROM permit_vehicle WHERE vehicle_name = @v)) AND axle_configuration = @a", "@v", vehicleType, "@a", axleConfiguration);
         }
 
         /// <summary>True when an application's width falls in the dimensions category.</summary>
