@@ -5,9 +5,7 @@ using System.Web.UI.WebControls;
 using System.Web.Security;
 using System.Web.UI.HtmlControls;
 using BusinessLayer.BusinessEntities.Admin;
-using BusinessLayer.BusinessOperations.Admin;
 using System.Data;
-using BusinessLayer.BusinessEntities.Malaysia;
 using BusinessLayer.Common;
 using System.Net.Mail;
 

@@ -56,6 +56,7 @@ namespace PresentationLayer.Admin
                     {
                         Vh.Vehicle_SNO = Convert.ToInt64(aID);
                         Vh.Vehicle_Name = txtVehicle.Text.Trim();
+                        Vh.NO_Registrations = int.Parse(lblNR.Text);
 
                         Vh.UpdateVehicle(Vh);
                         this.Alert(this, "Vehicle successfully updated");

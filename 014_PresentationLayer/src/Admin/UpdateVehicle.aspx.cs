@@ -93,7 +93,7 @@ namespace PresentationLayer.Admin
         protected void lnkeuev_Click(object sender, EventArgs e)
         {
             // Reloads this vehicle through the same encoded aID scheme that Page_Load reads.
-            Response.Redirect("UpdateCategory.aspx?aID=" + Utility.GetEncryptedData(aID.ToString()));
+            Response.Redirect("UpdateVehicle.aspx?aID=" + Utility.GetEncryptedData(aID.ToString()));
         }
         
 

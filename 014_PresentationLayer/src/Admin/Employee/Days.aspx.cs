@@ -8,7 +8,6 @@ using System.Web.UI.HtmlControls;
 using BusinessLayer.BusinessEntities.Admin;
 using BusinessLayer.Common;
 using System.Net.Mail;
-using BusinessLayer.BusinessEntities.EmailMain;
 
 namespace PresentationLayer.Admin.Employee
 {

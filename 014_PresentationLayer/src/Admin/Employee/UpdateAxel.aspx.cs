@@ -6,8 +6,6 @@ using System.Web.UI.WebControls;
 using BusinessLayer.BusinessEntities;
 using BusinessLayer.BusinessEntities.Admin;
 using BusinessLayer.BusinessEntities.Transporter;
-using BusinessLayer.BALayer;
-using BusinessLayer.DALayer;
 using PresentationLayer;
 using BusinessLayer.Common;
 

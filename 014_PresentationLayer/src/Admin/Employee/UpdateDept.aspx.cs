@@ -4,8 +4,6 @@ using BusinessLayer.BusinessEntities.Admin;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 
-using BusinessLayer.BALayer;
-using BusinessLayer.DALayer;
 using BusinessLayer.Common;
 
 namespace PresentationLayer.Admin.Employee

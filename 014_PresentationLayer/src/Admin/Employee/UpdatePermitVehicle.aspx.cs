@@ -4,8 +4,6 @@ using BusinessLayer.BusinessEntities.Admin;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 
-using BusinessLayer.BALayer;
-using BusinessLayer.DALayer;
 using BusinessLayer.Common;
 
 
@@ -54,6 +52,7 @@ namespace PresentationLayer.Admin.Employee
                     }
                     vehicle.Vehicle_SNO = aID;
                     vehicle.Vehicle_Name = txtVehicle.Text.Trim();
+                    vehicle.NO_Registrations = int.Parse(lblNR.Text);
                     vehicle.UpdateVehicle(vehicle);
 
                     Alert(this.Page, "Vehicle successfully updated");

@@ -1,0 +1,7 @@
+namespace PresentationLayer.Admin
+{
+    public partial class AddDays
+    {
+        protected global::System.Web.UI.WebControls.TextBox txtDays;
+    }
+}

@@ -1,0 +1,7 @@
+namespace PresentationLayer.Admin
+{
+    public partial class AddSurcharge
+    {
+        protected global::System.Web.UI.WebControls.TextBox txtDays;
+    }
+}

@@ -1,0 +1,16 @@
+<%@ Page Title="TANESCO heights" Language="C#" MasterPageFile="~/Default1_admin.master" AutoEventWireup="true" CodeBehind="Heights.aspx.cs" Inherits="PresentationLayer.Admin.Heights" %>
+<asp:Content ID="Content2" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+    <asp:UpdatePanel ID="upRegister" runat="server">
+        <ContentTemplate>
+            <h2>TANESCO heights</h2>
+            <p><a href="AddHeight.aspx">Add</a></p>
+            <asp:GridView ID="gvDept" runat="server" AutoGenerateColumns="false" AllowPaging="true" PageSize="20" EmptyDataText="Nothing set up yet"
+                OnPageIndexChanging="gvDept_PageIndexChanging">
+                <Columns>
+                    <asp:TemplateField HeaderText="Code"><ItemTemplate><asp:LinkButton ID="lnkView" runat="server" Text='<%# Eval("SNO") %>' OnClick="lnkView_Click" /></ItemTemplate></asp:TemplateField>
+                    <asp:BoundField DataField="Height" HeaderText="Height (m)" />
+                </Columns>
+            </asp:GridView>
+        </ContentTemplate>
+    </asp:UpdatePanel>
+</asp:Content>

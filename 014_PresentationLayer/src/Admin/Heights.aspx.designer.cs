@@ -1,0 +1,7 @@
+namespace PresentationLayer.Admin
+{
+    public partial class Heights
+    {
+        protected global::System.Web.UI.WebControls.GridView gvDept;
+    }
+}

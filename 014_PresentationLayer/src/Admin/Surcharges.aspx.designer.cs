@@ -1,0 +1,7 @@
+namespace PresentationLayer.Admin
+{
+    public partial class Surcharges
+    {
+        protected global::System.Web.UI.WebControls.GridView gvDept;
+    }
+}
