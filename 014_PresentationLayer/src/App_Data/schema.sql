@@ -360,13 +360,6 @@ CREATE TABLE IF NOT EXISTS tanesco_height (
   audit_date DATETIME DEFAULT CURRENT_TIMESTAMP
 );
 
--- A load height limit (Zallalin_Height).
-CREATE TABLE IF NOT EXISTS zallalin_height (
-  sno BIGINT AUTO_INCREMENT PRIMARY KEY,
-  height DECIMAL(14,2),
-  history VARCHAR(10) NULL
-);
-
 -- A department of the ministry (Department).
 CREATE TABLE IF NOT EXISTS department (
   deptid BIGINT AUTO_INCREMENT PRIMARY KEY,
