@@ -131,7 +131,7 @@ namespace Permits.Tests
             Assert.Equal("Approved for Payment", Column("SELECT status FROM application_status WHERE application_no = @a", id));
             decimal fee = Convert.ToDecimal(Db.Scalar("SELECT fee FROM permit_fee WHERE history IS NULL OR history != 'yes' ORDER BY permit_fee_sno DESC LIMIT 1"));
             Assert.Equal(fee, Convert.ToDecimal(Db.Scalar("SELECT total_fee FROM permit_invoice WHERE permit_app_no = @n", ("@n", no))));
-            string answer = Directory.GetFiles(Path.Combine(Uploads, "XML_STA")).Select(File.ReadAllText).Single(x => x.Contains("<BillId>" + no + "</BillId>"));
+            string answer = Since(Path.Combine(Uploads, "XML_STA"), started).Single(x => x.Contains("<BillId>" + no + "</BillId>"));
             Assert.Contains("<TrxStsCode>7101</TrxStsCode>", answer);
             Assert.Matches("<PayCntrNum>99[0-9]{10}</PayCntrNum>", answer);
 
