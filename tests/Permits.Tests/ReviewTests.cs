@@ -155,7 +155,8 @@ namespace Permits.Tests
             var officer = await SignIn(alc);
             await officer.Get("Admin/Employee/Inbox.aspx");
             Assert.Contains(no, officer.Html);
-            await officer.Get("Admin/Employee/AppStatus.aspx?status=" + PermitTests.Id("incoming"));   // the dashboard's count links here
+            await officer.Get("Admin/Employee/Dashboard_Old.aspx");
+            await officer.Get("Admin/Employee/" + Regex.Match(officer.Html, "AppStatus.aspx\\?status=[^']*").Value);   // the inbox count's link
             Assert.Contains(no, officer.Html);
             await SignOut(officer);
 
