@@ -14,6 +14,7 @@ for d in Survey Horse Weight Tanesco Notifications Drawings Advg Police Hire Mas
     mkdir -p "$STATE/uploads/$d"
 done
 cp -n "$SITE/App_Data/ISD.json" "$STATE/uploads/"   # dialling codes of the countries Permit/Registration offers
+cp -n "$SITE/images/coarm.JPG" "$STATE/uploads/"    # the letterhead the invoice PDFs load from the upload folder
 
 running() { [ -f "$STATE/run/$1.pid" ] && kill -0 "$(cat "$STATE/run/$1.pid")" 2>/dev/null; }
 

@@ -33,7 +33,7 @@ namespace PresentationLayer.Admin
                 try
                 {
 
-                    Permit pr = new Permit();
+                    BusinessLayer.BusinessEntities.Transporter.Permit pr = new BusinessLayer.BusinessEntities.Transporter.Permit();
                     Payment pay = new Payment();
                     string Pstatus = string.Empty;
                     Random randNum = new Random();

@@ -9,7 +9,6 @@ using BusinessLayer.BusinessEntities.Employee;
 using System.Drawing.Drawing2D;
 using System.Net.Mail;
 using System.Collections.Generic;
-using BusinessLayer.BusinessServices.Transporter;
 using BusinessLayer.BusinessEntities.Transporter;
 using BusinessLayer.BusinessEntities.Admin;
 
@@ -40,7 +39,7 @@ namespace PresentationLayer.Admin
                     Surcharge _S = new Surcharge();
                     Cargo _C = new Cargo();
                     Registration _Reg = new Registration();
-                    Permit _Permit = new Permit();
+                    BusinessLayer.BusinessEntities.Transporter.Permit _Permit = new BusinessLayer.BusinessEntities.Transporter.Permit();
                     MIS_OLP _MO = new MIS_OLP();
                     MIS_OLPC _MOC = new MIS_OLPC();
                     Payment _PPayment = new Payment();
@@ -48,10 +47,10 @@ namespace PresentationLayer.Admin
                     S_SMTP _SMTP = new S_SMTP();
 
                     Int32 res = 0;
-                    List<Permit> objPermit = _Permit.GetPDetails_RALRERIA();
+                    List<BusinessLayer.BusinessEntities.Transporter.Permit> objPermit = _Permit.GetPDetails_RALRERIA();
                     if (objPermit != null)
                     {
-                        foreach (Permit cp in objPermit)
+                        foreach (BusinessLayer.BusinessEntities.Transporter.Permit cp in objPermit)
                         {
                             if (!_MO.ValidateOLP(cp.Permit_Application_No))
                             {
@@ -101,7 +100,7 @@ namespace PresentationLayer.Admin
                                 NewPermit tDetails = newPermit.GetAppNo((int)appNo);
                                 var appNum = tDetails.Permit_Application_No;
 
-                                Permit _PDetails = _Permit.GetPDetails(appNum);
+                                BusinessLayer.BusinessEntities.Transporter.Permit _PDetails = _Permit.GetPDetails(appNum);
                                 // Invoice details
                                 Invoice _Invoice1 = _Invoice.GetIDetails(appNum);
                                 Invoice _Invoice2 = _Invoice.GetIDetails_Approve(appNum);
@@ -199,7 +198,7 @@ namespace PresentationLayer.Admin
                                 var ifee = 0L;
                                 Decimal vaf = 0, vFlE = 0, vABot = 0;
 
-                                Payment vBPermit = _PPayment.GetPaymentAppDetails(appNum);
+                                List<Payment> vBPermit = _PPayment.GetPaymentAppDetails(appNum);
                                 Payment vbPaymnetS = _PPayment.GetPAppDetails_Approve(appNum);
                                 if (vbPaymnetS != null)
                                 {

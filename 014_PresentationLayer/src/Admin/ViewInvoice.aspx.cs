@@ -86,7 +86,7 @@ namespace PresentationLayer.Admin
                 DollarConversion dollarConversion = new DollarConversion();
                 InvoiceDays invoicedays = new InvoiceDays();
                 Registration Reg = new Registration();
-                Permit permit = new Permit();
+                BusinessLayer.BusinessEntities.Transporter.Permit permit = new BusinessLayer.BusinessEntities.Transporter.Permit();
                 NewPermit newpermit_transs=  newpermit_trans.GePDetails(pID);
 
                
@@ -123,8 +123,8 @@ namespace PresentationLayer.Admin
                     {
                         int days = valid.Valid_Days;
                     }
-                    int policeCount = newpermit_transs.No_Polices;
-                    int vehicleCount = newpermit_transs.No_Vehicles;
+                    int policeCount = (int)newpermit_transs.No_Polices;
+                    int vehicleCount = (int)newpermit_transs.No_Vehicles;
 
                     NewPermit newpermit1 = newpermit_trans.GetAppNo((Int64)(pID));
                     string strAppNo = newpermit1.Permit_Application_No;
@@ -444,7 +444,7 @@ namespace PresentationLayer.Admin
                     DollarConversion dollarConversion = new DollarConversion();
                     InvoiceDays invoicedays = new InvoiceDays();
                     Registration transporter = new Registration();
-                    Permit permit = new Permit();
+                    BusinessLayer.BusinessEntities.Transporter.Permit permit = new BusinessLayer.BusinessEntities.Transporter.Permit();
 
                     NewPermit newpermit1_trans = newpermit_trans.GePDetails(pID);
 
@@ -477,8 +477,8 @@ namespace PresentationLayer.Admin
                         {
                             int days = valid.Valid_Days;
                         }
-                        int policeCount = newpermit1_trans.No_Polices;
-                        int vehicleCount = newpermit1_trans.No_Vehicles;
+                        int policeCount = (int)newpermit1_trans.No_Polices;
+                        int vehicleCount = (int)newpermit1_trans.No_Vehicles;
                         AddComments addcomment = addComments.GetFullName_New("Approved for Payment", pID);
                         if (addcomment == null) addcomment = addComments.GetFullName("DSE", (int)pID);
                         UserDetails user = UserDetails.GetEmpDetails(addcomment.Emp_Detail_ID);
@@ -699,13 +699,13 @@ namespace PresentationLayer.Admin
 
                             PdfPCell cellIHead = new PdfPCell();
                             // White borders hide the table grid, so the tables act as layout only.
-                            cellIHead.BorderColor = iTextSharp.text.BaseColor.WHITE;
+                            cellIHead.BorderColor = iTextSharp.text.BaseColor.White;
                             cellIHead.VerticalAlignment = PdfPCell.ALIGN_CENTER;
 
                             
 
                             PdfPCell cellIHead2 = new PdfPCell();
-                            cellIHead2.BorderColor = iTextSharp.text.BaseColor.WHITE;
+                            cellIHead2.BorderColor = iTextSharp.text.BaseColor.White;
                             cellIHead2.AddElement(new Paragraph("Application No : " + invoiceservice.Permit_Application_No, fontStandard));
                             cellIHead2.AddElement(new Paragraph("Application Date : " + invoiceservice.Submit_Date.ToString("dd/MM/yyyy"), fontStandard));
                             cellIHead2.AddElement(new Paragraph("Invoice Expiry Date : " + invoiceservice.Expired_Date.ToString("dd/MM/yyyy"), fontStandard));
@@ -730,11 +730,11 @@ namespace PresentationLayer.Admin
                             table.SetWidths(widths);
 
                             PdfPCell cellI = new PdfPCell();
-                            cellI.BorderColor = iTextSharp.text.BaseColor.WHITE;
+                            cellI.BorderColor = iTextSharp.text.BaseColor.White;
                             cellI.VerticalAlignment = PdfPCell.ALIGN_CENTER;
 
                             PdfPCell cellII = new PdfPCell();
-                            cellII.BorderColor = iTextSharp.text.BaseColor.WHITE;
+                            cellII.BorderColor = iTextSharp.text.BaseColor.White;
                             cellII.AddElement(new Paragraph("M/S in Form:", fontStandardBold));
                             cellII.AddElement(new Paragraph("P.O. Box:", fontStandard));
                             
@@ -754,7 +754,7 @@ namespace PresentationLayer.Admin
                             cellII.VerticalAlignment = PdfPCell.ALIGN_LEFT;
 
                             PdfPCell cellIII = new PdfPCell();
-                            cellIII.BorderColor = iTextSharp.text.BaseColor.WHITE;
+                            cellIII.BorderColor = iTextSharp.text.BaseColor.White;
                             cellIII.AddElement(new Paragraph(strName, fontStandard));
                             cellIII.AddElement(new Paragraph(Regs.Address1, fontStandard));
 
@@ -772,7 +772,7 @@ namespace PresentationLayer.Admin
                             cellIII.VerticalAlignment = PdfPCell.ALIGN_LEFT;
 
                             PdfPCell cellIV = new PdfPCell();
-                            cellIV.BorderColor = iTextSharp.text.BaseColor.WHITE;
+                            cellIV.BorderColor = iTextSharp.text.BaseColor.White;
                             cellIV.VerticalAlignment = PdfPCell.ALIGN_LEFT;
 
                             table.AddCell(cellI);
@@ -792,16 +792,16 @@ namespace PresentationLayer.Admin
                             table1.SetWidths(widths1);
 
                             PdfPCell cellI1 = new PdfPCell();
-                            cellI1.BorderColor = iTextSharp.text.BaseColor.WHITE;
+                            cellI1.BorderColor = iTextSharp.text.BaseColor.White;
                             cellI1.VerticalAlignment = PdfPCell.ALIGN_CENTER;
 
                             PdfPCell cellII1 = new PdfPCell();
-                            cellII1.BorderColor = iTextSharp.text.BaseColor.WHITE;
+                            cellII1.BorderColor = iTextSharp.text.BaseColor.White;
                             cellII1.AddElement(new Paragraph("Kindly Pay:-", fontStandardBold));
                             cellII1.VerticalAlignment = PdfPCell.ALIGN_LEFT;
 
                             PdfPCell cellIII1 = new PdfPCell();
-                            cellIII1.BorderColor = iTextSharp.text.BaseColor.WHITE;
+                            cellIII1.BorderColor = iTextSharp.text.BaseColor.White;
                             cellIII1.AddElement(new Paragraph());
                             cellIII1.AddElement(new Paragraph("Permit fee = " + invoiceservice.Permit_Fee + " USD ", fontStandard));
                             cellIII1.AddElement(new Paragraph("Surcharge = " + invoiceservice.Surcharge_Fee + " USD ", fontStandard));
@@ -811,7 +811,7 @@ namespace PresentationLayer.Admin
                             cellIII1.VerticalAlignment = PdfPCell.ALIGN_LEFT;
 
                             PdfPCell cellIV1 = new PdfPCell();
-                            cellIV1.BorderColor = iTextSharp.text.BaseColor.WHITE;
+                            cellIV1.BorderColor = iTextSharp.text.BaseColor.White;
                             cellIV1.VerticalAlignment = PdfPCell.ALIGN_LEFT;
 
                             table1.AddCell(cellI1);
@@ -832,16 +832,16 @@ namespace PresentationLayer.Admin
                             table2.SetWidths(widths2);
 
                             PdfPCell cellI2 = new PdfPCell();
-                            cellI2.BorderColor = iTextSharp.text.BaseColor.WHITE;
+                            cellI2.BorderColor = iTextSharp.text.BaseColor.White;
                             cellI2.VerticalAlignment = PdfPCell.ALIGN_CENTER;
 
                             PdfPCell cellII2 = new PdfPCell();
-                            cellII2.BorderColor = iTextSharp.text.BaseColor.WHITE;
+                            cellII2.BorderColor = iTextSharp.text.BaseColor.White;
                             cellII2.AddElement(new Paragraph("Details:", fontStandardBold));
                             cellII2.VerticalAlignment = PdfPCell.ALIGN_LEFT;
 
                             PdfPCell cellIII2 = new PdfPCell();
-                            cellIII2.BorderColor = iTextSharp.text.BaseColor.WHITE;
+                            cellIII2.BorderColor = iTextSharp.text.BaseColor.White;
                             cellIII2.AddElement(new Paragraph());
                             cellIII2.AddElement(new Paragraph("Vehicle Registration No (" + strvehi + ")", fontStandard));
                             cellIII2.AddElement(new Paragraph("Total GVM " + WeightNo.GVM_Actual_Weight + "Kg.", fontStandard));
@@ -849,7 +849,7 @@ namespace PresentationLayer.Admin
                             cellIII2.VerticalAlignment = PdfPCell.ALIGN_LEFT;
 
                             PdfPCell cellIV2 = new PdfPCell();
-                            cellIV2.BorderColor = iTextSharp.text.BaseColor.WHITE;
+                            cellIV2.BorderColor = iTextSharp.text.BaseColor.White;
                             cellIV2.VerticalAlignment = PdfPCell.ALIGN_CENTER;
 
                             table2.AddCell(cellI2);
@@ -869,11 +869,11 @@ namespace PresentationLayer.Admin
                             table3.SetWidths(widths3);
 
                             PdfPCell cellI3 = new PdfPCell();
-                            cellI3.BorderColor = iTextSharp.text.BaseColor.WHITE;
+                            cellI3.BorderColor = iTextSharp.text.BaseColor.White;
                             cellI3.VerticalAlignment = PdfPCell.ALIGN_CENTER;
 
                             PdfPCell cellII3 = new PdfPCell();
-                            cellII3.BorderColor = iTextSharp.text.BaseColor.WHITE;
+                            cellII3.BorderColor = iTextSharp.text.BaseColor.White;
                             // This must match the label rule in Page_Load so the screen and the
                             // PDF name the same approver.
                             if (addComments.GetFullName_Automatic("Approved for Payment", pID))
@@ -893,7 +893,7 @@ namespace PresentationLayer.Admin
                             cellII3.VerticalAlignment = PdfPCell.ALIGN_LEFT;
 
                             PdfPCell cellIII3 = new PdfPCell();
-                            cellIII3.BorderColor = iTextSharp.text.BaseColor.WHITE;
+                            cellIII3.BorderColor = iTextSharp.text.BaseColor.White;
                             cellIII3.VerticalAlignment = PdfPCell.ALIGN_CENTER;
 
                             table3.AddCell(cellI3);
@@ -911,11 +911,11 @@ namespace PresentationLayer.Admin
                             table4.SetWidths(widths4);
 
                             PdfPCell cellI4 = new PdfPCell();
-                            cellI4.BorderColor = iTextSharp.text.BaseColor.WHITE;
+                            cellI4.BorderColor = iTextSharp.text.BaseColor.White;
                             cellI4.VerticalAlignment = PdfPCell.ALIGN_CENTER;
 
                             PdfPCell cellII4 = new PdfPCell();
-                            cellII4.BorderColor = iTextSharp.text.BaseColor.WHITE;
+                            cellII4.BorderColor = iTextSharp.text.BaseColor.White;
                             // The non-breaking spaces keep the trailing text from wrapping on its
                             // own.
                             cellII4.AddElement(new Paragraph("Kindly Make payments through Bank(NMB/CRDB), VISA/MASTERCARD or Mobile (AirtelMoney / HaloPesa / M-Pesa / TigoPesa / TPesa) by selecting \"Government Payments\". Use provided Payment Control Number as your payment reference.\u00A0",fontStandardn));
@@ -923,7 +923,7 @@ namespace PresentationLayer.Admin
                             cellII4.VerticalAlignment = PdfPCell.ALIGN_LEFT;
 
                             PdfPCell cellI5 = new PdfPCell();
-                            cellI5.BorderColor = iTextSharp.text.BaseColor.WHITE;
+                            cellI5.BorderColor = iTextSharp.text.BaseColor.White;
                             cellI5.VerticalAlignment = PdfPCell.ALIGN_CENTER;
 
                             table4.AddCell(cellI4);

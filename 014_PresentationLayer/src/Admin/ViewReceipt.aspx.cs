@@ -82,7 +82,7 @@ namespace PresentationLayer.Admin
                 Cargo cargo = new Cargo();
                 DollarConversion dollarC = new DollarConversion();
                 Registration reg = new Registration();
-                Permit pdetails = new Permit();
+                BusinessLayer.BusinessEntities.Transporter.Permit pdetails = new BusinessLayer.BusinessEntities.Transporter.Permit();
 
                 // Transporter_ID is read from np before the null check below. A pID with no permit
                 // behind it therefore fails here with a NullReferenceException, and the np != null
@@ -124,7 +124,7 @@ namespace PresentationLayer.Admin
                     // this page reads its own pID with Utility.DecodeFrom64. The target page has
                     // to accept that encoding.
                     lblview.Text = "<font color='black'>&nbsp;&gt;&gt;&nbsp;</font><a class='navigationbar' href='ViewArchPermit.aspx?pID=" + Utility.GetEncryptedData(pID.ToString()) + "'>View Application</a>";
-                    Permit pdetails1 = pdetails.GetPDetails(pappno);
+                    BusinessLayer.BusinessEntities.Transporter.Permit pdetails1 = pdetails.GetPDetails(pappno);
 
                     Invoice invDetails1 = invDetails.GetIDetails(pappno);
 
@@ -265,7 +265,7 @@ namespace PresentationLayer.Admin
                     asfee = asfee * (decimal)surchargerate;
 
                     pdetails.Permit_Application_No = np.Permit_Application_No;
-                    List<Permit> permit = pdetails.GetPermitFees();
+                    List<BusinessLayer.BusinessEntities.Transporter.Permit> permit = pdetails.GetPermitFees();
                     long appfeedoll = 0;
                     decimal surtotal = (decimal)0.00;
                     decimal totalusd = (decimal)0.00;
@@ -385,7 +385,7 @@ namespace PresentationLayer.Admin
                     Cargo cargo = new Cargo();
                     DollarConversion dollarC = new DollarConversion();
                     Registration reg = new Registration();
-                    Permit pdetails = new Permit();
+                    BusinessLayer.BusinessEntities.Transporter.Permit pdetails = new BusinessLayer.BusinessEntities.Transporter.Permit();
 
                     NewPermit np = newpermit.GePDetails(pID);
                     Registration rdetails = reg.GetRegDetails(np.Transporter_ID);
@@ -429,7 +429,7 @@ namespace PresentationLayer.Admin
                         UserDetails payment_details = uDetails.GetEmpDetails(payment_comments.Emp_Detail_ID);
                         UserDetails approve_details = uDetails.GetEmpDetails(approval_comments.Emp_Detail_ID);
 
-                        Permit pdetails1 = pdetails.GetPDetails(pappno1);
+                        BusinessLayer.BusinessEntities.Transporter.Permit pdetails1 = pdetails.GetPDetails(pappno1);
 
                         Invoice invDetails1 = invDetails.GetIDetails(pappno1);
 
@@ -528,7 +528,7 @@ namespace PresentationLayer.Admin
                         asfee = asfee * (decimal)surchargerate;
 
                         pdetails.Permit_Application_No = np.Permit_Application_No;
-                        List<Permit> permit = pdetails.GetPermitFees();
+                        List<BusinessLayer.BusinessEntities.Transporter.Permit> permit = pdetails.GetPermitFees();
                         long appfeedoll = 0;
                         decimal surtotal = (decimal)0.00;
                         decimal totalusd = (decimal)0.00;
@@ -609,10 +609,10 @@ namespace PresentationLayer.Admin
                             para1.SetWidths(widths1);
 
                             PdfPCell c12 = new PdfPCell();
-                            c12.BorderColor = BaseColor.WHITE;
+                            c12.BorderColor = BaseColor.White;
                             c12.VerticalAlignment = Element.ALIGN_CENTER;
                             PdfPCell c13 = new PdfPCell();
-                            c13.BorderColor = BaseColor.WHITE;
+                            c13.BorderColor = BaseColor.White;
                             c13.AddElement(new Paragraph("M/S in Form:", EnglishPosterFont1));
                             c13.AddElement(new Paragraph("P.O. Box:", EnglishPosterFont2));
                             // Labels and values go into separate cells, one paragraph per line, so
@@ -631,7 +631,7 @@ namespace PresentationLayer.Admin
                             c13.AddElement(new Paragraph("Country:", EnglishPosterFont2));
                             c13.VerticalAlignment = Element.ALIGN_LEFT;
                             PdfPCell c14 = new PdfPCell();
-                            c14.BorderColor = BaseColor.WHITE;
+                            c14.BorderColor = BaseColor.White;
                             c14.AddElement(new Paragraph(tname, EnglishPosterFont2));
                             c14.AddElement(new Paragraph(rdetails.Address1, EnglishPosterFont2));
                             if (!String.IsNullOrEmpty(rdetails.Pobox))
@@ -645,7 +645,7 @@ namespace PresentationLayer.Admin
                             c14.AddElement(new Paragraph(rdetails.Country, EnglishPosterFont2));
                             c14.VerticalAlignment = Element.ALIGN_LEFT;
                             PdfPCell c15 = new PdfPCell();
-                            c15.BorderColor = BaseColor.WHITE;
+                            c15.BorderColor = BaseColor.White;
                             c15.VerticalAlignment = Element.ALIGN_LEFT;
                             para1.AddCell(c12);
                             para1.AddCell(c13);
@@ -660,17 +660,17 @@ namespace PresentationLayer.Admin
                             para8.SetWidths(widths8);
 
                             PdfPCell c31 = new PdfPCell();
-                            c31.BorderColor = BaseColor.WHITE;
+                            c31.BorderColor = BaseColor.White;
                             c31.VerticalAlignment = Element.ALIGN_CENTER;
                             PdfPCell c32 = new PdfPCell();
-                            c32.BorderColor = BaseColor.WHITE;
+                            c32.BorderColor = BaseColor.White;
                             c32.AddElement(new Paragraph("Invoice No : " + ideta.SNO, EnglishPosterFont2));
                             c32.AddElement(new Paragraph("Application No : " + amtdet.Application_No, EnglishPosterFont2));
                             c32.AddElement(new Paragraph("Payments to be made against A/c No : 0000000000000", EnglishPosterFont2));
                             c32.AddElement(new Paragraph("Mode of Payment : " + amtdet.Payment_Type, EnglishPosterFont2));
                             c32.VerticalAlignment = Element.ALIGN_LEFT;
                             PdfPCell c33 = new PdfPCell();
-                            c33.BorderColor = BaseColor.WHITE;
+                            c33.BorderColor = BaseColor.White;
                             c33.VerticalAlignment = Element.ALIGN_CENTER;
                             para8.AddCell(c31);
                             para8.AddCell(c32);
@@ -684,14 +684,14 @@ namespace PresentationLayer.Admin
                             para10.SetWidths(widths);
 
                             PdfPCell c1 = new PdfPCell();
-                            c1.BorderColor = BaseColor.WHITE;
+                            c1.BorderColor = BaseColor.White;
                             c1.VerticalAlignment = Element.ALIGN_CENTER;
                             PdfPCell c2 = new PdfPCell();
-                            c2.BorderColor = BaseColor.WHITE;
+                            c2.BorderColor = BaseColor.White;
                             c2.AddElement(new Paragraph("Paid Amount:-", EnglishPosterFont2));
                             c2.VerticalAlignment = Element.ALIGN_LEFT;
                             PdfPCell c3 = new PdfPCell();
-                            c3.BorderColor = BaseColor.WHITE;
+                            c3.BorderColor = BaseColor.White;
                             c3.AddElement(new Paragraph());
                             c3.AddElement(new Paragraph("Permit fee USD " + appfeedoll + " equv. " + permit1 + " TShs ", EnglishPosterFont2));
                             if (surtotal > 0)
@@ -701,7 +701,7 @@ namespace PresentationLayer.Admin
                             c3.AddElement(new Paragraph("Total fee USD " + totalusd + " equv. " + amt + " TShs ", EnglishPosterFont2));
                             c3.VerticalAlignment = Element.ALIGN_LEFT;
                             PdfPCell c4 = new PdfPCell();
-                            c4.BorderColor = BaseColor.WHITE;
+                            c4.BorderColor = BaseColor.White;
                             c4.VerticalAlignment = Element.ALIGN_LEFT;
                             para10.AddCell(c1);
                             para10.AddCell(c2);
@@ -716,10 +716,10 @@ namespace PresentationLayer.Admin
                             para11.SetWidths(widths3);
 
                             PdfPCell c21 = new PdfPCell();
-                            c21.BorderColor = BaseColor.WHITE;
+                            c21.BorderColor = BaseColor.White;
                             c21.VerticalAlignment = Element.ALIGN_CENTER;
                             PdfPCell c22 = new PdfPCell();
-                            c22.BorderColor = BaseColor.WHITE;
+                            c22.BorderColor = BaseColor.White;
                             c22.AddElement(new Paragraph("Vehicle Registration No(s) " + vregno + ". GVM " + weightNo.GVM_Actual_Weight + ". Route From " + np.Route_From + " Route To " + np.Route_To + " Via " + np.Route_Via, EnglishPosterFont2));
                             c22.VerticalAlignment = Element.ALIGN_LEFT;
                             para11.AddCell(c21);

@@ -119,12 +119,12 @@ namespace PresentationLayer.Permit
                             string VDays = "";
                             if (objPD1 != null)
                             {
-                                VDays = objPD1.Valid_Days;
+                                VDays = objPD1.Valid_Days.ToString();
                             }
                             string NoP = "";
-                            NoP = objNP.No_Polices;
+                            NoP = objNP.No_Polices.ToString();
                             string NoV = "";
-                            NoV = objNP.No_Vehicles;
+                            NoV = objNP.No_Vehicles.ToString();
                             AddComments objI1 = objAC.GetFullName_New("Approved for Payment", pID);
                             if (objI1 == null)
                             {
@@ -193,13 +193,13 @@ namespace PresentationLayer.Permit
                             string time = VDays = "";
                             if (objDays1 != null)
                             {
-                                time = VDays = objDays1.Valid_Days;
+                                time = VDays = objDays1.Valid_Days.ToString();
                             }
                             Surcharge objSurcharge1 = objSurcharge.EditSurcharge(objDFHS.PSurcharge);
                             string time_u = "";
                             if (objSurcharge1 != null)
                             {
-                                time_u = objSurcharge1.S_Surcharge;
+                                time_u = objSurcharge1.S_Surcharge.ToString();
                             }
                             Cargo objCC1 = objCargo.EditCargo(objNP.Cargo_Name);
                             string cargo = "";
@@ -223,7 +223,7 @@ namespace PresentationLayer.Permit
                             string AppDate = "";
                             if (objPayment1 != null)
                             {
-                                AppDate = objPayment1.Amount;
+                                AppDate = objPayment1.Amount.ToString();
                             }
                             Invoice objI1_Service = objI.GetIDetails_Service(AppNo);
                             WeightTicketAxel objW = objWTA.GetSurchargeRate();
@@ -297,10 +297,10 @@ namespace PresentationLayer.Permit
                                     int[] width1 = new int[] { 5, 95 };
                                     table1.SetWidths(width1);
                                     PdfPCell cell1 = new PdfPCell();
-                                    cell1.BorderColor = iTextSharp.text.BaseColor.WHITE;
+                                    cell1.BorderColor = iTextSharp.text.BaseColor.White;
                                     cell1.VerticalAlignment = PdfPCell.ALIGN_CENTER;
                                     PdfPCell cell2 = new PdfPCell();
-                                    cell2.BorderColor = iTextSharp.text.BaseColor.WHITE;
+                                    cell2.BorderColor = iTextSharp.text.BaseColor.White;
                                     cell2.AddElement(new Paragraph("Application No : " + objI1_Service.Permit_Application_No, normalfont));
                                     cell2.AddElement(new Paragraph("Application Date : " + objI1_Service.Submit_Date.ToString("dd/MM/yyyy"), normalfont));
                                     cell2.AddElement(new Paragraph("Invoice Expiry Date : " + objI1_Service.Expired_Date.ToString("dd/MM/yyyy"), normalfont));
@@ -316,11 +316,11 @@ namespace PresentationLayer.Permit
                                     int[] width2 = new int[] { 5, 15, 60, 20 };
                                     table2.SetWidths(width2);
                                     PdfPCell cell21 = new PdfPCell();
-                                    cell21.BorderColor = iTextSharp.text.BaseColor.WHITE;
+                                    cell21.BorderColor = iTextSharp.text.BaseColor.White;
                                     cell21.VerticalAlignment = PdfPCell.ALIGN_CENTER;
 
                                     PdfPCell cell22 = new PdfPCell();
-                                    cell22.BorderColor = iTextSharp.text.BaseColor.WHITE;
+                                    cell22.BorderColor = iTextSharp.text.BaseColor.White;
                                     cell22.AddElement(new Paragraph("M/S in Form:", boldfont));
                                     cell22.AddElement(new Paragraph("P.O. Box:", normalfont));
                                     if (!string.IsNullOrEmpty(objReg1.Pobox))
@@ -336,7 +336,7 @@ namespace PresentationLayer.Permit
 
 
                                     PdfPCell cell23 = new PdfPCell();
-                                    cell23.BorderColor = iTextSharp.text.BaseColor.WHITE;
+                                    cell23.BorderColor = iTextSharp.text.BaseColor.White;
                                     cell23.AddElement(new Paragraph(TransporterName, normalfont));
                                     cell23.AddElement(new Paragraph(objReg1.Address1, normalfont));
                                     if (!string.IsNullOrEmpty(objReg1.Pobox))
@@ -351,7 +351,7 @@ namespace PresentationLayer.Permit
                                     cell23.VerticalAlignment = Element.ALIGN_LEFT;
 
                                     PdfPCell cell24 = new PdfPCell();
-                                    cell24.BorderColor = iTextSharp.text.BaseColor.WHITE;
+                                    cell24.BorderColor = iTextSharp.text.BaseColor.White;
                                     cell24.VerticalAlignment = Element.ALIGN_LEFT;
 
                                     table2.AddCell(cell21);
@@ -367,16 +367,16 @@ namespace PresentationLayer.Permit
                                     int[] width3 = new int[] { 5, 13, 62, 20 };
                                     table3.SetWidths(width3);
                                     PdfPCell cell31 = new PdfPCell();
-                                    cell31.BorderColor = iTextSharp.text.BaseColor.WHITE;
+                                    cell31.BorderColor = iTextSharp.text.BaseColor.White;
                                     cell31.VerticalAlignment = PdfPCell.ALIGN_CENTER;
 
                                     PdfPCell cell32 = new PdfPCell();
-                                    cell32.BorderColor = iTextSharp.text.BaseColor.WHITE;
+                                    cell32.BorderColor = iTextSharp.text.BaseColor.White;
                                     cell32.AddElement(new Paragraph("Kindly Pay:-", boldfont));
                                     cell32.VerticalAlignment = Element.ALIGN_LEFT;
 
                                     PdfPCell cell33 = new PdfPCell();
-                                    cell33.BorderColor = iTextSharp.text.BaseColor.WHITE;
+                                    cell33.BorderColor = iTextSharp.text.BaseColor.White;
                                     cell33.AddElement(new Paragraph());
                                     cell33.AddElement(new Paragraph("Permit fee = " + objI1_Service.Permit_Fee + " USD ", normalfont));
                                     cell33.AddElement(new Paragraph("Surcharge = " + objI1_Service.Surcharge_Fee + " USD ", normalfont));
@@ -386,7 +386,7 @@ namespace PresentationLayer.Permit
                                     cell33.VerticalAlignment = Element.ALIGN_LEFT;
 
                                     PdfPCell cell34 = new PdfPCell();
-                                    cell34.BorderColor = iTextSharp.text.BaseColor.WHITE;
+                                    cell34.BorderColor = iTextSharp.text.BaseColor.White;
                                     cell34.VerticalAlignment = Element.ALIGN_LEFT;
 
                                     table3.AddCell(cell31);
@@ -402,16 +402,16 @@ namespace PresentationLayer.Permit
                                     int[] width4 = new int[] { 5, 13, 77, 5 };
                                     table4.SetWidths(width4);
                                     PdfPCell cell41 = new PdfPCell();
-                                    cell41.BorderColor = iTextSharp.text.BaseColor.WHITE;
+                                    cell41.BorderColor = iTextSharp.text.BaseColor.White;
                                     cell41.VerticalAlignment = PdfPCell.ALIGN_CENTER;
 
                                     PdfPCell cell42 = new PdfPCell();
-                                    cell42.BorderColor = iTextSharp.text.BaseColor.WHITE;
+                                    cell42.BorderColor = iTextSharp.text.BaseColor.White;
                                     cell42.AddElement(new Paragraph("Details:", boldfont));
                                     cell42.VerticalAlignment = Element.ALIGN_LEFT;
 
                                     PdfPCell cell43 = new PdfPCell();
-                                    cell43.BorderColor = iTextSharp.text.BaseColor.WHITE;
+                                    cell43.BorderColor = iTextSharp.text.BaseColor.White;
                                     cell43.AddElement(new Paragraph());
                                     cell43.AddElement(new Paragraph("Vehicle Registration No (" + RegNos + ")", normalfont));
                                     
@@ -420,7 +420,7 @@ namespace PresentationLayer.Permit
                                     cell43.VerticalAlignment = Element.ALIGN_LEFT;
 
                                     PdfPCell cell44 = new PdfPCell();
-                                    cell44.BorderColor = iTextSharp.text.BaseColor.WHITE;
+                                    cell44.BorderColor = iTextSharp.text.BaseColor.White;
                                     cell44.VerticalAlignment = PdfPCell.ALIGN_CENTER;
 
 
@@ -437,11 +437,11 @@ namespace PresentationLayer.Permit
                                     int[] width6 = new int[] { 5, 90, 5 };
                                     table6.SetWidths(width6);
                                     PdfPCell cell61 = new PdfPCell();
-                                    cell61.BorderColor = iTextSharp.text.BaseColor.WHITE;
+                                    cell61.BorderColor = iTextSharp.text.BaseColor.White;
                                     cell61.VerticalAlignment = PdfPCell.ALIGN_CENTER;
 
                                     PdfPCell cell62 = new PdfPCell();
-                                    cell62.BorderColor = iTextSharp.text.BaseColor.WHITE;
+                                    cell62.BorderColor = iTextSharp.text.BaseColor.White;
                                     if (objAC.GetFullName_Automatic("Approved for Payment", pID) == true)
                                     {
                                         cell62.AddElement(new Paragraph("Approved  By : Automatic Invoice", normalfont));
@@ -457,7 +457,7 @@ namespace PresentationLayer.Permit
                                     cell62.VerticalAlignment = Element.ALIGN_LEFT;
 
                                     PdfPCell cell63 = new PdfPCell();
-                                    cell63.BorderColor = iTextSharp.text.BaseColor.WHITE;
+                                    cell63.BorderColor = iTextSharp.text.BaseColor.White;
                                     cell63.VerticalAlignment = PdfPCell.ALIGN_CENTER;
 
                                     table6.AddCell(cell61);
@@ -472,17 +472,17 @@ namespace PresentationLayer.Permit
                                     int[] width7 = new int[] { 5, 90, 5 };
                                     table7.SetWidths(width7);
                                     PdfPCell cell71 = new PdfPCell();
-                                    cell71.BorderColor = iTextSharp.text.BaseColor.WHITE;
+                                    cell71.BorderColor = iTextSharp.text.BaseColor.White;
                                     cell71.VerticalAlignment = PdfPCell.ALIGN_CENTER;
 
                                     PdfPCell cell72 = new PdfPCell();
-                                    cell72.BorderColor = iTextSharp.text.BaseColor.WHITE;
+                                    cell72.BorderColor = iTextSharp.text.BaseColor.White;
                                     cell72.AddElement(new Paragraph("Kindly Make payments through Bank(NMB/CRDB), VISA/MASTERCARD or Mobile (AirtelMoney / HaloPesa / M-Pesa / TigoPesa / TPesa) by selecting \"Government Payments\". Use provided Payment Control Number as your payment reference.\u00A0", smallfont));
                                     cell72.AddElement(new Paragraph("For\u00A0More Information Please contact your Service Provider. ", smallfont));
                                     cell72.VerticalAlignment = Element.ALIGN_LEFT;
 
                                     PdfPCell cell73 = new PdfPCell();
-                                    cell73.BorderColor = iTextSharp.text.BaseColor.WHITE;
+                                    cell73.BorderColor = iTextSharp.text.BaseColor.White;
                                     cell73.VerticalAlignment = PdfPCell.ALIGN_CENTER;
 
                                     table7.AddCell(cell71);

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using System.Web.Mail;
 using System.Media;
-using System.Web.Mail;
 using System.Net.Mail;
 using System.Web.Security;
 using System.Net.Security;

@@ -1,14 +1,9 @@
 using BusinessLayer.BusinessEntities.Transporter;
-using BusinessLayer.BusinessFacade.Transporter;
-using log4net;
-using PresentationLayer.Mail;
-using PresentationLayer.PDF;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Net.Mail;
 using Newtonsoft.Json;
-using PresentationLayer.CustomAS.Payment;
 
 
 namespace PresentationLayer.Permit

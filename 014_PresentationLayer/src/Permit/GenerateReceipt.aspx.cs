@@ -20,9 +20,9 @@ namespace PresentationLayer.Permit
     public partial class GenerateReceipt : System.Web.UI.Page
     {
         public string f_Path = System.Web.Configuration.WebConfigurationManager.AppSettings["FilePath"].ToString();
-        public new Transporter.Default1 Master
+        public new Default1 Master
         {
-            get { return (Transporter.Default1)base.Master; }
+            get { return (Default1)base.Master; }
         }
         public long pID;
         protected global::System.Web.UI.UpdatePanel upRegister;
@@ -101,16 +101,16 @@ namespace PresentationLayer.Permit
                         string valid_days = "";
                         if (pm_vdays != null)
                         {
-                            valid_days = pm_vdays.Valid_Days;
+                            valid_days = pm_vdays.Valid_Days.ToString();
                         }
                         string cargo_Type = "", route_From = "", route_To = "", route_Via = "", she_Prem = "", road_Len = "", vf_Days = "", nt_Veh = "";
                         int p_Len = 0;
-                        cargo_Type = pd_Det.Cargo_Name;
+                        cargo_Type = pd_Det.Cargo_Name.ToString();
                         route_From = pd_Det.Route_From;
                         route_To = pd_Det.Route_To;
                         route_Via = pd_Det.Route_Via;
-                        nt_Veh = pd_Det.No_Polices;
-                        vf_Days = pd_Det.No_Vehicles;
+                        nt_Veh = pd_Det.No_Polices.ToString();
+                        vf_Days = pd_Det.No_Vehicles.ToString();
 
                         if (!pr.ValidatePermit(App))
                         {
@@ -177,12 +177,12 @@ namespace PresentationLayer.Permit
                         PermitDays epday = pdays.EditDays(wt_apl.PDays);
                         if (epday != null)
                         {
-                            string ed = epday.Valid_Days;
+                            string ed = epday.Valid_Days.ToString();
                         }
                         Surcharge epsur = sur.EditSurcharge(wt_apl.PSurcharge);
                         if (epsur != null)
                         {
-                            string ep = epsur.S_Surcharge;
+                            string ep = epsur.S_Surcharge.ToString();
                         }
                         Cargo ecargo = cargo.EditCargo(pd_Det.Cargo_Name);
                         if (ecargo != null)
@@ -195,7 +195,7 @@ namespace PresentationLayer.Permit
                         double cv1 = 0;
                         if (pt != null)
                         {
-                            cv1 = pt.BOT;
+                            cv1 = (double)pt.BOT;
                         }
                         else if (edv != null)
                         {
@@ -265,7 +265,7 @@ namespace PresentationLayer.Permit
                             p4.Alignment = Element.ALIGN_CENTER;
                             p4.SpacingAfter = 15f;
 
-                            Image gif = iTextSharp.text.Image.GetInstance(logo);
+                            iTextSharp.text.Image gif = iTextSharp.text.Image.GetInstance(logo);
                             gif.ScalePercent(50f, 50f);
                             gif.SpacingAfter = 5f;
                             gif.Alignment = Element.ALIGN_CENTER;
@@ -284,11 +284,11 @@ namespace PresentationLayer.Permit
                             table1.SetWidths(widths1);
 
                             PdfPCell cell1_row1 = new PdfPCell();
-                            cell1_row1.BorderColor = iTextSharp.text.BaseColor.WHITE;
-                            cell1_row1.VerticalAlignment = PdfPCell.TOP_ALIGNMENT;
+                            cell1_row1.BorderColor = iTextSharp.text.BaseColor.White;
+                            cell1_row1.VerticalAlignment = Element.ALIGN_TOP;
 
                             PdfPCell cell1_row2 = new PdfPCell();
-                            cell1_row2.BorderColor = iTextSharp.text.BaseColor.WHITE;
+                            cell1_row2.BorderColor = iTextSharp.text.BaseColor.White;
                             cell1_row2.AddElement(new Paragraph("M/S in Form:", bold));
                             cell1_row2.AddElement(new Paragraph("P.O. Box:", normal));
                             if (!string.IsNullOrEmpty(reg_Det.Pobox))
@@ -303,7 +303,7 @@ namespace PresentationLayer.Permit
                             cell1_row2.VerticalAlignment = PdfPCell.ALIGN_LEFT;
 
                             PdfPCell cell1_row3 = new PdfPCell();
-                            cell1_row3.BorderColor = iTextSharp.text.BaseColor.WHITE;
+                            cell1_row3.BorderColor = iTextSharp.text.BaseColor.White;
 
 
                             cell1_row3.AddElement(new Paragraph(con_person, normal));
@@ -320,7 +320,7 @@ namespace PresentationLayer.Permit
                             cell1_row3.VerticalAlignment = PdfPCell.ALIGN_LEFT;
 
                             PdfPCell cell1_row4 = new PdfPCell();
-                            cell1_row4.BorderColor = iTextSharp.text.BaseColor.WHITE;
+                            cell1_row4.BorderColor = iTextSharp.text.BaseColor.White;
                             cell1_row4.VerticalAlignment = PdfPCell.ALIGN_LEFT;
 
                             table1.AddCell(cell1_row1);
@@ -336,11 +336,11 @@ namespace PresentationLayer.Permit
                             table2.SetWidths(widths2);
 
                             PdfPCell cell2_row1 = new PdfPCell();
-                            cell2_row1.BorderColor = iTextSharp.text.BaseColor.WHITE;
-                            cell2_row1.VerticalAlignment = PdfPCell.TOP_ALIGNMENT;
+                            cell2_row1.BorderColor = iTextSharp.text.BaseColor.White;
+                            cell2_row1.VerticalAlignment = Element.ALIGN_TOP;
 
                             PdfPCell cell2_row2 = new PdfPCell();
-                            cell2_row2.BorderColor = iTextSharp.text.BaseColor.WHITE;
+                            cell2_row2.BorderColor = iTextSharp.text.BaseColor.White;
                             cell2_row2.AddElement(new Paragraph("Invoice No : " + iv.SNO.ToString(), normal));
                             cell2_row2.AddElement(new Paragraph("Application No : " + ptf.Application_No, normal));
                             cell2_row2.AddElement(new Paragraph("Payments to be made against A/c No : 0150237556200", normal));
@@ -348,8 +348,8 @@ namespace PresentationLayer.Permit
                             cell2_row2.VerticalAlignment = PdfPCell.ALIGN_LEFT;
 
                             PdfPCell cell2_row3 = new PdfPCell();
-                            cell2_row3.BorderColor = iTextSharp.text.BaseColor.WHITE;
-                            cell2_row3.VerticalAlignment = PdfPCell.TOP_ALIGNMENT;
+                            cell2_row3.BorderColor = iTextSharp.text.BaseColor.White;
+                            cell2_row3.VerticalAlignment = Element.ALIGN_TOP;
 
                             table2.AddCell(cell2_row1);
                             table2.AddCell(cell2_row2);
@@ -363,16 +363,16 @@ namespace PresentationLayer.Permit
                             table3.SetWidths(widths3);
 
                             PdfPCell cell3_row1 = new PdfPCell();
-                            cell3_row1.BorderColor = iTextSharp.text.BaseColor.WHITE;
-                            cell3_row1.VerticalAlignment = PdfPCell.TOP_ALIGNMENT;
+                            cell3_row1.BorderColor = iTextSharp.text.BaseColor.White;
+                            cell3_row1.VerticalAlignment = Element.ALIGN_TOP;
 
                             PdfPCell cell3_row2 = new PdfPCell();
-                            cell3_row2.BorderColor = iTextSharp.text.BaseColor.WHITE;
+                            cell3_row2.BorderColor = iTextSharp.text.BaseColor.White;
                             cell3_row2.AddElement(new Paragraph("Paid Amount:-", normal));
                             cell3_row2.VerticalAlignment = PdfPCell.ALIGN_LEFT;
 
                             PdfPCell cell3_row3 = new PdfPCell();
-                            cell3_row3.BorderColor = iTextSharp.text.BaseColor.WHITE;
+                            cell3_row3.BorderColor = iTextSharp.text.BaseColor.White;
                             cell3_row3.AddElement(new Paragraph());
                             cell3_row3.AddElement(new Paragraph("Permit fee USD " + uz2 + " equv. " + uzcv2 + " TShs ", normal));
                             if (uz3 > 0)
@@ -383,7 +383,7 @@ namespace PresentationLayer.Permit
                             cell3_row3.VerticalAlignment = PdfPCell.ALIGN_LEFT;
 
                             PdfPCell cell3_row4 = new PdfPCell();
-                            cell3_row4.BorderColor = iTextSharp.text.BaseColor.WHITE;
+                            cell3_row4.BorderColor = iTextSharp.text.BaseColor.White;
                             cell3_row4.VerticalAlignment = PdfPCell.ALIGN_LEFT;
 
                             table3.AddCell(cell3_row1);
@@ -399,11 +399,11 @@ namespace PresentationLayer.Permit
                             table4.SetWidths(widths4);
 
                             PdfPCell cell4_row1 = new PdfPCell();
-                            cell4_row1.BorderColor = iTextSharp.text.BaseColor.WHITE;
-                            cell4_row1.VerticalAlignment = PdfPCell.TOP_ALIGNMENT;
+                            cell4_row1.BorderColor = iTextSharp.text.BaseColor.White;
+                            cell4_row1.VerticalAlignment = Element.ALIGN_TOP;
 
                             PdfPCell cell4_row2 = new PdfPCell();
-                            cell4_row2.BorderColor = iTextSharp.text.BaseColor.WHITE;
+                            cell4_row2.BorderColor = iTextSharp.text.BaseColor.White;
                             cell4_row2.AddElement(new Paragraph("Vehicle Registration No(s) " + vehLOt + ". GVM " + w_Det.GVM_Actual_Weight + ". Route From " + pd_Det.Route_From + " Route To " + pd_Det.Route_To + " Via " + pd_Det.Route_Via, normal));
                             cell4_row2.VerticalAlignment = PdfPCell.ALIGN_LEFT;
 

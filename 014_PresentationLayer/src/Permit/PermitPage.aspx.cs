@@ -15,7 +15,6 @@ using BusinessLayer.BusinessEntities.Admin;
 using System.Text;
 using System.Security.Cryptography;
 using System.Security;
-using BusinessLayer.ExceptionLayer;
 
 namespace PresentationLayer.Permit
 {

@@ -17,13 +17,10 @@ using System.Web.UI.WebControls.WebParts;
 using System.Xml;
 using BusinessLayer.BusinessEntities.Admin;
 using BusinessLayer.BusinessEntities.Transporter;
-using BusinessLayer.BusinessEntities.Manager;
-using System.Web.UI.WebControls;
 using System.Data.SqlClient;
 using System.Data;
 using System.Net.Mime;
 using BusinessLayer.BusinessEntities.Employee;
-using BusinessLayer.DataAccessLayer;
 using System.Net.Configuration;
 using BusinessLayer.Common;
 

@@ -71,7 +71,7 @@ namespace PresentationLayer.Admin.Employee
                 DollarConversion dc = new DollarConversion();
                 InvoiceDays id = new InvoiceDays();
                 Registration tr = new Registration();
-                Permit pss = new Permit();
+                BusinessLayer.BusinessEntities.Transporter.Permit pss = new BusinessLayer.BusinessEntities.Transporter.Permit();
 
 
                 string tname = ""; string tadd = ""; string pexpdate = "";
@@ -361,7 +361,7 @@ namespace PresentationLayer.Admin.Employee
                     DollarConversion dc = new DollarConversion();
                     InvoiceDays id = new InvoiceDays();
                     Registration tr = new Registration();
-                    Permit pss = new Permit();
+                    BusinessLayer.BusinessEntities.Transporter.Permit pss = new BusinessLayer.BusinessEntities.Transporter.Permit();
 
                     string regd = "";
                     string evregd = "";
@@ -577,12 +577,12 @@ namespace PresentationLayer.Admin.Employee
                             tables.SetWidths(width);
 
                             PdfPCell c4 = new PdfPCell();
-                            c4.BorderColor = BaseColor.WHITE;
+                            c4.BorderColor = BaseColor.White;
                             c4.VerticalAlignment = Element.ALIGN_CENTER;
 
 
                             PdfPCell c5 = new PdfPCell();
-                            c5.BorderColor = BaseColor.WHITE;
+                            c5.BorderColor = BaseColor.White;
                             c5.AddElement(new Paragraph("Application No : " + setApNo, styleItalic));
 
                             c5.AddElement(new Paragraph("Application Date : " + getAppNo.Posted_Date.ToString("dd/MM/yyyy"), styleItalic));
@@ -610,12 +610,12 @@ namespace PresentationLayer.Admin.Employee
                             table.SetWidths(widths8);
 
                             PdfPCell c1 = new PdfPCell();
-                            c1.BorderColor = BaseColor.WHITE;
+                            c1.BorderColor = BaseColor.White;
                             c1.VerticalAlignment = Element.ALIGN_CENTER;
 
 
                             PdfPCell c2 = new PdfPCell();
-                            c2.BorderColor = BaseColor.WHITE;
+                            c2.BorderColor = BaseColor.White;
                             c2.AddElement(new Paragraph("M/S in Form:", styleBold));
                             c2.AddElement(new Paragraph("P.O. Box:", styleItalic));
 
@@ -633,7 +633,7 @@ namespace PresentationLayer.Admin.Employee
                             c2.VerticalAlignment = Element.ALIGN_LEFT;
 
                             PdfPCell c3 = new PdfPCell();
-                            c3.BorderColor = BaseColor.WHITE;
+                            c3.BorderColor = BaseColor.White;
                             c3.AddElement(new Paragraph(tname1, styleItalic));
                             c3.AddElement(new Paragraph(tadd1, styleItalic));
 
@@ -651,7 +651,7 @@ namespace PresentationLayer.Admin.Employee
                             c3.VerticalAlignment = Element.ALIGN_LEFT;
 
                             PdfPCell c6 = new PdfPCell();
-                            c6.BorderColor = BaseColor.WHITE;
+                            c6.BorderColor = BaseColor.White;
                             c6.VerticalAlignment = Element.ALIGN_LEFT;
 
                             table.AddCell(c1);
@@ -672,18 +672,18 @@ namespace PresentationLayer.Admin.Employee
                             tabless.SetWidths(widhts);
 
                             PdfPCell des1 = new PdfPCell();
-                            des1.BorderColor = BaseColor.WHITE;
+                            des1.BorderColor = BaseColor.White;
                             des1.VerticalAlignment = Element.ALIGN_CENTER;
 
 
                             PdfPCell des2 = new PdfPCell();
-                            des2.BorderColor = BaseColor.WHITE;
+                            des2.BorderColor = BaseColor.White;
 
                             des2.AddElement(new Paragraph("Kindly Pay:-", styleBold));
                             des2.VerticalAlignment = Element.ALIGN_LEFT;
 
                             PdfPCell des3 = new PdfPCell();
-                            des3.BorderColor = BaseColor.WHITE;
+                            des3.BorderColor = BaseColor.White;
 
                             des3.AddElement(new Paragraph());
                             des3.AddElement(new Paragraph("Permit fee = " + inv2.Permit_Fee + " USD ", styleItalic));
@@ -694,7 +694,7 @@ namespace PresentationLayer.Admin.Employee
                             des3.VerticalAlignment = Element.ALIGN_LEFT;
 
                             PdfPCell des4 = new PdfPCell();
-                            des4.BorderColor = BaseColor.WHITE;
+                            des4.BorderColor = BaseColor.White;
                             des4.VerticalAlignment = Element.ALIGN_LEFT;
 
                             tabless.AddCell(des1);
@@ -714,17 +714,17 @@ namespace PresentationLayer.Admin.Employee
                             tabless2.SetWidths(widhts2);
 
                             PdfPCell des5 = new PdfPCell();
-                            des5.BorderColor = BaseColor.WHITE;
+                            des5.BorderColor = BaseColor.White;
                             des5.VerticalAlignment = Element.ALIGN_CENTER;
 
                             
                             PdfPCell des6 = new PdfPCell();
-                            des6.BorderColor = BaseColor.WHITE;
+                            des6.BorderColor = BaseColor.White;
                             des6.AddElement(new Paragraph("Details:", styleBold));
                             des6.VerticalAlignment = Element.ALIGN_LEFT;
 
                             PdfPCell des7 = new PdfPCell();
-                            des7.BorderColor = BaseColor.WHITE;
+                            des7.BorderColor = BaseColor.White;
                             des7.AddElement(new Paragraph());
                             des7.AddElement(new Paragraph("Vehicle Registration No (" + regd + ")", styleItalic));
                             des7.AddElement(new Paragraph("Total GVM " + getWeightNo.GVM_Actual_Weight + "Kg.", styleItalic));
@@ -732,7 +732,7 @@ namespace PresentationLayer.Admin.Employee
                             des7.VerticalAlignment = Element.ALIGN_LEFT;
 
                             PdfPCell des8 = new PdfPCell();
-                            des8.BorderColor = BaseColor.WHITE;
+                            des8.BorderColor = BaseColor.White;
                             des8.VerticalAlignment = Element.ALIGN_CENTER;
 
                             tabless2.AddCell(des5);
@@ -751,12 +751,12 @@ namespace PresentationLayer.Admin.Employee
                             tablesss.SetWidths(widhtsss);
 
                             PdfPCell dess1 = new PdfPCell();
-                            dess1.BorderColor = BaseColor.WHITE;
+                            dess1.BorderColor = BaseColor.White;
                             dess1.VerticalAlignment = Element.ALIGN_CENTER;
 
 
                             PdfPCell dess2 = new PdfPCell();
-                            dess2.BorderColor = BaseColor.WHITE; if (log.GetFullName_Automatic("Approved for Payment", pID) == true)
+                            dess2.BorderColor = BaseColor.White; if (log.GetFullName_Automatic("Approved for Payment", pID) == true)
                             {
                                 dess2.AddElement(new Paragraph("Approved  By : " + "Automatic Invoice", styleItalic));
                                 dess2.AddElement(new Paragraph("Designation   : Automatic Invoice", styleItalic));
@@ -768,7 +768,7 @@ namespace PresentationLayer.Admin.Employee
                             dess2.VerticalAlignment = Element.ALIGN_LEFT;
 
                             PdfPCell dess3 = new PdfPCell();
-                            dess3.BorderColor = BaseColor.WHITE;
+                            dess3.BorderColor = BaseColor.White;
                             dess3.VerticalAlignment = Element.ALIGN_CENTER;
 
                             tablesss.AddCell(dess1);
@@ -788,19 +788,19 @@ namespace PresentationLayer.Admin.Employee
                             tablex.SetWidths(widthx);
 
                             PdfPCell desx1 = new PdfPCell();
-                            desx1.BorderColor = BaseColor.WHITE;
+                            desx1.BorderColor = BaseColor.White;
                             desx1.VerticalAlignment = Element.ALIGN_CENTER;
 
 
                             PdfPCell desx2 = new PdfPCell();
-                            desx2.BorderColor = BaseColor.WHITE;
+                            desx2.BorderColor = BaseColor.White;
 
                             desx2.AddElement(new Paragraph("Kindly Make payments through Bank(NMB/CRDB), VISA/MASTERCARD or Mobile (AirtelMoney / HaloPesa / M-Pesa / TigoPesa / TPesa) by selecting \"Government Payments\". Use provided Payment Control Number as your payment reference.\u00A0", styleSmall));
                             desx2.AddElement(new Paragraph("For\u00A0More Information Please contact your Service Provider. ", styleSmall));
                             desx2.VerticalAlignment = Element.ALIGN_LEFT;
 
                             PdfPCell desx3 = new PdfPCell();
-                            desx3.BorderColor = BaseColor.WHITE;
+                            desx3.BorderColor = BaseColor.White;
                             desx3.VerticalAlignment = Element.ALIGN_CENTER;
 
                             tablex.AddCell(desx1);

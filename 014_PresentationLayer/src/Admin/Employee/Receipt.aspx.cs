@@ -82,7 +82,7 @@ namespace PresentationLayer.Admin.Employee
                 Cargo cargo = new Cargo();
                 DollarConversion co = new DollarConversion();
                 Registration reg = new Registration();
-                Permit pt = new Permit();
+                BusinessLayer.BusinessEntities.Transporter.Permit pt = new BusinessLayer.BusinessEntities.Transporter.Permit();
                 NewPermit n1 = obj.GePDetails(pID);
                  Registration r1 = n1 != null ? reg.GetRegDetails(n1.Transporter_ID) : null;
                  string name = "";
@@ -125,7 +125,7 @@ namespace PresentationLayer.Admin.Employee
                     UserDetails Ud = ud.GetEmpDetails(now.Emp_Detail_ID);
                     UserDetails Ud1 = ud.GetEmpDetails(now1.Emp_Detail_ID);
 
-                    Permit p = pt.GetPDetails(vVRegNo);
+                    BusinessLayer.BusinessEntities.Transporter.Permit p = pt.GetPDetails(vVRegNo);
 
                     Invoice i = ix.GetIDetails(vVRegNo);
                     Surcharge ss = sc.getSurcharge();
@@ -258,7 +258,7 @@ namespace PresentationLayer.Admin.Employee
                     decimal tfee1 = wa.Axel_GVM_Surcharge;
                     tfee1 = tfee1 * S2Rate;
                     pt.Permit_Application_No = n1.Permit_Application_No;
-                    List<Permit> np1 = pt.GetPermitFees();
+                    List<BusinessLayer.BusinessEntities.Transporter.Permit> np1 = pt.GetPermitFees();
                     long total = 0;
                     decimal total1 = 0;
                     decimal apart = 0;

@@ -63,7 +63,7 @@ namespace PresentationLayer.Admin.Employee
                 Cargo _cargo = new Cargo();
                 DollarConversion _dollarConversion = new DollarConversion();
                 Registration _reg = new Registration();
-                Permit _permit = new Permit();
+                BusinessLayer.BusinessEntities.Transporter.Permit _permit = new BusinessLayer.BusinessEntities.Transporter.Permit();
 
                 NewPermit new13 = _newPermit16.GePDetails(pID);
                 string transporterName = "";
@@ -89,7 +89,7 @@ namespace PresentationLayer.Admin.Employee
                     PermitDays _vday = _permitDays.GetVDays();
                     if (_vday != null)
                     {
-                        string _vdays = _vday.Valid_Days;
+                        string _vdays = _vday.Valid_Days.ToString();
                     }
                     long polReq = new13.No_Polices;
                     long vehReq = new13.No_Vehicles;
@@ -100,7 +100,7 @@ namespace PresentationLayer.Admin.Employee
                         Response.Redirect("Dashboard.aspx");
                     }
                     lblview.Text = "<font color='black'>&nbsp;&gt;&gt;&nbsp;</font><a class='navigationbar' href='ViewArchPermit.aspx?pID=" + Utility.GetEncryptedData(pID.ToString()) + "'>View Application</a>";
-                    Permit _permitDetails = _permit.GetPDetails(appNo);
+                    BusinessLayer.BusinessEntities.Transporter.Permit _permitDetails = _permit.GetPDetails(appNo);
                     Invoice _invo = _invoice.GetIDetails(appNo);
 
                     Surcharge _surchargeinfo = _surcharge.getSurcharge();
@@ -154,7 +154,7 @@ namespace PresentationLayer.Admin.Employee
                     PermitDays _vday1 = _permitDays.EditDays(_weight.PDays);
                     if (_vday1 != null)
                     {
-                        string _vdays1 = _vday1.Valid_Days;
+                        string _vdays1 = _vday1.Valid_Days.ToString();
                     }
                     Surcharge _surchargeinfo1 = _surcharge.EditSurcharge(_weight.PSurcharge);
                     if (_surchargeinfo1 != null)
@@ -224,7 +224,7 @@ namespace PresentationLayer.Admin.Employee
                     decimal finalFee = _surchargeDetails.Axel_GVM_Surcharge;
                     finalFee = finalFee * rate;
                     _permit.Permit_Application_No = new13.Permit_Application_No;
-                    List<Permit> _getArchPermitFee = _permit.GetPermitFees();
+                    List<BusinessLayer.BusinessEntities.Transporter.Permit> _getArchPermitFee = _permit.GetPermitFees();
                     long ArchFinalpermitFee = 0;
                     decimal ArchFinalfinalFee = 0;
                     decimal ArchPermitTotalAmount = 0;
@@ -317,7 +317,7 @@ namespace PresentationLayer.Admin.Employee
                     Cargo _cargo = new Cargo();
                     DollarConversion _dollarConversion = new DollarConversion();
                     Registration _reg = new Registration();
-                    Permit _permit = new Permit();
+                    BusinessLayer.BusinessEntities.Transporter.Permit _permit = new BusinessLayer.BusinessEntities.Transporter.Permit();
                     string transporterName = "";
                     string transporterAdd = "";
                     string regNo = "";
@@ -341,7 +341,7 @@ namespace PresentationLayer.Admin.Employee
                         PermitDays _vday = _permitDays.GetVDays();
                         if (_vday != null)
                         {
-                            string _vdays = _vday.Valid_Days;
+                            string _vdays = _vday.Valid_Days.ToString();
                         }
                         long polReq = new13.No_Polices;
                         long vehReq = new13.No_Vehicles;
@@ -356,7 +356,7 @@ namespace PresentationLayer.Admin.Employee
                             _comment0 = _addComments.GetFullName("DSE", Convert.ToInt32(pID));
                         _userDetails.GetEmpDetails(_comment.Emp_Detail_ID);
                         _userDetails.GetEmpDetails(_comment0.Emp_Detail_ID);
-                        Permit _permitDetails = _permit.GetPDetails(_Pending);
+                        BusinessLayer.BusinessEntities.Transporter.Permit _permitDetails = _permit.GetPDetails(_Pending);
                         Invoice _invo = _invoice.GetIDetails(_Pending);
 
                         Surcharge _surchargeinfo = _surcharge.getSurcharge();
@@ -411,7 +411,7 @@ namespace PresentationLayer.Admin.Employee
                         PermitDays _vday1 = _permitDays.EditDays(_weight.PDays);
                         if (_vday1 != null)
                         {
-                            string _vdays1 = _vday1.Valid_Days;
+                            string _vdays1 = _vday1.Valid_Days.ToString();
                         }
                         Surcharge _surchargeinfo1 = _surcharge.EditSurcharge(_weight.PSurcharge);
                         if (_surchargeinfo1 != null)
@@ -447,7 +447,7 @@ namespace PresentationLayer.Admin.Employee
                         decimal finalFee = _surchargeDetails.Axel_GVM_Surcharge;
                         finalFee = finalFee * rate;
                         _permit.Permit_Application_No = new13.Permit_Application_No;
-                        List<Permit> _getArchPermitFee = _permit.GetPermitFees();
+                        List<BusinessLayer.BusinessEntities.Transporter.Permit> _getArchPermitFee = _permit.GetPermitFees();
                         long ArchFinalpermitFee = 0;
                         decimal ArchFinalfinalFee = 0;
                         decimal ArchPermitTotalAmount = 0;
@@ -507,11 +507,11 @@ namespace PresentationLayer.Admin.Employee
                             table1.SetWidths(widths1);
                             PdfPCell Cell1;
                             Cell1 = new PdfPCell();
-                            Cell1.BorderColor = BaseColor.WHITE;
+                            Cell1.BorderColor = BaseColor.White;
                             Cell1.VerticalAlignment = 1;
                             PdfPCell Cell2;
                             Cell2 = new PdfPCell();
-                            Cell2.BorderColor = BaseColor.WHITE;
+                            Cell2.BorderColor = BaseColor.White;
                             Cell2.AddElement(new iTextSharp.text.Paragraph("M/S in Form:", minifont));
                             Cell2.AddElement(new iTextSharp.text.Paragraph("P.O. Box:", minifont1));
                             if (!string.IsNullOrEmpty(reg.Pobox))
@@ -526,7 +526,7 @@ namespace PresentationLayer.Admin.Employee
                             Cell2.VerticalAlignment = 0;
                             PdfPCell Cell3;
                             Cell3 = new PdfPCell();
-                            Cell3.BorderColor = BaseColor.WHITE;
+                            Cell3.BorderColor = BaseColor.White;
                             Cell3.AddElement(new iTextSharp.text.Paragraph(transporterName, minifont1));
                             Cell3.AddElement(new iTextSharp.text.Paragraph(reg.Address1, minifont1));
                             if (!string.IsNullOrEmpty(reg.Pobox))
@@ -542,7 +542,7 @@ namespace PresentationLayer.Admin.Employee
                             Cell3.VerticalAlignment = 0;
                             PdfPCell Cell4;
                             Cell4 = new PdfPCell();
-                            Cell4.BorderColor = BaseColor.WHITE;
+                            Cell4.BorderColor = BaseColor.White;
                             Cell4.VerticalAlignment = 0;
                             table1.AddCell(Cell1);
                             table1.AddCell(Cell2);
@@ -557,12 +557,12 @@ namespace PresentationLayer.Admin.Employee
                             table2.SetWidths(widths2);
                             PdfPCell Cell5;
                             Cell5 = new PdfPCell();
-                            Cell5.BorderColor = BaseColor.WHITE;
+                            Cell5.BorderColor = BaseColor.White;
                             Cell5.VerticalAlignment = 1;
 
                             PdfPCell Cell6;
                             Cell6 = new PdfPCell();
-                            Cell6.BorderColor = BaseColor.WHITE;
+                            Cell6.BorderColor = BaseColor.White;
                             Cell6.AddElement(new iTextSharp.text.Paragraph("Invoice No : " + _invoice1.SNO, minifont1));
                             Cell6.AddElement(new iTextSharp.text.Paragraph("Application No : " + _paymentinfo.Application_No, minifont1));
                             Cell6.AddElement(new iTextSharp.text.Paragraph("Payments to be made against A/c No : 0150237556200", minifont1));
@@ -571,7 +571,7 @@ namespace PresentationLayer.Admin.Employee
 
                             PdfPCell Cell7;
                             Cell7 = new PdfPCell();
-                            Cell7.BorderColor = BaseColor.WHITE;
+                            Cell7.BorderColor = BaseColor.White;
                             Cell7.VerticalAlignment = 1;
 
                             table2.AddCell(Cell5);
@@ -586,17 +586,17 @@ namespace PresentationLayer.Admin.Employee
                             table3.SetWidths(widths3);
                             PdfPCell Cell8;
                             Cell8 = new PdfPCell();
-                            Cell8.BorderColor = BaseColor.WHITE;
+                            Cell8.BorderColor = BaseColor.White;
                             Cell8.VerticalAlignment = 1;
                             PdfPCell Cell9;
                             Cell9 = new PdfPCell();
-                            Cell9.BorderColor = BaseColor.WHITE;
+                            Cell9.BorderColor = BaseColor.White;
                             Cell9.AddElement(new iTextSharp.text.Paragraph("Paid Amount:-", minifont1));
 
                             Cell9.VerticalAlignment = 0;
                             PdfPCell Cell10;
                             Cell10 = new PdfPCell();
-                            Cell10.BorderColor = BaseColor.WHITE;
+                            Cell10.BorderColor = BaseColor.White;
                             Cell10.AddElement(new iTextSharp.text.Paragraph());
                             Cell10.AddElement(new iTextSharp.text.Paragraph("Permit fee USD " + ArchFinalpermitFee + " equv. " + ArchPermitTotalAmountinTSHS + " TShs ", minifont1));
                             if (ArchFinalfinalFee > 0)
@@ -608,7 +608,7 @@ namespace PresentationLayer.Admin.Employee
 
                             PdfPCell Cell11;
                             Cell11 = new PdfPCell();
-                            Cell11.BorderColor = BaseColor.WHITE;
+                            Cell11.BorderColor = BaseColor.White;
                             Cell11.VerticalAlignment = 0;
                             table3.AddCell(Cell8);
                             table3.AddCell(Cell9);
@@ -623,12 +623,12 @@ namespace PresentationLayer.Admin.Employee
                             table4.SetWidths(widths4);
                             PdfPCell Cell12;
                             Cell12 = new PdfPCell();
-                            Cell12.BorderColor = BaseColor.WHITE;
+                            Cell12.BorderColor = BaseColor.White;
                             Cell12.VerticalAlignment = 1;
 
                             PdfPCell Cell13;
                             Cell13 = new PdfPCell();
-                            Cell13.BorderColor = BaseColor.WHITE;
+                            Cell13.BorderColor = BaseColor.White;
                             Cell13.AddElement(new iTextSharp.text.Paragraph("Vehicle Registration No(s) " + regNo1 + ". GVM " + _weightNo.GVM_Actual_Weight + ". Route From " + new13.Route_From + " Route To " + new13.Route_To + " Via " + new13.Route_Via, minifont1));
                             Cell13.VerticalAlignment = 0;
 

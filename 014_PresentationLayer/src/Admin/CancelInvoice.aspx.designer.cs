@@ -1,0 +1,7 @@
+namespace PresentationLayer.Admin
+{
+    public partial class CancelInvoice
+    {
+        protected global::System.Web.UI.WebControls.TextBox txtSearch;
+    }
+}

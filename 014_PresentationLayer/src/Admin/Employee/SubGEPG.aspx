@@ -1,0 +1,14 @@
+<%@ Page Title="Resend control number" Language="C#" MasterPageFile="~/Default1_custom.Master" AutoEventWireup="true" CodeBehind="SubGEPG.aspx.cs" Inherits="PresentationLayer.Admin.Employee.SubGEPG" %>
+<asp:Content ID="Content2" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+    <asp:UpdatePanel ID="upRegister" runat="server">
+        <ContentTemplate>
+            <h2><asp:Label ID="lbldesi" runat="server" />Resend control number</h2>
+            <table>
+                <tr><td>Application No.</td><td>
+                    <asp:TextBox ID="txtSearch" runat="server" />
+                    <asp:RequiredFieldValidator ID="rfvSearch" runat="server" ControlToValidate="txtSearch" ErrorMessage="Enter the application number" Display="Dynamic" />
+                    <asp:Button ID="btnSearch" runat="server" Text="Submit" OnClick="btnSearch_Click" /></td></tr>
+            </table>
+        </ContentTemplate>
+    </asp:UpdatePanel>
+</asp:Content>
