@@ -139,3 +139,11 @@ INSERT IGNORE INTO tinfo (sno, application_no, type, laden, unladen, `load`) VAL
  (1500, 'APP-0003', 'Length', '20.00', '16.00', '12.00'), (1501, 'APP-0003', 'Height', '4.60', '1.20', '3.40'), (1502, 'APP-0003', 'Width', '3.90', '2.60', '3.90'),
  (1503, 'APP-0003', 'Mass', '61000', '26000', '35000'), (1504, 'APP-0003', 'Rear overhang', '1.50', '', ''), (1505, 'APP-0003', 'Front overhang', '0.50', '', ''),
  (1506, 'APP-0003', 'Front projection', '0.00', '', ''), (1507, 'APP-0003', 'Right overhang', '0.30', '', ''), (1508, 'APP-0003', 'Left overhang', '0.30', '', '');
+
+-- The work flow's comments on APP-0002 and APP-0003 (forwarded by the ALC officer, approved for payment), which the
+-- invoice, receipt and reports-portal pages read; the ALC's reconciliation and invoice cancellation screens.
+INSERT IGNORE INTO permit_comments (sno, application_no, transporter_id, comments, designation, status, status_id, comments_from, comments_given, audit_by) VALUES
+ (1300, 2, 1, 'Documents complete', 'ALC', 'Forward to ALE', 2, 'ALC', 'ALE', 2), (1301, 2, 1, 'Approved', 'DSE', 'Approved for Payment', 4, 'ADS', 'DSE', 2),
+ (1302, 3, 1, 'Documents complete', 'ALC', 'Forward to ALE', 2, 'ALC', 'ALE', 2), (1303, 3, 1, 'Approved', 'DSE', 'Approved for Payment', 4, 'ADS', 'DSE', 2);
+INSERT IGNORE INTO access_rights (sno, designation, mcode, screen_name, r_add, r_update, r_delete, r_view) VALUES
+ (1300, 'ALC', 'M03', 'Reconciliation', 'Y', 'Y', 'Y', 'Y'), (1301, 'ALC', 'M03', 'Cancel Invoice', 'Y', 'Y', 'Y', 'Y');
