@@ -4,7 +4,12 @@
 // signed with its own key. One handler a request path:
 //   /api/bill/sigqrequest  a bill (gepgBillSubReq): issues a control number for its BillId, or gives the one it
 //                          issued before for that bill; the bill is kept as a file in the bills folder.
-// It is a billing service: it never reports a bill as paid.
+//   /api/bill/sigcancel_request  cancels a bill (gepgBillCanclReq) that is known and not paid.
+//   /api/reconciliations/sig_sp_qrequest  a day's reconciliation (gepgSpReconcReq): the bills paid that day.
+// As the gateway's callbacks do, it hands the service provider (the site's database) the control number of a bill
+// whose invoice is there, and the lines of a reconciliation. Unsigned, form-encoded, as the site posts it:
+//   /opg2/api/sp/paymentRequest  a payment request for a control number (CrtNum), kept as a file; answers the bill's state.
+// It is a billing service: it reports a bill as paid only after a test's own call, POST /paid with the BillId as body.
 using System;
 using System.Collections.Generic;
 using System.Configuration;
@@ -15,6 +20,7 @@ using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using System.Threading;
 using System.Xml;
+using MySql.Data.MySqlClient;
 
 namespace GePG
 {
@@ -22,26 +28,34 @@ namespace GePG
     {
         public const string Accepted = "7101";
         public const string Refused = "7201";
+        public const string Cancelled = "7283";
 
         private readonly HttpListener listener = new HttpListener();
         private readonly string billsFolder;
+        private readonly string serviceProvider;
         private readonly RSA providerKey;
         private readonly RSA gatewayKey;
         private readonly Dictionary<string, Func<string, string>> handlers = new Dictionary<string, Func<string, string>>();
+        private readonly Dictionary<string, Func<string, string>> unsigned = new Dictionary<string, Func<string, string>>();
 
-        public GePGHost(string address, string billsFolder, string providerCertificate, string gatewayCertificate)
+        public GePGHost(string address, string billsFolder, string providerCertificate, string gatewayCertificate, string serviceProvider)
         {
             this.billsFolder = billsFolder;
+            this.serviceProvider = serviceProvider;
             providerKey = (RSA)new X509Certificate2(providerCertificate, string.Empty).PublicKey.Key;
             gatewayKey = (RSA)new X509Certificate2(gatewayCertificate, string.Empty).PrivateKey;
             listener.Prefixes.Add(address.EndsWith("/") ? address : address + "/");
             handlers["/api/bill/sigqrequest"] = BillRequest;
+            handlers["/api/bill/sigcancel_request"] = CancelRequest;
+            handlers["/api/reconciliations/sig_sp_qrequest"] = ReconciliationRequest;
+            unsigned["/opg2/api/sp/paymentRequest"] = PaymentRequest;
+            unsigned["/paid"] = MarkPaid;
         }
 
         public static void Main()
         {
             var settings = ConfigurationManager.AppSettings;
-            var host = new GePGHost(settings["address"], settings["billsFolder"], settings["providerCertificate"], settings["gatewayCertificate"]);
+            var host = new GePGHost(settings["address"], settings["billsFolder"], settings["providerCertificate"], settings["gatewayCertificate"], settings["serviceProvider"]);
             host.Start();
             Console.WriteLine("GePG stand-in listening; bills kept in {0}", Path.GetFullPath(host.billsFolder));
             Thread.Sleep(Timeout.Infinite);
@@ -49,7 +63,7 @@ namespace GePG
 
         public void Start()
         {
-            Directory.CreateDirectory(billsFolder);
+            Directory.CreateDirectory(Path.Combine(billsFolder, "payments"));
             listener.Start();
             new Thread(Listen) { IsBackground = true }.Start();
         }
@@ -73,8 +87,28 @@ namespace GePG
 
         private void Answer(HttpListenerContext context)
         {
+            try
+            {
+                Handle(context);
+            }
+            catch (Exception e)
+            {
+                Reply(context, 500, e.Message);
+            }
+        }
+
+        private void Handle(HttpListenerContext context)
+        {
             Func<string, string> handler;
             string body = new StreamReader(context.Request.InputStream, Encoding.UTF8).ReadToEnd();
+            if (unsigned.TryGetValue(context.Request.Url.AbsolutePath, out handler))
+            {
+                lock (handlers)
+                {
+                    Reply(context, 200, handler(body));
+                }
+                return;
+            }
             if (!handlers.TryGetValue(context.Request.Url.AbsolutePath, out handler))
             {
                 Reply(context, 404, "no such service");
@@ -88,7 +122,11 @@ namespace GePG
                 return;
             }
             string request = body.Substring(start + 6, end - start - 6);
-            string content = handler(Verifies(request, signature) ? request : null);
+            string content;
+            lock (handlers)
+            {
+                content = handler(Verifies(request, signature) ? request : null);
+            }
             byte[] signed = gatewayKey.SignData(Encoding.UTF8.GetBytes(content), HashAlgorithmName.SHA1, RSASignaturePadding.Pkcs1);
             Reply(context, 200, "<Gepg>" + content + "<gepgSignature>" + Convert.ToBase64String(signed) + "</gepgSignature></Gepg>");
         }
@@ -137,8 +175,132 @@ namespace GePG
                 controlNumber = "9920" + (Directory.GetFiles(billsFolder, "*.xml").Length + 1).ToString("D8");
                 File.WriteAllText(file, "<Bill><PayCntrNum>" + controlNumber + "</PayCntrNum>" + request + "</Bill>");
             }
+            // the control number to the service provider: the bill's invoice, and its application leaves the wait for it
+            if (Kept(billId).SelectSingleNode("/Bill/Cancelled") == null
+                && Provider("UPDATE permit_invoice SET control_no = @c WHERE permit_app_no = @b AND (control_no IS NULL OR control_no = '') "
+                    + "AND (status IS NULL OR status NOT IN ('Cancelled', 'Expired'))", "@c", controlNumber, "@b", billId) > 0)
+            {
+                Provider("UPDATE permit_apply SET status = 'Approved for Payment' WHERE permit_app_no = @b AND status = 'Waiting for Control No'", "@b", billId);
+            }
             return "<gepgBillSubResp><BillTrxInf><BillId>" + Escape(billId) + "</BillId><TrxSts>GS</TrxSts><PayCntrNum>" + controlNumber
                 + "</PayCntrNum><TrxStsCode>" + Accepted + "</TrxStsCode></BillTrxInf></gepgBillSubResp>";
+        }
+
+        /// <summary>Cancels a bill that was issued a control number and is not paid; refused otherwise.</summary>
+        private string CancelRequest(string request)
+        {
+            string billId = request == null ? null : Element(request, "BillId");
+            XmlDocument bill = billId == null ? null : Kept(billId);
+            bool cancels = bill != null && bill.SelectSingleNode("/Bill/Paid") == null;
+            if (cancels)
+            {
+                Mark(bill, billId, "Cancelled", DateTime.Now.ToString("s"));
+            }
+            return "<gepgBillCanclResp><BillCanclTrxDt><BillId>" + Escape(billId) + "</BillId><TrxSts>" + (cancels ? "GS" : "GF") + "</TrxSts><TrxStsCode>"
+                + (cancels ? Cancelled : Refused) + "</TrxStsCode></BillCanclTrxDt></gepgBillCanclResp>";
+        }
+
+        /// <summary>
+        /// A day's reconciliation: accepted when signed and dated, and its lines, the bills paid that day, handed to the
+        /// service provider (its reconciliation table).
+        /// </summary>
+        private string ReconciliationRequest(string request)
+        {
+            DateTime day;
+            string id = request == null ? null : Element(request, "SpReconcReqId");
+            if (request == null || !DateTime.TryParse(Element(request, "TnxDt"), out day))
+            {
+                return "<gepgSpReconcReqAck><SpReconcReqId>" + Escape(id) + "</SpReconcReqId><ReconcStsCode>" + Refused + "</ReconcStsCode></gepgSpReconcReqAck>";
+            }
+            foreach (string file in Directory.GetFiles(billsFolder, "*.xml"))
+            {
+                var bill = new XmlDocument();
+                bill.Load(file);
+                XmlNode paid = bill.SelectSingleNode("/Bill/Paid");
+                if (paid != null && DateTime.Parse(paid.InnerText).Date == day.Date)
+                {
+                    Provider("INSERT INTO reconciliation (recon_date, bill_id, control_no, receipt_no, payer_name, amount, paid_date) VALUES (@d, @b, @c, @r, @p, @a, @t)",
+                        "@d", day.Date, "@b", bill.SelectSingleNode("//BillId").InnerText, "@c", bill.SelectSingleNode("/Bill/PayCntrNum").InnerText,
+                        "@r", bill.SelectSingleNode("/Bill/Receipt").InnerText, "@p", bill.SelectSingleNode("//PyrName").InnerText,
+                        "@a", decimal.Parse(bill.SelectSingleNode("//BillAmt").InnerText), "@t", DateTime.Parse(paid.InnerText));
+                }
+            }
+            return "<gepgSpReconcReqAck><SpReconcReqId>" + Escape(id) + "</SpReconcReqId><ReconcStsCode>" + Accepted + "</ReconcStsCode></gepgSpReconcReqAck>";
+        }
+
+        /// <summary>A payment request for a control number, kept as a file; the answer is the bill's state (Unknown, Paid, NotPaid, Cancelled).</summary>
+        private string PaymentRequest(string form)
+        {
+            var fields = new Dictionary<string, string>();
+            foreach (string pair in form.Split('&'))
+            {
+                string[] kv = pair.Split(new[] { '=' }, 2);
+                fields[Uri.UnescapeDataString(kv[0])] = kv.Length > 1 ? Uri.UnescapeDataString(kv[1].Replace('+', ' ')) : string.Empty;
+            }
+            string controlNumber, transaction, state = "Unknown";
+            fields.TryGetValue("CrtNum", out controlNumber);
+            fields.TryGetValue("TrxId", out transaction);
+            File.WriteAllText(Path.Combine(billsFolder, "payments", Guid.NewGuid().ToString("N") + ".txt"), form);
+            foreach (string file in Directory.GetFiles(billsFolder, "*.xml"))
+            {
+                var bill = new XmlDocument();
+                bill.Load(file);
+                if (bill.SelectSingleNode("/Bill/PayCntrNum").InnerText == controlNumber)
+                {
+                    state = bill.SelectSingleNode("/Bill/Paid") != null ? "Paid" : bill.SelectSingleNode("/Bill/Cancelled") != null ? "Cancelled" : "NotPaid";
+                }
+            }
+            return "<PaymentRequestResp><TrxId>" + Escape(transaction) + "</TrxId><CrtNum>" + Escape(controlNumber) + "</CrtNum><Status>" + state + "</Status></PaymentRequestResp>";
+        }
+
+        /// <summary>A test's own call: the bill (BillId as body) is paid now, on a receipt number it is given; answers that number.</summary>
+        private string MarkPaid(string billId)
+        {
+            XmlDocument bill = Kept(billId.Trim());
+            if (bill == null || bill.SelectSingleNode("/Bill/Cancelled") != null)
+            {
+                return "Unknown";
+            }
+            string receipt = "RCT" + DateTime.Now.ToString("yyyyMMddHHmmssfff");
+            Mark(bill, billId.Trim(), "Receipt", receipt);
+            Mark(bill, billId.Trim(), "Paid", DateTime.Now.ToString("s"));
+            return receipt;
+        }
+
+        /// <summary>The kept bill of a BillId, or null.</summary>
+        private XmlDocument Kept(string billId)
+        {
+            string file = Path.Combine(billsFolder, billId + ".xml");
+            if (billId.IndexOfAny(Path.GetInvalidFileNameChars()) >= 0 || !File.Exists(file))
+            {
+                return null;
+            }
+            var bill = new XmlDocument();
+            bill.Load(file);
+            return bill;
+        }
+
+        private void Mark(XmlDocument bill, string billId, string name, string value)
+        {
+            XmlElement mark = bill.CreateElement(name);
+            mark.InnerText = value;
+            bill.DocumentElement.AppendChild(mark);
+            bill.Save(Path.Combine(billsFolder, billId + ".xml"));
+        }
+
+        /// <summary>Runs a statement on the service provider's database; gives the rows it changed.</summary>
+        private int Provider(string sql, params object[] args)
+        {
+            using (var con = new MySqlConnection(serviceProvider))
+            {
+                con.Open();
+                var cmd = new MySqlCommand(sql, con);
+                for (int i = 0; i + 1 < args.Length; i += 2)
+                {
+                    cmd.Parameters.AddWithValue((string)args[i], args[i + 1]);
+                }
+                return cmd.ExecuteNonQuery();
+            }
         }
 
         private static string Escape(string text)

@@ -22,24 +22,6 @@ namespace Permits.Tests
 
         static string B64(string s) => Convert.ToBase64String(Encoding.UTF8.GetBytes(s));
 
-        /// <summary>The text of a PDF: its content streams, uncompressed where they are FlateDecode.</summary>
-        static string PdfText(byte[] pdf)
-        {
-            string raw = Encoding.Latin1.GetString(pdf);
-            var text = new StringBuilder(raw);
-            foreach (Match m in Regex.Matches(raw, "stream\r?\n"))
-            {
-                try
-                {
-                    using var z = new ZLibStream(new MemoryStream(pdf, m.Index + m.Length, pdf.Length - m.Index - m.Length), CompressionMode.Decompress);
-                    using var r = new StreamReader(z, Encoding.Latin1);
-                    text.Append(r.ReadToEnd());
-                }
-                catch (InvalidDataException) { }
-            }
-            return text.ToString();
-        }
-
         /// <summary>The shared strings and the first sheet of a workbook.</summary>
         static string XlsxText(byte[] xlsx)
         {
@@ -65,7 +47,7 @@ namespace Permits.Tests
             await b.Get("Admin/Pay_Reports1.aspx");
             await b.Post("btnDownloadPdf", ("rpttxtDateFrom", From), ("rpttxtDateTo", To), ("DropDownTranspoter", "1"));
             Assert.Equal("%PDF", Encoding.ASCII.GetString(b.Bytes, 0, 4));
-            string pdf = PdfText(b.Bytes);
+            string pdf = Browser.PdfText(b.Bytes);
             Assert.Contains("(APP-0003)", pdf);
             Assert.Contains("(RCPT-0003)", pdf);
             Assert.Contains("160.00/=", pdf);                        // the total of the amounts paid

@@ -2,9 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
+using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using MySqlConnector;
@@ -159,6 +161,24 @@ namespace Permits.Tests
         }
 
         public string Page => Address.AbsolutePath;
+
+        /// <summary>The text of a PDF: its content streams, uncompressed where they are FlateDecode.</summary>
+        public static string PdfText(byte[] pdf)
+        {
+            string raw = Encoding.Latin1.GetString(pdf);
+            var text = new StringBuilder(raw);
+            foreach (Match m in Regex.Matches(raw, "stream\r?\n"))
+            {
+                try
+                {
+                    using var z = new ZLibStream(new MemoryStream(pdf, m.Index + m.Length, pdf.Length - m.Index - m.Length), CompressionMode.Decompress);
+                    using var r = new StreamReader(z, Encoding.Latin1);
+                    text.Append(r.ReadToEnd());
+                }
+                catch (InvalidDataException) { }
+            }
+            return text.ToString();
+        }
 
         /// <summary>The short id of a control (by default the radio button) in the last grid row whose cells show all the texts.</summary>
         public string Row(string[] texts, string control = "rbDept")

@@ -76,7 +76,7 @@ namespace PresentationLayer.Admin
                         strmsg  +=  "</Gepg>";
 
 
-                        HttpWebRequest httpWebRequest = (HttpWebRequest)System.Net.WebRequest.Create("http://203.0.113.10/api/bill/sigcancel_request");
+                        HttpWebRequest httpWebRequest = (HttpWebRequest)System.Net.WebRequest.Create(System.Web.Configuration.WebConfigurationManager.AppSettings["GePGServer"] + "/api/bill/sigcancel_request");
                         XmlDocument xmldata = new XmlDocument();
                         xmldata.XmlResolver = null;
                         httpWebRequest.Method = "POST";

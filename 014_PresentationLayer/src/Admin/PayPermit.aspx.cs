@@ -72,7 +72,7 @@ namespace PresentationLayer.Admin
                             vpc.AddDigitalOrderField("TrxId", payment.Payment_Trans_No);
 
                             ASCIIEncoding encoding = new ASCIIEncoding();
-                            var request = (HttpWebRequest)WebRequest.Create("http://203.0.113.214:8006/opg2/api/sp/paymentRequest");
+                            var request = (HttpWebRequest)WebRequest.Create(System.Web.Configuration.WebConfigurationManager.AppSettings["GePGServer"] + "/opg2/api/sp/paymentRequest");
 
 
                             

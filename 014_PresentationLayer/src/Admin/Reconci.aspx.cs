@@ -382,7 +382,7 @@ namespace PresentationLayer.Admin
                         fs.Close();
                     }
 
-                    HttpWebRequest req = (HttpWebRequest)WebRequest.Create("http://203.0.113.202/api/reconciliations/sig_sp_qrequest");
+                    HttpWebRequest req = (HttpWebRequest)WebRequest.Create(WebConfigurationManager.AppSettings["GePGServer"] + "/api/reconciliations/sig_sp_qrequest");
                     XmlDocument msg = new XmlDocument();
                     msg.XmlResolver = null;
 

@@ -34,9 +34,9 @@ namespace PresentationLayer.Admin
         UserDetails ud = new UserDetails();
 
         private RSACryptoServiceProvider rsaCrypto;
-        private string privateStorePath = "E:\\Uploads\\Certificates\\epermitprivate.pfx";
-        private string publicStorePath = "E:\\Uploads\\Certificates\\epermitpublic.pfx";
-        private string gepgPublicCertStorePath = "E:\\Uploads\\Certificates\\gepgpubliccertificate.pfx";
+        private string privateStorePath = WebConfigurationManager.AppSettings["CertificatePath"] + "/epermitprivate.pfx";
+        private string publicStorePath = WebConfigurationManager.AppSettings["CertificatePath"] + "/epermitpublic.pfx";
+        private string gepgPublicCertStorePath = WebConfigurationManager.AppSettings["CertificatePath"] + "/gepgpubliccertificate.pfx";
         private string certPass = "CERT_PASSWORD_PLACEHOLDER";
 
         protected TextBox txtSearch;
@@ -242,7 +242,7 @@ namespace PresentationLayer.Admin
                             streamWriter2.Close();
                         }
 
-                        var gepgWebRequest = (HttpWebRequest)WebRequest.Create("http://203.0.113.10/api/bill/sigqrequest");
+                        var gepgWebRequest = (HttpWebRequest)WebRequest.Create(WebConfigurationManager.AppSettings["GePGServer"] + "/api/bill/sigqrequest");
                         var gepgxmlDocument = new XmlDocument();
                         gepgxmlDocument.XmlResolver = null;
 

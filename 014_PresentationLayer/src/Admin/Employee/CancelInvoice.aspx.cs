@@ -99,7 +99,7 @@ namespace PresentationLayer.Admin.Employee
                         VoidRequest += "<BillId>" + txtSearch.Text.Trim() + "</BillId></gepgBillCanclReq>";
                         VoidRequest += "<gepgSignature>" + signbase64 + "</gepgSignature>";
                         VoidRequest += "</Gepg>";
-                        HttpWebRequest httpRequest = (HttpWebRequest)WebRequest.Create("http://203.0.113.10/api/bill/sigcancel_request");
+                        HttpWebRequest httpRequest = (HttpWebRequest)WebRequest.Create(System.Web.Configuration.WebConfigurationManager.AppSettings["GePGServer"] + "/api/bill/sigcancel_request");
                         XmlDocument xmlDoc = new XmlDocument();
                         xmlDoc.XmlResolver = null;
                         httpRequest.Method = "POST";

@@ -35,9 +35,9 @@ namespace PresentationLayer.Admin.Employee
         AddComments acc = new AddComments();
         UserDetails ud = new UserDetails();
 
-        private string privateStorePath = @"E:\Uploads\Certificates\epermitprivate.pfx";
-        private string publicStorePath = @"E:\Uploads\Certificates\epermitpublic.pfx";
-        private string gepgPublicCertStorePath = @"E:\Uploads\Certificates\gepgpubliccertificate.pfx";
+        private string privateStorePath = WebConfigurationManager.AppSettings["CertificatePath"] + "/epermitprivate.pfx";
+        private string publicStorePath = WebConfigurationManager.AppSettings["CertificatePath"] + "/epermitpublic.pfx";
+        private string gepgPublicCertStorePath = WebConfigurationManager.AppSettings["CertificatePath"] + "/gepgpubliccertificate.pfx";
         private string certPass = "YOUR_CERT_PASSWORD";
         RSACryptoServiceProvider rsaCrypto;
         
@@ -227,7 +227,7 @@ namespace PresentationLayer.Admin.Employee
                         File.WriteAllText(requestPath, messageBody);
                         fs1.Close();
                     }
-                    HttpWebRequest httpWebRequest2 = (HttpWebRequest)WebRequest.Create("http://203.0.113.10/api/bill/sigqrequest");
+                    HttpWebRequest httpWebRequest2 = (HttpWebRequest)WebRequest.Create(WebConfigurationManager.AppSettings["GePGServer"] + "/api/bill/sigqrequest");
                     XmlDocument xmlDocument2 = new XmlDocument();
                     xmlDocument2.XmlResolver = null;
 

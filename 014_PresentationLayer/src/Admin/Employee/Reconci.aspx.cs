@@ -464,7 +464,7 @@ namespace PresentationLayer.Admin.Employee
                     }
 
 
-                    HttpWebRequest gepgWebRequest = (HttpWebRequest)WebRequest.Create("http://203.0.113.10/api/reconciliations/sig_sp_qrequest");
+                    HttpWebRequest gepgWebRequest = (HttpWebRequest)WebRequest.Create(WebConfigurationManager.AppSettings["GePGServer"] + "/api/reconciliations/sig_sp_qrequest");
                     XmlDocument gepgxmlDocument = new XmlDocument();
                     gepgxmlDocument.XmlResolver = null;
 

@@ -27,9 +27,9 @@ namespace PresentationLayer.Admin.Employee
         UserDetails ud = new UserDetails();
         private RSACryptoServiceProvider rsaCrypto;
 
-        string privateStorePath = "E:\\Uploads\\Certificates\\epermitprivate.pfx";
-        string publicStorePath = "E:\\Uploads\\Certificates\\epermitpublic.pfx";
-        string gepgPublicCertStorePath = "E:\\Uploads\\Certificates\\gepgpubliccertificate.pfx";
+        string privateStorePath = WebConfigurationManager.AppSettings["CertificatePath"] + "/epermitprivate.pfx";
+        string publicStorePath = WebConfigurationManager.AppSettings["CertificatePath"] + "/epermitpublic.pfx";
+        string gepgPublicCertStorePath = WebConfigurationManager.AppSettings["CertificatePath"] + "/gepgpubliccertificate.pfx";
         String certPass = "CERTIFICATE_PASSWORD_PLACEHOLDER";
 
         protected void Page_Load(object sender, EventArgs e)
@@ -251,7 +251,7 @@ namespace PresentationLayer.Admin.Employee
                             fs1.Close();
                         }
 
-                        HttpWebRequest httpWebRequest = (HttpWebRequest)WebRequest.Create("http://203.0.113.10/api/bill/sigqrequest");
+                        HttpWebRequest httpWebRequest = (HttpWebRequest)WebRequest.Create(WebConfigurationManager.AppSettings["GePGServer"] + "/api/bill/sigqrequest");
                         XmlDocument bankResponse = new XmlDocument();
 
                         httpWebRequest.Method = "POST";
