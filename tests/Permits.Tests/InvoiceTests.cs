@@ -94,7 +94,7 @@ namespace Permits.Tests
 
             await b.Get("Permit/GenerateInvoice.aspx?pID=" + Id(a.Id));
             Assert.Equal("%PDF", Encoding.ASCII.GetString(b.Bytes, 0, 4));
-            string pdf = Browser.PdfText(b.Bytes);
+            string pdf = Download.PdfText(b.Bytes);
             Assert.Contains("(Invoice No." + a.Invoice + ")", pdf);
             Assert.Contains("(Control Number : " + Control(a) + ")", pdf);
             Assert.Contains("(Total fee = 175.00 USD)", pdf);
@@ -113,7 +113,7 @@ namespace Permits.Tests
             Assert.Contains("Invoice No : " + a.Invoice, b.Html);
             Assert.Contains("Total fee in Tshs  400,000", b.Html);
             await b.Post("lnkInvoice");
-            Assert.Contains("(Invoice No." + a.Invoice + ")", Browser.PdfText(b.Bytes));
+            Assert.Contains("(Invoice No." + a.Invoice + ")", Download.PdfText(b.Bytes));
 
             var o = await Officer();
             try
@@ -121,7 +121,7 @@ namespace Permits.Tests
                 await o.Get("Admin/Employee/ViewInvoice.aspx?pID=" + Id(a.Id));
                 Assert.Contains("Control Number : " + Control(a), o.Html);
                 await o.Post("lnkInvoice");                       // the file made above
-                Assert.Contains("(Total fee = 175.00 USD)", Browser.PdfText(o.Bytes));
+                Assert.Contains("(Total fee = 175.00 USD)", Download.PdfText(o.Bytes));
 
                 await o.Get("Admin/Employee/ViewInvoice.aspx?pID=not-an-id");
                 Assert.Equal("/Admin/Employee/Dashboard.aspx", o.Page);
@@ -147,7 +147,7 @@ namespace Permits.Tests
                 Assert.Contains("Receipt No." + receipt, o.Html);
                 Assert.Contains("Total fee USD 175.00 equv. 400000 TShs", o.Html);
                 await o.Post("lnkReceipt");
-                string pdf = Browser.PdfText(o.Bytes);
+                string pdf = Download.PdfText(o.Bytes);
                 Assert.Contains("(Receipt No." + receipt + ")", pdf);
                 Assert.Contains("(Total fee USD 175.00 equv. 400000 TShs)", pdf);
 
@@ -164,7 +164,7 @@ namespace Permits.Tests
             var t = new Browser();
             await t.SignIn(a.Email, "Transport@2024");
             await t.Get("Permit/GenerateReceipt.aspx?pID=" + Id(a.Id));
-            Assert.Contains("(Receipt No." + receipt + ")", Browser.PdfText(t.Bytes));
+            Assert.Contains("(Receipt No." + receipt + ")", Download.PdfText(t.Bytes));
         }
 
         [Fact]
@@ -299,7 +299,7 @@ namespace Permits.Tests
             await b.Get("Admin/Reconci.aspx");
             Assert.Contains("<td>" + paid.No + "</td><td>" + Control(paid) + "</td>", b.Html);
             await b.Post("btnPdf");
-            Assert.Contains("(" + paid.No + ")", Browser.PdfText(b.Bytes));
+            Assert.Contains("(" + paid.No + ")", Download.PdfText(b.Bytes));
 
             await b.Get("Admin/Reconci.aspx");
             await b.Post("btnSearch", ("txtFDate", ""), ("ddlOpt", "1"));

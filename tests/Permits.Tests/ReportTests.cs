@@ -1,13 +1,13 @@
 using System;
 using System.Globalization;
 using System.IO;
-using System.IO.Compression;
 using System.Linq;
 using System.Text;
 using System.Text.Json;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Xunit;
+using static Permits.Tests.Download;
 
 namespace Permits.Tests
 {
@@ -21,14 +21,6 @@ namespace Permits.Tests
         static readonly string To = DateTime.Today.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture);
 
         static string B64(string s) => Convert.ToBase64String(Encoding.UTF8.GetBytes(s));
-
-        /// <summary>The shared strings and the first sheet of a workbook.</summary>
-        static string XlsxText(byte[] xlsx)
-        {
-            using var zip = new ZipArchive(new MemoryStream(xlsx));
-            return string.Concat(new[] { "xl/sharedStrings.xml", "xl/worksheets/sheet1.xml" }
-                .Select(n => new StreamReader(zip.GetEntry(n).Open()).ReadToEnd()));
-        }
 
         [Fact]
         public async Task Payment_report_lists_the_seeded_payment_with_its_total_and_exports_it()
@@ -47,7 +39,7 @@ namespace Permits.Tests
             await b.Get("Admin/Pay_Reports1.aspx");
             await b.Post("btnDownloadPdf", ("rpttxtDateFrom", From), ("rpttxtDateTo", To), ("DropDownTranspoter", "1"));
             Assert.Equal("%PDF", Encoding.ASCII.GetString(b.Bytes, 0, 4));
-            string pdf = Browser.PdfText(b.Bytes);
+            string pdf = PdfText(b.Bytes);
             Assert.Contains("(APP-0003)", pdf);
             Assert.Contains("(RCPT-0003)", pdf);
             Assert.Contains("160.00/=", pdf);                        // the total of the amounts paid
