@@ -333,8 +333,7 @@ namespace Permits.Tests
             var b = await Admin();
             await b.Get("Admin/PMT.aspx");
             await b.Post("btnSubmit", ("txtFDate", Today), ("txtTDate", Today));
-            Assert.Contains("<td>" + receipt + "</td><td>" + a.No + "</td>", b.Html);
-            Assert.Contains("<td>Payments List Ltd Contact</td>", b.Html);
+            Assert.Matches("(?s)<td>Insert</td><td>" + receipt + "</td><td>" + receipt + "</td><td>[0-9]+</td><td>" + a.No + "</td>(?:(?!</tr>).)*<td>Payments List Ltd Contact</td>", b.Html);
             await b.Post("btnExcel", ("txtFDate", Today), ("txtTDate", Today));
             Assert.Equal("PK", Encoding.ASCII.GetString(b.Bytes, 0, 2));
         }
@@ -344,10 +343,21 @@ namespace Permits.Tests
         {
             var a = Approved("Register Ltd", "991300" + new Random().Next(100000, 999999));
             Issued(a, new Random().Next(100000, 999999).ToString());
-            var b = await Admin();
-            await b.Get("Admin/RALRERIAInsert.aspx");
-            Assert.Equal("Register Ltd", Db.Scalar("SELECT ms FROM mis_olp WHERE permit_application_no = @n", ("@n", a.No)));
-            Assert.Equal("T 713 XYZ", Db.Scalar("SELECT truckregno FROM mis_olp WHERE permit_application_no = @n", ("@n", a.No)));
+            // the page stops at the first permit it cannot enter: other tests' permits are held as entered meanwhile
+            string held = "held " + a.No;
+            Db.Scalar("INSERT INTO mis_olp (permit_application_no, letterno) SELECT application_no, @h FROM permit_details WHERE application_no <> @n " +
+                "AND application_no NOT IN (SELECT permit_application_no FROM mis_olp WHERE permit_application_no IS NOT NULL)", ("@h", held), ("@n", a.No));
+            try
+            {
+                var b = await Admin();
+                await b.Get("Admin/RALRERIAInsert.aspx");
+                Assert.Equal("Register Ltd", Db.Scalar("SELECT ms FROM mis_olp WHERE permit_application_no = @n", ("@n", a.No)));
+                Assert.Equal("T 713 XYZ", Db.Scalar("SELECT truckregno FROM mis_olp WHERE permit_application_no = @n", ("@n", a.No)));
+            }
+            finally
+            {
+                Db.Scalar("DELETE FROM mis_olp WHERE letterno = @h", ("@h", held));
+            }
         }
     }
 }

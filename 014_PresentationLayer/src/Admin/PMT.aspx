@@ -23,18 +23,19 @@
             <asp:GridView ID="gvDept" runat="server" AutoGenerateColumns="false" AllowPaging="true" PageSize="20" EmptyDataText="No payments"
                 OnPageIndexChanging="gvDept_PageIndexChanging" OnRowDataBound="gvRowDataBound">
                 <Columns>
-                    <asp:TemplateField HeaderText="S.No"><ItemTemplate><%# Container.DataItemIndex + 1 %></ItemTemplate></asp:TemplateField>
-                    <asp:BoundField DataField="Status" HeaderText="Status" />
-                    <asp:BoundField DataField="Payment_SNO" HeaderText="Payment No" />
-                    <asp:BoundField DataField="Payment_Trans_No" HeaderText="Transaction No" />
-                    <asp:BoundField DataField="Receipt_No" HeaderText="Receipt No" />
-                    <asp:BoundField DataField="Application_No" HeaderText="Application No" />
-                    <asp:BoundField DataField="Payment_Type" HeaderText="Card type" />
-                    <asp:BoundField DataField="Control_Num" HeaderText="Control No" />
+                    <asp:BoundField DataField="Payment_SNO" HeaderText="Code" />
+                    <asp:BoundField DataField="Status_Flag" HeaderText="Action" />
+                    <asp:BoundField DataField="Payment_Trans_No" HeaderText="Transaction No." />
+                    <asp:BoundField DataField="Receipt_No" HeaderText="Receipt No." />
+                    <asp:BoundField DataField="Control_Num" HeaderText="Control No." />
+                    <asp:BoundField DataField="Application_No" HeaderText="Application No." />
+                    <asp:BoundField DataField="Payment_Type" HeaderText="Paid by" />
                     <asp:BoundField DataField="Amount" HeaderText="Amount" />
-                    <asp:BoundField DataField="Payment_Date" HeaderText="Payment date" DataFormatString="{0:dd/MM/yyyy}" />
-                    <asp:BoundField DataField="Transporter_Name" HeaderText="Transporter" />
+                    <asp:BoundField DataField="Payment_Date" HeaderText="Payment date" DataFormatString="{0:dd/MM/yyyy HH:mm}" />
+                    <asp:BoundField DataField="Status" HeaderText="Status" />
+                    <asp:BoundField DataField="Pay_Name" HeaderText="Payer" />
                     <asp:TemplateField HeaderText="Contact person" />
+                    <asp:BoundField DataField="Audit_Date" HeaderText="Changed on" DataFormatString="{0:dd/MM/yyyy HH:mm}" />
                 </Columns>
             </asp:GridView>
         </ContentTemplate>

@@ -175,10 +175,14 @@ INSERT INTO emp_details (emp_details_id, emp_no, full_name, email_id, pwd, desig
 -- The ALC officer's Audit Trail right: the audit screens and sign-in logs of the employee menu.
 INSERT IGNORE INTO access_rights (sno, designation, mcode, screen_name, r_add, r_update, r_delete, r_view) VALUES (2000, 'ALC', 'M03', 'Audit Trail', 'Y', 'Y', 'Y', 'Y');
 
--- The work flow's comments on APP-0002 and APP-0003 (forwarded by the ALC officer, approved for payment), which the
--- invoice, receipt and reports-portal pages read; the ALC's reconciliation and invoice cancellation screens.
+-- The work flow's comments on APP-0002 and APP-0003 (forwarded by the ALC officer, approved for payment) and APP-0002's
+-- weight ticket, which the invoice, receipt and reports-portal pages read; the ALC's reconciliation and invoice
+-- cancellation screens.
 INSERT IGNORE INTO permit_comments (sno, application_no, transporter_id, comments, designation, status, status_id, comments_from, comments_given, audit_by) VALUES
  (1300, 2, 1, 'Documents complete', 'ALC', 'Forward to ALE', 2, 'ALC', 'ALE', 2), (1301, 2, 1, 'Approved', 'DSE', 'Approved for Payment', 4, 'ADS', 'DSE', 2),
  (1302, 3, 1, 'Documents complete', 'ALC', 'Forward to ALE', 2, 'ALC', 'ALE', 2), (1303, 3, 1, 'Approved', 'DSE', 'Approved for Payment', 4, 'ADS', 'DSE', 2);
+INSERT IGNORE INTO weight_ticket_gvm (weight_ticket_sno, permit_app_no, axel_configuration, cargo_details, route_from, route_to, route_via, transporter_name, driver, gvm_actual_weight, gvm_allowed_weight, overload_gvm_weight, overload_gvm_fee, gvm_surcharge_amount, pfee, psurcharge, pdays, iedays) VALUES
+ (1300, 'APP-0002', '1+2+3', 'Excavator on low-bed', 'Dar es Salaam', 'Dodoma', 'Morogoro', 'Haulage Example Ltd', 'Omari Driver', 52000, 52000, 0, 0, 0, 1, 1, 1, 1);
+INSERT IGNORE INTO weight_ticket_surcharge (sno, weight_ticket_sno, surcharge, axel_gvm_surcharge, surcharge_type) VALUES (1300, 1300, 25.00, 2.50, 'GVM');
 INSERT IGNORE INTO access_rights (sno, designation, mcode, screen_name, r_add, r_update, r_delete, r_view) VALUES
  (1300, 'ALC', 'M03', 'Reconciliation', 'Y', 'Y', 'Y', 'Y'), (1301, 'ALC', 'M03', 'Cancel Invoice', 'Y', 'Y', 'Y', 'Y');
