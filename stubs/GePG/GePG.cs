@@ -103,10 +103,7 @@ namespace GePG
             string body = new StreamReader(context.Request.InputStream, Encoding.UTF8).ReadToEnd();
             if (unsigned.TryGetValue(context.Request.Url.AbsolutePath, out handler))
             {
-                lock (handlers)
-                {
-                    Reply(context, 200, handler(body));
-                }
+                Reply(context, 200, handler(body));
                 return;
             }
             if (!handlers.TryGetValue(context.Request.Url.AbsolutePath, out handler))
@@ -122,11 +119,7 @@ namespace GePG
                 return;
             }
             string request = body.Substring(start + 6, end - start - 6);
-            string content;
-            lock (handlers)
-            {
-                content = handler(Verifies(request, signature) ? request : null);
-            }
+            string content = handler(Verifies(request, signature) ? request : null);
             byte[] signed = gatewayKey.SignData(Encoding.UTF8.GetBytes(content), HashAlgorithmName.SHA1, RSASignaturePadding.Pkcs1);
             Reply(context, 200, "<Gepg>" + content + "<gepgSignature>" + Convert.ToBase64String(signed) + "</gepgSignature></Gepg>");
         }
