@@ -1,11 +1,13 @@
 #!/bin/bash
 # Starts the Permits site on this machine and returns: MariaDB (database, user, schema and seed),
-# a mail receiver on loopback, fastcgi-mono-server4 with the site of ../src, and nginx on 127.0.0.1
+# a mail receiver on loopback, the card payment gateway and exchange-rate stand-ins of stubs/,
+# fastcgi-mono-server4 with the site of ../src, and nginx on 127.0.0.1
 # with TLS (a self-signed key is made at first start). Stop it all with stop.sh beside this file.
 # Needs (Debian): mariadb-server mono-fastcgi-server4 nginx-light mono-devel python3-aiosmtpd, and the .NET SDK to build.
 set -e
 HERE="$(cd "$(dirname "$0")" && pwd)"
 SITE="$(cd "$HERE/../src" && pwd)"
+STUBS="$(cd "$HERE/../../stubs" && pwd)"
 STATE="/var/lib/permits"          # uploads (Web.config FilePath), received mail, TLS key, logs, pids
 DB=permits DBUSER=permits DBPASS=permits
 FCGI=127.0.0.1:9001 SMTP_PORT=587   # the seed points the SMTP settings here; the pages fall back to port 587 too
@@ -17,8 +19,10 @@ cp -n "$SITE/App_Data/ISD.json" "$STATE/uploads/"   # dialling codes of the coun
 
 running() { [ -f "$STATE/run/$1.pid" ] && kill -0 "$(cat "$STATE/run/$1.pid")" 2>/dev/null; }
 
-# the site's assemblies
-dotnet build "$HERE/PresentationLayer.Permits.csproj" -nologo -v q -clp:ErrorsOnly
+# the site's assemblies and the stand-ins
+for p in "$HERE/PresentationLayer.Permits.csproj" "$STUBS/CardGateway/CardGateway.csproj" "$STUBS/ExchangeRates/ExchangeRates.csproj"; do
+    dotnet build "$p" -nologo -v q -clp:ErrorsOnly
+done
 
 # database
 service mariadb start >/dev/null
@@ -37,6 +41,13 @@ if ! running smtp; then
     setsid /usr/bin/python3 -m aiosmtpd -n -l 127.0.0.1:$SMTP_PORT -c aiosmtpd.handlers.Mailbox "$STATE/mail" \
         >"$STATE/logs/smtp.log" 2>&1 < /dev/null & echo $! > "$STATE/run/smtp.pid"
 fi
+
+# stand-ins: the card payment gateway on 127.0.0.1:8088, the exchange-rate service on 127.0.0.1:8089
+for s in CardGateway ExchangeRates; do
+    if ! running $s; then
+        setsid mono "$STUBS/$s/bin/Debug/net48/$s.exe" >"$STATE/logs/$s.log" 2>&1 < /dev/null & echo $! > "$STATE/run/$s.pid"
+    fi
+done
 
 # ASP.NET under Mono
 if ! running fastcgi; then

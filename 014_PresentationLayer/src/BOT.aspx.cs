@@ -23,7 +23,7 @@ namespace PresentationLayer
             try
             {                
                 ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
-                string url = "https://www.bot.go.tz/services/api/exrates";
+                string url = System.Web.Configuration.WebConfigurationManager.AppSettings["ExchangeRateServer"];
                 WebRequest request = WebRequest.Create(url);
                 request.Method = "GET";
 
@@ -31,6 +31,7 @@ namespace PresentationLayer
                 Stream data = response.GetResponseStream();
                 StreamReader sr = new StreamReader(data, Encoding.UTF8);
                 string html = sr.ReadToEnd();
+                response.Close();
 
 
                 JArray items = JArray.Parse(html);

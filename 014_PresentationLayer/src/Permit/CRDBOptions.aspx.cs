@@ -278,7 +278,7 @@ namespace PresentationLayer.Permit
                         else
                         {
                             // The URL of the Bank API web service
-                            string Url = "http://www.bot.go.tz/services/api/exrates";
+                            string Url = System.Web.Configuration.WebConfigurationManager.AppSettings["ExchangeRateServer"];
                             // Creates the Web Request so as to connect to the API 
                             System.Net.WebRequest theRequest = System.Net.WebRequest.Create(Url);
                             // Set the Method of the Web Request
@@ -291,6 +291,7 @@ namespace PresentationLayer.Permit
                             StreamReader readResponse = new StreamReader(theResponseStream, Encoding.UTF8);
                             // read from the Stream
                             string jsonResponse = readResponse.ReadToEnd();
+                            theResponse.Close();
                             // Parse the stream
                             JArray rates = JArray.Parse(jsonResponse);
                             ExchangeDate = (rates[0]["ExchangeDate"]).ToString();

@@ -48,9 +48,9 @@ namespace PresentationLayer.Permit
         {
             Response.Redirect("Dashboard.aspx");
         }
-     public new PresentationLayer.Permit.Default1 Master
+     public new PresentationLayer.Default1 Master
         {
-            get { return ((PresentationLayer.Permit.Default1)base.Master); }
+            get { return ((PresentationLayer.Default1)base.Master); }
         }
   
     }

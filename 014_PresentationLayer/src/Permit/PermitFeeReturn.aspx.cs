@@ -218,9 +218,9 @@ namespace PresentationLayer.Permit
             return result;
         }
         
-        public new PresentationLayer.Permit.Default1 Master
+        public new PresentationLayer.Default1 Master
         {
-            get { return ((PresentationLayer.Permit.Default1)base.Master); }
+            get { return ((PresentationLayer.Default1)base.Master); }
         }
        
     }

@@ -10,7 +10,6 @@ using System.Web.Configuration;
 using BusinessLayer.BusinessEntities.Transporter;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
-using App_Code;
 using BusinessLayer.BusinessEntities.Employee;
 using System.Net.Mail;
 using System.Net;
@@ -405,10 +404,10 @@ namespace PresentationLayer.Permit
                         table1.SetWidths(widths1);
 
                         PdfPCell cell11 = new PdfPCell();
-                        cell11.BorderColor = BaseColor.WHITE;
+                        cell11.BorderColor = BaseColor.White;
                         cell11.VerticalAlignment = PdfPCell.ALIGN_CENTER;
                         PdfPCell cell12 = new PdfPCell();
-                        cell12.BorderColor = BaseColor.WHITE;
+                        cell12.BorderColor = BaseColor.White;
                         cell12.AddElement(new Paragraph("M/S in Form:", font1));
                         cell12.AddElement(new Paragraph("P.O. Box:", font2));
                         if (!string.IsNullOrEmpty(getreg.Pobox))
@@ -425,7 +424,7 @@ namespace PresentationLayer.Permit
 
 
                         PdfPCell cell14 = new PdfPCell();
-                        cell14.BorderColor = BaseColor.WHITE;
+                        cell14.BorderColor = BaseColor.White;
                         cell14.AddElement(new Paragraph(cn, font2));
                         cell14.AddElement(new Paragraph(getreg.Address1, font2));
                         if (!string.IsNullOrEmpty(getreg.Pobox))
@@ -440,7 +439,7 @@ namespace PresentationLayer.Permit
                         cell14.VerticalAlignment = PdfPCell.ALIGN_LEFT;
 
                         PdfPCell cell15 = new PdfPCell();
-                        cell15.BorderColor = BaseColor.WHITE;
+                        cell15.BorderColor = BaseColor.White;
                         cell15.VerticalAlignment = PdfPCell.ALIGN_LEFT;
 
                         table1.AddCell(cell11);
@@ -456,10 +455,10 @@ namespace PresentationLayer.Permit
                         table2.SetWidths(widths2);
 
                         PdfPCell cell21 = new PdfPCell();
-                        cell21.BorderColor = BaseColor.WHITE;
+                        cell21.BorderColor = BaseColor.White;
                         cell21.VerticalAlignment = PdfPCell.ALIGN_CENTER;
                         PdfPCell cell22 = new PdfPCell();
-                        cell22.BorderColor = BaseColor.WHITE;
+                        cell22.BorderColor = BaseColor.White;
                         cell22.AddElement(new Paragraph("Invoice No : " + ii.SNO, font2));
                         cell22.AddElement(new Paragraph("Application No : " + appno, font2));
                         cell22.AddElement(new Paragraph("Payments to be made against A/c No : 0000000000000", font2));
@@ -467,7 +466,7 @@ namespace PresentationLayer.Permit
                         cell22.VerticalAlignment = PdfPCell.ALIGN_LEFT;
 
                         PdfPCell cell24 = new PdfPCell();
-                        cell24.BorderColor = BaseColor.WHITE;
+                        cell24.BorderColor = BaseColor.White;
                         cell24.VerticalAlignment = PdfPCell.ALIGN_CENTER;
 
                         table2.AddCell(cell21);
@@ -482,15 +481,15 @@ namespace PresentationLayer.Permit
                         table3.SetWidths(widths3);
 
                         PdfPCell cell31 = new PdfPCell();
-                        cell31.BorderColor = BaseColor.WHITE;
+                        cell31.BorderColor = BaseColor.White;
                         cell31.VerticalAlignment = PdfPCell.ALIGN_CENTER;
                         PdfPCell cell32 = new PdfPCell();
-                        cell32.BorderColor = BaseColor.WHITE;
+                        cell32.BorderColor = BaseColor.White;
                         cell32.AddElement(new Paragraph("Paid Amount:-", font2));
                         cell32.VerticalAlignment = PdfPCell.ALIGN_LEFT;
 
                         PdfPCell cell34 = new PdfPCell();
-                        cell34.BorderColor = BaseColor.WHITE;
+                        cell34.BorderColor = BaseColor.White;
                         cell34.AddElement(new Paragraph());
                         cell34.AddElement(new Paragraph("Permit fee USD " + peramt + " equv. " + (peramt * conv) + " TShs ", font2));
                         if (tsc > 0)
@@ -505,7 +504,7 @@ namespace PresentationLayer.Permit
                         cell34.VerticalAlignment = PdfPCell.ALIGN_LEFT;
 
                         PdfPCell cell35 = new PdfPCell();
-                        cell35.BorderColor = BaseColor.WHITE;
+                        cell35.BorderColor = BaseColor.White;
                         cell35.VerticalAlignment = PdfPCell.ALIGN_LEFT;
 
                         table3.AddCell(cell31);
@@ -522,10 +521,10 @@ namespace PresentationLayer.Permit
                         table4.SetWidths(widths4);
 
                         PdfPCell cell41 = new PdfPCell();
-                        cell41.BorderColor = BaseColor.WHITE;
+                        cell41.BorderColor = BaseColor.White;
                         cell41.VerticalAlignment = PdfPCell.ALIGN_CENTER;
                         PdfPCell cell42 = new PdfPCell();
-                        cell42.BorderColor = BaseColor.WHITE;
+                        cell42.BorderColor = BaseColor.White;
                         cell42.AddElement(new Paragraph("Vehicle Registration No(s) " + tm1 + ". GVM " + wg.GVM_Actual_Weight + ". Route From " + np.Route_From + " Route To " + np.Route_To + " Via " + np.Route_Via, font2));
                         cell42.VerticalAlignment = PdfPCell.ALIGN_LEFT;
 
@@ -597,7 +596,7 @@ namespace PresentationLayer.Permit
                             mail = new MailMessage(fromAddress, aw, subject, message1);
                             mail.Attachments.Add(new System.Net.Mail.Attachment(attachmentPath));
                             mail.IsBodyHtml = true;
-                            smtp = new SmtpClient("203.0.113.10", 587);
+                            smtp = new SmtpClient(WebConfigurationManager.AppSettings["SmtpServer"], 587);
                             smtp.UseDefaultCredentials = false;
                             smtp.Credentials = new NetworkCredential("noreply@mailer.example", "<SMTP_PASSWORD>");
                         }

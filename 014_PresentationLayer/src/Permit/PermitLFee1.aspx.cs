@@ -458,7 +458,7 @@ namespace PresentationLayer.Permit
                         iTextSharp.text.Font times12Normal = FontFactory.GetFont("Times New Roman", 12f);
                         iTextSharp.text.Font times12Bold = FontFactory.GetFont("Times New Roman", 12f, iTextSharp.text.Font.BOLD);
 
-                        iTextSharp.text.pdf.BarcodeEAN drawEAN = new iTextSharp.text.pdf.BarcodeEAN();
+                        iTextSharp.text.pdf.BarcodeEan drawEAN = new iTextSharp.text.pdf.BarcodeEan();
                         drawEAN.CodeType = iTextSharp.text.pdf.Barcode.EAN8;
 
                         iTextSharp.text.pdf.Barcode39 drawCode39 = new Barcode39();
@@ -511,11 +511,11 @@ namespace PresentationLayer.Permit
                         int[] widthss = new int[] { 5, 75, 15, 5 };
                         table.SetWidths(widthss);
                         PdfPCell cell = new PdfPCell();
-                        cell.BorderColor = BaseColor.WHITE;
+                        cell.BorderColor = BaseColor.White;
                         cell.VerticalAlignment = PdfPCell.ALIGN_CENTER;
 
                         PdfPCell cell2 = new PdfPCell();
-                        cell2.BorderColor = BaseColor.WHITE;
+                        cell2.BorderColor = BaseColor.White;
                         cell2.AddElement(new Paragraph("Telegrams: RHA Dar es Salaam", times10Normal));
                         cell2.AddElement(new Paragraph("Telephone: 5550100", times10Normal));
                         cell2.AddElement(new Paragraph("Fax: 255 22 5550101", times10Normal));
@@ -523,14 +523,14 @@ namespace PresentationLayer.Permit
 
 
                         PdfPCell cell3 = new PdfPCell();
-                        cell3.BorderColor = BaseColor.WHITE;
+                        cell3.BorderColor = BaseColor.White;
                         cell3.AddElement(new Paragraph("P.O. Box 1000", times10Normal));
                         cell3.AddElement(new Paragraph("Dar es Salaam", times10Normal));
                         cell3.AddElement(new Paragraph("Tanzania", times10Normal));
                         cell3.VerticalAlignment = PdfPCell.ALIGN_LEFT;
 
                         PdfPCell cell4 = new PdfPCell();
-                        cell4.BorderColor = BaseColor.WHITE;
+                        cell4.BorderColor = BaseColor.White;
                         cell4.VerticalAlignment = PdfPCell.ALIGN_CENTER;
 
                         table.AddCell(cell);
@@ -544,11 +544,11 @@ namespace PresentationLayer.Permit
                         int[] widths1 = new int[] { 5, 13, 62, 20 };
                         table1.SetWidths(widths1);
                         PdfPCell cell21 = new PdfPCell();
-                        cell21.BorderColor = BaseColor.WHITE;
+                        cell21.BorderColor = BaseColor.White;
                         cell21.VerticalAlignment = PdfPCell.ALIGN_CENTER;
 
                         PdfPCell cell22 = new PdfPCell();
-                        cell22.BorderColor = BaseColor.WHITE;
+                        cell22.BorderColor = BaseColor.White;
                         cell22.AddElement(new Paragraph("M/S in Form:", times10Bold));
                         cell22.AddElement(new Paragraph("P.O. Box:", times10Normal));
                         if (!string.IsNullOrEmpty(rg1.Pobox))
@@ -563,7 +563,7 @@ namespace PresentationLayer.Permit
                         cell22.VerticalAlignment = PdfPCell.ALIGN_LEFT;
 
                         PdfPCell cell23 = new PdfPCell();
-                        cell23.BorderColor = BaseColor.WHITE;
+                        cell23.BorderColor = BaseColor.White;
                         cell23.AddElement(new Paragraph(fullName, times10Normal));
                         cell23.AddElement(new Paragraph(rg1.Address1, times10Normal));
                         if (!string.IsNullOrEmpty(rg1.Pobox))
@@ -578,7 +578,7 @@ namespace PresentationLayer.Permit
                         cell23.VerticalAlignment = PdfPCell.ALIGN_LEFT;
 
                         PdfPCell cell24 = new PdfPCell();
-                        cell24.BorderColor = BaseColor.WHITE;
+                        cell24.BorderColor = BaseColor.White;
                         cell24.AddElement(new Paragraph("Date of Issue: " + pu.Permit_Fee_Date.ToString("dd/MM/yyyy"), times10Normal));
                         cell24.VerticalAlignment = PdfPCell.ALIGN_LEFT;
 
@@ -607,11 +607,11 @@ namespace PresentationLayer.Permit
                         int[] widths11 = new int[2] { 5, 90 };
                         table11.SetWidths(widths11);
                         PdfPCell cell211 = new PdfPCell();
-                        cell211.BorderColor = BaseColor.WHITE;
+                        cell211.BorderColor = BaseColor.White;
                         cell211.VerticalAlignment = PdfPCell.ALIGN_CENTER;
 
                         PdfPCell cell221 = new PdfPCell();
-                        cell221.BorderColor = BaseColor.WHITE;
+                        cell221.BorderColor = BaseColor.White;
                         cell221.AddElement(new Paragraph("REF: ABNORMAL LOAD PERMIT", times12Bold));
                         cell221.VerticalAlignment = PdfPCell.ALIGN_LEFT;
 
@@ -624,11 +624,11 @@ namespace PresentationLayer.Permit
                         int[] widths21 = new int[2] { 5, 90 };
                         table21.SetWidths(widths21);
                         PdfPCell cell2111 = new PdfPCell();
-                        cell2111.BorderColor = BaseColor.WHITE;
+                        cell2111.BorderColor = BaseColor.White;
                         cell2111.VerticalAlignment = PdfPCell.ALIGN_CENTER;
 
                         PdfPCell cell2211 = new PdfPCell();
-                        cell2211.BorderColor = BaseColor.WHITE;
+                        cell2211.BorderColor = BaseColor.White;
                         cell2211.AddElement(new Paragraph("In response to your application vide application No " + perNo + " of " + vw.Posted_Date.ToShortDateString() + " This abnormal load permit has been granted as per section 4(c) of the road traffic act to M/S " + fullName + " to transport the following cargo from " + vw.Route_From + " to " + vw.Route_To + " via " + vw.Route_Via, times10Normal));
                         cell2211.VerticalAlignment = PdfPCell.ALIGN_LEFT;
 
@@ -642,11 +642,11 @@ namespace PresentationLayer.Permit
                         int[] widths32 = new int[2] { 5, 90 };
                         table32.SetWidths(widths32);
                         PdfPCell cell2122 = new PdfPCell();
-                        cell2122.BorderColor = BaseColor.WHITE;
+                        cell2122.BorderColor = BaseColor.White;
                         cell2122.VerticalAlignment = PdfPCell.ALIGN_CENTER;
 
                         PdfPCell cell2222 = new PdfPCell();
-                        cell2222.BorderColor = BaseColor.WHITE;
+                        cell2222.BorderColor = BaseColor.White;
                         cell2222.AddElement(new Paragraph("The permit is valid for " + Days + " Days on a single journey of 1 trip from the date of Issue and it is neither renewable nor extendable. This permit is applicable to the cargo detailed below. ", times10Normal));
                         cell2222.VerticalAlignment = PdfPCell.ALIGN_LEFT;
 
@@ -663,7 +663,7 @@ namespace PresentationLayer.Permit
                         int[] widths23 = new int[] { 5, 15, 15, 15, 15, 15, 20 };
                         table23.SetWidths(widths23);
                         PdfPCell cell41241 = new PdfPCell();
-                        cell41241.BorderColor = BaseColor.WHITE;
+                        cell41241.BorderColor = BaseColor.White;
                         cell41241.VerticalAlignment = PdfPCell.ALIGN_CENTER;
 
                         PdfPCell cell41242 = new PdfPCell();
@@ -703,7 +703,7 @@ namespace PresentationLayer.Permit
                         int[] widths22 = new int[] { 5, 15, 15, 15, 15, 15, 20 };
                         table22.SetWidths(widths22);
                         PdfPCell cell412412 = new PdfPCell();
-                        cell412412.BorderColor = BaseColor.WHITE;
+                        cell412412.BorderColor = BaseColor.White;
                         cell412412.VerticalAlignment = PdfPCell.ALIGN_CENTER;
 
                         PdfPCell cell412422 = new PdfPCell();
@@ -747,11 +747,11 @@ namespace PresentationLayer.Permit
                         int[] widths34 = new int[2] { 5, 90 };
                         table34.SetWidths(widths34);
                         PdfPCell cell2124 = new PdfPCell();
-                        cell2124.BorderColor = BaseColor.WHITE;
+                        cell2124.BorderColor = BaseColor.White;
                         cell2124.VerticalAlignment = PdfPCell.ALIGN_CENTER;
 
                         PdfPCell cell2224 = new PdfPCell();
-                        cell2224.BorderColor = BaseColor.WHITE;
+                        cell2224.BorderColor = BaseColor.White;
                         cell2224.AddElement(new Paragraph("Authorization of this movement is under the terms, conditions, restrictions mentioned at the back of this permit and is subject to revocation upon non compliance or a lteration.", times10Normal));
                         cell2224.VerticalAlignment = PdfPCell.ALIGN_LEFT;
 
@@ -765,16 +765,16 @@ namespace PresentationLayer.Permit
                         int[] widths35 = new int[] { 5, 65, 30 };
                         table35.SetWidths(widths35);
                         PdfPCell cell2125 = new PdfPCell();
-                        cell2125.BorderColor = BaseColor.WHITE;
+                        cell2125.BorderColor = BaseColor.White;
                         cell2125.VerticalAlignment = PdfPCell.ALIGN_CENTER;
 
                         PdfPCell cell2225 = new PdfPCell();
-                        cell2225.BorderColor = BaseColor.WHITE;
+                        cell2225.BorderColor = BaseColor.White;
                         cell2225.AddElement(new Paragraph("Name of Originating officer: " + AliasUserDetails.Full_Name, times10Normal));
                         cell2225.VerticalAlignment = PdfPCell.ALIGN_LEFT;
 
                         PdfPCell cell2385 = new PdfPCell();
-                        cell2385.BorderColor = BaseColor.WHITE;
+                        cell2385.BorderColor = BaseColor.White;
                         cell2385.AddElement(new Paragraph("Name of Authorizing Officer: " + DSCUser.Full_Name, times10Normal));
                         cell2385.VerticalAlignment = PdfPCell.ALIGN_LEFT;
 
@@ -790,16 +790,16 @@ namespace PresentationLayer.Permit
                         int[] widths36 = new int[] { 5, 65, 30 };
                         table36.SetWidths(widths36);
                         PdfPCell cell2136 = new PdfPCell();
-                        cell2136.BorderColor = BaseColor.WHITE;
+                        cell2136.BorderColor = BaseColor.White;
                         cell2136.VerticalAlignment = PdfPCell.ALIGN_CENTER;
 
                         PdfPCell cell2236 = new PdfPCell();
-                        cell2236.BorderColor = BaseColor.WHITE;
+                        cell2236.BorderColor = BaseColor.White;
                         cell2236.AddElement(new Paragraph("Sign: ....................................................", times10Normal));
                         cell2236.VerticalAlignment = PdfPCell.ALIGN_LEFT;
 
                         PdfPCell cell2386 = new PdfPCell();
-                        cell2386.BorderColor = BaseColor.WHITE;
+                        cell2386.BorderColor = BaseColor.White;
                         cell2386.AddElement(new Paragraph("Sign: ....................................................", times10Normal));
                         cell2386.VerticalAlignment = PdfPCell.ALIGN_LEFT;
 
@@ -812,11 +812,11 @@ namespace PresentationLayer.Permit
                         int[] widths371 = new int[2] { 70, 30 };
                         table371.SetWidths(widths371);
                         PdfPCell cell21372 = new PdfPCell();
-                        cell21372.BorderColor = BaseColor.WHITE;
+                        cell21372.BorderColor = BaseColor.White;
                         cell21372.VerticalAlignment = PdfPCell.ALIGN_CENTER;
 
                         PdfPCell cell22372 = new PdfPCell();
-                        cell22372.BorderColor = BaseColor.WHITE;
+                        cell22372.BorderColor = BaseColor.White;
                         cell22372.AddElement(new Paragraph("FOR PERMANENT SECRETARY", times10Normal));
                         cell22372.VerticalAlignment = PdfPCell.ALIGN_LEFT;
 
@@ -837,16 +837,16 @@ namespace PresentationLayer.Permit
                         int[] widths37 = new int[] { 5, 5, 90 };
                         table37.SetWidths(widths37);
                         PdfPCell cell2137 = new PdfPCell();
-                        cell2137.BorderColor = BaseColor.WHITE;
+                        cell2137.BorderColor = BaseColor.White;
                         cell2137.VerticalAlignment = PdfPCell.ALIGN_CENTER;
 
                         PdfPCell cell2138 = new PdfPCell();
-                        cell2138.BorderColor = BaseColor.WHITE;
+                        cell2138.BorderColor = BaseColor.White;
                         cell2138.AddElement(new Paragraph("(i)", times10Normal));
                         cell2138.VerticalAlignment = PdfPCell.ALIGN_LEFT;
 
                         PdfPCell cell2139 = new PdfPCell();
-                        cell2139.BorderColor = BaseColor.WHITE;
+                        cell2139.BorderColor = BaseColor.White;
                         cell2139.AddElement(new Paragraph("Transporters shall comply with all traffic regulations, ensure safety and respect existence of other road users along the route.", times10Normal));
                         cell2139.VerticalAlignment = PdfPCell.ALIGN_LEFT;
 
@@ -861,16 +861,16 @@ namespace PresentationLayer.Permit
                         int[] widths38 = new int[] { 5, 5, 90 };
                         table38.SetWidths(widths38);
                         PdfPCell cell2140 = new PdfPCell();
-                        cell2140.BorderColor = BaseColor.WHITE;
+                        cell2140.BorderColor = BaseColor.White;
                         cell2140.VerticalAlignment = PdfPCell.ALIGN_CENTER;
 
                         PdfPCell cell2141 = new PdfPCell();
-                        cell2141.BorderColor = BaseColor.WHITE;
+                        cell2141.BorderColor = BaseColor.White;
                         cell2141.AddElement(new Paragraph("(ii)", times10Normal));
                         cell2141.VerticalAlignment = PdfPCell.ALIGN_LEFT;
 
                         PdfPCell cell2142 = new PdfPCell();
-                        cell2142.BorderColor = BaseColor.WHITE;
+                        cell2142.BorderColor = BaseColor.White;
                         cell2142.AddElement(new Paragraph("Travelling shall be only on day time i.e. from 6:30 am to 6:00 pm or as specified by the Regional Highways Authority", times10Normal));
                         cell2142.VerticalAlignment = PdfPCell.ALIGN_LEFT;
 
@@ -885,16 +885,16 @@ namespace PresentationLayer.Permit
                         int[] widths39 = new int[] { 5, 5, 90 };
                         table39.SetWidths(widths39);
                         PdfPCell cell2143 = new PdfPCell();
-                        cell2143.BorderColor = BaseColor.WHITE;
+                        cell2143.BorderColor = BaseColor.White;
                         cell2143.VerticalAlignment = PdfPCell.ALIGN_CENTER;
 
                         PdfPCell cell2144 = new PdfPCell();
-                        cell2144.BorderColor = BaseColor.WHITE;
+                        cell2144.BorderColor = BaseColor.White;
                         cell2144.AddElement(new Paragraph("(iii)", times10Normal));
                         cell2144.VerticalAlignment = PdfPCell.ALIGN_LEFT;
 
                         PdfPCell cell2145 = new PdfPCell();
-                        cell2145.BorderColor = BaseColor.WHITE;
+                        cell2145.BorderColor = BaseColor.White;
                         cell2145.AddElement(new Paragraph("Clearly four (4) visible red flags on all four extreme widest corners edges of the load/truck and ABNOMAL WIDE LOAD sign at the front and rear of the truck must be installed.", times10Normal));
                         cell2145.VerticalAlignment = PdfPCell.ALIGN_LEFT;
 
@@ -909,16 +909,16 @@ namespace PresentationLayer.Permit
                         int[] widths40 = new int[] { 5, 5, 90 };
                         table40.SetWidths(widths40);
                         PdfPCell cell2146 = new PdfPCell();
-                        cell2146.BorderColor = BaseColor.WHITE;
+                        cell2146.BorderColor = BaseColor.White;
                         cell2146.VerticalAlignment = PdfPCell.ALIGN_CENTER;
 
                         PdfPCell cell2147 = new PdfPCell();
-                        cell2147.BorderColor = BaseColor.WHITE;
+                        cell2147.BorderColor = BaseColor.White;
                         cell2147.AddElement(new Paragraph("(iv)", times10Normal));
                         cell2147.VerticalAlignment = PdfPCell.ALIGN_LEFT;
 
                         PdfPCell cell2148 = new PdfPCell();
-                        cell2148.BorderColor = BaseColor.WHITE;
+                        cell2148.BorderColor = BaseColor.White;
                         cell2148.AddElement(new Paragraph("The truck must be weighed at every weighbridge station along the route.", times10Normal));
                         cell2148.VerticalAlignment = PdfPCell.ALIGN_LEFT;
 
@@ -933,16 +933,16 @@ namespace PresentationLayer.Permit
                         int[] widths41 = new int[] { 5, 5, 90 };
                         table41.SetWidths(widths41);
                         PdfPCell cell2149 = new PdfPCell();
-                        cell2149.BorderColor = BaseColor.WHITE;
+                        cell2149.BorderColor = BaseColor.White;
                         cell2149.VerticalAlignment = PdfPCell.ALIGN_CENTER;
 
                         PdfPCell cell2150 = new PdfPCell();
-                        cell2150.BorderColor = BaseColor.WHITE;
+                        cell2150.BorderColor = BaseColor.White;
                         cell2150.AddElement(new Paragraph("(v)", times10Normal));
                         cell2150.VerticalAlignment = PdfPCell.ALIGN_LEFT;
 
                         PdfPCell cell2151 = new PdfPCell();
-                        cell2151.BorderColor = BaseColor.WHITE;
+                        cell2151.BorderColor = BaseColor.White;
                         if (polices > 0 && vehs > 0)
                         {
                             cell2151.AddElement(new Paragraph("" + polices + " Traffic police in " + vehs + " Vehicles should escort the cargo throughout the journey with maximum speed of 50 km/hr", times10Normal));
@@ -964,16 +964,16 @@ namespace PresentationLayer.Permit
                         int[] widths42 = new int[] { 5, 5, 90 };
                         table42.SetWidths(widths42);
                         PdfPCell cell2152 = new PdfPCell();
-                        cell2152.BorderColor = BaseColor.WHITE;
+                        cell2152.BorderColor = BaseColor.White;
                         cell2152.VerticalAlignment = PdfPCell.ALIGN_CENTER;
 
                         PdfPCell cell2153 = new PdfPCell();
-                        cell2153.BorderColor = BaseColor.WHITE;
+                        cell2153.BorderColor = BaseColor.White;
                         cell2153.AddElement(new Paragraph("(vi)", times10Normal));
                         cell2153.VerticalAlignment = PdfPCell.ALIGN_LEFT;
 
                         PdfPCell cell2154 = new PdfPCell();
-                        cell2154.BorderColor = BaseColor.WHITE;
+                        cell2154.BorderColor = BaseColor.White;
                         if (!string.IsNullOrEmpty(EscortRegs))
                         {
                             cell2154.AddElement(new Paragraph("Unless otherwise stated by the Regional Highways Authority escort vehicle Reg No(s). " + EscortRegs + " must be used throughout the journey and shall have flashing light with mounted extra wide load sign.", times10Normal));
@@ -995,16 +995,16 @@ namespace PresentationLayer.Permit
                         int[] widths43 = new int[] { 5, 5, 90 };
                         table43.SetWidths(widths43);
                         PdfPCell cell2155 = new PdfPCell();
-                        cell2155.BorderColor = BaseColor.WHITE;
+                        cell2155.BorderColor = BaseColor.White;
                         cell2155.VerticalAlignment = PdfPCell.ALIGN_CENTER;
 
                         PdfPCell cell2156 = new PdfPCell();
-                        cell2156.BorderColor = BaseColor.WHITE;
+                        cell2156.BorderColor = BaseColor.White;
                         cell2156.AddElement(new Paragraph("(vii)", times10Normal));
                         cell2156.VerticalAlignment = PdfPCell.ALIGN_LEFT;
 
                         PdfPCell cell2157 = new PdfPCell();
-                        cell2157.BorderColor = BaseColor.WHITE;
+                        cell2157.BorderColor = BaseColor.White;
                         cell2157.AddElement(new Paragraph("Front escort vehicle shall be at a distance of about 500m from the truck and rear escort vehicle shall be at a distance of about 200 m from the truck.", times10Normal));
                         cell2157.VerticalAlignment = PdfPCell.ALIGN_LEFT;
 
@@ -1019,16 +1019,16 @@ namespace PresentationLayer.Permit
                         int[] widths44 = new int[] { 5, 5, 90 };
                         table44.SetWidths(widths44);
                         PdfPCell cell2158 = new PdfPCell();
-                        cell2158.BorderColor = BaseColor.WHITE;
+                        cell2158.BorderColor = BaseColor.White;
                         cell2158.VerticalAlignment = PdfPCell.ALIGN_CENTER;
 
                         PdfPCell cell2159 = new PdfPCell();
-                        cell2159.BorderColor = BaseColor.WHITE;
+                        cell2159.BorderColor = BaseColor.White;
                         cell2159.AddElement(new Paragraph("(viii)", times10Normal));
                         cell2159.VerticalAlignment = PdfPCell.ALIGN_LEFT;
 
                         PdfPCell cell2160 = new PdfPCell();
-                        cell2160.BorderColor = BaseColor.WHITE;
+                        cell2160.BorderColor = BaseColor.White;
                         cell2160.AddElement(new Paragraph("The driver shall carry original permit, which has to be countersigned at every weighbridge station.", times10Normal));
                         cell2160.VerticalAlignment = PdfPCell.ALIGN_LEFT;
 
@@ -1043,16 +1043,16 @@ namespace PresentationLayer.Permit
                         int[] widths45 = new int[] { 5, 5, 90 };
                         table45.SetWidths(widths45);
                         PdfPCell cell2161 = new PdfPCell();
-                        cell2161.BorderColor = BaseColor.WHITE;
+                        cell2161.BorderColor = BaseColor.White;
                         cell2161.VerticalAlignment = PdfPCell.ALIGN_CENTER;
 
                         PdfPCell cell2162 = new PdfPCell();
-                        cell2162.BorderColor = BaseColor.WHITE;
+                        cell2162.BorderColor = BaseColor.White;
                         cell2162.AddElement(new Paragraph("(ix)", times10Normal));
                         cell2162.VerticalAlignment = PdfPCell.ALIGN_LEFT;
 
                         PdfPCell cell2163 = new PdfPCell();
-                        cell2163.BorderColor = BaseColor.WHITE;
+                        cell2163.BorderColor = BaseColor.White;
                         cell2163.AddElement(new Paragraph("Operators at every weighbridge station shall weigh the truck. Any overload found should be charged and off loaded/rearranged to comply with the legal load limits.", times10Normal));
                         cell2163.VerticalAlignment = PdfPCell.ALIGN_LEFT;
 
@@ -1067,16 +1067,16 @@ namespace PresentationLayer.Permit
                         int[] widths46 = new int[] { 5, 5, 90 };
                         table46.SetWidths(widths46);
                         PdfPCell cell2164 = new PdfPCell();
-                        cell2164.BorderColor = BaseColor.WHITE;
+                        cell2164.BorderColor = BaseColor.White;
                         cell2164.VerticalAlignment = PdfPCell.ALIGN_CENTER;
 
                         PdfPCell cell2165 = new PdfPCell();
-                        cell2165.BorderColor = BaseColor.WHITE;
+                        cell2165.BorderColor = BaseColor.White;
                         cell2165.AddElement(new Paragraph("(x)", times10Normal));
                         cell2165.VerticalAlignment = PdfPCell.ALIGN_LEFT;
 
                         PdfPCell cell2166 = new PdfPCell();
-                        cell2166.BorderColor = BaseColor.WHITE;
+                        cell2166.BorderColor = BaseColor.White;
                         cell2166.AddElement(new Paragraph("The weighbridge operators shall retain non compliant abnormally loaded vehicle untill the full payment is made.", times10Normal));
                         cell2166.VerticalAlignment = PdfPCell.ALIGN_LEFT;
 
@@ -1091,16 +1091,16 @@ namespace PresentationLayer.Permit
                         int[] widths47 = new int[] { 5, 5, 90 };
                         table47.SetWidths(widths47);
                         PdfPCell cell2167 = new PdfPCell();
-                        cell2167.BorderColor = BaseColor.WHITE;
+                        cell2167.BorderColor = BaseColor.White;
                         cell2167.VerticalAlignment = PdfPCell.ALIGN_CENTER;
 
                         PdfPCell cell2168 = new PdfPCell();
-                        cell2168.BorderColor = BaseColor.WHITE;
+                        cell2168.BorderColor = BaseColor.White;
                         cell2168.AddElement(new Paragraph("(xi)", times10Normal));
                         cell2168.VerticalAlignment = PdfPCell.ALIGN_LEFT;
 
                         PdfPCell cell2169 = new PdfPCell();
-                        cell2169.BorderColor = BaseColor.WHITE;
+                        cell2169.BorderColor = BaseColor.White;
                         cell2169.AddElement(new Paragraph("USD " + pFeePaid + " has been paid Vide ERV.Nos " + invoices + " of the abnormal load permit.", times10Normal));
                         cell2169.VerticalAlignment = PdfPCell.ALIGN_LEFT;
 
@@ -1115,17 +1115,17 @@ namespace PresentationLayer.Permit
                         int[] widths48 = new int[] { 5, 5, 90 };
                         table48.SetWidths(widths48);
                         PdfPCell cell2170 = new PdfPCell();
-                        cell2170.BorderColor = BaseColor.WHITE;
+                        cell2170.BorderColor = BaseColor.White;
                         cell2170.VerticalAlignment = PdfPCell.ALIGN_CENTER;
 
                         PdfPCell cell2171 = new PdfPCell();
-                        cell2171.BorderColor = BaseColor.WHITE;
+                        cell2171.BorderColor = BaseColor.White;
                         cell2171.AddElement(new Paragraph("(xii)", times10Normal));
                         cell2171.VerticalAlignment = PdfPCell.ALIGN_LEFT;
 
 
                         PdfPCell cell2172 = new PdfPCell();
-                        cell2172.BorderColor = BaseColor.WHITE;
+                        cell2172.BorderColor = BaseColor.White;
                         if (sFeePaid > 0)
                         {
                             cell2172.AddElement(new Paragraph("Surcharge fee of " + surG + " X " + sFeePaid + " USD has been paid Vide ERV. Nos " + invoicesS + " dated " + pu.Permit_Fee_Date.ToString("dd/MM/yyyy") + " for overload as a damage compensation.", times10Normal));
@@ -1148,16 +1148,16 @@ namespace PresentationLayer.Permit
                         int[] widths49 = new int[] { 5, 5, 90 };
                         table49.SetWidths(widths49);
                         PdfPCell cell2173 = new PdfPCell();
-                        cell2173.BorderColor = BaseColor.WHITE;
+                        cell2173.BorderColor = BaseColor.White;
                         cell2173.VerticalAlignment = PdfPCell.ALIGN_CENTER;
 
                         PdfPCell cell2174 = new PdfPCell();
-                        cell2174.BorderColor = BaseColor.WHITE;
+                        cell2174.BorderColor = BaseColor.White;
                         cell2174.AddElement(new Paragraph("(xiii)", times10Normal));
                         cell2174.VerticalAlignment = PdfPCell.ALIGN_LEFT;
 
                         PdfPCell cell2175 = new PdfPCell();
-                        cell2175.BorderColor = BaseColor.WHITE;
+                        cell2175.BorderColor = BaseColor.White;
                         cell2175.AddElement(new Paragraph("It is prohibited to transport cargo if the physical dimensions i.e. weight, (Length(L),Width(w) and Height(h)) or axle configuration mentioned on letter of application for the permit is different i.e. greater than measurements taken insitu any where along the route.", times10Normal));
                         cell2160.VerticalAlignment = PdfPCell.ALIGN_LEFT;
 
@@ -1172,16 +1172,16 @@ namespace PresentationLayer.Permit
                         int[] widths50 = new int[] { 5, 5, 90 };
                         table50.SetWidths(widths50);
                         PdfPCell cell2176 = new PdfPCell();
-                        cell2176.BorderColor = BaseColor.WHITE;
+                        cell2176.BorderColor = BaseColor.White;
                         cell2176.VerticalAlignment = PdfPCell.ALIGN_CENTER;
 
                         PdfPCell cell2177 = new PdfPCell();
-                        cell2177.BorderColor = BaseColor.WHITE;
+                        cell2177.BorderColor = BaseColor.White;
                         cell2177.AddElement(new Paragraph("(xiv)", times10Normal));
                         cell2177.VerticalAlignment = PdfPCell.ALIGN_LEFT;
 
                         PdfPCell cell2178 = new PdfPCell();
-                        cell2178.BorderColor = BaseColor.WHITE;
+                        cell2178.BorderColor = BaseColor.White;
                         cell2178.AddElement(new Paragraph("The permit shall be invalid if the escort vehicle is absent or has been changed without a prior concert of the Regional Highways Authority", times10Normal));
                         cell2178.VerticalAlignment = PdfPCell.ALIGN_LEFT;
 
@@ -1196,16 +1196,16 @@ namespace PresentationLayer.Permit
                         int[] widths51 = new int[] { 5, 5, 90 };
                         table51.SetWidths(widths51);
                         PdfPCell cell2179 = new PdfPCell();
-                        cell2179.BorderColor = BaseColor.WHITE;
+                        cell2179.BorderColor = BaseColor.White;
                         cell2179.VerticalAlignment = PdfPCell.ALIGN_CENTER;
 
                         PdfPCell cell2180 = new PdfPCell();
-                        cell2180.BorderColor = BaseColor.WHITE;
+                        cell2180.BorderColor = BaseColor.White;
                         cell2180.AddElement(new Paragraph("(xv)", times10Normal));
                         cell2180.VerticalAlignment = PdfPCell.ALIGN_LEFT;
 
                         PdfPCell cell2181 = new PdfPCell();
-                        cell2181.BorderColor = BaseColor.WHITE;
+                        cell2181.BorderColor = BaseColor.White;
                         cell2181.AddElement(new Paragraph("The vehicle shall be impounded and a penalty of USD 2000 (two thousands) will be imposed to the transporter by a weighbridge operator or any other authorized officer for non compliance of any of the above mentioned terms,instructions and conditions.", times10Normal));
                         cell2181.VerticalAlignment = PdfPCell.ALIGN_LEFT;
 
@@ -1220,16 +1220,16 @@ namespace PresentationLayer.Permit
                         int[] widths52 = new int[] { 5, 5, 90 };
                         table52.SetWidths(widths52);
                         PdfPCell cell2182 = new PdfPCell();
-                        cell2182.BorderColor = BaseColor.WHITE;
+                        cell2182.BorderColor = BaseColor.White;
                         cell2182.VerticalAlignment = PdfPCell.ALIGN_CENTER;
 
                         PdfPCell cell2183 = new PdfPCell();
-                        cell2183.BorderColor = BaseColor.WHITE;
+                        cell2183.BorderColor = BaseColor.White;
                         cell2183.AddElement(new Paragraph("(xvi)", times10Normal));
                         cell2183.VerticalAlignment = PdfPCell.ALIGN_LEFT;
 
                         PdfPCell cell2184 = new PdfPCell();
-                        cell2184.BorderColor = BaseColor.WHITE;
+                        cell2184.BorderColor = BaseColor.White;
                         cell2184.AddElement(new Paragraph("The Government shall be indemnified against any claim arising out of granting this permit.", times10Normal));
                         cell2184.VerticalAlignment = PdfPCell.ALIGN_LEFT;
 
@@ -1265,18 +1265,18 @@ namespace PresentationLayer.Permit
                                 int[] widths53 = new int[] { 5, 5, 90 };
                                 table53.SetWidths(widths53);
                                 PdfPCell cell2185 = new PdfPCell();
-                                cell2185.BorderColor = BaseColor.WHITE;
+                                cell2185.BorderColor = BaseColor.White;
                                 cell2185.VerticalAlignment = PdfPCell.ALIGN_CENTER;
 
                                 PdfPCell cell2186 = new PdfPCell();
-                                cell2186.BorderColor = BaseColor.WHITE;
+                                cell2186.BorderColor = BaseColor.White;
                                 Numerals = ToRomanNumeral(True);
 
                                 cell2186.AddElement(new Paragraph("(" + Numerals + ")", times10Normal));
                                 cell2186.VerticalAlignment = PdfPCell.ALIGN_LEFT;
 
                                 PdfPCell cell2187 = new PdfPCell();
-                                cell2187.BorderColor = BaseColor.WHITE;
+                                cell2187.BorderColor = BaseColor.White;
                                 cell2187.AddElement(new Paragraph(t.Conditions, times10Normal));
                                 cell2187.VerticalAlignment = PdfPCell.ALIGN_LEFT;
 
@@ -1319,7 +1319,7 @@ namespace PresentationLayer.Permit
                         mail.Attachments.Add(new Attachment(filepath));
                         mail.IsBodyHtml = true;
 
-                        SmtpClient smtp = new SmtpClient("203.0.113.10", 587);
+                        SmtpClient smtp = new SmtpClient(System.Web.Configuration.WebConfigurationManager.AppSettings["SmtpServer"], 587);
                         smtp.UseDefaultCredentials = false;
                         smtp.Credentials = loginInfo;
                         smtp.Send(mail);
@@ -1346,7 +1346,7 @@ namespace PresentationLayer.Permit
                                 phoneTest = "255" + phoneTest;
                             }
                         }
-                        string strUrl = "http://api.infobip.com/api/v3/sendsms/plain?user=" + userName + "&password=" + password +
+                        string strUrl = System.Web.Configuration.WebConfigurationManager.AppSettings["SmsServer"] + "?user=" + userName + "&password=" + password +
                 "&sender=" + smsSender + "&SMSText=" + msg + "&GSM=" + phoneTest;
                         WebRequest request = HttpWebRequest.Create(strUrl);
                         request.Method = "POST";
@@ -1389,13 +1389,14 @@ namespace PresentationLayer.Permit
                     catch { }
                     try
                     {
-                        string url = "http://www.bot.go.tz/services/api/exrates";
+                        string url = System.Web.Configuration.WebConfigurationManager.AppSettings["ExchangeRateServer"];
                         WebRequest request = WebRequest.Create(url);
                         request.Method = "GET";
                         WebResponse response = request.GetResponse();
                         Stream stream = response.GetResponseStream();
                         StreamReader reader = new StreamReader(stream, Encoding.UTF8);
                         string str = reader.ReadToEnd();
+                        response.Close();
                         JArray json = JArray.Parse(str);
                         string edate = json[0]["ExchangeDate"].ToString();
                         string buy = json[0]["SpotBuying"].ToString();

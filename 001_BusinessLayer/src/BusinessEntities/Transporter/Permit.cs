@@ -91,10 +91,10 @@ namespace BusinessLayer.BusinessEntities.Transporter
             UpdatePermitStatus(p);
         }
 
-        /// <summary>The permits issued, latest first.</summary>
+        /// <summary>The permits issued for the application (Permit_Application_No), latest first, or null.</summary>
         public List<Permit> GetPermitFees()
         {
-            return DBHelper.ListOrEmpty<Permit>(Select + "ORDER BY sno DESC");
+            return DBHelper.List<Permit>(Select + "WHERE application_no = @a ORDER BY sno DESC", "@a", Permit_Application_No);
         }
 
         /// <summary>The permits not yet reported to the reports portal's register (table mis_olp), or null.</summary>
