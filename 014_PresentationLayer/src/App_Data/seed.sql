@@ -171,3 +171,14 @@ INSERT IGNORE INTO sms_text (sno, flow_id, e_text) VALUES
 INSERT INTO emp_details (emp_details_id, emp_no, full_name, email_id, pwd, designation, status_code, department, workstation, mobile_number, emp_active) VALUES
  (1100, 'EMP-1100', 'Daudi Director', 'dse@ministry.example', 'RGlyZWN0b3JAMjAyNA==', 'DSE', 4, 'Abnormal Loads', 'Head Office', '255700001100', 'Active')
  ON DUPLICATE KEY UPDATE pwd = VALUES(pwd), emp_active = 'Active', flag = 'false', c_time = NULL, log_att = NULL, log_time = NULL, log_status = NULL;
+
+-- Issue 12 (pay the permit invoice): the e-mail that carries the payment receipt, the SMS texts of a paid invoice
+-- (to the DSE, whose desk the application reaches, and to the transporter) and the Swahili captions of the fee screens.
+INSERT IGNORE INTO email_text (sno, flow_id, e_text) VALUES (1200, '5', 'Dear applicant, please find attached the receipt of your permit fee payment.');
+INSERT IGNORE INTO sms_text (sno, flow_id, e_text) VALUES
+ (1200, '15', 'has been paid and is waiting on your desk for the permit.'), (1201, '18', 'has been paid; your permit will be issued shortly.');
+INSERT IGNORE INTO language_fees (sno, as_on, axle, axle_actual, axle_allowed, axle_config, axle_surcharge, fees, gvm_actual, gvm_allowed, gvm_surcharge, mean, one,
+ other1, other2, other3, other4, other5, over_weight, permit_fee, ref_no, sport_buying, spot_selling, surcharge_fee, surcharges, total_fee, total_per_fee) VALUES
+ (1200, 'kufikia', 'Ekseli', 'Uzito halisi', 'Uzito unaoruhusiwa', 'Mpangilio wa ekseli', 'Tozo ya ekseli', 'Ada', 'Uzito halisi wa jumla', 'Uzito wa jumla unaoruhusiwa',
+  'Tozo ya uzito wa jumla', 'Wastani', 'Dola 1 ya Marekani', 'Maoni ya', 'Tarehe', 'Maoni', 'Mfumo wa Vibali vya Mizigo Mikubwa', 'Lipa', 'Uzito uliozidi',
+  'Ada ya Kibali', 'Namba ya Ankara', 'Bei ya kununua', 'Bei ya kuuza', 'Tozo', 'Tozo', 'Jumla ya Ada (USD)', 'Jumla ya Ada ya Kibali');

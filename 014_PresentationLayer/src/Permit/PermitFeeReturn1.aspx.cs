@@ -638,7 +638,7 @@ namespace PresentationLayer.Permit
                                 string smsUsername = smss.UserName;
                                 string smspass = Utility.DecodeFrom64(smss.PWD);
                                 string smsfrom = smss.From_Address;
-                                string smsbody = "Application No : " + np.Permit_Application_No + " " + sth1.E_Text;
+                                string smsbody = "Application No : " + np.Permit_Application_No + " " + sth11.E_Text;
                                 string smsto = getreg.Contact_Per_Home;
                                 string isd = getreg.ISD_Code;
                                 if (!smsto.Contains("255"))
