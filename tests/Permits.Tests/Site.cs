@@ -48,6 +48,7 @@ namespace Permits.Tests
     public class Browser
     {
         readonly HttpClient http;
+        readonly bool follow;
         public string Html { get; private set; } = "";
         public byte[] Bytes { get; private set; } = new byte[0];  // the body as sent, for downloads
         public Uri Address { get; private set; }
@@ -61,6 +62,7 @@ namespace Permits.Tests
                 ServerCertificateCustomValidationCallback = (m, c, ch, e) => true // the start script's self-signed key
             };
             http = new HttpClient(handler) { BaseAddress = new Uri(SiteFixture.Base) };
+            follow = followRedirects;
         }
 
         public async Task<HttpResponseMessage> Get(string path)
@@ -153,6 +155,11 @@ namespace Permits.Tests
 
         async Task Read(HttpResponseMessage r)
         {
+            if (follow && (int)r.StatusCode / 100 == 3 && r.Headers.Location != null)
+            {   // from https to http (a payment gateway's address) the handler does not follow; a browser does
+                await Read(await http.GetAsync(new Uri(r.RequestMessage.RequestUri, r.Headers.Location)));
+                return;
+            }
             Address = r.RequestMessage.RequestUri;
             Bytes = await r.Content.ReadAsByteArrayAsync();
             Html = await r.Content.ReadAsStringAsync();
