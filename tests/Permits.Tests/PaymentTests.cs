@@ -194,8 +194,8 @@ namespace Permits.Tests
         {
             var b = new Browser();
             await b.Get("CreditCard/Home.aspx");
-            var form = Regex.Matches(b.Html, "<input type=\"\\w+\" name=\"(\\w+)\"(?: value=\"([^\"]*)\")?")
-                .ToDictionary(m => m.Groups[1].Value, m => System.Net.WebUtility.HtmlDecode(m.Groups[2].Value));
+            var form = Regex.Matches(b.Html, "<input\\b[^>]*>").Select(m => m.Value).Where(i => i.Contains(" name=\"")).ToDictionary(
+                i => Regex.Match(i, " name=\"([^\"]*)\"").Groups[1].Value, i => System.Net.WebUtility.HtmlDecode(Regex.Match(i, " value=\"([^\"]*)\"").Groups[1].Value));
             form["vpc_OrderInfo"] = "TEST-" + Guid.NewGuid().ToString("N").Substring(0, 8);
             form["vpc_Amount"] = "100000";
             using var http = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false, ServerCertificateCustomValidationCallback = (m, c, ch, e) => true });

@@ -1,10 +1,10 @@
 <%@ Page Language="C#" AutoEventWireup="true" CodeBehind="Home.aspx.cs" Inherits="PresentationLayer.CreditCard.Home" %>
 <!DOCTYPE html>
 <html>
-<head><title>Card payment</title></head>
+<head runat="server"><title>Card payment</title></head>
 <body>
     <h2>Card payment</h2>
-    <form method="post" action="Test.aspx">
+    <form id="form1" runat="server" action="Test.aspx">
         <input type="hidden" name="virtualPaymentClientURL" value="<%= System.Web.Configuration.WebConfigurationManager.AppSettings["VpcPaymentServerUrl"] %>" />
         <input type="hidden" name="vpc_ReturnURL" value="<%= new Uri(Request.Url, "Return.aspx") %>" />
         <table>
