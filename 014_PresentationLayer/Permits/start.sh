@@ -1,7 +1,7 @@
 #!/bin/bash
 # Starts the Permits site on this machine and returns: MariaDB (database, user, schema and seed),
-# a mail receiver on loopback, the payment-gateway and SMS-gateway stand-ins of stubs/ (with the gateway
-# certificates, made at first start), fastcgi-mono-server4 with the site of ../src, and nginx on 127.0.0.1
+# a mail receiver on loopback, the payment-gateway, SMS-gateway, card-gateway and exchange-rate stand-ins of stubs/
+# (with the gateway certificates, made at first start), fastcgi-mono-server4 with the site of ../src, and nginx on 127.0.0.1
 # with TLS (a self-signed key is made at first start). Stop it all with stop.sh beside this file.
 # Needs (Debian): mariadb-server mono-fastcgi-server4 nginx-light mono-devel python3-aiosmtpd, and the .NET SDK to build.
 set -e
@@ -21,7 +21,8 @@ cp -n "$SITE/images/coarm.JPG" "$STATE/uploads/"    # the letterhead the invoice
 running() { [ -f "$STATE/run/$1.pid" ] && kill -0 "$(cat "$STATE/run/$1.pid")" 2>/dev/null; }
 
 # the site's assemblies and the stand-ins
-for p in "$HERE/PresentationLayer.Permits.csproj" "$STUBS/GePG/GePG.csproj" "$STUBS/SmsGateway/SmsGateway.csproj"; do
+for p in "$HERE/PresentationLayer.Permits.csproj" "$STUBS/GePG/GePG.csproj" "$STUBS/SmsGateway/SmsGateway.csproj" \
+         "$STUBS/CardGateway/CardGateway.csproj" "$STUBS/ExchangeRates/ExchangeRates.csproj"; do
     dotnet build "$p" -nologo -v q -clp:ErrorsOnly
 done
 
@@ -57,8 +58,8 @@ for pair in ALPS:epermitprivate:epermitpublic GePG:gepgprivate:gepgpubliccertifi
 done
 
 # stand-ins: the payment gateway on 127.0.0.1:8085 (bills in $STATE/gepg), the SMS gateway on 127.0.0.1:8086
-# (each message a file in $STATE/sms)
-for s in GePG SmsGateway; do
+# (each message a file in $STATE/sms), the card payment gateway on 127.0.0.1:8088, the exchange-rate service on 127.0.0.1:8089
+for s in GePG SmsGateway CardGateway ExchangeRates; do
     if ! running $s; then
         setsid mono "$STUBS/$s/bin/Debug/net48/$s.exe" >"$STATE/logs/$s.log" 2>&1 < /dev/null & echo $! > "$STATE/run/$s.pid"
     fi

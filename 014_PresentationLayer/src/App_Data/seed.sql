@@ -186,3 +186,14 @@ INSERT IGNORE INTO weight_ticket_gvm (weight_ticket_sno, permit_app_no, axel_con
 INSERT IGNORE INTO weight_ticket_surcharge (sno, weight_ticket_sno, surcharge, axel_gvm_surcharge, surcharge_type) VALUES (1300, 1300, 25.00, 2.50, 'GVM');
 INSERT IGNORE INTO access_rights (sno, designation, mcode, screen_name, r_add, r_update, r_delete, r_view) VALUES
  (1300, 'ALC', 'M03', 'Reconciliation', 'Y', 'Y', 'Y', 'Y'), (1301, 'ALC', 'M03', 'Cancel Invoice', 'Y', 'Y', 'Y', 'Y');
+
+-- Issue 12 (pay the permit invoice): the e-mail that carries the payment receipt, the SMS texts of a paid invoice
+-- (to the DSE, whose desk the application reaches, and to the transporter) and the Swahili captions of the fee screens.
+INSERT IGNORE INTO email_text (sno, flow_id, e_text) VALUES (1200, '5', 'Dear applicant, please find attached the receipt of your permit fee payment.');
+INSERT IGNORE INTO sms_text (sno, flow_id, e_text) VALUES
+ (1200, '15', 'has been paid and is waiting on your desk for the permit.'), (1201, '18', 'has been paid; your permit will be issued shortly.');
+INSERT IGNORE INTO language_fees (sno, as_on, axle, axle_actual, axle_allowed, axle_config, axle_surcharge, fees, gvm_actual, gvm_allowed, gvm_surcharge, mean, one,
+ other1, other2, other3, other4, other5, over_weight, permit_fee, ref_no, sport_buying, spot_selling, surcharge_fee, surcharges, total_fee, total_per_fee) VALUES
+ (1200, 'kufikia', 'Ekseli', 'Uzito halisi', 'Uzito unaoruhusiwa', 'Mpangilio wa ekseli', 'Tozo ya ekseli', 'Ada', 'Uzito halisi wa jumla', 'Uzito wa jumla unaoruhusiwa',
+  'Tozo ya uzito wa jumla', 'Wastani', 'Dola 1 ya Marekani', 'Maoni ya', 'Tarehe', 'Maoni', 'Mfumo wa Vibali vya Mizigo Mikubwa', 'Lipa', 'Uzito uliozidi',
+  'Ada ya Kibali', 'Namba ya Ankara', 'Bei ya kununua', 'Bei ya kuuza', 'Tozo', 'Tozo', 'Jumla ya Ada (USD)', 'Jumla ya Ada ya Kibali');
