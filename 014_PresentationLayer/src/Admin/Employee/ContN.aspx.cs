@@ -17,13 +17,10 @@ using System.Web.UI.WebControls.WebParts;
 using System.Xml;
 using BusinessLayer.BusinessEntities.Admin;
 using BusinessLayer.BusinessEntities.Transporter;
-using BusinessLayer.BusinessEntities.Manager;
-using System.Web.UI.WebControls;
 using System.Data.SqlClient;
 using System.Data;
 using System.Net.Mime;
 using BusinessLayer.BusinessEntities.Employee;
-using BusinessLayer.DataAccessLayer;
 using System.Net.Configuration;
 using BusinessLayer.Common;
 
@@ -38,9 +35,9 @@ namespace PresentationLayer.Admin.Employee
         AddComments acc = new AddComments();
         UserDetails ud = new UserDetails();
 
-        private string privateStorePath = @"E:\Uploads\Certificates\epermitprivate.pfx";
-        private string publicStorePath = @"E:\Uploads\Certificates\epermitpublic.pfx";
-        private string gepgPublicCertStorePath = @"E:\Uploads\Certificates\gepgpubliccertificate.pfx";
+        private string privateStorePath = WebConfigurationManager.AppSettings["CertificatePath"] + "/epermitprivate.pfx";
+        private string publicStorePath = WebConfigurationManager.AppSettings["CertificatePath"] + "/epermitpublic.pfx";
+        private string gepgPublicCertStorePath = WebConfigurationManager.AppSettings["CertificatePath"] + "/gepgpubliccertificate.pfx";
         private string certPass = "YOUR_CERT_PASSWORD";
         RSACryptoServiceProvider rsaCrypto;
         
@@ -230,7 +227,7 @@ namespace PresentationLayer.Admin.Employee
                         File.WriteAllText(requestPath, messageBody);
                         fs1.Close();
                     }
-                    HttpWebRequest httpWebRequest2 = (HttpWebRequest)WebRequest.Create("http://203.0.113.10/api/bill/sigqrequest");
+                    HttpWebRequest httpWebRequest2 = (HttpWebRequest)WebRequest.Create(WebConfigurationManager.AppSettings["GePGServer"] + "/api/bill/sigqrequest");
                     XmlDocument xmlDocument2 = new XmlDocument();
                     xmlDocument2.XmlResolver = null;
 
