@@ -22,7 +22,7 @@ namespace Permits.Tests
         static string Id(object id) => Convert.ToBase64String(Encoding.UTF8.GetBytes(id.ToString()));
 
         /// <summary>The test's own call to the card gateway: this bill (invoice or control number) is paid.</summary>
-        static async Task MarkPaid(object bill)
+        internal static async Task MarkPaid(object bill)
         {
             using var http = new HttpClient();
             await http.GetStringAsync(Gateway + "paid?bill=" + bill);

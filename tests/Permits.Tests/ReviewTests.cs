@@ -79,7 +79,7 @@ namespace Permits.Tests
             Directory.GetFiles(folder).Where(f => File.GetLastWriteTime(f) >= since).Select(File.ReadAllText).ToArray();
 
         [Fact]
-        public async Task An_application_is_forwarded_returned_to_the_transporter_and_approved_for_payment_from_the_officers_inbox()
+        public async Task An_application_from_the_officers_inbox_is_forwarded_returned_to_the_transporter_approved_and_its_permit_issued()
         {
             var started = DateTime.Now.AddSeconds(-1);
             string alc = Employee("ALC", 1), ale = Employee("ALE", 2), ads = Employee("ADS", 3), dse = Employee("DSE", 4);
@@ -135,14 +135,29 @@ namespace Permits.Tests
             Assert.Contains("<TrxStsCode>7101</TrxStsCode>", answer);
             Assert.Matches("<PayCntrNum>99[0-9]{10}</PayCntrNum>", answer);
 
-            // the officer's outbox holds it, with every desk's comment
+            // the officer asks for the control number; his outbox holds the application, with every desk's comment
             officer = await SignIn(alc);
+            await officer.Post("btnControl");      // "Waiting for control number: Resend" now that the invoice is there
+            await officer.Post(officer.Row(new[] { no }, "lnkView"));
+            Assert.Equal("Successfully Received Control No", officer.Alert);
             await officer.Get("Admin/Employee/Outbox.aspx");
             await officer.Post(officer.Row(new[] { no }, "lnkView"));
             Assert.Equal("/Admin/Employee/ViewPreviousComments.aspx", officer.Page);
             foreach (string comment in new[] { "Complete, to the engineer", "Please correct the weights", "Weights corrected", "Approved" })
                 Assert.Contains(comment, officer.Html);
             await SignOut(officer);
+
+            // paid by card (the test's own call marks the invoice paid at the card gateway), the permit is issued
+            await PaymentTests.MarkPaid(Db.Scalar("SELECT sno FROM permit_invoice WHERE permit_app_no = @n", ("@n", no)));
+            await t.Get("Permit/PermitFee1.aspx?pID=" + PermitTests.Id(id));
+            await t.Post("btnPay");
+            Assert.Contains("Transaction Successful", t.Html);
+            var director = await SignIn(dse);
+            await director.Get("Admin/Employee/ViewComments.aspx?pID=" + PermitTests.Id(id));
+            await director.Post("btnVPermit");
+            Assert.Equal("/Admin/Employee/Permit.aspx", director.Page);
+            Assert.Contains("Permit Number: EAC-EP" + Column("SELECT permit_no FROM permit_details d JOIN permit_apply p ON p.permit_app_no = d.application_no WHERE p.application_no = @a", id), director.Html);
+            await SignOut(director);
         }
 
         [Fact]
