@@ -94,6 +94,24 @@ namespace BusinessLayer.BusinessEntities.Employee
             return DBHelper.Exists("SELECT sno FROM permit_invoice WHERE permit_app_no = @a AND control_no IS NOT NULL AND control_no != ''", "@a", permitApplicationNo);
         }
 
+        /// <summary>
+        /// Stores the control number the payment gateway gave an application's bill on its invoice that still waits for one;
+        /// the application then leaves "Waiting for Control No". False when the application has no invoice yet.
+        /// </summary>
+        public bool UpdateControlNo(string permitApplicationNo, string controlNo)
+        {
+            if (!DBHelper.Exists("SELECT sno FROM permit_invoice WHERE permit_app_no = @a", "@a", permitApplicationNo))
+            {
+                return false;
+            }
+            if (DBHelper.Execute("UPDATE permit_invoice SET control_no = @c WHERE permit_app_no = @a AND (control_no IS NULL OR control_no = '') "
+                + "AND (status IS NULL OR status NOT IN ('Cancelled', 'Expired'))", "@c", controlNo, "@a", permitApplicationNo) > 0)
+            {
+                DBHelper.Execute("UPDATE permit_apply SET status = 'Approved for Payment' WHERE permit_app_no = @a AND status = 'Waiting for Control No'", "@a", permitApplicationNo);
+            }
+            return true;
+        }
+
         const string Rows = "SELECT i.sno AS SNO, i.permit_app_no AS Permit_Application_No, COALESCE(t.transporter_name, t.contact_person) AS Transporter_Name, i.permit_fee AS Permit_Fee, "
             + "i.surcharge_fee AS Surcharge_Fee, i.total_fee AS Total_Fee, i.total_fee_local AS Total_Fee_Local, i.submit_date AS Submit_Date, i.expired_date AS Expired_Date, i.control_no AS Control_No, "
             + "i.status AS Status FROM permit_invoice i LEFT JOIN permit_apply p ON p.permit_app_no = i.permit_app_no LEFT JOIN transporter_reg t ON t.transporter_id = p.transporter_id ";

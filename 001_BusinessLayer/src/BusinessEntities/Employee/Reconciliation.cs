@@ -19,5 +19,12 @@ namespace BusinessLayer.BusinessEntities.Employee
         {
             DBHelper.Execute("DELETE FROM reconciliation WHERE recon_date = @d", "@d", day.Date);
         }
+
+        /// <summary>Stores a line of a day's reconciliation that the payment gateway sent: a bill paid that day.</summary>
+        public void AddReconcDetails(string billId, string controlNo, string receiptNo, string payerName, decimal amount, DateTime paidDate)
+        {
+            DBHelper.Execute("INSERT INTO reconciliation (recon_date, bill_id, control_no, receipt_no, payer_name, amount, paid_date) VALUES (@d, @b, @c, @r, @p, @a, @t)",
+                "@d", paidDate.Date, "@b", billId, "@c", controlNo, "@r", receiptNo, "@p", payerName, "@a", amount, "@t", paidDate);
+        }
     }
 }

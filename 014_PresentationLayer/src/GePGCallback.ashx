@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" CodeBehind="GePGCallback.ashx.cs" Class="PresentationLayer.GePGCallback" %>
