@@ -6,8 +6,10 @@
 //                          issued before for that bill; the bill is kept as a file in the bills folder.
 //   /api/bill/sigcancel_request  cancels a bill (gepgBillCanclReq) that is known and not paid.
 //   /api/reconciliations/sig_sp_qrequest  a day's reconciliation (gepgSpReconcReq): the bills paid that day.
-// As the gateway's callbacks do, it hands the service provider (the site's database) the control number of a bill
-// whose invoice is there, and the lines of a reconciliation. Unsigned, form-encoded, as the site posts it:
+// As the gateway does, it then posts its results, signed, to the service provider's callback address (setting callback):
+// a bill's control number (gepgBillSubResp), again every second for up to 30 s while the service provider answers that
+// it does not know the bill yet, and a reconciliation's lines (gepgSpReconcResp).
+// Unsigned, form-encoded, as the site posts it:
 //   /opg2/api/sp/paymentRequest  a payment request for a control number (CrtNum), kept as a file; answers the bill's state.
 // It is a billing service: it reports a bill as paid only after a test's own call, POST /paid with the BillId as body.
 using System;
@@ -20,7 +22,6 @@ using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using System.Threading;
 using System.Xml;
-using MySql.Data.MySqlClient;
 
 namespace GePG
 {
@@ -32,16 +33,16 @@ namespace GePG
 
         private readonly HttpListener listener = new HttpListener();
         private readonly string billsFolder;
-        private readonly string serviceProvider;
+        private readonly string callback;
         private readonly RSA providerKey;
         private readonly RSA gatewayKey;
         private readonly Dictionary<string, Func<string, string>> handlers = new Dictionary<string, Func<string, string>>();
         private readonly Dictionary<string, Func<string, string>> unsigned = new Dictionary<string, Func<string, string>>();
 
-        public GePGHost(string address, string billsFolder, string providerCertificate, string gatewayCertificate, string serviceProvider)
+        public GePGHost(string address, string billsFolder, string providerCertificate, string gatewayCertificate, string callback)
         {
             this.billsFolder = billsFolder;
-            this.serviceProvider = serviceProvider;
+            this.callback = callback;
             providerKey = (RSA)new X509Certificate2(providerCertificate, string.Empty).PublicKey.Key;
             gatewayKey = (RSA)new X509Certificate2(gatewayCertificate, string.Empty).PrivateKey;
             listener.Prefixes.Add(address.EndsWith("/") ? address : address + "/");
@@ -55,7 +56,7 @@ namespace GePG
         public static void Main()
         {
             var settings = ConfigurationManager.AppSettings;
-            var host = new GePGHost(settings["address"], settings["billsFolder"], settings["providerCertificate"], settings["gatewayCertificate"], settings["serviceProvider"]);
+            var host = new GePGHost(settings["address"], settings["billsFolder"], settings["providerCertificate"], settings["gatewayCertificate"], settings["callback"]);
             host.Start();
             Console.WriteLine("GePG stand-in listening; bills kept in {0}", Path.GetFullPath(host.billsFolder));
             Thread.Sleep(Timeout.Infinite);
@@ -119,9 +120,44 @@ namespace GePG
                 return;
             }
             string request = body.Substring(start + 6, end - start - 6);
-            string content = handler(Verifies(request, signature) ? request : null);
+            Reply(context, 200, Signed(handler(Verifies(request, signature) ? request : null)));
+        }
+
+        /// <summary>A message of the gateway: the content with its signature.</summary>
+        private string Signed(string content)
+        {
             byte[] signed = gatewayKey.SignData(Encoding.UTF8.GetBytes(content), HashAlgorithmName.SHA1, RSASignaturePadding.Pkcs1);
-            Reply(context, 200, "<Gepg>" + content + "<gepgSignature>" + Convert.ToBase64String(signed) + "</gepgSignature></Gepg>");
+            return "<Gepg>" + content + "<gepgSignature>" + Convert.ToBase64String(signed) + "</gepgSignature></Gepg>";
+        }
+
+        /// <summary>
+        /// Posts a result, signed, to the service provider's callback address in the background; again every second, for up
+        /// to 30 s, until the service provider acknowledges it (7101).
+        /// </summary>
+        private void Callback(string content)
+        {
+            string message = Signed(content);
+            new Thread(() =>
+            {
+                for (int tries = 0; tries < 30; tries++)
+                {
+                    try
+                    {
+                        using (var client = new WebClient { Encoding = Encoding.UTF8 })
+                        {
+                            client.Headers[HttpRequestHeader.ContentType] = "application/xml";
+                            if (client.UploadString(callback, message).Contains(">" + Accepted + "<"))
+                            {
+                                return;
+                            }
+                        }
+                    }
+                    catch (WebException)
+                    {
+                    }
+                    Thread.Sleep(1000);
+                }
+            }) { IsBackground = true }.Start();
         }
 
         private bool Verifies(string request, string signature)
@@ -168,15 +204,14 @@ namespace GePG
                 controlNumber = "9920" + (Directory.GetFiles(billsFolder, "*.xml").Length + 1).ToString("D8");
                 File.WriteAllText(file, "<Bill><PayCntrNum>" + controlNumber + "</PayCntrNum>" + request + "</Bill>");
             }
-            // the control number to the service provider: the bill's invoice, and its application leaves the wait for it
-            if (Kept(billId).SelectSingleNode("/Bill/Cancelled") == null
-                && Provider("UPDATE permit_invoice SET control_no = @c WHERE permit_app_no = @b AND (control_no IS NULL OR control_no = '') "
-                    + "AND (status IS NULL OR status NOT IN ('Cancelled', 'Expired'))", "@c", controlNumber, "@b", billId) > 0)
-            {
-                Provider("UPDATE permit_apply SET status = 'Approved for Payment' WHERE permit_app_no = @b AND status = 'Waiting for Control No'", "@b", billId);
-            }
-            return "<gepgBillSubResp><BillTrxInf><BillId>" + Escape(billId) + "</BillId><TrxSts>GS</TrxSts><PayCntrNum>" + controlNumber
+            string answer = "<gepgBillSubResp><BillTrxInf><BillId>" + Escape(billId) + "</BillId><TrxSts>GS</TrxSts><PayCntrNum>" + controlNumber
                 + "</PayCntrNum><TrxStsCode>" + Accepted + "</TrxStsCode></BillTrxInf></gepgBillSubResp>";
+            // the control number to the service provider, unless the bill was cancelled
+            if (Kept(billId).SelectSingleNode("/Bill/Cancelled") == null)
+            {
+                Callback(answer);
+            }
+            return answer;
         }
 
         /// <summary>Cancels a bill that was issued a control number and is not paid; refused otherwise.</summary>
@@ -194,8 +229,8 @@ namespace GePG
         }
 
         /// <summary>
-        /// A day's reconciliation: accepted when signed and dated, and its lines, the bills paid that day, handed to the
-        /// service provider (its reconciliation table).
+        /// A day's reconciliation: accepted when signed and dated; its lines, the bills paid that day, then go to the
+        /// service provider's callback address.
         /// </summary>
         private string ReconciliationRequest(string request)
         {
@@ -205,6 +240,7 @@ namespace GePG
             {
                 return "<gepgSpReconcReqAck><SpReconcReqId>" + Escape(id) + "</SpReconcReqId><ReconcStsCode>" + Refused + "</ReconcStsCode></gepgSpReconcReqAck>";
             }
+            var lines = new StringBuilder();
             foreach (string file in Directory.GetFiles(billsFolder, "*.xml"))
             {
                 var bill = new XmlDocument();
@@ -212,12 +248,14 @@ namespace GePG
                 XmlNode paid = bill.SelectSingleNode("/Bill/Paid");
                 if (paid != null && DateTime.Parse(paid.InnerText).Date == day.Date)
                 {
-                    Provider("INSERT INTO reconciliation (recon_date, bill_id, control_no, receipt_no, payer_name, amount, paid_date) VALUES (@d, @b, @c, @r, @p, @a, @t)",
-                        "@d", day.Date, "@b", bill.SelectSingleNode("//BillId").InnerText, "@c", bill.SelectSingleNode("/Bill/PayCntrNum").InnerText,
-                        "@r", bill.SelectSingleNode("/Bill/Receipt").InnerText, "@p", bill.SelectSingleNode("//PyrName").InnerText,
-                        "@a", decimal.Parse(bill.SelectSingleNode("//BillAmt").InnerText), "@t", DateTime.Parse(paid.InnerText));
+                    lines.Append("<ReconcTrxInf><SpBillId>" + Escape(bill.SelectSingleNode("//BillId").InnerText) + "</SpBillId><BillCtrNum>"
+                        + bill.SelectSingleNode("/Bill/PayCntrNum").InnerText + "</BillCtrNum><PaidAmt>" + Escape(bill.SelectSingleNode("//BillAmt").InnerText)
+                        + "</PaidAmt><PayRefId>" + bill.SelectSingleNode("/Bill/Receipt").InnerText + "</PayRefId><TrxDtTm>" + paid.InnerText
+                        + "</TrxDtTm><DptName>" + Escape(bill.SelectSingleNode("//PyrName").InnerText) + "</DptName></ReconcTrxInf>");
                 }
             }
+            Callback("<gepgSpReconcResp><ReconcBatchInfo><SpReconcReqId>" + Escape(id) + "</SpReconcReqId><ReconcStsCode>" + Accepted
+                + "</ReconcStsCode></ReconcBatchInfo><ReconcTrans>" + lines + "</ReconcTrans></gepgSpReconcResp>");
             return "<gepgSpReconcReqAck><SpReconcReqId>" + Escape(id) + "</SpReconcReqId><ReconcStsCode>" + Accepted + "</ReconcStsCode></gepgSpReconcReqAck>";
         }
 
@@ -279,21 +317,6 @@ namespace GePG
             mark.InnerText = value;
             bill.DocumentElement.AppendChild(mark);
             bill.Save(Path.Combine(billsFolder, billId + ".xml"));
-        }
-
-        /// <summary>Runs a statement on the service provider's database; gives the rows it changed.</summary>
-        private int Provider(string sql, params object[] args)
-        {
-            using (var con = new MySqlConnection(serviceProvider))
-            {
-                con.Open();
-                var cmd = new MySqlCommand(sql, con);
-                for (int i = 0; i + 1 < args.Length; i += 2)
-                {
-                    cmd.Parameters.AddWithValue((string)args[i], args[i + 1]);
-                }
-                return cmd.ExecuteNonQuery();
-            }
         }
 
         private static string Escape(string text)
