@@ -59,7 +59,8 @@ namespace Permits.Tests
                 ("@n", a.No), ("@i", a.Invoice), ("@r", receipt));
         }
 
-        static string Control(Application a) => Db.Scalar("SELECT control_no FROM permit_invoice WHERE sno = @i", ("@i", a.Invoice)) as string;
+        /// <summary>The invoice's control number, once the gateway's callback has brought it.</summary>
+        static string Control(Application a) => Db.Wait("SELECT control_no FROM permit_invoice WHERE sno = @i", ("@i", a.Invoice)) as string;
 
         /// <summary>The test's own call to the gateway stand-in: the bill is paid.</summary>
         static async Task Pay(string bill)
@@ -203,8 +204,8 @@ namespace Permits.Tests
                 await o.Post(o.Row(new[] { a.No }, "lnkView"));
                 Assert.Equal("Successfully Received Control No", o.Alert);
 
+                Assert.Equal("Approved for Payment", Db.Wait("SELECT status FROM permit_apply WHERE application_no = @a AND status = 'Approved for Payment'", ("@a", a.Id)));
                 Assert.Matches("^9920[0-9]{8}$", Control(a));
-                Assert.Equal("Approved for Payment", Db.Scalar("SELECT status FROM permit_apply WHERE application_no = @a", ("@a", a.Id)));
                 await o.Get("Admin/Employee/ContN.aspx");
                 Assert.DoesNotContain(a.No, o.Html);
                 await o.Get("Admin/Employee/ViewInvoice.aspx?pID=" + Id(a.Id));
@@ -292,6 +293,7 @@ namespace Permits.Tests
             await b.Get("Admin/Reconci.aspx");
             await b.Post("btnSearch", ("txtFDate", Today), ("ddlOpt", "1"));
             Assert.Equal("7101: Code", b.Alert);
+            Db.Wait("SELECT sno FROM reconciliation WHERE bill_id = @b", ("@b", paid.No));
             Assert.Equal(1L, Convert.ToInt64(Db.Scalar("SELECT COUNT(*) FROM reconciliation WHERE bill_id = @b AND control_no = @c AND amount = 400000",
                 ("@b", paid.No), ("@c", Control(paid)))));
             Assert.Equal(0L, Convert.ToInt64(Db.Scalar("SELECT COUNT(*) FROM reconciliation WHERE bill_id = @b", ("@b", unpaid.No))));

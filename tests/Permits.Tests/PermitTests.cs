@@ -155,14 +155,15 @@ namespace Permits.Tests
                 Assert.Contains("Your permit application successfully approved for payment", b.Html);
                 var (id, no) = Latest();
 
-                Assert.Equal("Waiting for Control No", Db.Scalar("SELECT status FROM permit_apply WHERE application_no = @a", ("@a", id)));
                 Assert.Equal("Approved for Payment", Db.Scalar("SELECT status FROM application_status WHERE application_no = @a", ("@a", id)));
                 Assert.Equal(setFee, Convert.ToDecimal(Db.Scalar("SELECT total_fee FROM permit_invoice WHERE permit_app_no = @n", ("@n", no))));
 
-                // the gateway's answer to the signed bill, as the page keeps it: accepted, with the bill's control number
+                // the gateway's answer to the signed bill, as the page keeps it: accepted; its callback brings the control number to the invoice
                 string answer = Directory.GetFiles(Path.Combine(Uploads, "XML_STA")).Select(File.ReadAllText).Single(x => x.Contains("<BillId>" + no + "</BillId>"));
                 Assert.Contains("<TrxStsCode>7101</TrxStsCode>", answer);
+                Assert.Equal("Approved for Payment", Db.Wait("SELECT status FROM permit_apply WHERE application_no = @a AND status = 'Approved for Payment'", ("@a", id)));
                 Assert.Matches("<PayCntrNum>99[0-9]{10}</PayCntrNum>", answer);
+                Assert.Contains("<PayCntrNum>" + Db.Scalar("SELECT control_no FROM permit_invoice WHERE permit_app_no = @n", ("@n", no)) + "</PayCntrNum>", answer);
             }
             finally
             {

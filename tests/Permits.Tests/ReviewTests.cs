@@ -122,24 +122,22 @@ namespace Permits.Tests
             Assert.Contains("Your permit application successfully updated", t.Html);
             Assert.Equal(1L, Desk(id));
 
-            // back through the desks, and the director approves it for payment: an invoice, a bill for the gateway
+            // back through the desks, and the director approves it for payment: an invoice, a bill for the gateway, whose
+            // callback brings the control number to the invoice
             await Step(alc, id, "btnFALE", "Corrected");
             await Step(ale, id, "btnFADS", "Fine");
             await Step(ads, id, "btnFDSE", "Fine");
             await Step(dse, id, "btnApprove", "Approved");
-            Assert.Equal("Waiting for Control No", Column("SELECT status FROM permit_apply WHERE application_no = @a", id));
             Assert.Equal("Approved for Payment", Column("SELECT status FROM application_status WHERE application_no = @a", id));
             decimal fee = Convert.ToDecimal(Db.Scalar("SELECT fee FROM permit_fee WHERE history IS NULL OR history != 'yes' ORDER BY permit_fee_sno DESC LIMIT 1"));
             Assert.Equal(fee, Convert.ToDecimal(Db.Scalar("SELECT total_fee FROM permit_invoice WHERE permit_app_no = @n", ("@n", no))));
             string answer = Since(Path.Combine(Uploads, "XML_STA"), started).Single(x => x.Contains("<BillId>" + no + "</BillId>"));
             Assert.Contains("<TrxStsCode>7101</TrxStsCode>", answer);
-            Assert.Matches("<PayCntrNum>99[0-9]{10}</PayCntrNum>", answer);
+            Assert.Equal("Approved for Payment", Db.Wait("SELECT status FROM permit_apply WHERE application_no = @a AND status = 'Approved for Payment'", ("@a", id)));
+            Assert.Contains("<PayCntrNum>" + Db.Scalar("SELECT control_no FROM permit_invoice WHERE permit_app_no = @n", ("@n", no)) + "</PayCntrNum>", answer);
 
-            // the officer asks for the control number; his outbox holds the application, with every desk's comment
+            // the officer's outbox holds the application, with every desk's comment
             officer = await SignIn(alc);
-            await officer.Post("btnControl");      // "Waiting for control number: Resend" now that the invoice is there
-            await officer.Post(officer.Row(new[] { no }, "lnkView"));
-            Assert.Equal("Successfully Received Control No", officer.Alert);
             await officer.Get("Admin/Employee/Outbox.aspx");
             await officer.Post(officer.Row(new[] { no }, "lnkView"));
             Assert.Equal("/Admin/Employee/ViewPreviousComments.aspx", officer.Page);

@@ -230,6 +230,17 @@ namespace Permits.Tests
             return cmd.ExecuteScalar();
         }
 
+        /// <summary>Scalar, asked again for up to 15 s until it gives a value: the payment gateway posts its results a moment later.</summary>
+        public static object Wait(string sql, params (string Name, object Value)[] args)
+        {
+            for (var until = DateTime.Now.AddSeconds(15); ; System.Threading.Thread.Sleep(200))
+            {
+                object value = Scalar(sql, args);
+                if (value != null && value != DBNull.Value || DateTime.Now > until)
+                    return value;
+            }
+        }
+
         /// <summary>
         /// A transporter of its own for a test, active, as seed.sql makes them (password Transport@2024): a signed-in
         /// transporter is refused a second session for a minute, and the seeded one's applications are counted.
