@@ -13,7 +13,7 @@ namespace PresentationLayer.Admin
     {
         NewPermit np = new NewPermit();
         ApplicationStatus aps = new ApplicationStatus();
-        BusinessLayer.BusinessEntities.Transporter.Registration reg = new BusinessLayer.BusinessEntities.Transporter.Registration();
+        Registration reg = new Registration();
         public string TRAC = string.Empty;
         public string WCC = string.Empty;
         public string Desig = string.Empty;

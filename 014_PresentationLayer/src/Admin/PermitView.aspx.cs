@@ -51,20 +51,6 @@ namespace PresentationLayer.Admin
         OverHang oh = new OverHang();
         Legal leg = new Legal();
         TInfo ti = new TInfo();
-        public static List<string> romanNumerals = new List<string> { "M", "CM", "D", "CD", "C", "XC", "L", "XL", "X", "IX", "V", "IV", "I" };
-        public static List<int> numerals = new List<int> { 1000, 900, 500, 400, 100, 90, 50, 40, 10, 9, 5, 4, 1 };
-        public static string ToRomanNumeral(int number)
-        {
-            string result = string.Empty;
-            while (number > 0)
-            {
-                var index = numerals.FindIndex(x => x <= number);
-                number -= numerals[index];
-                result += romanNumerals[index];
-            }
-            return result;
-        }
-
         protected void Page_Load(object sender, EventArgs e)
         {
             // Only an administrator session may view a permit. Redirect(string) ends the response,
@@ -444,7 +430,7 @@ namespace PresentationLayer.Admin
                         {
                             // Conditions are numbered with Roman numerals starting at 1, so the
                             // third condition prints as (iii).
-                            strcount = ToRomanNumeral(pdcount);
+                            strcount = Employee.PermitView.ToRomanNumeral(pdcount);
                             sbPD.Append("<table style='width: 100%;'><tr><td style='width: 5%;'></td>");
                             sbPD.Append("<td style='width: 3%;'>(" + strcount + ")</td>");
                             // Condition text is encoded. The surrounding table markup is built

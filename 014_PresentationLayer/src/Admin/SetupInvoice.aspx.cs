@@ -174,7 +174,7 @@ namespace PresentationLayer.Admin
         }
         protected void btnCancel_Click(object sender, EventArgs e)
         {
-            Response.Redirect("SetupInvoice.aspx");
+            Response.Redirect("SetupDays.aspx");
         }
         public void Alert(System.Web.UI.Page page, string message)
         {

@@ -14,7 +14,7 @@ namespace PresentationLayer.Permit
     public partial class Dashboard : System.Web.UI.Page
     {
         public string lang = "";
-        BusinessLayer.BusinessEntities.Transporter.Registration empUser = new BusinessLayer.BusinessEntities.Transporter.Registration();
+        Registration empUser = new Registration();
         /// <summary>
         /// Builds the dashboard only on the first GET; postbacks from the language links skip the
         /// counting and go straight to their click handlers.
@@ -34,7 +34,7 @@ namespace PresentationLayer.Permit
                 {
                     // The saved language comes back in the Veh_Reg_No field of the returned
                     // Registration; a null result leaves lang empty, which is treated as English.
-                    BusinessLayer.BusinessEntities.Transporter.Registration reg = empUser.GetLanguage((long)Session["TID"]);
+                    Registration reg = empUser.GetLanguage((long)Session["TID"]);
                     if (reg != null)
                     {
                         lang = reg.Veh_Reg_No;

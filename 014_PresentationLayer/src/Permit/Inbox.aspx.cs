@@ -15,7 +15,7 @@ namespace PresentationLayer.Permit
         /// page treats as English.
         /// </summary>
         public string lang = "";
-        private BusinessLayer.BusinessEntities.Transporter.Registration empUser = new BusinessLayer.BusinessEntities.Transporter.Registration();
+        private Registration empUser = new Registration();
         protected void Page_Load(object sender, EventArgs e)
         {
             // Response.Redirect ends the response here, so the session lookups below run only when
@@ -40,7 +40,7 @@ namespace PresentationLayer.Permit
                 {
                     // The language is read from the Veh_Reg_No field of the returned record; only
                     // the exact lowercase "swahili" switches the page.
-                    BusinessLayer.BusinessEntities.Transporter.Registration rs = empUser.GetLanguage((long)Session["TID"]);
+                    Registration rs = empUser.GetLanguage((long)Session["TID"]);
                     if (rs != null)
                     {
                         lang = rs.Veh_Reg_No;
@@ -133,7 +133,7 @@ namespace PresentationLayer.Permit
             //To change language
             try
             {
-                BusinessLayer.BusinessEntities.Transporter.Registration rs = empUser.GetLanguage((long)Session["TID"]);
+                Registration rs = empUser.GetLanguage((long)Session["TID"]);
                 if (rs != null)
                 {
                     lang = rs.Veh_Reg_No;

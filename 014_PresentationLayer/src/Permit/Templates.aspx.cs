@@ -20,7 +20,7 @@ namespace PresentationLayer.Permit
         }
         public string lang = "";
 
-        BusinessLayer.BusinessEntities.Transporter.Registration empUser = new BusinessLayer.BusinessEntities.Transporter.Registration();
+        Registration empUser = new Registration();
 
         protected void Page_Load(object sender, EventArgs e)
         {

@@ -238,7 +238,7 @@ namespace PresentationLayer.Admin.Employee
         }
         protected void btnCancel_Click(object sender, EventArgs e)
         {
-            Response.Redirect("SetupInvoice.aspx");
+            Response.Redirect("SetupDays.aspx");
         }
         public void Alert(Page page, string message)
         {
