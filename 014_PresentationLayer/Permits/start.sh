@@ -27,8 +27,9 @@ for p in "$HERE/PresentationLayer.Permits.csproj" "$STUBS/GePG/GePG.csproj" "$ST
     dotnet build "$p" -nologo -v q -clp:ErrorsOnly
 done
 
-# database
+# database (a new one numbers its bills from the start again: the payment-gateway stand-in forgets the bills it kept)
 service mariadb start >/dev/null
+mysql -uroot -e "USE $DB" 2>/dev/null || rm -f "$STATE"/gepg/*.xml
 mysql -uroot <<SQL
 CREATE DATABASE IF NOT EXISTS $DB CHARACTER SET utf8mb4;
 CREATE USER IF NOT EXISTS '$DBUSER'@'localhost' IDENTIFIED BY '$DBPASS';

@@ -1,7 +1,7 @@
 // Stand-in for the central bank's exchange-rate service (not reachable here): answers a GET at its address with
 // the rates of its data file, a JSON array of the day's rates in TZS for 100 units of each currency (Currency,
-// ExchangeDate, SpotBuying, Mean, SpotSelling), US dollar first. The file is read at each request, so an edit
-// of it is served at once.
+// ExchangeDate, SpotBuying, Mean, SpotSelling), US dollar first; "{today}" in the file stands for the day asked on.
+// The file is read at each request, so an edit of it is served at once.
 using System;
 using System.Configuration;
 using System.IO;
@@ -49,7 +49,7 @@ namespace ExchangeRates
                 {
                     return;
                 }
-                byte[] bytes = Encoding.UTF8.GetBytes(File.ReadAllText(ratesFile));
+                byte[] bytes = Encoding.UTF8.GetBytes(File.ReadAllText(ratesFile).Replace("{today}", DateTime.Today.ToString("yyyy-MM-dd")));
                 context.Response.ContentType = "application/json; charset=utf-8";
                 context.Response.ContentLength64 = bytes.Length;
                 context.Response.OutputStream.Write(bytes, 0, bytes.Length);

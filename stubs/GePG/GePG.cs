@@ -10,7 +10,7 @@
 // a bill's control number (gepgBillSubResp), again every second for up to 30 s while the service provider answers that
 // it does not know the bill yet, and a reconciliation's lines (gepgSpReconcResp).
 // Unsigned, form-encoded, as the site posts it:
-//   /opg2/api/sp/paymentRequest  a payment request for a control number (CrtNum), kept as a file; answers the bill's state.
+//   /opg2/api/sp/paymentRequest  a payment request for a control number (CrtNum), kept as a file and acknowledged.
 // It is a billing service: it reports a bill as paid only after a test's own call, POST /paid with the BillId as body.
 using System;
 using System.Collections.Generic;
@@ -259,7 +259,7 @@ namespace GePG
             return "<gepgSpReconcReqAck><SpReconcReqId>" + Escape(id) + "</SpReconcReqId><ReconcStsCode>" + Accepted + "</ReconcStsCode></gepgSpReconcReqAck>";
         }
 
-        /// <summary>A payment request for a control number, kept as a file; the answer is the bill's state (Unknown, Paid, NotPaid, Cancelled).</summary>
+        /// <summary>A payment request for a control number, kept as a file and acknowledged.</summary>
         private string PaymentRequest(string form)
         {
             var fields = new Dictionary<string, string>();
@@ -268,20 +268,11 @@ namespace GePG
                 string[] kv = pair.Split(new[] { '=' }, 2);
                 fields[Uri.UnescapeDataString(kv[0])] = kv.Length > 1 ? Uri.UnescapeDataString(kv[1].Replace('+', ' ')) : string.Empty;
             }
-            string controlNumber, transaction, state = "Unknown";
+            string controlNumber, transaction;
             fields.TryGetValue("CrtNum", out controlNumber);
             fields.TryGetValue("TrxId", out transaction);
             File.WriteAllText(Path.Combine(billsFolder, "payments", Guid.NewGuid().ToString("N") + ".txt"), form);
-            foreach (string file in Directory.GetFiles(billsFolder, "*.xml"))
-            {
-                var bill = new XmlDocument();
-                bill.Load(file);
-                if (bill.SelectSingleNode("/Bill/PayCntrNum").InnerText == controlNumber)
-                {
-                    state = bill.SelectSingleNode("/Bill/Paid") != null ? "Paid" : bill.SelectSingleNode("/Bill/Cancelled") != null ? "Cancelled" : "NotPaid";
-                }
-            }
-            return "<PaymentRequestResp><TrxId>" + Escape(transaction) + "</TrxId><CrtNum>" + Escape(controlNumber) + "</CrtNum><Status>" + state + "</Status></PaymentRequestResp>";
+            return "<PaymentRequestResp><TrxId>" + Escape(transaction) + "</TrxId><CrtNum>" + Escape(controlNumber) + "</CrtNum><Status>Received</Status></PaymentRequestResp>";
         }
 
         /// <summary>A test's own call: the bill (BillId as body) is paid now, on a receipt number it is given; answers that number.</summary>
