@@ -51,7 +51,7 @@ namespace BusinessLayer.Implementations
             if (CollisionMembership != null)
                 return "Uživateli nelze nastavit členství, protože již má nastavéné členství na tuto dobu";
 
-            //Set state of membership: Active from its first day, Waiting before it
+            //Set state of membership: Active when it starts today, Waiting when it starts later
             if (membership.Start.ToShortDateString() != DateTime.Now.ToShortDateString())
                 membership.State = Membership.MembershipState.Waiting;
             else

@@ -86,14 +86,15 @@ namespace BusinessLayer.BusinessEntities.Admin
         public void AddAssign(Assign x)
         {
             DBHelper.Execute("INSERT INTO assign_screens (`a_payment_dse`, `a_permit_dse`, `a_users`, `archive`, `assign_screens`, `assign_user`, `audit_trail`, `cargo_names`, `change_password`, `desig`, `designation`, `dynamic_reports`, `email_text`, `fwd_ads_ale`, `fwd_ale_alc`, `fwd_dm_ps`, `fwd_dps_dse`, `fwd_dse_ads`, `fwd_minister_dm`, `fwd_minister_ps`, `fwd_ps_dps`, `fwd_ps_dse`, `invoice_validity`, `language`, `misc1`, `misc2`, `misc3`, `misc4`, `misc5`, `misc6`, `misc7`, `misc8`, `misc9`, `outbox`, `r_ads_dse`, `r_alc_ale`, `r_ale_ads`, `r_dm_minister`, `r_dse_dps`, `r_dse_ps`, `r_ps_dm`, `r_ps_minister`, `r_transporter_dse`, `reports`, `s_axle_overload`, `s_axles`, `s_categories`, `s_depts`, `s_employees`, `s_gvm_overload`, `s_p_days`, `s_p_fees`, `s_p_surcharge`, `s_p_vehicles`, `s_s_vehicles`, `s_tanesco_height`, `search_permit_po_wb`, `sms_set`, `sms_text`, `smtp_set`, `status_id`, `t_use`, `transporter_details`) VALUES (@p0, @p1, @p2, @p3, @p4, @p5, @p6, @p7, @p8, @p9, @p10, @p11, @p12, @p13, @p14, @p15, @p16, @p17, @p18, @p19, @p20, @p21, @p22, @p23, @p24, @p25, @p26, @p27, @p28, @p29, @p30, @p31, @p32, @p33, @p34, @p35, @p36, @p37, @p38, @p39, @p40, @p41, @p42, @p43, @p44, @p45, @p46, @p47, @p48, @p49, @p50, @p51, @p52, @p53, @p54, @p55, @p56, @p57, @p58, @p59, @p60, @p61, @p62)", Values(x));
-            Rights(x);
+            Rights(x, null);
         }
 
         /// <summary>Replaces the designation's assignments.</summary>
         public void UpdateAssign(Assign x)
         {
+            Assign old = GetScreens(x.Designation);
             DBHelper.Execute("UPDATE assign_screens SET `a_payment_dse` = @p0, `a_permit_dse` = @p1, `a_users` = @p2, `archive` = @p3, `assign_screens` = @p4, `assign_user` = @p5, `audit_trail` = @p6, `cargo_names` = @p7, `change_password` = @p8, `desig` = @p9, `dynamic_reports` = @p11, `email_text` = @p12, `fwd_ads_ale` = @p13, `fwd_ale_alc` = @p14, `fwd_dm_ps` = @p15, `fwd_dps_dse` = @p16, `fwd_dse_ads` = @p17, `fwd_minister_dm` = @p18, `fwd_minister_ps` = @p19, `fwd_ps_dps` = @p20, `fwd_ps_dse` = @p21, `invoice_validity` = @p22, `language` = @p23, `misc1` = @p24, `misc2` = @p25, `misc3` = @p26, `misc4` = @p27, `misc5` = @p28, `misc6` = @p29, `misc7` = @p30, `misc8` = @p31, `misc9` = @p32, `outbox` = @p33, `r_ads_dse` = @p34, `r_alc_ale` = @p35, `r_ale_ads` = @p36, `r_dm_minister` = @p37, `r_dse_dps` = @p38, `r_dse_ps` = @p39, `r_ps_dm` = @p40, `r_ps_minister` = @p41, `r_transporter_dse` = @p42, `reports` = @p43, `s_axle_overload` = @p44, `s_axles` = @p45, `s_categories` = @p46, `s_depts` = @p47, `s_employees` = @p48, `s_gvm_overload` = @p49, `s_p_days` = @p50, `s_p_fees` = @p51, `s_p_surcharge` = @p52, `s_p_vehicles` = @p53, `s_s_vehicles` = @p54, `s_tanesco_height` = @p55, `search_permit_po_wb` = @p56, `sms_set` = @p57, `sms_text` = @p58, `smtp_set` = @p59, `status_id` = @p60, `t_use` = @p61, `transporter_details` = @p62 WHERE designation = @p10", Values(x));
-            Rights(x);
+            Rights(x, old);
         }
 
         /// <summary>
@@ -131,29 +132,36 @@ namespace BusinessLayer.BusinessEntities.Admin
 
         /// <summary>
         /// Writes the assignment into the access rights that the employee menu and pages read: a screen given by an
-        /// item that is "yes" gets every right (a row the designation already has stays as it is); the row of any
-        /// other screen is taken away, so it leaves the menu at the next page.
+        /// item that is "yes" gets every right (a row the designation already has stays as it is); a screen whose item
+        /// was "yes" before (old) and is not now is taken away, so it leaves the menu at the next page. Rights of items a
+        /// page does not show stay as they are.
         /// </summary>
-        static void Rights(Assign x)
+        static void Rights(Assign x, Assign old)
         {
             foreach (string[] s in Screens)
             {
-                bool given = false;
-                for (int i = 2; i < s.Length; i++)
-                {
-                    given = given || (string)typeof(Assign).GetProperty(s[i]).GetValue(x) == "yes";
-                }
-                if (given)
+                if (Given(x, s))
                 {
                     DBHelper.Execute("INSERT INTO access_rights (designation, mcode, screen_name, r_add, r_update, r_delete, r_view) SELECT @d, m.code, @s, 'Y', 'Y', 'Y', 'Y' FROM modules m "
                         + "WHERE m.name = @m AND m.module_status = 'Active' AND NOT EXISTS (SELECT 1 FROM access_rights r WHERE r.designation = @d AND r.screen_name = @s) ORDER BY m.sno LIMIT 1",
                         "@d", x.Designation, "@m", s[0], "@s", s[1]);
                 }
-                else
+                else if (old != null && Given(old, s))
                 {
                     DBHelper.Execute("DELETE FROM access_rights WHERE designation = @d AND screen_name = @s", "@d", x.Designation, "@s", s[1]);
                 }
             }
+        }
+
+        /// <summary>True when one of the items that give the screen is "yes".</summary>
+        static bool Given(Assign x, string[] screen)
+        {
+            bool given = false;
+            for (int i = 2; i < screen.Length; i++)
+            {
+                given = given || (string)typeof(Assign).GetProperty(screen[i]).GetValue(x) == "yes";
+            }
+            return given;
         }
 
         /// <summary>The values of @p0, @p1, ... in the order of the INSERT's and UPDATE's columns.</summary>
