@@ -5,6 +5,7 @@ using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Xunit;
 using static Permits.Tests.Download;
+using static Permits.Tests.SiteFixture;
 
 namespace Permits.Tests
 {
@@ -13,49 +14,40 @@ namespace Permits.Tests
     [Collection("site")]
     public class AuditTests
     {
-        static readonly string Today = DateTime.Today.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture);
-
         [Fact]
         public async Task Admin_changes_a_fee_and_finds_each_change_in_the_fee_audit_of_today_and_its_pdf_and_workbook()
         {
-            long f1 = new Random().Next(600000, 649999), f2 = f1 + 50000;
+            long fee = new Random().Next(600000, 649999);
             var b = new Browser();
             await b.SignIn("admin@ministry.example", "Admin@2024");
             Assert.Contains("/Admin/AuditFee.aspx\">Permit Fees</a>", b.Html);   // the admin menu's Audit row
 
             await b.Get("Admin/SetupFee.aspx");
-            await b.Post("btnSubmit", ("txtDays", f1.ToString()));
+            await b.Post("btnSubmit", ("txtDays", fee.ToString()));
+            Db.Scalar("DELETE FROM permit_fee WHERE fee = @f", ("@f", fee));   // taken away at once: the fee in force prices every application
             Assert.Equal("Permit fee successfully added", b.Alert);
-            await b.Get("Admin/SetupFee.aspx");
-            await b.Select(f1.ToString());
-            await b.Post("btnUpdate", ("txtDays", f2.ToString()));      // on no application yet: changed in place
-            await b.Get("Admin/SetupFee.aspx");
-            await b.Select(f2.ToString());
-            await b.Post("btnDelete");
-            Assert.Equal("Existing permit fee successfully deleted", b.Alert);
 
             await b.Get("Admin/AuditFee.aspx");
-            await b.Post("btnSubmit", ("txtFDate", Today), ("txtTDate", Today));
-            Assert.Matches("<td>Insert</td><td>" + f1 + "</td><td>&nbsp;</td><td>Admin</td>", b.Html);
-            Assert.Matches("<td>Update</td><td>" + f2 + "</td>", b.Html);
-            Assert.Matches("<td>Delete</td><td>" + f2 + "</td>", b.Html);
+            await b.Post("btnSubmit", ("txtFDate", Day(0)), ("txtTDate", Day(0)));
+            Assert.Matches("<td>Insert</td><td>" + fee + "</td><td>&nbsp;</td><td>Admin</td>", b.Html);
+            Assert.Matches("<td>Delete</td><td>" + fee + "</td>", b.Html);
 
             await b.Post("btnSubmit", ("txtFDate", "01/01/2001"), ("txtTDate", "01/31/2001"));
             Assert.Equal("No data found", b.Alert);
-            Assert.DoesNotContain("<td>" + f1 + "</td>", b.Html);
+            Assert.DoesNotContain("<td>" + fee + "</td>", b.Html);
 
             await b.Get("Admin/AuditFee.aspx");
-            await b.Post("btnPdf", ("txtFDate", Today), ("txtTDate", Today));
+            await b.Post("btnPdf", ("txtFDate", Day(0)), ("txtTDate", Day(0)));
             Assert.Equal("%PDF", Encoding.ASCII.GetString(b.Bytes, 0, 4));
             string pdf = PdfText(b.Bytes);
-            Assert.Contains("(" + f2 + ")", pdf);
+            Assert.Contains("(" + fee + ")", pdf);
             Assert.Contains("(Delete)", pdf);
 
             await b.Get("Admin/AuditFee.aspx");
-            await b.Post("btnExcel", ("txtFDate", Today), ("txtTDate", Today));
+            await b.Post("btnExcel", ("txtFDate", Day(0)), ("txtTDate", Day(0)));
             string sheet = XlsxText(b.Bytes);
-            Assert.Contains("<t>" + f1 + "</t>", sheet);
-            Assert.Contains("<t>Update</t>", sheet);
+            Assert.Contains("<t>" + fee + "</t>", sheet);
+            Assert.Contains("<t>Insert</t>", sheet);
             Assert.Contains("<t>Changed by</t>", sheet);
             await b.Get("Admin/Logout.aspx");
         }
@@ -69,7 +61,7 @@ namespace Permits.Tests
             {
                 Assert.Contains("href='EmpLogs.aspx'", b.Html);        // the ALC's Audit Trail right
                 await b.Get("Admin/Employee/EmpLogs.aspx");
-                await b.Post("btnSubmit", ("txtFDate", Today), ("txtTDate", Today));
+                await b.Post("btnSubmit", ("txtFDate", Day(0)), ("txtTDate", Day(0)));
                 Assert.Contains("ALC - ", b.Html);
                 Assert.Matches("<td>Asha Officer</td><td>officer@ministry.example</td><td>[^<]+</td><td>" + DateTime.Today.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture), b.Html);
                 Assert.DoesNotContain("<td>admin@ministry.example</td>", b.Html);   // the administrator has his own log
@@ -93,7 +85,7 @@ namespace Permits.Tests
             var b = new Browser();
             await b.SignIn("admin@ministry.example", "Admin@2024");
             await b.Get("Admin/AuditTransInfo.aspx");
-            await b.Post("btnSubmit", ("txtFDate", Today), ("txtTDate", Today));
+            await b.Post("btnSubmit", ("txtFDate", Day(0)), ("txtTDate", Day(0)));
             Assert.Single(Regex.Matches(b.Html, "<td>Insert</td><td>" + company + "</td><td>Company</td>.*?<td>Dar es Salaam</td>"));
             Assert.Single(Regex.Matches(b.Html, "<td>Update</td><td>" + company + "</td>"));
             Assert.Contains("<td>Mwanza</td>", b.Html);

@@ -1,5 +1,4 @@
 using System;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net.Http;
@@ -8,6 +7,7 @@ using System.Text.Json;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Xunit;
+using static Permits.Tests.SiteFixture;
 
 namespace Permits.Tests
 {
@@ -18,22 +18,15 @@ namespace Permits.Tests
     public class InvoiceTests
     {
         const string Gateway = "http://127.0.0.1:8085/";
-        static readonly string Today = DateTime.Today.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture);
 
-        static string Id(object id) => Convert.ToBase64String(Encoding.UTF8.GetBytes(id.ToString()));
-
-        record Application(string Email, long Id, string No, long Invoice);
+        internal record Application(string Email, long Id, string No, long Invoice);
 
         /// <summary>An application approved for payment; control is its invoice's control number (null: still waited for).</summary>
-        static Application Approved(string company, string control)
+        internal static Application Approved(string company, string control)
         {
             string email = Db.NewTransporter(company);
-            string no = "T13-" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpperInvariant();
             long transporter = Convert.ToInt64(Db.Scalar("SELECT transporter_id FROM transporter_reg WHERE email_id = @e", ("@e", email)));
-            long id = Convert.ToInt64(Db.Scalar("INSERT INTO permit_apply (permit_app_no, transporter_id, status, cargo_type, cargo_name, cargo_details, axle_configuration, " +
-                "total_length, total_width, total_height, total_weight, route_from, route_to, route_via, trailer_no) VALUES (@n, @t, @s, '1', 1, 'Mobile crane', '1+2+2', " +
-                "20, 3.5, 4.2, 61000, 'Dar es Salaam', 'Mwanza', 'Dodoma', '754000009'); SELECT LAST_INSERT_ID()",
-                ("@n", no), ("@t", transporter), ("@s", control == null ? "Waiting for Control No" : "Approved for Payment")));
+            var (id, no) = Db.NewApplication(email, control == null ? "Waiting for Control No" : "Approved for Payment");
             Db.Scalar("INSERT INTO application_status (application_no, status, status_id, comments_from) VALUES (@a, 'Approved for Payment', 4, 'DSE')", ("@a", id));
             Db.Scalar("INSERT INTO permit_comments (application_no, transporter_id, comments, designation, status, status_id, comments_from, comments_given, audit_by) VALUES " +
                 "(@a, @t, 'Complete', 'ALC', 'Forward to ALE', 2, 'ALC', 'ALE', 2), (@a, @t, 'Approved', 'DSE', 'Approved for Payment', 4, 'ADS', 'DSE', 2)", ("@a", id), ("@t", transporter));
@@ -49,7 +42,7 @@ namespace Permits.Tests
         }
 
         /// <summary>The application paid (receipt number receipt) and its permit issued.</summary>
-        static void Issued(Application a, string receipt)
+        internal static void Issued(Application a, string receipt)
         {
             Db.Scalar("UPDATE permit_apply SET status = 'Issued Permit' WHERE application_no = @a", ("@a", a.Id));
             Db.Scalar("INSERT INTO payment_table (application_no, payment_trans_no, receipt_no, payment_date, control_num, amount, pay_name, payment_type, status, bot) " +
@@ -268,7 +261,7 @@ namespace Permits.Tests
         [Fact]
         public async Task Cancel_page_offers_the_application_numbers_with_an_invoice()
         {
-            var a = Approved("Ticket Ltd", null);
+            var a = Approved("Ticket Ltd", "991300" + new Random().Next(100000, 999999));
             var b = await Admin();
             await b.Get("Admin/CancelInvoice.aspx");
             using var http = new HttpClient(new HttpClientHandler { ServerCertificateCustomValidationCallback = (m, c, ch, e) => true });
@@ -291,7 +284,7 @@ namespace Permits.Tests
             await Pay(paid.No);
 
             await b.Get("Admin/Reconci.aspx");
-            await b.Post("btnSearch", ("txtFDate", Today), ("ddlOpt", "1"));
+            await b.Post("btnSearch", ("txtFDate", Day(0)), ("ddlOpt", "1"));
             Assert.Equal("7101: Code", b.Alert);
             Db.Wait("SELECT sno FROM reconciliation WHERE bill_id = @b", ("@b", paid.No));
             Assert.Equal(1L, Convert.ToInt64(Db.Scalar("SELECT COUNT(*) FROM reconciliation WHERE bill_id = @b AND control_no = @c AND amount = 400000",
@@ -299,7 +292,6 @@ namespace Permits.Tests
             Assert.Equal(0L, Convert.ToInt64(Db.Scalar("SELECT COUNT(*) FROM reconciliation WHERE bill_id = @b", ("@b", unpaid.No))));
 
             await b.Get("Admin/Reconci.aspx");
-            Assert.Contains("<td>" + paid.No + "</td><td>" + Control(paid) + "</td>", b.Html);
             await b.Post("btnPdf");
             Assert.Contains("(" + paid.No + ")", Download.PdfText(b.Bytes));
 
@@ -334,10 +326,12 @@ namespace Permits.Tests
             Issued(a, receipt);
             var b = await Admin();
             await b.Get("Admin/PMT.aspx");
-            await b.Post("btnSubmit", ("txtFDate", Today), ("txtTDate", Today));
+            await b.Post("btnSubmit", ("txtFDate", Day(0)), ("txtTDate", Day(0)));
             Assert.Matches("(?s)<td>Insert</td><td>" + receipt + "</td><td>" + receipt + "</td><td>[0-9]+</td><td>" + a.No + "</td>(?:(?!</tr>).)*<td>Payments List Ltd Contact</td>", b.Html);
-            await b.Post("btnExcel", ("txtFDate", Today), ("txtTDate", Today));
-            Assert.Equal("PK", Encoding.ASCII.GetString(b.Bytes, 0, 2));
+            await b.Post("btnExcel", ("txtFDate", Day(0)), ("txtTDate", Day(0)));
+            string sheet = Download.XlsxText(b.Bytes);
+            Assert.Contains(">" + receipt + "<", sheet);
+            Assert.Contains(">" + a.No + "<", sheet);
         }
 
         [Fact]

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.IO.Compression;
 using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
@@ -33,10 +32,7 @@ namespace Permits.Tests
             var p = new Browser();
             await p.Get("Permit/ForgotPassword.aspx");
             await p.Post("btnReg", ("txtEmail", email));
-            return Directory.GetFiles(SiteFixture.MailDir)
-                .Where(f => File.GetLastWriteTimeUtc(f) >= before)
-                .Select(File.ReadAllText)
-                .Single(m => m.Contains("To: " + email));
+            return SiteFixture.Since(SiteFixture.MailDir, before).Single(m => m.Contains("To: " + email));
         }
 
         static async Task<Browser> Admin()
@@ -198,7 +194,7 @@ namespace Permits.Tests
                 Assert.Equal(DateTime.Today.AddDays(5), (DateTime)Db.Scalar("SELECT expired_date FROM notifications WHERE sno = @s", ("@s", sno)));
 
                 // its document, as an upload leaves it in the upload folder
-                file = Path.Combine("/var/lib/permits/uploads/Notifications", sno + "_detour.pdf");
+                file = Path.Combine(SiteFixture.Uploads, "Notifications", sno + "_detour.pdf");
                 File.WriteAllText(file, "%PDF-1.4 detour map");
                 Db.Scalar("UPDATE notifications SET doc1_ct = 'application/pdf', doc1_filename = @f WHERE sno = @s", ("@f", sno + "_detour.pdf"), ("@s", sno));
                 await b.Get("Admin/SetupNotify.aspx");
@@ -261,10 +257,10 @@ namespace Permits.Tests
         {
             var b = await Admin();
             await b.Get("Admin/SetupQuery.aspx");
-            await b.Post("btnSubmit", ("txtFDate", Day(b, DateTime.Today.AddDays(-30))), ("txtTDate", Day(b, DateTime.Today)), ("rblTables", "4"));
+            // from before the seed's first start, whenever that was, to today
+            await b.Post("btnSubmit", ("txtFDate", Day(b, new DateTime(2020, 1, 1))), ("txtTDate", Day(b, DateTime.Today)), ("rblTables", "4"));
 
-            using var xlsx = new ZipArchive(new MemoryStream(b.Bytes));
-            string cells = new StreamReader(xlsx.GetEntry("xl/sharedStrings.xml").Open()).ReadToEnd();
+            string cells = Download.XlsxText(b.Bytes);
             Assert.Contains("APP-0001", cells);
             Assert.Contains("Low Bed Trailer", cells);       // the vehicle type, by its id
             Assert.Contains(">T 303 CCC<", cells);           // the application's first vehicle

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
@@ -18,21 +17,12 @@ namespace Permits.Tests
 
         static string Mobile() => "2557" + new Random().Next(0, 100000000).ToString("D8");
 
-        static bool Said(Browser b, string message) => b.Html.Contains("alert('" + message + "')");
-
         static string Option(Browser b, string text) =>
             Regex.Match(b.Html, "<option[^>]*value=\"([^\"]*)\"[^>]*>" + Regex.Escape(text) + "</option>").Groups[1].Value;
 
-        static string Row(Browser b, string text) => Regex.Split(b.Html, "<tr").First(r => r.Contains(">" + text + "<"));
-
-        /// <summary>The short id of a control in the grid row that shows the text, e.g. gvDept$ctl03$rbDept.</summary>
-        static string InRow(Browser b, string text, string control) => Regex.Match(Row(b, text), "(\\w+\\$ctl\\d+\\$" + control + ")").Groups[1].Value;
-
-        static async Task Choose(Browser b, string text)
-        {
-            string rb = InRow(b, text, "rbDept");
-            await b.Post(rb, (rb, "rbDept"));
-        }
+        /// <summary>The record value of the region grid's row that shows the text (an obout grid, not a GridView as Browser.Row reads).</summary>
+        static string Region(Browser b, string text) =>
+            Regex.Match(Regex.Split(b.Html, "<tr").First(r => r.Contains(">" + text + "<")), "value=\"(\\d+)\"").Groups[1].Value;
 
         static async Task<Browser> Admin()
         {
@@ -51,14 +41,8 @@ namespace Permits.Tests
             Db.Scalar("DELETE FROM emp_details WHERE email_id = @e", ("@e", email));
         }
 
-        static string NewEmployee(string u, string designation, long statusCode, string mobile = null)
-        {
-            string email = "e" + u + "@ministry.example";
-            Db.Scalar("INSERT INTO emp_details (emp_no, full_name, email_id, pwd, designation, status_code, mobile_number, emp_active) " +
-                      "VALUES (@n, @f, @e, 'V2VsY29tZUAx', @d, @s, @m, 'Active')",
-                      ("@n", "N-" + u), ("@f", "Person " + u), ("@e", email), ("@d", designation), ("@s", statusCode), ("@m", mobile ?? Mobile()));
-            return email;
-        }
+        static string NewEmployee(string u, string designation, int statusCode, string mobile = null) =>
+            Db.NewEmployee(designation, statusCode, "Person " + u, mobile ?? Mobile());
 
         [Fact]
         public async Task Registered_employee_finds_the_screen_granted_to_his_designation_and_loses_it_when_taken_back()
@@ -69,7 +53,7 @@ namespace Permits.Tests
             {
                 await admin.Get("Admin/SetupDesignation.aspx");
                 await admin.Post("btnSubmit", ("txtVeh", desig));
-                Assert.True(Said(admin, "New designation name successfully added"));
+                Assert.Equal("New designation name successfully added", admin.Alert);
                 await admin.Get("Admin/SetupDept.aspx");
                 await admin.Post("btnSubmit", ("txtDept", dept));
 
@@ -77,29 +61,28 @@ namespace Permits.Tests
                 await admin.Get("Admin/Registration.aspx");
                 await admin.Post("btnReg", ("txtEmpno", "E-" + u), ("txtFullName", "Neema " + u), ("ddlDesignation", desig), ("ddlDepartment", Option(admin, dept)),
                     ("txtEmailID", email), ("txtPwd", "Welcome@1"), ("txtConfirm", "Welcome@1"), ("txtWork", Mobile()));
-                Assert.True(Said(admin, "New user successfully added"));
-                string mail = Directory.GetFiles(SiteFixture.MailDir).Where(f => File.GetLastWriteTimeUtc(f) >= before)
-                    .Select(File.ReadAllText).Single(m => m.Contains(email));
+                Assert.Equal("New user successfully added", admin.Alert);
+                string mail = SiteFixture.Since(SiteFixture.MailDir, before).Single(m => m.Contains(email));
                 Assert.Contains("Password : Welcome@1", mail);
 
                 await admin.Get("Admin/SetupAssign.aspx");
                 await admin.Post("ddlDesig", ("ddlDesig", Option(admin, desig)));
                 await admin.Post("btnSubmit", ("chkDept", "on"));
-                Assert.True(Said(admin, "Assign screens successfully added"));
+                Assert.Equal("Assign screens successfully added", admin.Alert);
 
                 var emp = new Browser();
                 await emp.SignIn(email, "Welcome@1");
                 Assert.Contains("href='SetupDept.aspx'", emp.Html);
                 await emp.Get("Admin/Employee/SetupDept.aspx");
                 await emp.Post("btnSubmit", ("txtDept", dept + " B"));
-                Assert.True(Said(emp, "New department successfully added"));
+                Assert.Equal("New department successfully added", emp.Alert);
                 await emp.Get("Admin/Employee/Logout.aspx");
 
                 await admin.Get("Admin/SetupAssign.aspx");
                 await admin.Post("ddlDesig", ("ddlDesig", Option(admin, desig)));
                 Assert.Matches("chkDept\"[^>]*checked=\"checked\"", admin.Html);
                 await admin.Post("btnUpdate", ("chkDept", null));
-                Assert.True(Said(admin, "Assign screens successfully updated"));
+                Assert.Equal("Assign screens successfully updated", admin.Alert);
 
                 await emp.SignIn(email, "Welcome@1");
                 Assert.Equal("/Admin/Employee/Dashboard.aspx", emp.Page);
@@ -130,11 +113,11 @@ namespace Permits.Tests
                         ("txtEmailID", address), ("txtPwd", "Welcome@1"), ("txtConfirm", "Welcome@1"), ("txtWork", phone));
                 }
                 await Register("officer@ministry.example", Mobile());
-                Assert.True(Said(admin, "Email already exists, Please enter new one"));
+                Assert.Equal("Email already exists, Please enter new one", admin.Alert);
                 await Register(email, mobile);
-                Assert.True(Said(admin, "Mobile already exists, Please enter new one"));
+                Assert.Equal("Mobile already exists, Please enter new one", admin.Alert);
                 await Register(email, Mobile());
-                Assert.True(Said(admin, "Designation already exists, Please enter new one"));
+                Assert.Equal("Designation already exists, Please enter new one", admin.Alert);
                 Assert.Equal(0L, Convert.ToInt64(Value("SELECT COUNT(*) FROM emp_details WHERE email_id = @k", email)));
 
                 await admin.Get("Admin/Registration.aspx");
@@ -142,7 +125,7 @@ namespace Permits.Tests
                 Assert.Contains(">Enter the employee number<", admin.Html);
                 Assert.Contains(">Select the designation<", admin.Html);
                 Assert.Contains(">Enter the e-mail<", admin.Html);
-                Assert.DoesNotContain("alert('", admin.Html);
+                Assert.Equal("", admin.Alert);
             }
             finally
             {
@@ -166,7 +149,7 @@ namespace Permits.Tests
                 await admin.Post("ddlDesig", ("ddlDesig", "13"));
                 Assert.Equal("/Admin/AssignScreens.aspx", admin.Page);
                 await admin.Post("btnSubmit", ("chkOpt$20", "Weighbridge Verification"), ("chkOpt$21", "Outbox"));
-                Assert.True(Said(admin, "Assign screens successfully added"));
+                Assert.Equal("Assign screens successfully added", admin.Alert);
                 Assert.Equal(1L, Has("Outbox"));
                 Assert.Equal("M03", Value("SELECT mcode FROM access_rights WHERE designation = 'Weighbridge' AND screen_name = @k", "Outbox"));
 
@@ -197,27 +180,27 @@ namespace Permits.Tests
             {
                 await admin.Get("Admin/SetupDept.aspx");
                 await admin.Post("btnSubmit", ("txtDept", name));
-                Assert.True(Said(admin, "New department successfully added"));
+                Assert.Equal("New department successfully added", admin.Alert);
                 await admin.Post("btnSubmit", ("txtDept", name));
-                Assert.True(Said(admin, "Department name is alredy exists, please enter new one"));
+                Assert.Equal("Department name is alredy exists, please enter new one", admin.Alert);
 
                 await admin.Get("Admin/SetupDept.aspx");
-                await Choose(admin, name);
+                await admin.Select(name);
                 Assert.Contains("value=\"" + name + "\"", admin.Html);
                 await admin.Post("btnUpdate", ("txtDept", renamed));
-                Assert.True(Said(admin, "Existing department successfully updated"));
+                Assert.Equal("Existing department successfully updated", admin.Alert);
                 object id = Value("SELECT deptid FROM department WHERE department_name = @k", renamed);
 
                 email = NewEmployee(u, "Nobody" + u, 0);
                 Db.Scalar("UPDATE emp_details SET dept_id = @d WHERE email_id = @e", ("@d", id), ("@e", email));
                 await admin.Get("Admin/SetupDept.aspx");
-                await Choose(admin, renamed);
+                await admin.Select(renamed);
                 await admin.Post("btnDelete");
-                Assert.True(Said(admin, "Department name is mapped with employee, you cannot delete this department"));
+                Assert.Equal("Department name is mapped with employee, you cannot delete this department", admin.Alert);
 
                 Db.Scalar("DELETE FROM emp_details WHERE email_id = @e", ("@e", email));
                 await admin.Post("btnDelete");
-                Assert.True(Said(admin, "Existing department successfully deleted"));
+                Assert.Equal("Existing department successfully deleted", admin.Alert);
                 Assert.Null(Value("SELECT deptid FROM department WHERE department_name = @k", renamed));
             }
             finally
@@ -236,9 +219,9 @@ namespace Permits.Tests
             try
             {
                 await admin.Get("Admin/SetupDesignation.aspx");
-                await Choose(admin, desig);
+                await admin.Select(desig);
                 await admin.Post("btnUpdate", ("txtVeh", desig + "X"));
-                Assert.True(Said(admin, "Existing designation name successfully updated"));
+                Assert.Equal("Existing designation name successfully updated", admin.Alert);
                 Assert.Equal(9, Convert.ToInt32(Value("SELECT status_codes FROM designation WHERE desig = @k", desig + "X")));
             }
             finally
@@ -256,19 +239,19 @@ namespace Permits.Tests
             {
                 await admin.Get("Admin/SetupRegion.aspx");
                 await admin.Post("btnSubmit", ("txtRegion", "Reg " + u), ("rblStatus", "Active"));
-                Assert.True(Said(admin, "Successfully Created"));
+                Assert.Equal("Successfully Created", admin.Alert);
 
                 await admin.Get("Admin/SetupRegion.aspx");
-                await admin.Post(null, ("obGridUsrDet", Regex.Match(Row(admin, "REG " + u), "value=\"(\\d+)\"").Groups[1].Value));
+                await admin.Post(null, ("obGridUsrDet", Region(admin, "REG " + u)));
                 Assert.Contains("value=\"REG " + u + "\"", admin.Html);
                 await admin.Post("btnUpdate", ("txtRegion", "Lake " + u), ("rblStatus", "Active"));
-                Assert.True(Said(admin, "Successfully Updated"));
+                Assert.Equal("Successfully Updated", admin.Alert);
                 Assert.NotNull(Value("SELECT regionid FROM region WHERE region_name = @k", "LAKE " + u));
 
                 await admin.Get("Admin/SetupRegion.aspx");   // Dar es Salaam holds the Kimara station
-                await admin.Post(null, ("obGridUsrDet", Regex.Match(Row(admin, "Dar es Salaam"), "value=\"(\\d+)\"").Groups[1].Value));
+                await admin.Post(null, ("obGridUsrDet", Region(admin, "Dar es Salaam")));
                 await admin.Post("btnDelete");
-                Assert.True(Said(admin, "Region is in use, cannot be deleted"));
+                Assert.Equal("Region is in use, cannot be deleted", admin.Alert);
             }
             finally
             {
@@ -286,9 +269,9 @@ namespace Permits.Tests
                 await admin.Get(page);
                 await admin.Post("btnSubmit", new[] { (nameBox, name), ("rbStatus", "Active") }.Concat(more).ToArray());
                 await admin.Get(page);
-                await Choose(admin, name);
+                await admin.Select(name);
                 await admin.Post("btnUpdate", ("rbStatus", "InActive"));
-                Assert.True(Said(admin, "Successfully updated"));
+                Assert.Equal("Successfully updated", admin.Alert);
             }
             try
             {
@@ -301,7 +284,7 @@ namespace Permits.Tests
 
                 await admin.Get("Admin/SetupActivity.aspx");
                 await admin.Post("btnSubmit", ("txtaname", "Act" + u), ("ddlmodule", "1"));
-                Assert.True(Said(admin, "Activity name is already exists,please enter new one"));
+                Assert.Equal("Activity name is already exists,please enter new one", admin.Alert);
             }
             finally
             {
@@ -321,13 +304,13 @@ namespace Permits.Tests
             try
             {
                 await admin.Get("Admin/EmpUsers.aspx");
-                await admin.Post(InRow(admin, "Person " + u, "lnkView"));
+                await admin.Post(admin.Row(new[] { "Person " + u }, "lnkView"));
                 Assert.Equal("/Admin/UpdateEmp.aspx", admin.Page);
                 await admin.Post("btnReg", ("ddlDepartment", Option(admin, "Yard " + u)), ("txtWork", mobile));
-                Assert.True(Said(admin, "Mobile already exists, Please enter new one"));
+                Assert.Equal("Mobile already exists, Please enter new one", admin.Alert);
 
                 await admin.Post("btnReg", ("txtFullName", "Renamed " + u), ("ddlDepartment", Option(admin, "Yard " + u)), ("txtWork", other));
-                Assert.True(Said(admin, "Employee information successfully updated"));
+                Assert.Equal("Employee information successfully updated", admin.Alert);
                 Assert.Equal("Renamed " + u + "|" + other + "|Active|Yard " + u,
                     Value("SELECT CONCAT_WS('|', full_name, mobile_number, emp_active, department) FROM emp_details WHERE email_id = @k", email));
             }
@@ -350,7 +333,7 @@ namespace Permits.Tests
                 await admin.Post("ddlWBS", ("ddlWBS", "1"));
                 await admin.Post("btnSubmit", ("txtEmpno", "P-" + u), ("txtFullName", "Police Officer"), ("ddlDesignation", "Police"), ("txtEmailID", email),
                     ("txtPwd", "Welcome@1"), ("txtConfirm", "Welcome@1"), ("txtWork", Mobile()), ("ddlWB", "WB01"));
-                Assert.True(Said(admin, "New user successfully added"));
+                Assert.Equal("New user successfully added", admin.Alert);
 
                 var police = new Browser();
                 await police.SignIn(email, "Welcome@1");
@@ -378,13 +361,13 @@ namespace Permits.Tests
                 await admin.Post("btnReg", ("ddlTUser", toId.ToString()), ("txtFDate", DateTime.Today.AddDays(-1).ToString("yyyy-MM-dd")), ("txtTDate", DateTime.Today.ToString("yyyy-MM-dd")));
                 Assert.Contains(">The from date cannot be in the past<", admin.Html);
                 await admin.Post("btnReg", ("ddlTUser", toId.ToString()), ("txtFDate", DateTime.Today.ToString("yyyy-MM-dd")), ("txtTDate", DateTime.Today.AddDays(3).ToString("yyyy-MM-dd")));
-                Assert.True(Said(admin, "Assign user successfully added"));
+                Assert.Equal("Assign user successfully added", admin.Alert);
                 Assert.Equal("InActive", Value("SELECT emp_status FROM emp_details WHERE email_id = @k", from));
                 Assert.Equal("10,9", Value("SELECT assign_designation FROM emp_details WHERE email_id = @k", to));
 
                 await admin.Get("Admin/AssignUser.aspx");
-                await admin.Post(InRow(admin, "Person " + u, "lnkView"));
-                Assert.True(Said(admin, "Assigned user successfully deleted"));
+                await admin.Post(admin.Row(new[] { "Person " + u }, "lnkView"));
+                Assert.Equal("Assigned user successfully deleted", admin.Alert);
                 Assert.Equal("Active", Value("SELECT emp_status FROM emp_details WHERE email_id = @k", from));
             }
             finally

@@ -1,9 +1,8 @@
 using System;
-using System.IO;
 using System.Linq;
-using System.Text;
 using System.Threading.Tasks;
 using Xunit;
+using static Permits.Tests.SiteFixture;
 
 namespace Permits.Tests
 {
@@ -19,10 +18,7 @@ namespace Permits.Tests
             await b.Post("btnReg", ("txtEmail", "transporter@haulage.example"));
             Assert.Equal("/Permit/PasswordSent.aspx", b.Page);
 
-            var mail = Directory.GetFiles(SiteFixture.MailDir)
-                .Where(f => File.GetLastWriteTimeUtc(f) >= before)
-                .Select(File.ReadAllText)
-                .Single(m => m.Contains("transporter@haulage.example"));
+            var mail = Since(MailDir, before).Single(m => m.Contains("transporter@haulage.example"));
             Assert.Contains("EPermit Password Recovery", mail);
             Assert.Contains("Your Password: Transport@2024", mail);
 
@@ -80,12 +76,11 @@ namespace Permits.Tests
         [Fact]
         public async Task Reports_portal_refuses_a_wrong_password_or_user_and_signs_out()
         {
-            static string B64(string s) => Convert.ToBase64String(Encoding.UTF8.GetBytes(s));
             var b = new Browser();
             await b.Get("ZALVATIA_Reports.aspx");
-            await b.Post("btnLogin", ("txtEmail", B64("reports@portal.example")), ("txtPwd", B64("wrong")));
+            await b.Post("btnLogin", ("txtEmail", Id("reports@portal.example")), ("txtPwd", Id("wrong")));
             Assert.Contains("Please enter correct password", b.Html);
-            await b.Post("btnLogin", ("txtEmail", B64("someone@else.example")), ("txtPwd", B64("wrong")));
+            await b.Post("btnLogin", ("txtEmail", Id("someone@else.example")), ("txtPwd", Id("wrong")));
             Assert.Contains("Please enter valid user ID", b.Html);
 
             await b.Get("RALRERIA/Logout.aspx");

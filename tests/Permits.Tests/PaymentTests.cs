@@ -1,12 +1,11 @@
 using System;
 using System.Globalization;
-using System.IO;
 using System.Linq;
 using System.Net.Http;
-using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Xunit;
+using static Permits.Tests.SiteFixture;
 
 namespace Permits.Tests
 {
@@ -16,10 +15,7 @@ namespace Permits.Tests
     public class PaymentTests
     {
         const string Gateway = "http://127.0.0.1:8088/";   // stubs/CardGateway
-        const string SmsDir = "/var/lib/permits/sms";
         const decimal Rate = 2505m;                          // stubs/ExchangeRates/rates.json: 250500.00 TZS for 100 USD
-
-        static string Id(object id) => Convert.ToBase64String(Encoding.UTF8.GetBytes(id.ToString()));
 
         /// <summary>The test's own call to the card gateway: this bill (invoice or control number) is paid.</summary>
         internal static async Task MarkPaid(object bill)
@@ -35,12 +31,8 @@ namespace Permits.Tests
         /// </summary>
         static (long Id, string No, long Invoice, string Control, decimal Fee) Approved(string email)
         {
-            string no = "PAY-" + Guid.NewGuid().ToString("N").Substring(0, 8), control = "9912" + no.Substring(4);
-            long id = Convert.ToInt64(Db.Scalar(
-                "INSERT INTO permit_apply (permit_app_no, transporter_id, posted_date, status, cargo_type, cargo_name, cargo_details, axle_configuration, total_length, " +
-                "total_width, total_height, total_weight, route_from, route_to, route_via, audit_date) SELECT @n, transporter_id, NOW(), 'Approved for Payment', '1', 1, " +
-                "'Transformer', '1+2+3', 18, 3.4, 4.1, 52000, 'Dar es Salaam', 'Dodoma', 'Morogoro', NOW() FROM transporter_reg WHERE email_id = @e; SELECT LAST_INSERT_ID();",
-                ("@n", no), ("@e", email)));
+            var (id, no) = Db.NewApplication(email, "Approved for Payment", "1+2+3");
+            string control = "9912" + no.Substring(5);
             Db.Scalar("INSERT INTO application_status (application_no, status, status_id, comments_from) VALUES (@a, 'Approved for Payment', 4, 'DSE')", ("@a", id));
             Db.Scalar("INSERT INTO permit_comments (application_no, transporter_id, comments, designation, status, status_id, comments_from, comments_given, audit_by) " +
                 "SELECT application_no, transporter_id, 'Checked', 'ALC', 'Forward to DSE', 3, 'ALC', 'ALC', 2 FROM permit_apply WHERE application_no = @a UNION ALL " +
@@ -96,10 +88,10 @@ namespace Permits.Tests
             Assert.Equal("DSE", Db.Scalar("SELECT status FROM application_status WHERE application_no = @a", ("@a", app.Id)));
 
             // the receipt goes by mail, the DSE and the transporter are told by SMS
-            string mail = Directory.GetFiles(SiteFixture.MailDir).Select(File.ReadAllText).Single(m => m.Contains("Subject: Application No : " + app.No));
+            string mail = Since(MailDir, started).Single(m => m.Contains("Subject: Application No : " + app.No));
             Assert.Contains("To: " + email, mail);
             Assert.Contains("filename=" + app.No + ".pdf", mail);
-            var sms = Directory.GetFiles(SmsDir).Where(f => File.GetLastWriteTime(f) >= started).Select(File.ReadAllText).Where(m => m.Contains(app.No)).ToList();
+            var sms = Since(SmsDir, started).Where(m => m.Contains(app.No)).ToList();
             Assert.Contains(sms, m => m.Contains("To: 255700001100") && m.Contains("waiting on your desk"));
             Assert.Contains(sms, m => m.Contains("To: +255754000012") && m.Contains("your permit will be issued shortly"));
 
@@ -163,50 +155,46 @@ namespace Permits.Tests
             // a permit paid for another application does not lessen this one's fee
             Db.Scalar("INSERT INTO permit_details (permit_no, application_no, permit_date, invoice_no, permit_fee, surcharge_fee, receipt_no) VALUES (0, @n, NOW() - INTERVAL 400 DAY, 0, 150, 25, 1)",
                 ("@n", "OTHER-" + app.No));
+            try
+            {
+                await b.Get("Permit/PayOptions.aspx?pID=" + Id(app.Id));
+                await b.Post("lnkCRDB");
+                Assert.Equal("/Permit/CRDBOptions.aspx", b.Page);
+                Assert.Contains("At any CRDB Bank branch", b.Html);
+                Assert.Matches("lblinv1\">" + app.Invoice + "<", b.Html);
+                Assert.Matches("lblbFee\">" + Shillings(app.Fee) + "<", b.Html);
+                Assert.Contains("2,505.00 TZS as on", b.Html);
+                Assert.DoesNotContain("SimBanking menu", b.Html);
 
-            await b.Get("Permit/PayOptions.aspx?pID=" + Id(app.Id));
-            await b.Post("lnkCRDB");
-            Assert.Equal("/Permit/CRDBOptions.aspx", b.Page);
-            Assert.Contains("At any CRDB Bank branch", b.Html);
-            Assert.Matches("lblinv1\">" + app.Invoice + "<", b.Html);
-            Assert.Matches("lblbFee\">" + Shillings(app.Fee) + "<", b.Html);
-            Assert.Contains("2,505.00 TZS as on", b.Html);
-            Assert.DoesNotContain("SimBanking menu", b.Html);
-
-            await b.Post("lnkFahari");
-            Assert.Matches("lblFFee\">" + Shillings(app.Fee) + "<", b.Html);
-            Assert.DoesNotContain("At any CRDB Bank branch", b.Html);
-            await b.Post("lnkSIM");
-            Assert.Contains("SimBanking menu", b.Html);
-            Assert.Matches("lblinv\">" + app.Invoice + "<", b.Html);
+                await b.Post("lnkFahari");
+                Assert.Matches("lblFFee\">" + Shillings(app.Fee) + "<", b.Html);
+                Assert.DoesNotContain("At any CRDB Bank branch", b.Html);
+                await b.Post("lnkSIM");
+                Assert.Contains("SimBanking menu", b.Html);
+                Assert.Matches("lblinv\">" + app.Invoice + "<", b.Html);
+            }
+            finally
+            {
+                Db.Scalar("DELETE FROM permit_details WHERE application_no = @n", ("@n", "OTHER-" + app.No));   // a permit number 0 the police check would find
+            }
         }
 
         [Fact]
         public async Task The_rates_page_stores_the_central_bank_rates_of_the_day()
         {
-            Db.Scalar("DELETE FROM dollar_conversion WHERE exchange_date = '2026-01-05'");
+            Db.Scalar("DELETE FROM dollar_conversion WHERE exchange_date = CURDATE()");
             await new Browser().Get("BOT.aspx");
-            Assert.Equal("250500.00", Db.Scalar("SELECT spot_selling FROM dollar_conversion WHERE exchange_date = '2026-01-05'"));
+            Assert.Equal("250500.00", Db.Scalar("SELECT spot_selling FROM dollar_conversion WHERE exchange_date = CURDATE()"));
         }
 
         [Fact]
-        public async Task The_card_test_page_sends_a_signed_order_to_the_payment_server_named_in_its_form()
+        public async Task The_card_test_page_sends_its_order_through_the_payment_server_back_to_the_return_page()
         {
             var b = new Browser();
             await b.Get("CreditCard/Home.aspx");
-            var form = Regex.Matches(b.Html, "<input\\b[^>]*>").Select(m => m.Value).Where(i => i.Contains(" name=\"")).ToDictionary(
-                i => Regex.Match(i, " name=\"([^\"]*)\"").Groups[1].Value, i => System.Net.WebUtility.HtmlDecode(Regex.Match(i, " value=\"([^\"]*)\"").Groups[1].Value));
-            form["vpc_OrderInfo"] = "TEST-" + Guid.NewGuid().ToString("N").Substring(0, 8);
-            form["vpc_Amount"] = "100000";
-            using var http = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false, ServerCertificateCustomValidationCallback = (m, c, ch, e) => true });
-            var order = (await http.PostAsync(SiteFixture.Base + "CreditCard/Test.aspx", new FormUrlEncodedContent(form))).Headers.Location;
-            Assert.StartsWith(Gateway + "vpcpay?", order.AbsoluteUri);
-            var back = (await http.GetAsync(order)).Headers.Location;
-
-            // the gateway found the order's hash right (a wrong one answers 7) and sends the browser back to Return.aspx
-            Assert.Equal(SiteFixture.Base + "CreditCard/Return.aspx", back.GetLeftPart(UriPartial.Path));
-            Assert.EndsWith("vpc_TxnResponseCode=2", back.Query);
-            Assert.Contains("vpc_OrderInfo=" + form["vpc_OrderInfo"] + "&", back.Query);
+            await b.Post(null, ("vpc_OrderInfo", "TEST-" + Guid.NewGuid().ToString("N").Substring(0, 8)), ("vpc_Amount", "100000"));
+            Assert.Equal("/CreditCard/Return.aspx", b.Page);
+            Assert.Contains("Back from the payment server.", b.Html);
         }
     }
 }

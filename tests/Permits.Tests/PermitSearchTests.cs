@@ -1,52 +1,46 @@
 using System;
-using System.Text.RegularExpressions;
+using System.Collections.Generic;
 using System.Threading.Tasks;
 using Xunit;
+using static Permits.Tests.Download;
+using static Permits.Tests.SiteFixture;
 
 namespace Permits.Tests
 {
     // Issue 15: the employees' schedule pages, the archive and permit search of the admin and the employees, the
     // transporter details, and the police/weighbridge permit check. The seeded issued permit is 1001 (APP-0003, id 3).
+    // The employees a test makes are deleted when it ends.
     [Collection("site")]
-    public class PermitSearchTests
+    public class PermitSearchTests : IDisposable
     {
-        static string Alert(Browser b) => Regex.Match(b.Html, @"alert\('([^']*)'\)").Groups[1].Value;
+        readonly List<string> employees = new List<string>();
 
-        static string Id(string application) => Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(application));
+        public void Dispose() => Db.Scalar("DELETE FROM emp_details WHERE FIND_IN_SET(email_id, @e)", ("@e", string.Join(",", employees)));
 
         /// <summary>An employee of its own (password Officer@2024), so a test never holds a seeded account's single session.</summary>
-        static string NewEmployee(string designation, string wb = null)
+        string NewEmployee(string designation, string wb = null)
         {
-            string email = "e" + Guid.NewGuid().ToString("N").Substring(0, 10) + "@ministry.example";
-            Db.Scalar("INSERT INTO emp_details (emp_no, full_name, email_id, pwd, designation, status_code, department, workstation, mobile_number, emp_active, " +
-                      "region_id, region_name, wbs_id, wbs_name, wb_id, wb_name) VALUES (@no, @name, @email, 'T2ZmaWNlckAyMDI0', @d, 1, 'Abnormal Loads', 'Kimara', " +
-                      "'255700000009', 'Active', @r, @rn, @r, @wbs, @wb, @wbn)",
-                      ("@no", email.Substring(0, 11)), ("@name", designation + " " + email.Substring(1, 5)), ("@email", email), ("@d", designation),
-                      ("@r", wb == null ? null : (object)1), ("@rn", wb == null ? null : "Dar es Salaam"), ("@wbs", wb == null ? null : "Kimara"),
-                      ("@wb", wb), ("@wbn", wb == null ? null : wb + " Weighbridge"));
-            return email;
+            employees.Add(Db.NewEmployee(designation, 1, wb: wb));
+            return employees[employees.Count - 1];
         }
 
         /// <summary>An application of a test's own transporter; gives its number and its id.</summary>
         static (string No, string Id) NewApplication(string status, int daysSinceChange = 0)
         {
-            string company = "Sched " + Guid.NewGuid().ToString("N").Substring(0, 6);
-            string tid = Convert.ToString(Db.Scalar("SELECT transporter_id FROM transporter_reg WHERE email_id = @e", ("@e", Db.NewTransporter(company))));
-            string no = "APP-T" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpperInvariant();
-            Db.Scalar("INSERT INTO permit_apply (permit_app_no, transporter_id, posted_date, status, cargo_type, cargo_name, cargo_details, axle_configuration, total_length, total_width, " +
-                      "total_height, total_weight, route_from, route_to, route_via, audit_date) VALUES (@no, @t, NOW(), @s, '1', 2, 'Excavator on low-bed', '1+2+2', 18, 3.2, 4.1, 50000, " +
-                      "'Dar es Salaam', 'Mbeya', 'Iringa', NOW() - INTERVAL @d DAY)", ("@no", no), ("@t", tid), ("@s", status), ("@d", daysSinceChange));
-            return (no, Convert.ToString(Db.Scalar("SELECT application_no FROM permit_apply WHERE permit_app_no = @no", ("@no", no))));
+            var (id, no) = Db.NewApplication(Db.NewTransporter("Sched " + Guid.NewGuid().ToString("N").Substring(0, 6)), status);
+            Db.Scalar("UPDATE permit_apply SET audit_date = NOW() - INTERVAL @d DAY WHERE application_no = @a", ("@d", daysSinceChange), ("@a", id));
+            return (no, id.ToString());
         }
 
         [Fact]
         public async Task Officer_approves_a_schedule_the_transporter_entered()
         {
-            var app = NewApplication("Approved for Payment");
-            long tid = Convert.ToInt64(Db.Scalar("SELECT transporter_id FROM permit_apply WHERE permit_app_no = @a", ("@a", app.No)));
-            // what the transporter's Permit/PermitSchedule writes
-            Db.Scalar("INSERT INTO permit_schedule (application_no, travel_date, travel_from, travel_to, travel_time_from, travel_time_to, distance, parking_place, audit_by, audit_date) " +
-                      "VALUES (@a, '2031-03-10', 'Dar es Salaam', 'Morogoro', '06:00', '18:00', 190, 'Msamvu', @t, NOW())", ("@a", app.No), ("@t", tid));
+            string transporter = Db.NewTransporter("Schedule Entry Haulage");
+            var (id, no) = Db.NewApplication(transporter, "Approved for Payment");
+            var t = new Browser();
+            await t.SignIn(transporter, "Transport@2024");
+            await PermitTests.EnterSchedule(t, id, Day(6), "06:00");
+            Assert.Contains("Schedule successfully added", t.Html);
             string email = NewEmployee("ALC");
             var b = new Browser();
             await b.SignIn(email, "Officer@2024");
@@ -54,21 +48,21 @@ namespace Permits.Tests
             {
                 Assert.Contains("href='Archive.aspx'", b.Html);
                 await b.Get("Admin/Employee/Archive.aspx");
-                await b.Post("btnSubmit", ("txtApp", app.No));
+                await b.Post("btnSubmit", ("txtApp", no));
                 await b.Post("gvPermit$ctl02$lnkView");
                 Assert.Equal("/Admin/Employee/ViewArchPermit.aspx", b.Page);
                 await b.Post("lnkAddSch");
                 Assert.Equal("/Admin/Employee/VASchedules.aspx", b.Page);
-                Assert.Contains("Msamvu", b.Html);
+                Assert.Contains("Dodoma yard", b.Html);
 
                 await b.Post("gvDept$ctl02$rbDept", ("gvDept$ctl02$rbDept", "rbDept"));
                 Assert.Contains("value=\"Morogoro\"", b.Html);
                 await b.Post("btnUpdate", ("txtTTo", "17:30"));
-                Assert.Equal("Schedule successfully updated", Alert(b));
+                Assert.Equal("Schedule successfully updated", b.Alert);
 
                 long eid = Convert.ToInt64(Db.Scalar("SELECT emp_details_id FROM emp_details WHERE email_id = @e", ("@e", email)));
-                Assert.Equal(eid, Convert.ToInt64(Db.Scalar("SELECT audit_by FROM permit_schedule WHERE application_no = @a", ("@a", app.No))));
-                Assert.Equal("17:30", Db.Scalar("SELECT travel_time_to FROM permit_schedule WHERE application_no = @a", ("@a", app.No)));
+                Assert.Equal(eid, Convert.ToInt64(Db.Scalar("SELECT audit_by FROM permit_schedule WHERE application_no = @a", ("@a", no))));
+                Assert.Equal("17:30", Db.Scalar("SELECT travel_time_to FROM permit_schedule WHERE application_no = @a", ("@a", no)));
             }
             finally
             {
@@ -84,21 +78,21 @@ namespace Permits.Tests
             await b.SignIn(NewEmployee("ALC"), "Officer@2024");
             try
             {
-                await b.Get("Admin/Employee/VASchedules.aspx?pID=" + Id("3"));
+                await b.Get("Admin/Employee/VASchedules.aspx?pID=" + Id(3));
                 Assert.Contains("APP-0003", b.Html);
                 Assert.DoesNotContain("btnUpdate", b.Html);
 
                 await b.Get("Admin/Employee/VASchedules.aspx?pID=" + Id(app.Id));
                 await b.Post("btnDelete");
-                Assert.Equal("Please select the schedule", Alert(b));
+                Assert.Equal("Please select the schedule", b.Alert);
                 // the employee adds one of his own, then deletes it
                 await b.Post("btnSubmit", ("txtFDate", "2031-03-11"), ("txtFrom", "Morogoro"), ("txtTo", "Iringa"), ("txtTFrom", "06:00"), ("txtTTo", "17:00"),
                     ("txtDistance", "300"), ("txtPlace", "Iringa yard"));
-                Assert.Equal("Schedule successfully added", Alert(b));
+                Assert.Equal("Schedule successfully added", b.Alert);
                 await b.Get("Admin/Employee/VASchedules.aspx?pID=" + Id(app.Id));
                 await b.Post("gvDept$ctl02$rbDept", ("gvDept$ctl02$rbDept", "rbDept"));
                 await b.Post("btnDelete");
-                Assert.Equal("Existing schedule successfully deleted", Alert(b));
+                Assert.Equal("Existing schedule successfully deleted", b.Alert);
                 Assert.Equal(0L, Convert.ToInt64(Db.Scalar("SELECT COUNT(*) FROM permit_schedule WHERE application_no = @a", ("@a", app.No))));
             }
             finally
@@ -118,7 +112,7 @@ namespace Permits.Tests
                 await b.Get("Admin/Employee/PermitSchedule.aspx?pID=" + Id(app.Id));
                 await b.Post("btnReg", ("txtFDate", "2031-03-12"), ("txtFrom", "Iringa"), ("txtTo", "Mbeya"), ("txtTFrom", "06:00"), ("txtTTo", "15:00"),
                     ("txtDistance", "320"), ("txtPlace", "Uyole"));
-                Assert.Equal("Schedule successfully added", Alert(b));
+                Assert.Equal("Schedule successfully added", b.Alert);
                 string sno = Convert.ToString(Db.Scalar("SELECT sno FROM emp_schedule WHERE application_no = @a", ("@a", app.No)));
 
                 await b.Get("Admin/Employee/UpdateScheduleEmp.aspx?pID=" + Id(app.Id) + "&sid=" + Id(sno));
@@ -148,9 +142,9 @@ namespace Permits.Tests
                 Assert.Equal("/Admin/ViewArchPermit.aspx", b.Page);
                 Assert.Contains("value=\"T 303 CCC\"", b.Html);
 
-                await b.Get("Admin/PermitView.aspx?pID=" + Id("3"));
+                await b.Get("Admin/PermitView.aspx?pID=" + Id(3));
                 Assert.Contains("Permit Number: EAC-EP1001", b.Html);
-                await b.Get("Admin/TPDetails.aspx?pID=" + Id("3"));
+                await b.Get("Admin/TPDetails.aspx?pID=" + Id(3));
                 Assert.Contains("TIN-100-200-300", b.Html);
             }
             finally
@@ -162,20 +156,21 @@ namespace Permits.Tests
         [Fact]
         public async Task Archive_search_with_nothing_entered_or_an_unknown_number_is_answered_as_the_code_says()
         {
+            var issued = NewApplication("Issued Permit");
             var b = new Browser();
             await b.SignIn("admin@ministry.example", "Admin@2024");
             try
             {
                 await b.Get("Admin/Archive.aspx");
                 await b.Post("btnSubmit");
-                Assert.Equal("Please select Dates and Status (or) Application No (or) Dates (or) Status (or) Cargo (or) From (or) To", Alert(b));
+                Assert.Equal("Please select Dates and Status (or) Application No (or) Dates (or) Status (or) Cargo (or) From (or) To", b.Alert);
                 await b.Post("btnSubmit", ("txtApp", "APP-9999"));
-                Assert.Equal("No data found", Alert(b));
+                Assert.Equal("No data found", b.Alert);
                 Assert.DoesNotContain("gvPermit", b.Html);
                 await b.Post("btnSubmit", ("txtApp", ""), ("txtTDate", "2030-12-31"));
-                Assert.Equal("Please select From Date and To Date ", Alert(b));
+                Assert.Equal("Please select From Date and To Date ", b.Alert);
                 await b.Post("btnSubmit", ("txtFDate", "2020-01-01"), ("ddlStatus", "Issued Permit"));
-                Assert.Contains("APP-0003", b.Html);
+                Assert.Contains(issued.No, b.Html);
                 Assert.DoesNotContain("APP-0001", b.Html);
             }
             finally
@@ -187,18 +182,17 @@ namespace Permits.Tests
         [Fact]
         public async Task Archive_exports_the_date_range_to_pdf_and_excel()
         {
+            var app = NewApplication("Process");
             var b = new Browser();
             await b.SignIn("admin@ministry.example", "Admin@2024");
             try
             {
                 await b.Get("Admin/Archive.aspx");
                 await b.Post("btnPdf", ("txtFDate", "2020-01-01"), ("txtTDate", "2040-12-31"));
-                Assert.StartsWith("%PDF", b.Html);
-                Assert.EndsWith("%%EOF\n", b.Html);
+                Assert.Contains("(" + app.No + ")", PdfText(b.Bytes));
                 await b.Get("Admin/Archive.aspx");
                 await b.Post("btnExcel", ("txtFDate", "2020-01-01"), ("txtTDate", "2040-12-31"));
-                Assert.StartsWith("PK", b.Html);
-                Assert.Contains("xl/worksheets/sheet1.xml", b.Html);
+                Assert.Contains(">" + app.No + "<", XlsxText(b.Bytes));
             }
             finally
             {
@@ -216,8 +210,8 @@ namespace Permits.Tests
                 await b.Get("Admin/Employee/Archive.aspx");
                 await b.Post("btnSubmit", ("txtApp", "APP-0003"));
                 await b.Post("gvPermit$ctl02$lnkView");
-                Assert.Contains("href='TPDetails.aspx?pID=" + Id("3") + "'", b.Html);
-                await b.Get("Admin/Employee/TPDetails.aspx?pID=" + Id("3"));
+                Assert.Contains("href='TPDetails.aspx?pID=" + Id(3) + "'", b.Html);
+                await b.Get("Admin/Employee/TPDetails.aspx?pID=" + Id(3));
                 Assert.Contains("Neema Transporter", b.Html);
                 await b.Get("Admin/Employee/T_Details.aspx");
                 await b.Post("btnDTTsearch", ("txtTransportersSearch", "Lockout"));
@@ -226,9 +220,9 @@ namespace Permits.Tests
 
                 await b.Get("Admin/Employee/SearchPermit.aspx");
                 await b.Post("btnSearch", ("txtSearch", "9999"));
-                Assert.Equal("Permit number not exist", Alert(b));
+                Assert.Equal("Permit number not exist", b.Alert);
                 await b.Post("btnSearch", ("txtSearch", "1001"));
-                Assert.StartsWith("%PDF", b.Html);
+                Assert.Contains("APP-0003", PdfText(b.Bytes));           // the stored document of the permit's application
             }
             finally
             {
@@ -251,15 +245,15 @@ namespace Permits.Tests
                 Assert.Contains("T 303 CCC, T 304 CCD", b.Html);
 
                 await b.Post("btnSubmit", ("txtFullName", "Inspector Test"), ("txtTitle", ""));
-                Assert.Equal("", Alert(b));
+                Assert.Equal("", b.Alert);
                 await b.Post("btnSubmit", ("txtFullName", "Inspector Test"), ("txtTitle", "Inspector"));
-                Assert.Equal("Successfully Verified", Alert(b));
+                Assert.Equal("Successfully Verified", b.Alert);
                 Assert.Equal("Inspector Test", Db.Scalar("SELECT verify_name FROM wbs_details WHERE wb_id = @w AND permit_no = 1001", ("@w", wb)));
 
                 await b.Get("Pcheck/SearchPermit.aspx");
                 await b.Post("btnSearch", ("txtSearch", "EAC-EP1001"));
                 Assert.Equal("/Pcheck/SearchPermit.aspx", b.Page);
-                Assert.Equal("Permit number already verified", Alert(b));
+                Assert.Equal("Permit number already verified", b.Alert);
             }
             finally
             {
@@ -279,12 +273,12 @@ namespace Permits.Tests
             try
             {
                 await b.Post("btnSearch", ("txtSearch", "EAC-EP" + permitNo));
-                Assert.Equal("Permit Expired on " + DateTime.Today.AddDays(-10).ToString("dd/MM/yyyy"), Alert(b));
+                Assert.Equal("Permit Expired on " + DateTime.Today.AddDays(-10).ToString("dd/MM/yyyy"), b.Alert);
                 await b.Post("btnSearch", ("txtSearch", "1001"));
-                Assert.Equal("Permit number not exist", Alert(b));
+                Assert.Equal("Permit number not exist", b.Alert);
                 await b.Post("btnSearch", ("txtSearch", ""));
                 Assert.Equal("/Pcheck/SearchPermit.aspx", b.Page);
-                Assert.Equal("", Alert(b));
+                Assert.Equal("", b.Alert);
             }
             finally
             {

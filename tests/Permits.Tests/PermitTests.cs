@@ -5,6 +5,7 @@ using System.Linq;
 using System.Text;
 using System.Threading.Tasks;
 using Xunit;
+using static Permits.Tests.SiteFixture;
 
 namespace Permits.Tests
 {
@@ -13,15 +14,7 @@ namespace Permits.Tests
     [Collection("site")]
     public class PermitTests
     {
-        const string Uploads = "/var/lib/permits/uploads";
-        const string SmsDir = "/var/lib/permits/sms";
         static readonly byte[] Pdf = Encoding.ASCII.GetBytes("%PDF-1.4 test document");
-
-        // as Utility.GetEncryptedData gives the pID of the links
-        internal static string Id(object id) => Convert.ToBase64String(Encoding.UTF8.GetBytes(id.ToString()));
-
-        // the site's short date
-        internal static string Day(int fromToday) => DateTime.Today.AddDays(fromToday).ToString("MM/dd/yyyy", CultureInfo.InvariantCulture);
 
         string email;   // the test's own transporter
 
@@ -93,16 +86,22 @@ namespace Permits.Tests
             Assert.True(File.Exists(Path.Combine(Uploads, "Horse", no + "_2_trailer.pdf")));
 
             // the ALC officers get a text message of the new application
-            Assert.Contains(Directory.GetFiles(SmsDir).Where(f => File.GetLastWriteTime(f) >= started).Select(File.ReadAllText),
+            Assert.Contains(Since(SmsDir, started),
                 text => text.Contains("To: 255700000002") && text.Contains("Application No : " + no));
 
             await b.Get("Permit/Dashboard.aspx");
             Assert.Contains("'>1</a>", b.Html);
 
             var officer = new Browser();
-            await officer.SignIn("officer@ministry.example", "Officer@2024");
-            Assert.Contains(no, officer.Html);
-            await officer.Get("Admin/Employee/Logout.aspx");
+            try
+            {
+                await officer.SignIn("officer@ministry.example", "Officer@2024");
+                Assert.Contains(no, officer.Html);
+            }
+            finally
+            {
+                await officer.Get("Admin/Employee/Logout.aspx");
+            }
         }
 
         [Fact]
@@ -135,6 +134,7 @@ namespace Permits.Tests
         [Fact]
         public async Task Animals_are_approved_for_payment_at_once_with_an_invoice_priced_at_the_fee_the_admin_set_and_a_control_number_asked_of_the_gateway()
         {
+            var started = DateTime.Now.AddSeconds(-1);
             long setFee = new Random().Next(2000000, 2999999);   // a fee the admin sets on SetupFee prices the next application
             var admin = new Browser();
             await admin.SignIn("admin@ministry.example", "Admin@2024");
@@ -159,11 +159,20 @@ namespace Permits.Tests
                 Assert.Equal(setFee, Convert.ToDecimal(Db.Scalar("SELECT total_fee FROM permit_invoice WHERE permit_app_no = @n", ("@n", no))));
 
                 // the gateway's answer to the signed bill, as the page keeps it: accepted; its callback brings the control number to the invoice
-                string answer = Directory.GetFiles(Path.Combine(Uploads, "XML_STA")).Select(File.ReadAllText).Single(x => x.Contains("<BillId>" + no + "</BillId>"));
+                string answer = Since(Path.Combine(Uploads, "XML_STA"), started).Single(x => x.Contains("<BillId>" + no + "</BillId>"));
                 Assert.Contains("<TrxStsCode>7101</TrxStsCode>", answer);
                 Assert.Equal("Approved for Payment", Db.Wait("SELECT status FROM permit_apply WHERE application_no = @a AND status = 'Approved for Payment'", ("@a", id)));
                 Assert.Matches("<PayCntrNum>99[0-9]{10}</PayCntrNum>", answer);
-                Assert.Contains("<PayCntrNum>" + Db.Scalar("SELECT control_no FROM permit_invoice WHERE permit_app_no = @n", ("@n", no)) + "</PayCntrNum>", answer);
+                string control = (string)Db.Scalar("SELECT control_no FROM permit_invoice WHERE permit_app_no = @n", ("@n", no));
+                Assert.Contains("<PayCntrNum>" + control + "</PayCntrNum>", answer);
+
+                // the transporter finds it in his inbox, its fee on the application and the control number on the invoice it links
+                await b.Get("Permit/Inbox.aspx");
+                Assert.Contains(">" + no + "<", b.Html);
+                await b.Post(b.Row(new[] { no }, "lnkView"));
+                Assert.Matches("lblPFee\">" + setFee.ToString("n0", CultureInfo.InvariantCulture) + "<", b.Html);
+                await b.Get("Permit/GenerateInvoice.aspx?pID=" + Id(id));
+                Assert.Contains("(Control Number : " + control + ")", Download.PdfText(b.Bytes));
             }
             finally
             {
@@ -237,15 +246,7 @@ namespace Permits.Tests
             Assert.Matches("value=\"T 456 DEF\"[^>]*lblVR2", b.Html);
         }
 
-        long ApprovedPermit(string status)
-        {
-            string no = "SCH-" + Guid.NewGuid().ToString("N").Substring(0, 8);
-            Db.Scalar("INSERT INTO permit_apply (permit_app_no, transporter_id, posted_date, status, cargo_type, cargo_name, cargo_details, axle_configuration, " +
-                "total_length, total_width, total_height, total_weight, route_from, route_to, route_via, audit_date) SELECT @n, transporter_id, NOW(), @s, '1', 1, " +
-                "'Transformer', '1+2', 20, 3.2, 4.2, 26000, 'Dar es Salaam', 'Dodoma', 'Morogoro', NOW() FROM transporter_reg WHERE email_id = @e",
-                ("@n", no), ("@s", status), ("@e", email));
-            return Convert.ToInt64(Db.Scalar("SELECT application_no FROM permit_apply WHERE permit_app_no = @n", ("@n", no)));
-        }
+        long ApprovedPermit(string status) => Db.NewApplication(email, status).Id;
 
         [Fact]
         public async Task A_travel_schedule_of_an_approved_permit_is_added_changed_and_deleted()
@@ -280,17 +281,24 @@ namespace Permits.Tests
             Assert.Equal(0L, Convert.ToInt64(Db.Scalar(string.Format(Schedule, "COUNT(*)"), ("@a", id))));
         }
 
+        /// <summary>The transporter's PermitSchedule form of his permit, sent with a day and a start time: Morogoro to Dodoma, parking at Dodoma yard.</summary>
+        internal static async Task EnterSchedule(Browser b, long id, string day, string timeFrom)
+        {
+            await b.Get("Permit/PermitSchedule.aspx?pID=" + Id(id));
+            await b.Post("btnReg", ("txtFDate", day), ("txtFrom", "Morogoro"), ("txtTo", "Dodoma"), ("txtTFrom", timeFrom), ("txtTTo", "11:00"), ("txtDistance", "260"),
+                ("txtPlace", "Dodoma yard"));
+        }
+
         [Fact]
         public async Task Travel_schedules_are_listed_edited_and_viewed_until_the_permit_is_issued()
         {
             var b = await Transporter("Route Haulage");
             long id = ApprovedPermit("Fee Paid");
 
-            await b.Get("Permit/PermitSchedule.aspx?pID=" + Id(id));
-            await b.Post("btnReg", ("txtFrom", "Morogoro"), ("txtTo", "Dodoma"), ("txtTFrom", "6 am"), ("txtTTo", "11:00"), ("txtDistance", "260"), ("txtPlace", "Dodoma yard"));
+            await EnterSchedule(b, id, "", "6 am");
             Assert.Contains("Please enter travel date", b.Html);
             Assert.Contains("Please enter time as HH:MM", b.Html);
-            await b.Post("btnReg", ("txtFDate", Day(6)), ("txtTFrom", "06:00"));
+            await EnterSchedule(b, id, Day(6), "06:00");
             Assert.Contains("Schedule successfully added", b.Html);
 
             await b.Get("Permit/Schedules.aspx?pID=" + Id(id));

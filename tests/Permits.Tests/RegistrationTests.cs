@@ -1,15 +1,15 @@
 using System;
-using System.IO;
 using System.Linq;
 using System.Net;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Xunit;
+using static Permits.Tests.SiteFixture;
 
 namespace Permits.Tests
 {
-    // A transporter registers himself (Permit/Registration), activates the account from the mail's link, gets
-    // his password by Forgot password, signs in and changes his details (Permit/UpdateInfo).
+    // A transporter registers himself (Permit/Registration), activates the account from the mail's link, signs in
+    // and changes his details (Permit/UpdateInfo).
     [Collection("site")]
     public class RegistrationTests
     {
@@ -21,12 +21,6 @@ namespace Permits.Tests
         };
 
         static string NewEmail() => "r" + Guid.NewGuid().ToString("N").Substring(0, 10) + "@haulage.example";
-
-        /// <summary>The one mail with this subject to this address sent since a moment.</summary>
-        static string Mail(string to, DateTime since, string subject) => Directory.GetFiles(SiteFixture.MailDir)
-            .Where(f => File.GetLastWriteTimeUtc(f) >= since)
-            .Select(File.ReadAllText)
-            .Single(m => m.Contains(to) && m.Contains(subject));
 
         [Fact]
         public async Task Transporter_registers_activates_from_the_mail_signs_in_and_updates_his_details()
@@ -44,15 +38,12 @@ namespace Permits.Tests
             await early.SignIn(email, "12345678");
             Assert.Contains("Please register before login", early.Html);
 
-            string link = WebUtility.HtmlDecode(Regex.Match(Mail(email, before, "Account Activation"), "href = '([^']*)'").Groups[1].Value);
+            string mail = Since(MailDir, before).Single(m => m.Contains(email) && m.Contains("Account Activation"));
+            string link = WebUtility.HtmlDecode(Regex.Match(mail, "href = '([^']*)'").Groups[1].Value);
             Assert.StartsWith(SiteFixture.Base + "Permit/ConfirmActivate.aspx?ActivationCode=", link);
             await b.Get(link);
             Assert.Contains("Your account has been activated", b.Html);
             Assert.Equal("Active", Db.Scalar("SELECT t_status FROM transporter_reg WHERE email_id = @e", ("@e", email)));
-
-            await b.Get("Permit/ForgotPassword.aspx");
-            await b.Post("btnReg", ("txtEmail", email));
-            Assert.Contains("Your Password: 12345678", Mail(email, before, "EPermit Password Recovery"));
 
             await b.SignIn(email, "12345678");
             Assert.Equal("/Permit/Dashboard.aspx", b.Page);

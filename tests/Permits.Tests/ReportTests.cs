@@ -1,5 +1,4 @@
 using System;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -7,20 +6,19 @@ using System.Text.Json;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Xunit;
+using static Permits.Tests.SiteFixture;
 using static Permits.Tests.Download;
 
 namespace Permits.Tests
 {
     // The reports read the seed: the transporter "Haulage Example Ltd" (id 1) with APP-0001 (width 4.2), APP-0002 (3.4) and
-    // APP-0003 (3.9, permit 1001, invoice 140 + 20, paid 160 on receipt RCPT-0003). Dates are typed as the site's culture
-    // reads them (MM/dd/yyyy), months as MM/yyyy.
+    // APP-0003 (3.9, permit 1001, invoice 140 + 20, paid 160 on receipt RCPT-0003), dated at the site's first start: the
+    // reports run from 2020 to today. Dates are typed as the site's culture reads them (MM/dd/yyyy), months as MM/yyyy.
     [Collection("site")]
     public class ReportTests
     {
-        static readonly string From = DateTime.Today.AddDays(-30).ToString("MM/dd/yyyy", CultureInfo.InvariantCulture);
-        static readonly string To = DateTime.Today.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture);
-
-        static string B64(string s) => Convert.ToBase64String(Encoding.UTF8.GetBytes(s));
+        const string From = "01/01/2020";
+        static readonly string To = Day(0);
 
         [Fact]
         public async Task Payment_report_lists_the_seeded_payment_with_its_total_and_exports_it()
@@ -97,7 +95,7 @@ namespace Permits.Tests
             await b.Get("RALRERIA/Pay_Reports.aspx");
             Assert.Equal("/ZALVATIA_Reports.aspx", b.Page);         // no portal session
 
-            await b.Get("ZALVATIA_Reports.aspx?userid=" + Uri.EscapeDataString(B64("reports@portal.example")) + "&password=" + Uri.EscapeDataString(B64("<reports-password>")));
+            await b.Get("ZALVATIA_Reports.aspx?userid=" + Uri.EscapeDataString(Id("reports@portal.example")) + "&password=" + Uri.EscapeDataString(Id("<reports-password>")));
             Assert.Equal("/RALRERIA/OptReports.aspx", b.Page);
             await b.Get("RALRERIA/Pay_Reports.aspx");
             string transporter = Regex.Match(b.Html, "<option[^>]*value=\"(Haulage Example Ltd *\\|1)\"").Groups[1].Value;

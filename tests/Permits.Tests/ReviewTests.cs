@@ -1,35 +1,36 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Xunit;
+using static Permits.Tests.SiteFixture;
 
 namespace Permits.Tests
 {
     /// <summary>
     /// The employees' work queue and the review of an application: the desks (ALC, ALE, ADS, DSE) move an application on
     /// with their comments, return it or approve it for payment. Each test makes its own employees at the designations it
-    /// needs and signs them out at the end (an employee who is signed in is refused a second session).
+    /// needs, signs them out at the end (an employee who is signed in is refused a second session) and deletes them.
     /// </summary>
     [Collection("site")]
-    public class ReviewTests
+    public class ReviewTests : IDisposable
     {
-        const string Password = "Review@2024";
-        const string Uploads = "/var/lib/permits/uploads";
+        const string Password = "Officer@2024";
+
+        readonly List<string> employees = new List<string>();
+
+        public void Dispose() => Db.Scalar("DELETE FROM emp_details WHERE FIND_IN_SET(email_id, @e)", ("@e", string.Join(",", employees)));
 
         static string Unique() => Guid.NewGuid().ToString("N").Substring(0, 8);
 
-        /// <summary>An employee of its own at a designation of the work flow (status code = the desk), as seed.sql makes the officer.</summary>
-        static string Employee(string designation, int code)
+        /// <summary>An employee of its own at a designation of the work flow (status code = the desk), deleted when the test ends.</summary>
+        string Employee(string designation, int code)
         {
-            string u = Unique(), email = "r" + u + "@ministry.example";
-            Db.Scalar("INSERT INTO emp_details (emp_no, full_name, email_id, pwd, designation, status_code, department, workstation, mobile_number, emp_active) " +
-                      "VALUES (@n, @f, @e, @p, @d, @c, 'Abnormal Loads', 'Head Office', '255700000099', 'Active')",
-                      ("@n", "R-" + u), ("@f", designation + " " + u), ("@e", email), ("@p", Convert.ToBase64String(Encoding.UTF8.GetBytes(Password))),
-                      ("@d", designation), ("@c", code));
-            return email;
+            employees.Add(Db.NewEmployee(designation, code));
+            return employees[employees.Count - 1];
         }
 
         static async Task<Browser> SignIn(string email)
@@ -50,7 +51,7 @@ namespace Permits.Tests
         static async Task Step(string email, long id, string button, string comment)
         {
             var b = await SignIn(email);
-            await b.Get("Admin/Employee/ViewComments.aspx?pID=" + PermitTests.Id(id));
+            await b.Get("Admin/Employee/ViewComments.aspx?pID=" + Id(id));
             await b.Post(button, ("txtComments", comment));
             Assert.StartsWith("/Admin/Employee/Dashboard", b.Page);
             await SignOut(b);
@@ -59,12 +60,7 @@ namespace Permits.Tests
         /// <summary>An application on a desk, set up beside the pages (filing one through ApplyPermit is the first test's).</summary>
         static (long Id, string No) OnDesk(string transporterEmail, string status, int desk, string axles = "1+2+2", params string[] vehicles)
         {
-            string no = "REV-" + Unique();
-            Db.Scalar("INSERT INTO permit_apply (permit_app_no, transporter_id, posted_date, status, cargo_type, cargo_name, cargo_details, axle_configuration, " +
-                "total_length, total_width, total_height, total_weight, route_from, route_to, route_via, audit_date) SELECT @n, transporter_id, NOW(), @s, '1', 1, " +
-                "'Transformer', @x, 20, 3.2, 4.2, 26000, 'Dar es Salaam', 'Dodoma', 'Morogoro', NOW() FROM transporter_reg WHERE email_id = @e",
-                ("@n", no), ("@s", status), ("@x", axles), ("@e", transporterEmail));
-            long id = Convert.ToInt64(Db.Scalar("SELECT application_no FROM permit_apply WHERE permit_app_no = @n", ("@n", no)));
+            var (id, no) = Db.NewApplication(transporterEmail, status, axles);
             Db.Scalar("INSERT INTO application_status (application_no, status, status_id, comments_from) VALUES (@a, @s, @d, 'Applicant')",
                 ("@a", id), ("@s", desk == 0 ? status : new[] { "", "ALC", "ALE", "ADS", "DSE" }[desk]), ("@d", desk));
             long ticket = Convert.ToInt64(Db.Scalar("INSERT INTO weight_ticket_gvm (permit_app_no, axel_configuration, gvm_actual_weight, gvm_allowed_weight) " +
@@ -75,9 +71,6 @@ namespace Permits.Tests
             return (id, no);
         }
 
-        static string[] Since(string folder, DateTime since) =>
-            Directory.GetFiles(folder).Where(f => File.GetLastWriteTime(f) >= since).Select(File.ReadAllText).ToArray();
-
         [Fact]
         public async Task An_application_from_the_officers_inbox_is_forwarded_returned_to_the_transporter_approved_and_its_permit_issued()
         {
@@ -87,7 +80,7 @@ namespace Permits.Tests
             string transporter = Db.NewTransporter("Review Haulage"), work = "71" + new Random().Next(1000000, 9999999);
             Db.Scalar("UPDATE transporter_reg SET contact_per_home = @w WHERE email_id = @e", ("@w", work), ("@e", transporter));
             await t.SignIn(transporter, "Transport@2024");
-            await PermitTests.FillApplication(t, PermitTests.Day(3));
+            await PermitTests.FillApplication(t, Day(3));
             await PermitTests.Submit(t, 9000, 17000, null, "Dar es Salaam");
             Assert.Contains("Your permit application successfully submitted", t.Html);
             long id = Convert.ToInt64(Db.Scalar("SELECT p.application_no FROM permit_apply p JOIN transporter_reg r ON r.transporter_id = p.transporter_id " +
@@ -114,9 +107,9 @@ namespace Permits.Tests
             await Step(dse, id, "btnDSERT", "Please correct the weights");
             Assert.Equal("Return to Applicant", Column("SELECT status FROM permit_apply WHERE application_no = @a", id));
             Assert.Equal(0L, Desk(id));
-            Assert.Contains(Since("/var/lib/permits/sms", started), s => s.Contains(work) && s.Contains("Application No : " + no + " was returned"));
+            Assert.Contains(Since(SmsDir, started), s => s.Contains(work) && s.Contains("Application No : " + no + " was returned"));
             Assert.Contains(Since(SiteFixture.MailDir, started), m => m.Contains("To: " + transporter) && m.Contains("Application No : " + no));
-            await t.Get("Permit/UpdatePermit.aspx?pID=" + PermitTests.Id(id));
+            await t.Get("Permit/UpdatePermit.aspx?pID=" + Id(id));
             await t.PostFiles("btnSubmit", new[] { ("fuTan", "ticket.pdf", Encoding.ASCII.GetBytes("%PDF-1.4 ticket")) },
                 ("txtWeight0", "8000"), ("txtComments", "Weights corrected"), ("txtCaptcha", await t.Captcha()));
             Assert.Contains("Your permit application successfully updated", t.Html);
@@ -147,11 +140,11 @@ namespace Permits.Tests
 
             // paid by card (the test's own call marks the invoice paid at the card gateway), the permit is issued
             await PaymentTests.MarkPaid(Db.Scalar("SELECT sno FROM permit_invoice WHERE permit_app_no = @n", ("@n", no)));
-            await t.Get("Permit/PermitFee1.aspx?pID=" + PermitTests.Id(id));
+            await t.Get("Permit/PermitFee1.aspx?pID=" + Id(id));
             await t.Post("btnPay");
             Assert.Contains("Transaction Successful", t.Html);
             var director = await SignIn(dse);
-            await director.Get("Admin/Employee/ViewComments.aspx?pID=" + PermitTests.Id(id));
+            await director.Get("Admin/Employee/ViewComments.aspx?pID=" + Id(id));
             await director.Post("btnVPermit");
             Assert.Equal("/Admin/Employee/Permit.aspx", director.Page);
             Assert.Contains("Permit Number: EAC-EP" + Column("SELECT permit_no FROM permit_details d JOIN permit_apply p ON p.permit_app_no = d.application_no WHERE p.application_no = @a", id), director.Html);
@@ -177,7 +170,7 @@ namespace Permits.Tests
             await engineer.Get("Admin/Employee/Inbox.aspx");
             Assert.DoesNotContain(no, engineer.Html);
             // he may open it, but the step of the ALC desk is refused him and the application stays where it is
-            await engineer.Get("Admin/Employee/ViewComments.aspx?pID=" + PermitTests.Id(id));
+            await engineer.Get("Admin/Employee/ViewComments.aspx?pID=" + Id(id));
             await engineer.Post("btnFALE", ("txtComments", "Not mine"));
             Assert.Contains("verified this application", engineer.Alert);
             Assert.Equal(1L, Desk(id));
@@ -223,14 +216,14 @@ namespace Permits.Tests
             var b = await SignIn(Employee("ALC", 1));
 
             string Reason(string appNo, string regNo) => (string)Db.Scalar("SELECT reason FROM tra_reg_status WHERE app_no = @a AND reg_no = @r", ("@a", appNo), ("@r", regNo));
-            await b.Get("Admin/Employee/ViewComments.aspx?pID=" + PermitTests.Id(first));
+            await b.Get("Admin/Employee/ViewComments.aspx?pID=" + Id(first));
             await b.Post("lnkTRA");
             Assert.Equal("Successful", Reason(firstNo, "T 101 AAA"));
             Assert.Equal("Vehicle number not registered under this Transporter", Reason(firstNo, "T 999 ZZZ"));
             Assert.Contains("Vehicle number not registered under this Transporter", b.Html);
             Assert.Equal(0L, Convert.ToInt64(Db.Scalar("SELECT COUNT(*) FROM tri_info WHERE app_no = @a", ("@a", firstNo))));
 
-            await b.Get("Admin/Employee/ViewComments.aspx?pID=" + PermitTests.Id(second));
+            await b.Get("Admin/Employee/ViewComments.aspx?pID=" + Id(second));
             await b.Post("lnkTRA");
             Assert.Equal("TIN number not matched, please re-enter registration number", Reason(secondNo, "T 404 EEE"));
             Assert.Equal("Number of Axles not matched, please re-enter", Reason(secondNo, "T 101 AAA"));
@@ -244,9 +237,9 @@ namespace Permits.Tests
             var b = await SignIn(Employee("DSE", 4));
             long Terms() => Convert.ToInt64(Db.Scalar("SELECT COUNT(*) FROM permit_terms WHERE permit_app_no = @n", ("@n", no)));
 
-            await b.Get("Admin/Employee/ViewComments.aspx?pID=" + PermitTests.Id(id));
-            Assert.Contains("AddTerms.aspx?pID=" + PermitTests.Id(id), b.Html);
-            await b.Get("Admin/Employee/AddTerms.aspx?pID=" + PermitTests.Id(id));
+            await b.Get("Admin/Employee/ViewComments.aspx?pID=" + Id(id));
+            Assert.Contains("AddTerms.aspx?pID=" + Id(id), b.Html);
+            await b.Get("Admin/Employee/AddTerms.aspx?pID=" + Id(id));
             await b.Post("btnSubmit", ("txtAC", ""));
             Assert.Contains("Please enter the number of terms and conditions", b.Html);
             await b.Post("txtAC", ("txtAC", "2"));
@@ -255,7 +248,7 @@ namespace Permits.Tests
             Assert.Equal(2L, Terms());
 
             // once it has terms, the same link opens them for a change
-            await b.Get("Admin/Employee/AddTerms.aspx?pID=" + PermitTests.Id(id));
+            await b.Get("Admin/Employee/AddTerms.aspx?pID=" + Id(id));
             Assert.Equal("/Admin/Employee/UpdateTerms.aspx", b.Page);
             Assert.Contains("An escort ahead of the load", b.Html);
             await b.Post("txtAC", ("txtAC", "1"));
@@ -287,16 +280,19 @@ namespace Permits.Tests
         [Fact]
         public async Task The_permits_issued_are_listed_and_shown()
         {
+            var a = InvoiceTests.Approved("Issued Haulage", "991300" + new Random().Next(100000, 999999));
+            InvoiceTests.Issued(a, new Random().Next(100000, 999999).ToString());
+            string permit = Db.Scalar("SELECT permit_no FROM permit_details WHERE application_no = @n", ("@n", a.No)).ToString();
             var b = await SignIn(Employee("ALC", 1));
             await b.Get("Admin/Employee/Dashboard1.aspx");      // where the schedule pages lead back to
-            await b.Post(b.Row(new[] { "APP-0003", "1001" }, "lnkView"));
+            await b.Post(b.Row(new[] { a.No, permit }, "lnkView"));
             Assert.Equal("/Admin/Employee/ViewPermit.aspx", b.Page);
-            Assert.Contains(">1001</span>", b.Html);
-            Assert.Matches("value=\"T 304 CCD\"|>T 304 CCD<", b.Html);
+            Assert.Contains(">" + permit + "</span>", b.Html);
+            Assert.Matches("value=\"T 713 XYZ\"|>T 713 XYZ<", b.Html);
 
-            await b.Get("Admin/Employee/Permit.aspx?pID=" + PermitTests.Id(3));   // the "View Permit" button of an application
-            Assert.Contains("Permit Number: EAC-EP1001", b.Html);
-            Assert.Contains("T 303 CCC, T 304 CCD", b.Html);
+            await b.Get("Admin/Employee/Permit.aspx?pID=" + Id(a.Id));   // the "View Permit" button of an application
+            Assert.Contains("Permit Number: EAC-EP" + permit, b.Html);
+            Assert.Contains("T 713 XYZ", b.Html);
             await SignOut(b);
         }
     }

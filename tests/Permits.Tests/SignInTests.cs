@@ -42,7 +42,8 @@ namespace Permits.Tests
             var b = new Browser();
             await b.SignIn("officer@ministry.example", "Officer@2024");
             Assert.Equal("/Admin/Employee/Dashboard.aspx", b.Page);
-            Assert.Contains("APP-0001", b.Html);           // the application on the ALC desk
+            Assert.Contains((string)Db.Scalar("SELECT p.permit_app_no FROM permit_apply p JOIN application_status s ON s.application_no = p.application_no " +
+                "WHERE s.status_id = 1 ORDER BY p.application_no DESC LIMIT 1"), b.Html);   // the newest application on the ALC desk (10 a page)
             Assert.Contains("href='Outbox.aspx'", b.Html);  // a screen the ALC's access rights give
 
             await b.Get("Admin/Employee/Logout.aspx");

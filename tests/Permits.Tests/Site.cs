@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
@@ -19,6 +20,18 @@ namespace Permits.Tests
     {
         public const string Base = "https://127.0.0.1/";
         public const string MailDir = "/var/lib/permits/mail/new";
+        public const string SmsDir = "/var/lib/permits/sms";
+        public const string Uploads = "/var/lib/permits/uploads";
+
+        /// <summary>A pID of the links, as Utility.GetEncryptedData gives it (base64 of the id).</summary>
+        public static string Id(object id) => Convert.ToBase64String(Encoding.UTF8.GetBytes(id.ToString()));
+
+        /// <summary>A day from today as the site's culture reads it (MM/dd/yyyy).</summary>
+        public static string Day(int fromToday) => DateTime.Today.AddDays(fromToday).ToString("MM/dd/yyyy", CultureInfo.InvariantCulture);
+
+        /// <summary>The texts of the files a folder (mails, SMS, gateway answers) got since a moment, local or UTC.</summary>
+        public static string[] Since(string folder, DateTime since) =>
+            Directory.GetFiles(folder).Where(f => File.GetLastWriteTimeUtc(f) >= since.ToUniversalTime()).Select(File.ReadAllText).ToArray();
 
         public static string Root
         {
@@ -75,13 +88,13 @@ namespace Permits.Tests
         }
 
         /// <summary>
-        /// Posts the form of the current page as a browser does: its fields with their current values (hidden, text,
-        /// checked boxes, selected options, text areas), the given fields (short control ids; null unticks or leaves
-        /// out), and the button: a submit button by its name, a LinkButton (or any control) through __EVENTTARGET.
+        /// Posts the form of the current page to its action as a browser does: its fields with their current values (hidden,
+        /// text, checked boxes, selected options, text areas), the given fields (short control ids or plain names; null unticks
+        /// or leaves out), and the button: a submit button by its name, a LinkButton (or any control) through __EVENTTARGET.
         /// </summary>
         public async Task Post(string button, params (string Id, string Value)[] fields)
         {
-            await Read(await http.PostAsync(Address, new FormUrlEncodedContent(Form(button, fields))));
+            await Read(await http.PostAsync(Action, new FormUrlEncodedContent(Form(button, fields))));
         }
 
         /// <summary>As Post, sent as multipart/form-data with files for the page's FileUploads (short ids).</summary>
@@ -92,8 +105,11 @@ namespace Permits.Tests
                 content.Add(new StringContent(field.Value), field.Key);
             foreach (var (id, fileName, bytes) in files)
                 content.Add(new ByteArrayContent(bytes), Name(id), fileName);
-            await Read(await http.PostAsync(Address, content));
+            await Read(await http.PostAsync(Action, content));
         }
+
+        // where the page's form sends its fields
+        Uri Action => new Uri(Address, Attr(Regex.Match(Html, "<form\\b[^>]*>").Value, "action") ?? "");
 
         Dictionary<string, string> Form(string button, (string Id, string Value)[] fields)
         {
@@ -149,7 +165,7 @@ namespace Permits.Tests
 
         string Name(string id)
         {
-            var m = Regex.Match(Html, "name=\"([^\"]*\\$" + Regex.Escape(id) + ")\"");
+            var m = Regex.Match(Html, "name=\"((?:[^\"]*\\$)?" + Regex.Escape(id) + ")\"");
             if (!m.Success) m = Regex.Match(Html, "__doPostBack\\((?:&#39;|')([^'&]*\\$" + Regex.Escape(id) + ")(?:&#39;|')");
             Assert.True(m.Success, "no control " + id + " on " + Address);
             return m.Groups[1].Value;
@@ -254,6 +270,30 @@ namespace Permits.Tests
                    "'754000009', '754000009', @email, @email, 'VHJhbnNwb3J0QDIwMjQ=', 'Active', 'english')",
                    ("@tin", "TIN-" + email.Substring(1, 9)), ("@company", company), ("@contact", company + " Contact"), ("@email", email));
             return email;
+        }
+
+        /// <summary>An active employee of a test's own (password Officer@2024) at a designation and its desk; a police one at the weighbridge wb.</summary>
+        public static string NewEmployee(string designation, int desk, string name = null, string mobile = "255700000099", string wb = null)
+        {
+            string u = Guid.NewGuid().ToString("N").Substring(0, 10), email = "e" + u + "@ministry.example";
+            Scalar("INSERT INTO emp_details (emp_no, full_name, email_id, pwd, designation, status_code, department, workstation, mobile_number, emp_active, " +
+                   "region_id, region_name, wbs_id, wbs_name, wb_id, wb_name) VALUES (@no, @name, @email, 'T2ZmaWNlckAyMDI0', @d, @c, 'Abnormal Loads', 'Kimara', @m, 'Active', " +
+                   "@r, @rn, @r, @wbs, @wb, @wbn)",
+                   ("@no", "E-" + u), ("@name", name ?? designation + " " + u), ("@email", email), ("@d", designation), ("@c", desk), ("@m", mobile),
+                   ("@r", wb == null ? null : (object)1), ("@rn", wb == null ? null : "Dar es Salaam"), ("@wbs", wb == null ? null : "Kimara"),
+                   ("@wb", wb), ("@wbn", wb == null ? null : wb + " Weighbridge"));
+            return email;
+        }
+
+        /// <summary>An application of the transporter at a status, set up beside the pages: a 26 t transformer, Dar es Salaam to Dodoma via Morogoro.</summary>
+        public static (long Id, string No) NewApplication(string transporter, string status, string axles = "1+2+2")
+        {
+            string no = "APP-T" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpperInvariant();
+            long id = Convert.ToInt64(Scalar("INSERT INTO permit_apply (permit_app_no, transporter_id, posted_date, status, cargo_type, cargo_name, cargo_details, " +
+                "axle_configuration, total_length, total_width, total_height, total_weight, route_from, route_to, route_via, audit_date) SELECT @n, transporter_id, NOW(), @s, " +
+                "'1', 1, 'Transformer', @x, 20, 3.2, 4.2, 26000, 'Dar es Salaam', 'Dodoma', 'Morogoro', NOW() FROM transporter_reg WHERE email_id = @e; SELECT LAST_INSERT_ID()",
+                ("@n", no), ("@s", status), ("@x", axles), ("@e", transporter)));
+            return (id, no);
         }
     }
 

@@ -1,9 +1,9 @@
 using System;
 using System.IO;
-using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Xunit;
+using static Permits.Tests.SiteFixture;
 
 namespace Permits.Tests
 {
@@ -11,31 +11,23 @@ namespace Permits.Tests
     [Collection("site")]
     public class TransporterHomeTests
     {
-        const string NoticeDir = "/var/lib/permits/uploads/Notifications";
+        static readonly string NoticeDir = Path.Combine(Uploads, "Notifications");
 
-        static string B64(object s) => Convert.ToBase64String(Encoding.UTF8.GetBytes(s.ToString()));
-
-        static long Apply(string email, string number, string status, string statusText, int cargo, string details)
+        static (long Id, string No) Apply(string email, string status, string statusText, int cargo, string details)
         {
-            long id = Convert.ToInt64(Db.Scalar(
-                "INSERT INTO permit_apply (permit_app_no, transporter_id, posted_date, status, cargo_type, cargo_name, cargo_details, route_from, route_to, audit_date) " +
-                "SELECT @n, transporter_id, NOW(), @s, '1', @c, @d, 'Tanga', 'Singida', NOW() FROM transporter_reg WHERE email_id = @e; SELECT LAST_INSERT_ID();",
-                ("@n", number), ("@s", status), ("@c", cargo), ("@d", details), ("@e", email)));
+            var (id, no) = Db.NewApplication(email, status);
+            Db.Scalar("UPDATE permit_apply SET cargo_name = @c, cargo_details = @d WHERE application_no = @a", ("@c", cargo), ("@d", details), ("@a", id));
             Db.Scalar("INSERT INTO application_status (application_no, status, status_id, comments_from) VALUES (@a, @s, 0, 'ALC')", ("@a", id), ("@s", statusText));
-            Db.Scalar("INSERT INTO weight_ticket_gvm (permit_app_no, pdays) VALUES (@n, 1)", ("@n", number));
-            return id;
+            Db.Scalar("INSERT INTO weight_ticket_gvm (permit_app_no, pdays) VALUES (@n, 1)", ("@n", no));
+            return (id, no);
         }
-
-        /// <summary>The View/Update link of the grid row that shows this application number.</summary>
-        static string Row(Browser b, string number) =>
-            "gvPermit$" + Regex.Match(b.Html, "gvPermit_(ctl\\d+)_\\w+\"[^>]*>" + Regex.Escape(number) + "<").Groups[1].Value + "$lnkView";
 
         [Fact]
         public async Task Inbox_and_update_list_show_his_applications_and_open_them()
         {
-            string email = Db.NewTransporter("Inbox Haulage"), tag = Guid.NewGuid().ToString("N").Substring(0, 8);
-            long returned = Apply(email, "IN-" + tag + "-R", "Return to Applicant", "Applicant", 3, "Two wind turbine blades");
-            long moving = Apply(email, "IN-" + tag + "-F", "Forward to ALE", "Forward to ALE", 1, "Transformer");
+            string email = Db.NewTransporter("Inbox Haulage");
+            var returned = Apply(email, "Return to Applicant", "Applicant", 3, "Two wind turbine blades");
+            var moving = Apply(email, "Forward to ALE", "Forward to ALE", 1, "Transformer");
             var b = new Browser(followRedirects: false);
             await b.SignIn(email, "Transport@2024");
 
@@ -43,16 +35,16 @@ namespace Permits.Tests
             Assert.Contains(">Two wind turbine blades</td>", b.Html);   // cargo "Others" shows its details
             Assert.Contains("<td>In Process</td>", b.Html);                // "Forward to ALE" as the transporter sees it
             Assert.DoesNotContain("Forward to ALE", b.Html);
-            await b.Post(Row(b, "IN-" + tag + "-R"));
-            Assert.Contains("UpdatePermit.aspx?pID=" + B64(returned), b.Html);
+            await b.Post(b.Row(new[] { returned.No }, "lnkView"));
+            Assert.Contains("UpdatePermit.aspx?pID=" + Id(returned.Id), b.Html);
             await b.Get("Permit/Inbox.aspx");
-            await b.Post(Row(b, "IN-" + tag + "-F"));
-            Assert.Contains("ViewPermit.aspx?pID=" + B64(moving), b.Html);
+            await b.Post(b.Row(new[] { moving.No }, "lnkView"));
+            Assert.Contains("ViewPermit.aspx?pID=" + Id(moving.Id), b.Html);
 
             await b.Get("Permit/EditApplications.aspx");
-            Assert.DoesNotContain("IN-" + tag + "-F", b.Html);
-            await b.Post(Row(b, "IN-" + tag + "-R"));
-            Assert.Contains("UpdatePermit.aspx?pID=" + B64(returned), b.Html);
+            Assert.DoesNotContain(moving.No, b.Html);
+            await b.Post(b.Row(new[] { returned.No }, "lnkView"));
+            Assert.Contains("UpdatePermit.aspx?pID=" + Id(returned.Id), b.Html);
         }
 
         [Fact]
