@@ -7,7 +7,7 @@ using static Permits.Tests.SiteFixture;
 
 namespace Permits.Tests
 {
-    // Issue 15: the employees' schedule pages, the archive and permit search of the admin and the employees, the
+    // The employees' schedule pages, the archive and permit search of the admin and the employees, the
     // transporter details, and the police/weighbridge permit check. The seeded issued permit is 1001 (APP-0003, id 3).
     // The employees a test makes are deleted when it ends.
     [Collection("site")]

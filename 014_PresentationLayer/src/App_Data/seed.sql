@@ -140,7 +140,7 @@ INSERT IGNORE INTO tinfo (sno, application_no, type, laden, unladen, `load`) VAL
  (1503, 'APP-0003', 'Mass', '61000', '26000', '35000'), (1504, 'APP-0003', 'Rear overhang', '1.50', '', ''), (1505, 'APP-0003', 'Front overhang', '0.50', '', ''),
  (1506, 'APP-0003', 'Front projection', '0.00', '', ''), (1507, 'APP-0003', 'Right overhang', '0.30', '', ''), (1508, 'APP-0003', 'Left overhang', '0.30', '', '');
 
--- Issue 11 (apply for a permit): load types and categories (cargo names by load type), axle configurations of the
+-- Apply for a permit: load types and categories (cargo names by load type), axle configurations of the
 -- permit vehicles with their allowed axle loads, overload charges, mass and height limits, legal dimensions, escort
 -- vehicles, the SMS gateway (the stand-in on this machine) and its texts, and the DSE who raises automatic invoices.
 INSERT IGNORE INTO load_types (sno, load_name) VALUES (1100, 'Stable'), (1101, 'Unstable');
@@ -187,7 +187,7 @@ INSERT IGNORE INTO weight_ticket_surcharge (sno, weight_ticket_sno, surcharge, a
 INSERT IGNORE INTO access_rights (sno, designation, mcode, screen_name, r_add, r_update, r_delete, r_view) VALUES
  (1300, 'ALC', 'M03', 'Reconciliation', 'Y', 'Y', 'Y', 'Y'), (1301, 'ALC', 'M03', 'Cancel Invoice', 'Y', 'Y', 'Y', 'Y');
 
--- Issue 12 (pay the permit invoice): the e-mail that carries the payment receipt, the SMS texts of a paid invoice
+-- Pay the permit invoice: the e-mail that carries the payment receipt, the SMS texts of a paid invoice
 -- (to the DSE, whose desk the application reaches, and to the transporter) and the Swahili captions of the fee screens.
 INSERT IGNORE INTO email_text (sno, flow_id, e_text) VALUES (1200, '5', 'Dear applicant, please find attached the receipt of your permit fee payment.');
 INSERT IGNORE INTO sms_text (sno, flow_id, e_text) VALUES
@@ -198,7 +198,7 @@ INSERT IGNORE INTO language_fees (sno, as_on, axle, axle_actual, axle_allowed, a
   'Tozo ya uzito wa jumla', 'Wastani', 'Dola 1 ya Marekani', 'Maoni ya', 'Tarehe', 'Maoni', 'Mfumo wa Vibali vya Mizigo Mikubwa', 'Lipa', 'Uzito uliozidi',
   'Ada ya Kibali', 'Namba ya Ankara', 'Bei ya kununua', 'Bei ya kuuza', 'Tozo', 'Tozo', 'Jumla ya Ada (USD)', 'Jumla ya Ada ya Kibali');
 
--- Issue 14 (the work queue and the review of an application): the work-flow steps of the desks an application passes
+-- The work queue and the review of an application: the work-flow steps of the desks an application passes
 -- (ALE, ADS, DSE) and their outbox, and the SMS and e-mail texts of those steps.
 INSERT IGNORE INTO access_rights (sno, designation, mcode, screen_name, r_add, r_update, r_delete, r_view) VALUES
  (1400, 'ALE', 'M04', 'Forward to ADS', 'Y', 'N', 'N', 'Y'), (1401, 'ALE', 'M04', 'Return to ALC', 'Y', 'N', 'N', 'Y'), (1402, 'ALE', 'M03', 'Outbox', 'N', 'N', 'N', 'Y'),
