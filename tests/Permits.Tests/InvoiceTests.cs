@@ -70,13 +70,6 @@ namespace Permits.Tests
             return b;
         }
 
-        static async Task<Browser> Admin()
-        {
-            var b = new Browser();
-            await b.SignIn("admin@ministry.example", "Admin@2024");
-            return b;
-        }
-
         [Fact]
         public async Task Transporter_downloads_his_invoice_as_a_pdf_holding_its_number_and_amount()
         {
@@ -100,7 +93,7 @@ namespace Permits.Tests
         public async Task Staff_open_the_invoice_from_the_archive_and_download_it()
         {
             var a = Approved("Archive Invoice Ltd", "991300" + new Random().Next(100000, 999999));
-            var b = await Admin();
+            var b = await Browser.Admin();
             await b.Get("Admin/ViewArchPermit.aspx?pID=" + Id(a.Id));
             Assert.Contains("ViewInvoice.aspx?pID=" + Id(a.Id), b.Html);
             await b.Get("Admin/ViewInvoice.aspx?pID=" + Id(a.Id));
@@ -165,7 +158,7 @@ namespace Permits.Tests
         public async Task A_receipt_is_refused_for_an_application_without_a_permit()
         {
             var a = Approved("Unpaid Ltd", "991300" + new Random().Next(100000, 999999));
-            var b = await Admin();
+            var b = await Browser.Admin();
             await b.Get("Admin/ViewReceipt.aspx?pID=" + Id(a.Id));
             Assert.Equal("/Admin/Dashboard.aspx", b.Page);
         }
@@ -214,7 +207,7 @@ namespace Permits.Tests
         public async Task A_bill_sent_again_keeps_its_control_number_and_an_unknown_one_is_refused()
         {
             var a = Approved("Resend Ltd", null);
-            var b = await Admin();
+            var b = await Browser.Admin();
             await b.Get("Admin/SubGEPG.aspx");
             await b.Post("btnSearch", ("txtSearch", a.No));
             Assert.Equal("Successfully Received Control No", b.Alert);
@@ -231,7 +224,7 @@ namespace Permits.Tests
         {
             var a = Approved("Cancel Ltd", null);
             var paid = Approved("Paid Bill Ltd", null);
-            var b = await Admin();
+            var b = await Browser.Admin();
             await b.Get("Admin/SubGEPG.aspx");
             await b.Post("btnSearch", ("txtSearch", a.No));
             await b.Post("btnSearch", ("txtSearch", paid.No));
@@ -262,7 +255,7 @@ namespace Permits.Tests
         public async Task Cancel_page_offers_the_application_numbers_with_an_invoice()
         {
             var a = Approved("Ticket Ltd", "991300" + new Random().Next(100000, 999999));
-            var b = await Admin();
+            var b = await Browser.Admin();
             await b.Get("Admin/CancelInvoice.aspx");
             using var http = new HttpClient(new HttpClientHandler { ServerCertificateCustomValidationCallback = (m, c, ch, e) => true });
             var r = await http.PostAsync(SiteFixture.Base + "Admin/CancelInvoice.aspx/GetTickets",
@@ -276,7 +269,7 @@ namespace Permits.Tests
         {
             var paid = Approved("Reconciled Ltd", null);
             var unpaid = Approved("Unreconciled Ltd", null);
-            var b = await Admin();
+            var b = await Browser.Admin();
             Assert.Contains("Admin/Reconci.aspx", b.Html);             // the admin menu
             await b.Get("Admin/SubGEPG.aspx");
             await b.Post("btnSearch", ("txtSearch", paid.No));
@@ -308,7 +301,7 @@ namespace Permits.Tests
             string transaction = "TRX-" + a.No;
             Db.Scalar("INSERT INTO payment_service (application_no, payment_trans_no, control_num, bill_amount, audit_date) VALUES (@n, @t, @c, 400000, NOW())",
                 ("@n", a.No), ("@t", transaction), ("@c", Control(a)));
-            var b = await Admin();
+            var b = await Browser.Admin();
             await b.Get("Admin/PayPermit.aspx");
             await b.Post("btnSubmit", ("txtVeh", Control(a)));
             Assert.Single(Directory.GetFiles("/var/lib/permits/gepg/payments").Select(File.ReadAllText),
@@ -324,7 +317,7 @@ namespace Permits.Tests
             var a = Approved("Payments List Ltd", "991300" + new Random().Next(100000, 999999));
             string receipt = new Random().Next(100000, 999999).ToString();
             Issued(a, receipt);
-            var b = await Admin();
+            var b = await Browser.Admin();
             await b.Get("Admin/PMT.aspx");
             await b.Post("btnSubmit", ("txtFDate", Day(0)), ("txtTDate", Day(0)));
             Assert.Matches("(?s)<td>Insert</td><td>" + receipt + "</td><td>" + receipt + "</td><td>[0-9]+</td><td>" + a.No + "</td>(?:(?!</tr>).)*<td>Payments List Ltd Contact</td>", b.Html);
@@ -345,7 +338,7 @@ namespace Permits.Tests
                 "AND application_no NOT IN (SELECT permit_application_no FROM mis_olp WHERE permit_application_no IS NOT NULL)", ("@h", held), ("@n", a.No));
             try
             {
-                var b = await Admin();
+                var b = await Browser.Admin();
                 await b.Get("Admin/RALRERIAInsert.aspx");
                 Assert.Equal("Register Ltd", Db.Scalar("SELECT ms FROM mis_olp WHERE permit_application_no = @n", ("@n", a.No)));
                 Assert.Equal("T 713 XYZ", Db.Scalar("SELECT truckregno FROM mis_olp WHERE permit_application_no = @n", ("@n", a.No)));

@@ -35,17 +35,10 @@ namespace Permits.Tests
             return SiteFixture.Since(SiteFixture.MailDir, before).Single(m => m.Contains("To: " + email));
         }
 
-        static async Task<Browser> Admin()
-        {
-            var b = new Browser();
-            await b.SignIn("admin@ministry.example", "Admin@2024");
-            return b;
-        }
-
         [Fact]
         public async Task Sender_set_on_the_smtp_screen_sends_the_next_mail()
         {
-            var b = await Admin();
+            var b = await Browser.Admin();
             Assert.Contains("Admin/SetupSMTP.aspx", b.Html);
             string email = Db.NewTransporter("Smtp Haulage");
             try
@@ -93,7 +86,7 @@ namespace Permits.Tests
         public async Task Sms_settings_are_added_changed_and_deleted()
         {
             string user = Unique("gateway").Replace(" ", "");
-            var b = await Admin();
+            var b = await Browser.Admin();
             try
             {
                 await b.Get("Admin/SetupSMS.aspx");
@@ -127,7 +120,7 @@ namespace Permits.Tests
             // the flow's texts of others are kept aside, so that the flow has none
             string aside = Db.Scalar("SELECT GROUP_CONCAT(sno) FROM sms_text WHERE flow_id = '16' AND history IS NULL") as string;
             Db.Scalar("UPDATE sms_text SET history = 'yes' WHERE flow_id = '16' AND history IS NULL");
-            var b = await Admin();
+            var b = await Browser.Admin();
             try
             {
                 await b.Get("Admin/SetupSText.aspx");
@@ -156,7 +149,7 @@ namespace Permits.Tests
         public async Task Changed_terms_keep_the_old_text_as_history()
         {
             string text = Unique("Carry the permit in the cab."), changed = Unique("Carry the permit and the escort papers.");
-            var b = await Admin();
+            var b = await Browser.Admin();
             try
             {
                 await b.Get("Admin/SetupTText.aspx");
@@ -184,7 +177,7 @@ namespace Permits.Tests
         {
             string title = Unique("Road works on the A7");
             string file = null;
-            var b = await Admin();
+            var b = await Browser.Admin();
             try
             {
                 await b.Get("Admin/SetupNotify.aspx");
@@ -220,7 +213,7 @@ namespace Permits.Tests
         {
             string before = (string)Db.Scalar("SELECT templates FROM language_menu ORDER BY sno LIMIT 1");
             string caption = Unique("Violezo vya Barua");
-            var b = await Admin();
+            var b = await Browser.Admin();
             try
             {
                 await b.Get("Admin/SetupLanguage.aspx");
@@ -241,7 +234,7 @@ namespace Permits.Tests
         {
             string email = "p" + Guid.NewGuid().ToString("N").Substring(0, 10) + "@haulage.example";
             Db.Scalar("INSERT INTO transporter_reg (transporter_name, contact_person, email_id, pwd, t_status) VALUES ('Pending Haulage', 'Pending Contact', @e, 'eA==', 'InActive')", ("@e", email));
-            var b = await Admin();
+            var b = await Browser.Admin();
             await b.Get("Admin/ActEmail.aspx");
             await b.Post(b.Row(new[] { email }, "lnkView"));
             Assert.Contains("Email successfully activated", b.Html);
@@ -255,7 +248,7 @@ namespace Permits.Tests
         [Fact]
         public async Task Query_exports_the_applications_of_the_dates_to_excel()
         {
-            var b = await Admin();
+            var b = await Browser.Admin();
             await b.Get("Admin/SetupQuery.aspx");
             // from before the seed's first start, whenever that was, to today
             await b.Post("btnSubmit", ("txtFDate", Day(b, new DateTime(2020, 1, 1))), ("txtTDate", Day(b, DateTime.Today)), ("rblTables", "4"));
@@ -269,7 +262,7 @@ namespace Permits.Tests
         [Fact]
         public async Task Templates_are_downloaded()
         {
-            var b = await Admin();
+            var b = await Browser.Admin();
             await b.Get("Admin/Templates.aspx");
             await b.Post("lnkAdvg");
             Assert.StartsWith("%PDF", Encoding.ASCII.GetString(b.Bytes, 0, 4));
@@ -278,7 +271,7 @@ namespace Permits.Tests
         [Fact]
         public async Task Empty_past_or_reversed_input_and_an_update_without_a_row_are_refused()
         {
-            var b = await Admin();
+            var b = await Browser.Admin();
             await b.Get("Admin/SetupSMTP.aspx");
             await b.Select("no-reply@permits.example");
             await b.Post("btnUpdate", ("txtEmail", ""));
@@ -311,7 +304,7 @@ namespace Permits.Tests
             Db.Scalar("INSERT INTO weight_ticket_gvm (permit_app_no, etext) VALUES (@a, @s)", ("@a", text), ("@s", sno));
             try
             {
-                var b = await Admin();
+                var b = await Browser.Admin();
                 await b.Get("Admin/SetupEText.aspx");
                 await b.Select(text);
                 await b.Post("btnDelete");

@@ -24,13 +24,6 @@ namespace Permits.Tests
         static string Region(Browser b, string text) =>
             Regex.Match(Regex.Split(b.Html, "<tr").First(r => r.Contains(">" + text + "<")), "value=\"(\\d+)\"").Groups[1].Value;
 
-        static async Task<Browser> Admin()
-        {
-            var b = new Browser();
-            await b.SignIn("admin@ministry.example", "Admin@2024");
-            return b;
-        }
-
         static object Value(string sql, string key) => Db.Scalar(sql, ("@k", key));
 
         static void Forget(string designation, string email)
@@ -48,7 +41,7 @@ namespace Permits.Tests
         public async Task Registered_employee_finds_the_screen_granted_to_his_designation_and_loses_it_when_taken_back()
         {
             string u = Unique(), desig = "Clerk" + u, dept = "Records " + u, email = "emp" + u + "@ministry.example";
-            var admin = await Admin();
+            var admin = await Browser.Admin();
             try
             {
                 await admin.Get("Admin/SetupDesignation.aspx");
@@ -103,7 +96,7 @@ namespace Permits.Tests
             Db.Scalar("INSERT INTO designation (desig, desig_name, status_codes) VALUES (@d, @d, 0)", ("@d", desig));
             Db.Scalar("INSERT INTO department (department_name) VALUES (@n)", ("@n", dept));
             string holder = NewEmployee(u, desig, 0, mobile);
-            var admin = await Admin();
+            var admin = await Browser.Admin();
             try
             {
                 async Task Register(string address, string phone)
@@ -142,7 +135,7 @@ namespace Permits.Tests
                                      "FROM access_rights WHERE designation = 'Weighbridge'") as string;
             Db.Scalar("DELETE FROM assign_screens WHERE designation = 'Weighbridge'");
             long Has(string screen) => Convert.ToInt64(Value("SELECT COUNT(*) FROM access_rights WHERE designation = 'Weighbridge' AND screen_name = @k", screen));
-            var admin = await Admin();
+            var admin = await Browser.Admin();
             try
             {
                 await admin.Get("Admin/AssignScreens.aspx");
@@ -175,7 +168,7 @@ namespace Permits.Tests
         public async Task Department_is_renamed_and_deleted_but_kept_while_an_employee_belongs_to_it()
         {
             string u = Unique(), name = "Roads " + u, renamed = "Bridges " + u, email = null;
-            var admin = await Admin();
+            var admin = await Browser.Admin();
             try
             {
                 await admin.Get("Admin/SetupDept.aspx");
@@ -215,7 +208,7 @@ namespace Permits.Tests
         {
             string u = Unique(), desig = "Desk" + u;
             Db.Scalar("INSERT INTO designation (desig, desig_name, status_codes) VALUES (@d, @d, 9)", ("@d", desig));
-            var admin = await Admin();
+            var admin = await Browser.Admin();
             try
             {
                 await admin.Get("Admin/SetupDesignation.aspx");
@@ -234,7 +227,7 @@ namespace Permits.Tests
         public async Task Region_is_chosen_in_its_grid_and_updated_but_kept_while_a_station_lies_in_it()
         {
             string u = Unique().ToUpper();
-            var admin = await Admin();
+            var admin = await Browser.Admin();
             try
             {
                 await admin.Get("Admin/SetupRegion.aspx");
@@ -263,7 +256,7 @@ namespace Permits.Tests
         public async Task Modules_roles_and_activities_keep_their_codes_and_names_when_their_status_changes()
         {
             string u = Unique();
-            var admin = await Admin();
+            var admin = await Browser.Admin();
             async Task AddThenDeactivate(string page, string nameBox, string name, params (string, string)[] more)
             {
                 await admin.Get(page);
@@ -300,7 +293,7 @@ namespace Permits.Tests
             string u = Unique(), mobile = Mobile(), other = Mobile();
             string email = NewEmployee(u, "Nobody" + u, 0, mobile);
             Db.Scalar("INSERT INTO department (department_name) VALUES (@n)", ("@n", "Yard " + u));
-            var admin = await Admin();
+            var admin = await Browser.Admin();
             try
             {
                 await admin.Get("Admin/EmpUsers.aspx");
@@ -325,7 +318,7 @@ namespace Permits.Tests
         public async Task Police_user_gets_his_region_station_and_weighbridge_and_signs_in_to_the_permit_check()
         {
             string u = Unique(), email = "p" + u + "@ministry.example";
-            var admin = await Admin();
+            var admin = await Browser.Admin();
             try
             {
                 await admin.Get("Admin/SetupWP.aspx");
@@ -353,7 +346,7 @@ namespace Permits.Tests
             string u = Unique();
             string from = NewEmployee(u, "DeskA" + u, 9), to = NewEmployee(u + "b", "DeskB" + u, 10);
             object fromId = Value("SELECT emp_details_id FROM emp_details WHERE email_id = @k", from), toId = Value("SELECT emp_details_id FROM emp_details WHERE email_id = @k", to);
-            var admin = await Admin();
+            var admin = await Browser.Admin();
             try
             {
                 await admin.Get("Admin/AssignUser.aspx");

@@ -224,6 +224,14 @@ namespace Permits.Tests
             return text;
         }
 
+        /// <summary>A browser signed in as the seeded administrator.</summary>
+        public static async Task<Browser> Admin()
+        {
+            var b = new Browser();
+            await b.SignIn("admin@ministry.example", "Admin@2024");
+            return b;
+        }
+
         public async Task SignIn(string email, string password)
         {
             await Get("Default.aspx");
