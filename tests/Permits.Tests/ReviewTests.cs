@@ -152,6 +152,18 @@ namespace Permits.Tests
         }
 
         [Fact]
+        public async Task The_director_returns_an_application_to_the_ADS_desk_and_the_ADS_officer_gets_an_SMS()
+        {
+            var started = DateTime.Now.AddSeconds(-1);
+            var (id, no) = OnDesk(Db.NewTransporter("Return Haulage"), "Process", 4, "1+2", "T 131 RTN", "T 132 RTN");
+            string mobile = "2557" + new Random().Next(10000000, 99999999);
+            employees.Add(Db.NewEmployee("ADS", 3, null, mobile));
+            await Step(Employee("DSE", 4), id, "btnRADS", "Please check the route again");
+            Assert.Equal(3L, Desk(id));
+            Assert.Contains(Since(SmsDir, started), s => s.Contains(mobile) && s.Contains("Application No : " + no + " was returned to your desk."));
+        }
+
+        [Fact]
         public async Task An_employee_sees_his_own_desk_and_cannot_move_an_application_on_another()
         {
             string transporter = Db.NewTransporter("Desk Haulage");

@@ -207,6 +207,7 @@ INSERT IGNORE INTO access_rights (sno, designation, mcode, screen_name, r_add, r
  (1408, 'DSE', 'M04', 'Return to Transporter', 'Y', 'N', 'N', 'Y'), (1409, 'DSE', 'M04', 'Return to ADS', 'Y', 'N', 'N', 'Y'), (1410, 'DSE', 'M03', 'Outbox', 'N', 'N', 'N', 'Y');
 INSERT IGNORE INTO sms_text (sno, flow_id, e_text) VALUES
  (1400, '2', 'is waiting on your desk.'), (1401, '3', 'is waiting on your desk.'), (1402, '4', 'is waiting on your desk.'),
- (1403, '9', 'was returned to your desk.'), (1404, '10', 'was returned to your desk.'), (1405, '16', 'was returned to you: please see the comments in EPermit.');
+ (1403, '9', 'was returned to your desk.'), (1404, '10', 'was returned to your desk.'), (1405, '16', 'was returned to you: please see the comments in EPermit.'),
+ (1406, '11', 'was returned to your desk.');
 INSERT IGNORE INTO email_text (sno, flow_id, e_text) VALUES
  (1400, '3', 'Dear applicant, your EPermit application was returned to you with comments: please sign in to EPermit, read them and update the application.');
