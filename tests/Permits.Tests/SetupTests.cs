@@ -76,6 +76,30 @@ namespace Permits.Tests
         }
 
         [Fact]
+        public async Task Admin_adds_and_changes_a_TANESCO_height_and_the_rows_name_the_administrator()
+        {
+            string h1 = Rnd.Next(900, 999) + ".25", h2 = Rnd.Next(900, 999) + ".75";
+            var b = await Browser.Admin();
+            try
+            {
+                await b.Get("Admin/SetupHeight.aspx");
+                await b.Post("btnSubmit", ("txtHeight", h1));
+                Assert.Equal("Height successfully added", b.Alert);
+                Assert.Equal(0L, Long(Db.Scalar("SELECT audit_by FROM tanesco_height WHERE height = @h", ("@h", h1))));
+
+                await b.Get("Admin/SetupHeight.aspx");
+                await b.Select(h1);
+                await b.Post("btnUpdate", ("txtHeight", h2));
+                Assert.Equal("Successfully updated", b.Alert);
+                Assert.Equal(0L, Long(Db.Scalar("SELECT audit_by FROM tanesco_height_audit WHERE height = @h AND status_flag = 'U'", ("@h", h2))));
+            }
+            finally
+            {
+                Db.Scalar("DELETE FROM tanesco_height WHERE height IN (@a, @b)", ("@a", h1), ("@b", h2));
+            }
+        }
+
+        [Fact]
         public async Task Officer_opens_the_setup_screens_his_rights_give_from_the_menu_and_his_changes_name_him()
         {
             long days = Rnd.Next(400, 900);

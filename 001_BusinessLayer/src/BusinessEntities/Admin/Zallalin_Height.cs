@@ -10,21 +10,22 @@ namespace BusinessLayer.BusinessEntities.Admin
     {
         public int SNO { get; set; }
         public decimal Height { get; set; }
+        public long AuditBy { get; set; }
 
         public void AddHeight(Zallalin_Height x)
         {
-            DBHelper.Execute("INSERT INTO tanesco_height (height) VALUES (@height)", "@height", x.Height);
+            DBHelper.Execute("INSERT INTO tanesco_height (height, audit_by, audit_date) VALUES (@height, @audit_by, NOW())", "@height", x.Height, "@audit_by", x.AuditBy);
         }
 
         public void UpdateHeight(Zallalin_Height x)
         {
-            DBHelper.Execute("UPDATE tanesco_height SET height = @height WHERE sno = @key", "@height", x.Height, "@key", x.SNO);
+            DBHelper.Execute("UPDATE tanesco_height SET height = @height, audit_by = @audit_by, audit_date = NOW() WHERE sno = @key", "@height", x.Height, "@audit_by", x.AuditBy, "@key", x.SNO);
         }
 
         /// <summary>Keeps the row as history (it stays for the audit trail and the applications that name it).</summary>
         public void UpdateHeiHist(Zallalin_Height x)
         {
-            DBHelper.Execute("UPDATE tanesco_height SET history = 'yes' WHERE sno = @key", "@key", x.SNO);
+            DBHelper.Execute("UPDATE tanesco_height SET history = 'yes', audit_by = @audit_by, audit_date = NOW() WHERE sno = @key", "@audit_by", x.AuditBy, "@key", x.SNO);
         }
 
         public void DeleteHeight(long id)
