@@ -237,9 +237,15 @@ namespace Permits.Tests
                 await admin.Get("Admin/SetupRegion.aspx");
                 await admin.Post(null, ("obGridUsrDet", Region(admin, "REG " + u)));
                 Assert.Contains("value=\"REG " + u + "\"", admin.Html);
-                await admin.Post("btnUpdate", ("txtRegion", "Lake " + u), ("rblStatus", "Active"));
+                await admin.Post("btnUpdate", ("txtRegion", "Lake " + u), ("rblStatus", "InActive"));
                 Assert.Equal("Successfully Updated", admin.Alert);
                 Assert.NotNull(Value("SELECT regionid FROM region WHERE region_name = @k", "LAKE " + u));
+
+                // an inactive region stays in the grid, to be set active again
+                await admin.Get("Admin/SetupRegion.aspx");
+                await admin.Post(null, ("obGridUsrDet", Region(admin, "LAKE " + u)));
+                await admin.Post("btnUpdate", ("txtRegion", "Lake " + u), ("rblStatus", "Active"));
+                Assert.Equal("Active", Value("SELECT region_status FROM region WHERE region_name = @k", "LAKE " + u));
 
                 await admin.Get("Admin/SetupRegion.aspx");   // Dar es Salaam holds the Kimara station
                 await admin.Post(null, ("obGridUsrDet", Region(admin, "Dar es Salaam")));

@@ -37,10 +37,10 @@ namespace BusinessLayer.BusinessEntities.Admin
             return DBHelper.Exists("SELECT t.regionid FROM region t WHERE t.region_name = @v0", "@v0", value);
         }
 
-        /// <summary>The active regions.</summary>
+        /// <summary>Every region, active or not.</summary>
         public List<Region> GetRegions()
         {
-            return DBHelper.ListOrEmpty<Region>("SELECT t.regionid AS RegionID, t.region_name AS Region_Name, t.region_status AS Region_Status FROM region t WHERE t.region_status IS NULL OR t.region_status != 'InActive' ORDER BY t.region_name");
+            return DBHelper.ListOrEmpty<Region>("SELECT t.regionid AS RegionID, t.region_name AS Region_Name, t.region_status AS Region_Status FROM region t ORDER BY t.region_name");
         }
 
         /// <summary>True when an employee works in the region.</summary>
