@@ -68,10 +68,11 @@ for s in GePG SmsGateway CardGateway ExchangeRates VehicleRegistry; do
     fi
 done
 
-# ASP.NET under Mono
+# ASP.NET under Mono, with Mono's managed (polling) file watcher: its inotify watchers, one instance each as the pages
+# compile, would take every inotify instance of the user, and other programs (the Club program) could not start
 if ! running fastcgi; then
     cd "$SITE"
-    setsid fastcgi-mono-server4 /applications=/:"$SITE" /socket=tcp:$FCGI \
+    MONO_MANAGED_WATCHER=enabled setsid fastcgi-mono-server4 /applications=/:"$SITE" /socket=tcp:$FCGI \
         >"$STATE/logs/fastcgi.log" 2>&1 < /dev/null & echo $! > "$STATE/run/fastcgi.pid"
     cd - >/dev/null
 fi
