@@ -107,14 +107,15 @@ namespace BusinessLayer
 		{
 			set
 			{
-				// A null build throws on value.Name and ends up clearing the current items.
+				// A null build throws on value.Name and ends up showing an empty item list.
 				try
 				{
 					SetCurrentItemBuild(value.Name);
 				}
 				catch (NullReferenceException)
 				{
-					_currentItems.Clear();
+					_currentItems = new ObservableCollection<ItemHero>();
+					NotifyPropertyChanged("CurrentItems");
 				}
 			}
 		}
@@ -147,7 +148,9 @@ namespace BusinessLayer
 				}
 				catch (NullReferenceException)
 				{
-					_currentSkills.Clear();
+					_currentSkills.CollectionChanged -= new System.Collections.Specialized.NotifyCollectionChangedEventHandler(_currentSkills_CollectionChanged);
+					_currentSkills = new ObservableCollection<Skill>();
+					NotifyPropertyChanged("CurrentSkills");
 				}
 			}
 		}
@@ -220,9 +223,12 @@ namespace BusinessLayer
 		public void AddNewItemBuild()
 		{
 			string itemBuildName = "ItemBuild";
-			// Counts existing names that contain "ItemBuild". With ItemBuild1 and ItemBuild2
+			// Takes the lowest number not already used. With ItemBuild1 and ItemBuild2
 			// already present, the new build is named ItemBuild3.
-			itemBuildName += (_itemBuilds.Where(b => b.Name.Contains(itemBuildName)).Count() + 1).ToString();
+			int number = 1;
+			while (_itemBuilds.Any(b => b.Name == itemBuildName + number.ToString()))
+				number++;
+			itemBuildName += number.ToString();
 
 			_itemBuilds.Add(new ItemBuild { Name = itemBuildName });
 		}
@@ -230,7 +236,10 @@ namespace BusinessLayer
 		public void AddNewSkillBuild()
 		{
 			string skillBuildName = "SkillBuild";
-			skillBuildName += (_skillBuilds.Where(b => b.Name.Contains(skillBuildName)).Count() + 1).ToString();
+			int number = 1;
+			while (_skillBuilds.Any(b => b.Name == skillBuildName + number.ToString()))
+				number++;
+			skillBuildName += number.ToString();
 
 			_skillBuilds.Add(new SkillBuild { Name = skillBuildName });
 		}
