@@ -42,9 +42,9 @@ namespace BusinessLayer.Implementations
                 return SignInResult.Failed;
             }
         }
-        public async void Logout()
+        public void Logout()
         {
-            await _signInManager.SignOutAsync();
+            _signInManager.SignOutAsync().GetAwaiter().GetResult();
         }
 
         /// <summary>
