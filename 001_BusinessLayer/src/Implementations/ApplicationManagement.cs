@@ -98,7 +98,7 @@ namespace BusinessLayer.Implementations
                 if (user == null) return ApplicationErrors.UserNotFound(application.ClientID);
 
                 // Excludes the application being edited, so saving it unchanged is not seen as a
-                // duplicate. If a duplicate is found, nothing is updated but "Ok" is still
+                // duplicate. If a duplicate is found, nothing is updated and an error is
                 // returned.
                 Application existingApplication = _applicationRepository.Get().Where(a => a.ClientID == application.ClientID && a.EventID == application.EventID && a.ID != application.ID).FirstOrDefault();
 
@@ -113,6 +113,10 @@ namespace BusinessLayer.Implementations
                     {
                         return "Přihlášku se nepodařilo upravit, zkuste to prosím znovu";
                     }
+                }
+                else
+                {
+                    return ApplicationErrors.UserSigned(user.FirstName, user.LastName);
                 }
             }
             else
