@@ -146,6 +146,9 @@ namespace ValtaTro.Blocks.Updater
                 OnEventOccured(CheckUpdatesCompleted, new CheckUpdatesCompletedEventArgs(newVersionAvailiable, newVersion));
             }
 
+            catch (ThreadAbortException)
+            { }
+
             catch (Exception ex)
             { OnEventOccured(CheckUpdatesCompleted, new CheckUpdatesCompletedEventArgs(ex, false)); }
 
