@@ -41,7 +41,7 @@ namespace DataAccessLayer
                 HeroesCollection heroesCollection = new HeroesCollectionDAL().Load();
                 // Side is looked up in the heroes file; an unknown name yields the Side default
                 // value.
-                heroSide = heroesCollection.Heroes.Where(h=>h.Name == heroName).Select(h=>h.Side).FirstOrDefault().ToString();
+                heroSide = (heroesCollection == null ? default(Side) : heroesCollection.Heroes.Where(h=>h.Name == heroName).Select(h=>h.Side).FirstOrDefault()).ToString();
                 LoadAuthors(heroName, heroSide);
                 // With no author given, the first author found is used; none found gives a path
                 // ending " by .xml".
