@@ -226,6 +226,8 @@ namespace DotaHeroBrowser
                 {
                     XmlReader rdr = XmlReader.Create(dir + "\\" + f.Name, rdrSettings);
 
+                    try
+                    {
                     while (rdr.Read())
                     {
                         switch (rdr.NodeType)
@@ -244,7 +246,15 @@ namespace DotaHeroBrowser
                                 break;
                         }
                     }
-                    rdr.Close();
+                    }
+                    catch (XmlException exception)
+                    {
+                        MessageBox.Show("Exception: " + exception.ToString());
+                    }
+                    finally
+                    {
+                        rdr.Close();
+                    }
                 }
             }
             // The combo box is rebuilt from authorList. The first author is preselected only when
