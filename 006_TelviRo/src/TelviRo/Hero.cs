@@ -656,7 +656,7 @@ namespace TelviRo
                     }
                 }
             }
-            Clipboard.SetData(DataFormats.Text, rtrn);
+            Clipboard.SetData(DataFormats.Text, rtrn.ToString());
         }
         public void CopySkillBuildToClipboard()
         {
@@ -691,7 +691,7 @@ namespace TelviRo
                     }
                 }
             }
-            Clipboard.SetData(DataFormats.Text, rtrn);
+            Clipboard.SetData(DataFormats.Text, rtrn.ToString());
         }
         /// <summary>
         /// Lists the Author of every file in the side folder whose name contains the hero name.
@@ -749,7 +749,7 @@ namespace TelviRo
             BitmapImage bmp;
             if (this.Side != null)
             {
-                filepath = "pack://application:,,/Images/Heroes/" + _side + "/" + _name + ".gif";
+                filepath = "pack://application:,,,/Images/Heroes/" + _side + "/" + _name + ".gif";
 
                 bmp = new BitmapImage();
                 bmp.BeginInit();
