@@ -203,7 +203,8 @@ namespace TelviRo
         private void Border_MouseDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
         {
             // WindowStyle is None, so this border stands in for the title bar when dragging.
-            this.DragMove();
+            if (e.ChangedButton == MouseButton.Left && e.ButtonState == MouseButtonState.Pressed)
+                this.DragMove();
         }
 
         private void Button_Click(object sender, RoutedEventArgs e)
