@@ -50,7 +50,6 @@ namespace TelviRo.Business.Entities.Updates
         {
             // Only stops the loop before its next read; the worker still raises the completion
             // event, flagged as cancelled.
-            isBusy = false;
             downloadUpdates = false;
         }
 
