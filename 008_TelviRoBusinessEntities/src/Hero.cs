@@ -182,7 +182,8 @@ namespace TelviRo.Business.Entities
 				else
 				{
 					//Clear CurrentItems and CurrentItemBuild
-					_currentItems.Clear();
+					_currentItems = new ObservableCollection<ItemHero>();
+					this.OnPropertyChanged("CurrentItems");
 					this.currentItemBuild = null;
 				}
 
@@ -217,9 +218,12 @@ namespace TelviRo.Business.Entities
 				}
 				else
 				{
-					// As in the item case, this empties the previously selected build's Skills
-					// collection, not a separate copy.
-					this._currentSkills.Clear();
+					// As in the item case, the previously selected build's Skills collection is
+					// left intact and replaced by a separate empty one.
+					if (this._currentSkills != null)
+						this._currentSkills.CollectionChanged -= _currentSkills_CollectionChanged;
+					this._currentSkills = new ObservableCollection<Skill>();
+					this.OnPropertyChanged("CurrentSkills");
 					this._currentSkillBuild = null;
 				}
 			}
@@ -330,15 +334,21 @@ namespace TelviRo.Business.Entities
 			string defBuildName = "ItemBuild";
 			// The suffix counts existing names that contain "ItemBuild". With ItemBuild1 and
 			// ItemBuild2 present, the result is ItemBuild3. After ItemBuild1 is deleted, the count
-			// is 1, so ItemBuild2 would be proposed again.
-			defBuildName += (_itemBuilds.Where(b => b.Name.Contains(defBuildName)).Count() + 1).ToString();
+			// is 1, so the number is raised past ItemBuild2, which is still taken.
+			int number = _itemBuilds.Where(b => b.Name.Contains(defBuildName)).Count() + 1;
+			while (_itemBuilds.Any(b => b.Name == defBuildName + number.ToString()))
+				number++;
+			defBuildName += number.ToString();
 			_itemBuilds.Add(new ItemBuild() { Name = defBuildName});
 		}
 
 		public void AddNewSkillBuild()
 		{
 			string defBuildName = "SkillBuild";
-			defBuildName += (_skillBuilds.Where(b => b.Name.Contains(defBuildName)).Count() + 1).ToString();
+			int number = _skillBuilds.Where(b => b.Name.Contains(defBuildName)).Count() + 1;
+			while (_skillBuilds.Any(b => b.Name == defBuildName + number.ToString()))
+				number++;
+			defBuildName += number.ToString();
 			_skillBuilds.Add(new SkillBuild() { Name = defBuildName});
 		}
 
