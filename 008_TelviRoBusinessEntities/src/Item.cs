@@ -134,7 +134,20 @@ namespace TelviRo.Business.Entities
 		public ObservableCollection<ItemHero> CreatedWithItems
 		{
 			get { return createdWithItems; }
-			set { createdWithItems = value; }
+			set
+			{
+				if (createdWithItems != null)
+				{
+					createdWithItems.CollectionChanged -= createdWithItems_CollectionChanged;
+				}
+				createdWithItems = value;
+				if (createdWithItems != null)
+				{
+					createdWithItems.CollectionChanged +=
+						new NotifyCollectionChangedEventHandler(createdWithItems_CollectionChanged);
+				}
+				OnPropertyChanged("TotalCost");
+			}
 		}
 
 		/// <summary>
@@ -168,7 +181,26 @@ namespace TelviRo.Business.Entities
 		public ObservableCollection<ItemHero> AdditionalItems
 		{
 			get { return this.additionalItems; }
-			set { this.additionalItems = value; }
+			set
+			{
+				if (this.additionalItems != null)
+				{
+					this.additionalItems.CollectionChanged -= additionalItems_CollectionChanged;
+				}
+				this.additionalItems = value;
+				if (this.additionalItems != null)
+				{
+					this.additionalItems.CollectionChanged +=
+						new NotifyCollectionChangedEventHandler(additionalItems_CollectionChanged);
+					additionalItemsSpecified = this.additionalItems.Count > 0;
+					additionalItemsAmountSpecified = this.additionalItems.Count > 0;
+					foreach (var item in this.additionalItems)
+					{
+						item.AmountSpecified = true;
+					}
+				}
+				OnPropertyChanged("TotalCost");
+			}
 		}
 
 		[XmlIgnore]
