@@ -213,6 +213,9 @@ namespace TelviRo.UI.WPFClient
                         return;
                     }
                 }
+
+                popup.IsOpen = false;
+                selectedIndex = -1;
             }
             else
             {
