@@ -37,8 +37,32 @@ namespace TelviRo.UI.WPFClient
 
         public event EventHandler CanExecuteChanged
         {
-            add { _canExecuteChangedHandler += value; }
-            remove { _canExecuteChangedHandler -= value; }
+            add
+            {
+                ICommand command = Command;
+                if (command != null)
+                {
+                    command.CanExecuteChanged -= _canExecuteChangedHandler;
+                }
+                _canExecuteChangedHandler += value;
+                if (command != null)
+                {
+                    command.CanExecuteChanged += _canExecuteChangedHandler;
+                }
+            }
+            remove
+            {
+                ICommand command = Command;
+                if (command != null)
+                {
+                    command.CanExecuteChanged -= _canExecuteChangedHandler;
+                }
+                _canExecuteChangedHandler -= value;
+                if (command != null)
+                {
+                    command.CanExecuteChanged += _canExecuteChangedHandler;
+                }
+            }
         }
 
         /// <summary>
