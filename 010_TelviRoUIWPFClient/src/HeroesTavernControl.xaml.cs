@@ -24,8 +24,8 @@ namespace TelviRo.UI.WPFClient
         public static readonly DependencyProperty SelectedSideProperty = DependencyProperty.Register("SelectedSide", typeof(Side), typeof(HeroesTavernControl), new PropertyMetadata(SelectedSide_Changed));
 
         /// <summary>
-        /// WPF calls this only when SelectedSide actually changes, so a control whose side is never
-        /// set to a different value keeps empty grids and no logo.
+        /// WPF calls this only when SelectedSide actually changes; the constructor fills the
+        /// grids and logo for the default side.
         /// </summary>
         private static void SelectedSide_Changed(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
@@ -67,7 +67,8 @@ namespace TelviRo.UI.WPFClient
         public HeroesTavernControl()
         {
             InitializeComponent();
-
+            FillUniformGrids();
+            SetLogo();
         }
 
         /// <summary>
