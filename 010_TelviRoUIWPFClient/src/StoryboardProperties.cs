@@ -13,6 +13,10 @@ namespace TelviRo.UI.WPFClient
             DependencyProperty.RegisterAttached("Command", typeof(ICommand),
             typeof(StoryboardProperties), new PropertyMetadata(new PropertyChangedCallback(OnCommandChanged)));
 
+        private static readonly DependencyProperty IsCompletedHookedProperty =
+            DependencyProperty.RegisterAttached("IsCompletedHooked", typeof(bool),
+            typeof(StoryboardProperties), new PropertyMetadata(false));
+
         public static void SetCommand(DependencyObject d, ICommand command)
         {
             d.SetValue(CommandProperty, command);
@@ -26,13 +30,18 @@ namespace TelviRo.UI.WPFClient
         private static void OnCommandChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
             Storyboard storyboard = d as Storyboard;
+            if ((bool)d.GetValue(IsCompletedHookedProperty))
+            {
+                return;
+            }
+            d.SetValue(IsCompletedHookedProperty, true);
             // The command is read when the storyboard completes, so a command set later is the one
             // that runs.
             storyboard.Completed += (object sender, EventArgs args) =>
             {
                 ICommand command = GetCommand(d);
                 // Runs only if CanExecute(null) allows it at that moment.
-                if (command.CanExecute(null))
+                if (command != null && command.CanExecute(null))
                 {
                     command.Execute(null);
                 }
