@@ -45,7 +45,7 @@ namespace TelviRo.UI.WPFClient
                         // The command comes from CommandProperties.CommandProperty on the same
                         // TextBox and is run with a null parameter.
                         var command = textBox.GetValue(CommandProperties.CommandProperty) as ICommand;
-                        command.Execute(null);
+                        if (command != null && command.CanExecute(null)) command.Execute(null);
                     }
                 }
             });
