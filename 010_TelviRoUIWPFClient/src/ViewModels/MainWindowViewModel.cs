@@ -434,8 +434,8 @@ namespace TelviRo.UI.WPFClient.ViewModels
 
 
         /// <summary>
-        /// The list is refilled only here: when a filter setting changes or the current hero raises
-        /// CurrentItems.
+        /// The list is refilled only here: when a filter setting changes, a new hero is set, or the
+        /// current hero raises CurrentItems.
         /// </summary>
         private void GetFilteredCurrentItems()
         {
@@ -447,8 +447,8 @@ namespace TelviRo.UI.WPFClient.ViewModels
         #region MainViewModel_Events
         private void MainViewModel_PropertyChanging(object sender, PropertyChangingEventArgs e)
         {
-            // Empties the list before the hero is replaced. Nothing refills it on the "Hero"
-            // change itself, so it stays empty until a CurrentItems or filter change.
+            // Empties the list before the hero is replaced. The "Hero" change then refills it
+            // for the new hero, if there is one.
             if (e.PropertyName == "Hero")
             {
                 filteredCurrentItems.Clear();
@@ -466,6 +466,7 @@ namespace TelviRo.UI.WPFClient.ViewModels
                 if (hero != null)
                 {
                     hero.PropertyChanged += new System.ComponentModel.PropertyChangedEventHandler(hero_PropertyChanged);
+                    GetFilteredCurrentItems();
                 }
             }
         }
