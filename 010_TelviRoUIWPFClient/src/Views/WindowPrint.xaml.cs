@@ -14,6 +14,7 @@ namespace TelviRo.UI.WPFClient.Views
     public partial class WindowPrint : Window
     {
         private HeroPrintingSettings heroPrintingSettings;
+        private XpsDocument xpsDocument;
 
         public WindowPrint(HeroPrintingSettings heroPrintingSettings)
         {
@@ -31,7 +32,9 @@ namespace TelviRo.UI.WPFClient.Views
             // GetTempFileName creates an empty file; deleting it lets the XPS package create a
             // fresh file at that reserved name.
             File.Delete(tempXpsPath);
-            using (var xpsDocument = new XpsDocument(tempXpsPath, FileAccess.ReadWrite))
+            if (xpsDocument != null)
+                xpsDocument.Close();
+            xpsDocument = new XpsDocument(tempXpsPath, FileAccess.ReadWrite);
             {
                 XpsDocumentWriter writer = XpsDocument.CreateXpsDocumentWriter(xpsDocument);
 
@@ -40,6 +43,13 @@ namespace TelviRo.UI.WPFClient.Views
             }
             // Hero must not be null here.
             this.Title = String.Format("{0} - print - TelviRo", heroPrintingSettings.Hero.Name);
+        }
+
+        protected override void OnClosed(EventArgs e)
+        {
+            base.OnClosed(e);
+            if (xpsDocument != null)
+                xpsDocument.Close();
         }
     }
 }
