@@ -9,7 +9,7 @@ namespace ValtaTro.Utilities.Extensions
         {
             // Matches types whose own generic arguments form their IEnumerable type. For example,
             // List<int> gives true, while int[] gives false because it is not a generic type.
-            return t.IsGenericType && typeof(IEnumerable<>).MakeGenericType(t.GetGenericArguments()).IsAssignableFrom(t);
+            return t.IsGenericType && t.GetGenericArguments().Length == 1 && typeof(IEnumerable<>).MakeGenericType(t.GetGenericArguments()).IsAssignableFrom(t);
         }
     }
 }
