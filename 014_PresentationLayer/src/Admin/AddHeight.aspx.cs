@@ -10,7 +10,7 @@ namespace PresentationLayer.Admin
     {
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (!this.Page.IsPostBack)
+            if (!this.Page.IsPostBack || Session["AID"] == null)
             {
 
                 if (Session["AID"] == null)
