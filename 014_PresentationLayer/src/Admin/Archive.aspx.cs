@@ -86,8 +86,8 @@ namespace PresentationLayer.Admin
         protected void gvPermit_PageIndexChanging(object sender, GridViewPageEventArgs e)
         {
             // The first matching branch wins. A date range is checked together with status first,
-            // then dates alone, then status alone. Cargo, From/To, From and To are only tried
-            // after those.
+            // then dates alone (no cargo, From or To), then status alone. Cargo, From/To, From and
+            // To are only tried after those.
             if (txtFDate.Text != "" && txtTDate.Text != "" && ddlStatus.SelectedValue != "Select Status")
             {
                 gvPermit.PageIndex = e.NewPageIndex;
@@ -96,7 +96,7 @@ namespace PresentationLayer.Admin
                 gvPermit.DataSource = np.GetTPDetailsArcAdmin_Status_Date(DateTime.Parse(txtFDate.Text), DateTime.Parse(txtTDate.Text), ddlStatus.SelectedValue);
                 gvPermit.DataBind();
             }
-            else if (txtFDate.Text != "" && txtTDate.Text != "" && ddlStatus.SelectedValue == "Select Status")
+            else if (txtFDate.Text != "" && txtTDate.Text != "" && ddlStatus.SelectedValue == "Select Status" && txtCargo.Text.Trim() == "" && txtFrom.Text.Trim() == "" && txtTo.Text.Trim() == "")
             {
                 gvPermit.PageIndex = e.NewPageIndex;
                 gvPermit.DataSource = np.GetTPDetailsArcAdmin_Date(DateTime.Parse(txtFDate.Text), DateTime.Parse(txtTDate.Text));
@@ -220,7 +220,7 @@ namespace PresentationLayer.Admin
                     gvPermit.Visible = true;
                 }
             }
-            else if (txtFDate.Text != "" && txtTDate.Text != "" && ddlStatus.SelectedValue == "Select Status")
+            else if (txtFDate.Text != "" && txtTDate.Text != "" && ddlStatus.SelectedValue == "Select Status" && txtCargo.Text.Trim() == "" && txtFrom.Text.Trim() == "" && txtTo.Text.Trim() == "")
             {
                 gvPermit.Visible = false;
                 gvPermit.DataSource = gf.GetTPDetailsArcAdmin_Date(DateTime.Parse(txtFDate.Text), DateTime.Parse(txtTDate.Text));
@@ -390,8 +390,8 @@ namespace PresentationLayer.Admin
                 gvPermit.AllowPaging = false;
                 NewPermit n = new NewPermit();
                 // The PDF always lists the date range only, whatever status, cargo or place filter
-                // is on screen. Both date boxes must parse, or the exception goes to the empty
-                // catch and nothing is sent.
+                // is on screen. Both date boxes must parse, or the exception is caught below and
+                // an alert is shown instead of a file.
                 gvPermit.DataSource = n.GetTPDetailsArcAdmin_Date(DateTime.Parse(txtFDate.Text), DateTime.Parse(txtTDate.Text));
                 gvPermit.DataBind();
                 gvPermit.Visible = false;
@@ -499,9 +499,13 @@ namespace PresentationLayer.Admin
                     Response.End();
                 }
             }
-            catch
+            catch (System.Threading.ThreadAbortException)
             {
 
+            }
+            catch
+            {
+                Alert(Page, "Unable to create the PDF. Please check the From Date and To Date.");
             }
         }
         protected void btnExcel_Click(object sender, EventArgs e)
@@ -570,9 +574,13 @@ namespace PresentationLayer.Admin
 
                 }
             }
-            catch
+            catch (System.Threading.ThreadAbortException)
             {
 
+            }
+            catch
+            {
+                Alert(Page, "Unable to create the Excel file. Please check the From Date and To Date.");
             }
         }
         /// <summary>
