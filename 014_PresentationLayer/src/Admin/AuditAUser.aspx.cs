@@ -114,14 +114,19 @@ namespace PresentationLayer.Admin
                 {
                     tcell3.Text = ud10.Email_ID;
                     // A value of "0" in cell 8 is shown as admin. Any other value is replaced with
-                    // the email found for the ID in cell 5, not with a lookup of its own.
+                    // the email found for the ID in cell 8 itself.
                     if (tcell5.Text == "0")
                     {
                         tcell5.Text = "admin";
                     }
                    else
                     {
-                   tcell5.Text = ud10.Email_ID;
+                        long changedBy;
+                        UserDetails ud12 = long.TryParse(tcell5.Text, out changedBy) ? ud.GetEmpDetails(changedBy) : null;
+                        if (ud12 != null)
+                        {
+                            tcell5.Text = ud12.Email_ID;
+                        }
                     }
                     }
 
@@ -278,8 +283,14 @@ namespace PresentationLayer.Admin
                     Response.End();
                 }
             }
-            catch
+            catch (System.Threading.ThreadAbortException)
             {
+            }
+            catch (Exception)
+            {
+                Response.ClearHeaders();
+                Response.ClearContent();
+                Alert(this.Page, "Export failed");
             }
 
         }
@@ -356,8 +367,14 @@ namespace PresentationLayer.Admin
                     }
                 }
             }
-            catch
+            catch (System.Threading.ThreadAbortException)
             {
+            }
+            catch (Exception)
+            {
+                Response.ClearHeaders();
+                Response.ClearContent();
+                Alert(this.Page, "Export failed");
             }
 
         }
