@@ -42,19 +42,20 @@ namespace PresentationLayer.Admin
         {
         }
         /// <summary>
-        /// Both date boxes filled means the user ran a filtered search, so the next page comes from
-        /// the same date range; otherwise it pages the full trail.
+        /// Both date boxes holding a date means the user ran a filtered search, so the next page comes
+        /// from the same date range; otherwise it pages the full trail.
         /// </summary>
         protected void gvDept_PageIndexChanging(object sender, GridViewPageEventArgs e)
         {
-            if (txtFDate.Text != "" && txtTDate.Text != "")
+            DateTime fDate, tDate;
+            if (DateTime.TryParse(txtFDate.Text, out fDate) && DateTime.TryParse(txtTDate.Text, out tDate))
             {
                 // The page index is set before the rebind so the grid shows the requested page of
                 // the fresh data.
                 gvDept.PageIndex = e.NewPageIndex;
                 BusinessLayer.BusinessEntities.Admin.CategoryDetails pgm = new BusinessLayer.BusinessEntities.Admin.CategoryDetails();
 
-                gvDept.DataSource = pgm.GetCategoryDetails_Audit_Date(DateTime.Parse(txtFDate.Text), DateTime.Parse(txtTDate.Text));
+                gvDept.DataSource = pgm.GetCategoryDetails_Audit_Date(fDate, tDate);
                 gvDept.DataBind();
             }
             else
@@ -215,11 +216,17 @@ namespace PresentationLayer.Admin
                     // a 12-hour clock with no AM/PM.
                     Response.AddHeader("content-disposition", "attachment; filename=Categories_" + DateTimePDF + "_" + TimePDF + ".pdf");
                     // Ends the request so no page markup follows the PDF bytes; the empty catch
-                    // also swallows the abort this raises.
+                    // takes only the abort this raises.
                     Response.End();
                 }
             }
-            catch { }
+            catch (System.Threading.ThreadAbortException) { }
+            catch (Exception)
+            {
+                Response.ClearHeaders();
+                Response.ClearContent();
+                Alert(this.Page, "Export failed");
+            }
         }
         protected void btnExcel_Click(object sender, EventArgs e)
         {
@@ -283,7 +290,13 @@ namespace PresentationLayer.Admin
                     }
                 }
             }
-            catch { }
+            catch (System.Threading.ThreadAbortException) { }
+            catch (Exception)
+            {
+                Response.ClearHeaders();
+                Response.ClearContent();
+                Alert(this.Page, "Export failed");
+            }
         }
 
         public void Alert(Page page, string message)
