@@ -199,9 +199,13 @@ namespace PresentationLayer.Admin
                     
                 }
             }
+            catch (System.Threading.ThreadAbortException)
+            {
+                throw;
+            }
             catch (Exception ex)
             {
-
+                Alert(this.Page, "Unable to create the PDF file");
             }
         }
 
@@ -255,9 +259,13 @@ namespace PresentationLayer.Admin
                 }   
 
             }
+            catch (System.Threading.ThreadAbortException)
+            {
+                throw;
+            }
             catch
             {
-
+                Alert(this.Page, "Unable to create the Excel file");
             }
         }
         public void Alert(System.Web.UI.Page page, string message)
