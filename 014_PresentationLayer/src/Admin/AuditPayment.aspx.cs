@@ -226,12 +226,18 @@ namespace PresentationLayer.Admin
                     Response.ContentType = "application/pdf";
                     Response.AddHeader("content-disposition", "attachment; filename=Permit_Payment_" + date_str + "_" + time_str + ".pdf");
                     // Ends the response so no page markup follows the PDF; the
-                    // ThreadAbortException this raises is swallowed by the empty catch.
+                    // ThreadAbortException this raises is passed on by the first catch.
                     Response.End();
                 }
             }
-            catch
+            catch (System.Threading.ThreadAbortException)
             {
+                throw;
+            }
+            catch (Exception)
+            {
+                Response.Clear();
+                Alert(Page, "Unable to create the PDF file");
             }
         }
 
@@ -299,8 +305,14 @@ namespace PresentationLayer.Admin
                     }
                 }
             }
-            catch
+            catch (System.Threading.ThreadAbortException)
             {
+                throw;
+            }
+            catch (Exception)
+            {
+                Response.Clear();
+                Alert(Page, "Unable to create the Excel file");
             }
         }
         /// <summary>
