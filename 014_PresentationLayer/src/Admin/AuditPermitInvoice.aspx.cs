@@ -209,13 +209,18 @@ namespace PresentationLayer.Admin
                     Response.ContentType = "application/pdf";
                     Response.AddHeader("content-disposition", "attachment; filename=Invoice_" + date_str + "_" + time_str + ".pdf");
                     // Response.End stops the page here so no page markup follows the PDF bytes; it
-                    // works by throwing ThreadAbortException, which the empty catch below also
+                    // works by throwing ThreadAbortException, which the first catch below
                     // swallows.
                     Response.End();
                 }
             }
-            catch
+            catch (System.Threading.ThreadAbortException)
             {
+            }
+            catch (Exception)
+            {
+                Response.Clear();
+                Alert(Page, "Unable to create the PDF file. Please check the dates and try again.");
             }
         }
 
@@ -285,8 +290,12 @@ namespace PresentationLayer.Admin
                     }
                 }
             }
-            catch
+            catch (System.Threading.ThreadAbortException)
             {
+            }
+            catch (Exception)
+            {
+                Alert(Page, "Unable to create the Excel file. Please check the dates and try again.");
             }
         }
         /// <summary>
