@@ -33,8 +33,8 @@ namespace PresentationLayer.Admin
                 // Runs the compare validator once on first load so its state is set before the
                 // user enters any dates.
                 cmpVal.Validate();
-                SText text = new SText();
-                gvDept.DataSource = text.GetSTexts_Audit();
+                S_SMTP sms = new S_SMTP();
+                gvDept.DataSource = sms.GetSMTPS_Audit();
                 gvDept.DataBind();
 
             }
@@ -251,8 +251,14 @@ namespace PresentationLayer.Admin
                     Response.End();
                 }
             }
-            catch
+            catch (System.Threading.ThreadAbortException)
             {
+            }
+            catch (Exception)
+            {
+                Response.ClearHeaders();
+                Response.ClearContent();
+                Alert(this.Page, "Export failed");
             }
 
         }
@@ -333,8 +339,14 @@ namespace PresentationLayer.Admin
                     }
                 }
             }
-            catch
+            catch (System.Threading.ThreadAbortException)
             {
+            }
+            catch (Exception)
+            {
+                Response.ClearHeaders();
+                Response.ClearContent();
+                Alert(this.Page, "Export failed");
             }
 
         }
