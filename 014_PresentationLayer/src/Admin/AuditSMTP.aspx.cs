@@ -233,12 +233,18 @@ public partial class AuditSMTP : System.Web.UI.Page
             Response.ContentType = "application/pdf";
             Response.AddHeader("content-disposition", "attachment; filename=SMTP_" + as_date + "_" + as_time + ".pdf");
            
-            // Response.End throws ThreadAbortException, which the empty catch absorbs along with
-            // any real error, so failures produce no message.
+            // Response.End throws ThreadAbortException, which is passed on; any real error clears
+            // the response and shows a message.
             Response.End();
         }
-        catch
+        catch (System.Threading.ThreadAbortException)
         {
+            throw;
+        }
+        catch (Exception)
+        {
+            Response.Clear();
+            Alert(this.Page, "PDF export failed");
         }
     }
     /// <summary>
@@ -306,8 +312,14 @@ public partial class AuditSMTP : System.Web.UI.Page
 
             }
         }
-        catch
+        catch (System.Threading.ThreadAbortException)
         {
+            throw;
+        }
+        catch (Exception)
+        {
+            Response.Clear();
+            Alert(this.Page, "Excel export failed");
         }
 
     }
