@@ -246,12 +246,19 @@ public partial class AuditSRate : System.Web.UI.Page
             Response.ContentType = "application/pdf";
             Response.AddHeader("content-disposition", "attachment; filename=Permit_Surcharge_" + as_date + "_" + as_time + ".pdf");
            
-            // Response.End ends the request by throwing ThreadAbortException. The empty catch
-            // swallows it, and any other failure here also ends silently with no message.
+            // Response.End ends the request by throwing ThreadAbortException, which is caught
+            // separately; any other failure clears the partial output and shows a message.
             Response.End();
         }
-        catch
+        catch (System.Threading.ThreadAbortException)
         {
+        }
+        catch (Exception)
+        {
+            Response.ClearHeaders();
+            Response.ClearContent();
+            Response.ContentType = "text/html";
+            Alert(this.Page, "The PDF could not be created.");
         }
     }
     /// <summary>
@@ -319,8 +326,15 @@ public partial class AuditSRate : System.Web.UI.Page
 
             }
         }
-        catch
+        catch (System.Threading.ThreadAbortException)
         {
+        }
+        catch (Exception)
+        {
+            Response.ClearHeaders();
+            Response.ClearContent();
+            Response.ContentType = "text/html";
+            Alert(this.Page, "The Excel file could not be created.");
         }
 
     }
