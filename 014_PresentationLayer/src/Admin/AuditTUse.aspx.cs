@@ -60,17 +60,18 @@ namespace PresentationLayer.Admin
         }
         /// <summary>
         /// Rebinds on every page change because the grid keeps no data source across postbacks; the
-        /// branch keeps the date filter applied when both boxes hold text.
+        /// branch keeps the date filter applied when both boxes hold valid dates.
         /// </summary>
         protected void gvDept_PageIndexChanging(object sender, GridViewPageEventArgs e)
         {
-            // Both boxes must be non-empty to page through the filtered list; if either is blank,
-            // paging falls back to the full, unfiltered list.
-            if ((txtFDate.Text != "") && (txtTDate.Text != ""))
+            // Both boxes must hold valid dates to page through the filtered list; if either is
+            // blank or not a date, paging falls back to the full, unfiltered list.
+            DateTime fDate, tDate;
+            if ((txtFDate.Text != "") && (txtTDate.Text != "") && DateTime.TryParse(txtFDate.Text, out fDate) && DateTime.TryParse(txtTDate.Text, out tDate))
             {
                 gvDept.PageIndex = e.NewPageIndex;
                 T_Use obj3 = new T_Use();
-                gvDept.DataSource = obj3.GetTerms_Audit_Date(DateTime.Parse(txtFDate.Text), DateTime.Parse(txtTDate.Text));
+                gvDept.DataSource = obj3.GetTerms_Audit_Date(fDate, tDate);
                 gvDept.DataBind();
             }
             else
@@ -270,12 +271,18 @@ namespace PresentationLayer.Admin
                     // marker.
                     Response.AddHeader("content-disposition", "attachment; filename=Terms_Use_" + my_date + "_" + my_time + ".pdf");
                     // Response.End throws ThreadAbortException, which the empty catch below
-                    // swallows, along with any other failure, without a message.
+                    // swallows; any other failure clears the partial output and shows an alert.
                     Response.End();
                 }
             }
-            catch
+            catch (System.Threading.ThreadAbortException)
             {
+            }
+            catch (Exception)
+            {
+                Response.ClearHeaders();
+                Response.ClearContent();
+                Alert(this.Page, "Export failed");
             }
         }
 
@@ -347,8 +354,14 @@ namespace PresentationLayer.Admin
 
                 }
             }
-            catch
+            catch (System.Threading.ThreadAbortException)
             {
+            }
+            catch (Exception)
+            {
+                Response.ClearHeaders();
+                Response.ClearContent();
+                Alert(this.Page, "Export failed");
             }
         }
 
