@@ -228,8 +228,16 @@ namespace PresentationLayer.Admin
 
             }
 
+            catch (System.Threading.ThreadAbortException)
+            {
+                throw;
+            }
             catch
-            { }
+            {
+                Response.Clear();
+                Response.ContentType = "text/html";
+                Alert(Page, "PDF export failed");
+            }
 
         }
         protected void btnExcel_Click(object sender, EventArgs e)
