@@ -31,6 +31,8 @@ namespace PresentationLayer.Admin
 
         protected void Page_Load(object sender, EventArgs e)
         {
+            if (Session["AID"] == null)
+                Response.Redirect("~/Default.aspx");
             if (!Page.IsPostBack)
             {
                 if (Session["AID"] == null)
@@ -42,9 +44,13 @@ namespace PresentationLayer.Admin
 
         }
 
-        [WebMethod]
+        [WebMethod(EnableSession = true)]
         public static List<string> GetTickets(string Ticket)
         {
+            if (HttpContext.Current.Session == null || HttpContext.Current.Session["AID"] == null)
+            {
+                return new List<string>();
+            }
             NewPermit rv = new NewPermit();
             List<string> users = new List<string>();
             users = rv.GetTrans_Invoice(Ticket);
