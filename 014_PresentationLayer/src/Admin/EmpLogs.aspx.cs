@@ -101,8 +101,8 @@ namespace PresentationLayer.Admin
 
 
         /// <summary>
-        /// Builds a landscape A4 PDF of the filtered employee logs directly into the response; any
-        /// exception is ignored, so the user sees no error.
+        /// Builds a landscape A4 PDF of the filtered employee logs directly into the response; on
+        /// an exception the partial output is cleared and the user is alerted.
         /// </summary>
         protected void btnPdf_Click(object sender, EventArgs e)
         {
@@ -217,12 +217,18 @@ namespace PresentationLayer.Admin
                     Response.ContentType = "application/pdf";
                     Response.AddHeader("content-disposition", "attachment; filename=Employee_Logs_" + date + "_" + time + ".pdf");
                     // Ends the response so no page HTML follows the PDF; the ThreadAbortException
-                    // it raises is caught by the empty catch.
+                    // it raises is caught by its own empty catch.
                     Response.End();
                 }
             }
-            catch
+            catch (System.Threading.ThreadAbortException)
             {
+            }
+            catch (Exception)
+            {
+                Response.ClearHeaders();
+                Response.ClearContent();
+                Alert(this.Page, "Export failed");
             }
 
 
@@ -230,7 +236,8 @@ namespace PresentationLayer.Admin
 
 
         /// <summary>
-        /// Exports the filtered employee logs as an .xlsx workbook; all errors are swallowed.
+        /// Exports the filtered employee logs as an .xlsx workbook; errors clear the output and
+        /// alert the user.
         /// </summary>
         protected void btnExcel_Click(object sender, EventArgs e)
         {
@@ -310,7 +317,13 @@ namespace PresentationLayer.Admin
                 }
 
             }
-            catch { }
+            catch (System.Threading.ThreadAbortException) { }
+            catch (Exception)
+            {
+                Response.ClearHeaders();
+                Response.ClearContent();
+                Alert(this.Page, "Export failed");
+            }
         }
 
 
