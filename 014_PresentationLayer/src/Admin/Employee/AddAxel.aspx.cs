@@ -238,9 +238,10 @@ namespace PresentationLayer.Admin.Employee
 
             for (int i = 1; i < (anCount + 1); i++)
             {
-                if (!String.IsNullOrEmpty(((TextBox)phAxel.FindControl("txtAW" + i)).Text))
+                int weight;
+                if (Int32.TryParse(((TextBox)phAxel.FindControl("txtAW" + i)).Text, out weight))
                 {
-                    totWeight = totWeight + Int32.Parse(((TextBox)phAxel.FindControl("txtAW" + i)).Text);
+                    totWeight = totWeight + weight;
                 }
             }
 
