@@ -105,7 +105,8 @@ namespace PresentationLayer.Admin.Employee {
 
 
         public void dynamicTextboxes() {
-            int totconditions = int.Parse(txtAC.Text.Trim());
+            int totconditions;
+            int.TryParse(txtAC.Text.Trim(), out totconditions);
             for (int i = 1; i < totconditions + 1; i++) {
 
                 TableRow trAN = new TableRow(); // Title and Textbox
