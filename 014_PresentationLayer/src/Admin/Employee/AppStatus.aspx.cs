@@ -221,7 +221,7 @@ namespace PresentationLayer.Admin.Employee
                     if (catagory.Text.ToLower() == "others")
                     {
                         NewPermit objP1 = objPermit.GePDetails((long.Parse(pID)));
-                        catagory.Text = objP1.Cargo_Details;
+                        catagory.Text = System.Web.HttpUtility.HtmlEncode(objP1.Cargo_Details);
                     }
                 }
                 catch
@@ -259,6 +259,11 @@ namespace PresentationLayer.Admin.Employee
             else
             {
                 gvPermit.DataSource = objPermit.CheckPDetails_I(Session["Status"].ToString());
+                gvPermit.DataBind();
+            }
+            if (astatus == "dsecnt")
+            {
+                gvPermit.DataSource = ((List<NewPermit>)gvPermit.DataSource).FindAll(p => p.Status == "Fee Paid");
                 gvPermit.DataBind();
             }
         }
