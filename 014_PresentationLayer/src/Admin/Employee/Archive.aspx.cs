@@ -130,7 +130,7 @@ namespace PresentationLayer.Admin.Employee
 
             }
 
-            if (txtFDate.Text != "" && txtTDate.Text != "" && ddlStatus.SelectedValue == "Select Status")
+            if (txtFDate.Text != "" && txtTDate.Text != "" && ddlStatus.SelectedValue == "Select Status" && txtCargo.Text.Trim() == "" && txtFrom.Text.Trim() == "" && txtTo.Text.Trim() == "")
             {
                 gvPermit.PageIndex = e.NewPageIndex;
                 NewPermit sc = new NewPermit();
@@ -285,7 +285,7 @@ namespace PresentationLayer.Admin.Employee
                 return;
             }
 
-            if (txtFDate.Text != "" && txtTDate.Text != "" && ddlStatus.SelectedValue == "Select Status")
+            if (txtFDate.Text != "" && txtTDate.Text != "" && ddlStatus.SelectedValue == "Select Status" && txtCargo.Text.Trim() == "" && txtFrom.Text.Trim() == "" && txtTo.Text.Trim() == "")
             {
                 gvPermit.Visible = false;
                 gvPermit.DataSource = np.GetTPDetailsArcAdmin_Date(DateTime.Parse(txtFDate.Text), DateTime.Parse(txtTDate.Text));
@@ -554,9 +554,14 @@ namespace PresentationLayer.Admin.Employee
 
                 Response.End();
             }
-            catch
+            catch (System.Threading.ThreadAbortException)
             {
-
+                throw;
+            }
+            catch (Exception)
+            {
+                Response.Clear();
+                Alert(this.Page, "Unable to export the PDF.");
             }
         }
         protected void btnExcel_Click(object sender, EventArgs e)
@@ -612,8 +617,14 @@ namespace PresentationLayer.Admin.Employee
                     Response.End();
                 }
             }
-            catch
+            catch (System.Threading.ThreadAbortException)
             {
+                throw;
+            }
+            catch (Exception)
+            {
+                Response.Clear();
+                Alert(this.Page, "Unable to export the Excel file.");
             }
         }
 
