@@ -177,6 +177,15 @@ namespace PresentationLayer.Admin.Employee
 
         protected void lnkView_Click(object sender, EventArgs e)
         {
+            ARights ar = new ARights();
+            string rcode = Session["RCODE"].ToString();
+            ARights ark = ar.GetScreen_EMP_Trans(rcode);
+            ARights delRights = ar.GetScreen(rcode, ark != null ? ark.MCode : String.Empty, "Assign User");
+            if (delRights != null && delRights.Delete != "Y")
+            {
+                Alert1(this.Page, "You do not have rights to delete");
+                return;
+            }
             AUSer au = new AUSer();
             UserDetails ud = new UserDetails();
             GridViewRow row = (GridViewRow)((LinkButton)sender).NamingContainer;
@@ -240,6 +249,8 @@ namespace PresentationLayer.Admin.Employee
         protected void gvAssign_PageIndexChanging(object sender, GridViewPageEventArgs e)
         {
             gvAssign.PageIndex = e.NewPageIndex;
+            gvAssign.DataSource = new AUSer().GetAssignUsers(Convert.ToInt32(Session["EID"].ToString()));
+            gvAssign.DataBind();
         }
 
         protected void assignRowDataBound(object sender, GridViewRowEventArgs e)
