@@ -10,6 +10,7 @@ namespace PresentationLayer.Admin.Employee
 {
     public partial class AssignUsers : System.Web.UI.Page
     {
+        private ARights pageRights;
 
         protected void Page_Load(object sender, EventArgs e)
         {
@@ -29,6 +30,7 @@ namespace PresentationLayer.Admin.Employee
                 screenCode = scrncode.MCode;
             }
             ARights myRights = meTBL.GetScreen(userCode, screenCode, "Assign User (Admin)");
+            pageRights = myRights;
             if (myRights != null)
             {
                 if (myRights.Add == "N" && myRights.Update == "N" && myRights.Delete == "N" && myRights.View == "N")
@@ -166,6 +168,11 @@ namespace PresentationLayer.Admin.Employee
 
         protected void lnkView_Click(object sender, EventArgs e)
         {
+            if (pageRights != null && pageRights.Delete != "Y")
+            {
+                Alert1(this.Page, "You do not have rights to delete");
+                return;
+            }
             AUSer asignA = new AUSer();
             UserDetails assignU = new UserDetails();
             GridViewRow gvRow = (GridViewRow)((LinkButton)sender).NamingContainer;
