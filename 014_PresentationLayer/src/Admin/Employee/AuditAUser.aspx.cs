@@ -31,6 +31,10 @@ namespace PresentationLayer.Admin.Employee
             var arights = new ARights();
             var strRcod = string.Empty;
             var menuId = string.Empty;
+            if (Session["RCODE"] == null)
+            {
+                Response.Redirect("~/Default.aspx");
+            }
             strRcod = Session["RCODE"].ToString();
 
             ARights materMenuObj = arights.GetScreen_EMP_Trans(strRcod);
@@ -68,6 +72,10 @@ namespace PresentationLayer.Admin.Employee
                 {
                     btnExcel.Visible = false;
                 }
+            }
+            else
+            {
+                Response.Redirect("Dashboard.aspx");
             }
 
 
@@ -156,7 +164,12 @@ namespace PresentationLayer.Admin.Employee
                     }
                     else
                     {
-                        tcell8.Text = ud1.Email_ID;
+                        long changedBy;
+                        UserDetails ud3 = long.TryParse(tcell8.Text, out changedBy) ? ud.GetEmpDetails(changedBy) : null;
+                        if (ud3 != null)
+                        {
+                            tcell8.Text = ud3.Email_ID;
+                        }
                     }
                 }
                 if (ud2 != null)    // checking value is empty or not 
@@ -294,9 +307,14 @@ namespace PresentationLayer.Admin.Employee
                 Response.AddHeader("content-disposition", "attachment; filename=Assign_User_" + stDate + "_" + stTime + ".pdf");
                 Response.End();
             }
+            catch (System.Threading.ThreadAbortException)
+            {
+                throw;
+            }
             catch (Exception)
             {
-
+                Response.Clear();
+                Alert(Page, "Unable to export the PDF.");
             }
         }
 
@@ -376,9 +394,14 @@ namespace PresentationLayer.Admin.Employee
                 }
 
             }
+            catch (System.Threading.ThreadAbortException)
+            {
+                throw;
+            }
             catch (Exception)
             {
-
+                Response.Clear();
+                Alert(Page, "Unable to export the Excel file.");
             }
         }
 
