@@ -82,6 +82,10 @@ namespace PresentationLayer.Admin.Employee
 
                 }
             }
+            else
+            {
+                this.Response.Redirect("Dashboard.aspx");
+            }
 
             if (!Page.IsPostBack)
             {
@@ -292,9 +296,14 @@ namespace PresentationLayer.Admin.Employee
 
             }
 
-            catch
+            catch (System.Threading.ThreadAbortException)
             {
-
+                throw;
+            }
+            catch (Exception)
+            {
+                Response.Clear();
+                Alert(this.Page, "PDF export could not be completed.");
             }
 
         }
@@ -362,9 +371,14 @@ namespace PresentationLayer.Admin.Employee
 
             }
 
-            catch
+            catch (System.Threading.ThreadAbortException)
             {
-
+                throw;
+            }
+            catch (Exception)
+            {
+                Response.Clear();
+                Alert(this.Page, "Excel export could not be completed.");
             }
         }
 
