@@ -37,8 +37,8 @@ namespace PresentationLayer.Admin.Employee
             ARights objRAuth1 = objRAuth.GetScreen(Code, MCode, "Audit Trail");
             if (objRAuth1 != null)
             {
-                // A user with none of the four rights is sent to the dashboard. When no rights
-                // record exists at all, the buttons keep the visibility set in the markup.
+                // A user with none of the four rights is sent to the dashboard, as is one with no
+                // rights record at all (the else below).
                 if (objRAuth1.Add == "N" && objRAuth1.Update == "N" && objRAuth1.Delete == "N" && objRAuth1.View == "N")
                 {
                     Response.Redirect("Dashboard.aspx");
@@ -71,6 +71,10 @@ namespace PresentationLayer.Admin.Employee
                 {
                     btnExcel.Visible = false;
                 }
+            }
+            else
+            {
+                Response.Redirect("Dashboard.aspx");
             }
 
             // The unfiltered audit list is bound only on the first request. Postbacks rebind
@@ -268,8 +272,14 @@ namespace PresentationLayer.Admin.Employee
                 // Ends the request so that no page markup follows the PDF in the response.
                 Response.End();
             }
-            catch
+            catch (System.Threading.ThreadAbortException)
             {
+                throw;
+            }
+            catch (Exception)
+            {
+                Response.Clear();
+                Alert(this.Page, "Unable to export the PDF.");
             }
         }
 
@@ -326,8 +336,14 @@ namespace PresentationLayer.Admin.Employee
                     Response.End();
                 }
             }
-            catch
+            catch (System.Threading.ThreadAbortException)
             {
+                throw;
+            }
+            catch (Exception)
+            {
+                Response.Clear();
+                Alert(this.Page, "Unable to export the Excel file.");
             }
         }
         /// <summary>
