@@ -43,8 +43,8 @@ namespace PresentationLayer.Admin.Employee
             ARights objRAuth1 = objRAuth.GetScreen(Code, MCode, "Audit Trail");
             if (objRAuth1 != null)
             {
-                // A user with none of the four rights is sent to the dashboard. When no rights
-                // record exists at all, the buttons keep the visibility set in the markup.
+                // A user with none of the four rights is sent to the dashboard, as is one with no
+                // rights record at all (the else below).
                 if (objRAuth1.Add == "N" && objRAuth1.Update == "N" && objRAuth1.Delete == "N" && objRAuth1.View == "N")
                 {
                     Response.Redirect("Dashboard.aspx");
@@ -77,6 +77,10 @@ namespace PresentationLayer.Admin.Employee
                 {
                     btnExcel.Visible = false;
                 }
+            }
+            else
+            {
+                Response.Redirect("Dashboard.aspx");
             }
             // The unfiltered category audit list is bound only on the first request. Postbacks
             // rebind through the search, paging and export handlers.
@@ -261,8 +265,14 @@ namespace PresentationLayer.Admin.Employee
                 // Ends the request so that no page markup follows the PDF in the response.
                 Response.End();
             }
-            catch
+            catch (System.Threading.ThreadAbortException)
             {
+                throw;
+            }
+            catch (Exception)
+            {
+                Response.ClearContent();
+                Alert(this.Page, "Unable to create the PDF file");
             }
         }
 
@@ -321,8 +331,14 @@ namespace PresentationLayer.Admin.Employee
                     Response.End();
                 }
             }
-            catch
+            catch (System.Threading.ThreadAbortException)
             {
+                throw;
+            }
+            catch (Exception)
+            {
+                Response.ClearContent();
+                Alert(this.Page, "Unable to create the Excel file");
             }
         }
         /// <summary>
