@@ -46,6 +46,8 @@ namespace PresentationLayer.Admin.Employee
                 { btnExcel.Visible = true; }
                 else { btnExcel.Visible = false; }
             }
+            else
+            { Response.Redirect("Dashboard.aspx"); }
 
             if (!Page.IsPostBack)
             {
@@ -196,8 +198,15 @@ namespace PresentationLayer.Admin.Employee
                     }
                 }
             }
-            catch
-            { }
+            catch (System.Threading.ThreadAbortException)
+            {
+                throw;
+            }
+            catch (Exception)
+            {
+                Response.Clear();
+                Alert(this.Page, "Unable to generate the PDF file. Please check the dates and try again.");
+            }
         }
 
         protected void btnExcel_Click(Object sender, EventArgs e)
@@ -259,8 +268,16 @@ namespace PresentationLayer.Admin.Employee
                     }
                 }
             }
-            catch
-            { }
+            catch (System.Threading.ThreadAbortException)
+            {
+                throw;
+            }
+            catch (Exception)
+            {
+                Response.Clear();
+                Response.ClearHeaders();
+                Alert(this.Page, "Unable to generate the Excel file. Please check the dates and try again.");
+            }
         }
         public void Alert(Page page, string message)
         {
