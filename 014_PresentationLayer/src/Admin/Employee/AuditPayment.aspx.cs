@@ -337,13 +337,18 @@ namespace PresentationLayer.Admin.Employee
                 docSLIST.Close();
                 Response.ContentType = "application/pdf";
                 Response.AddHeader("content-disposition", "attachment; filename=Permit_Payment_" + date + "_" + time + ".pdf");
-                // Response.End throws ThreadAbortException. The empty catch swallows it, along
-                // with any other error, so a failed export gives no message.
+                // Response.End throws ThreadAbortException, which the first catch lets pass. Any
+                // other error clears the partial output and shows a message.
                 Response.End();
 
             }
+            catch (System.Threading.ThreadAbortException)
+            {
+            }
             catch
             {
+                Response.Clear();
+                Alert(this.Page, "Unable to export the PDF");
             }
 
         }
@@ -416,8 +421,13 @@ namespace PresentationLayer.Admin.Employee
                     Response.End();
                 }
             }
-            catch 
+            catch (System.Threading.ThreadAbortException)
             {
+            }
+            catch
+            {
+                Response.Clear();
+                Alert(this.Page, "Unable to export the Excel file");
             }
 
         }
