@@ -379,13 +379,19 @@ namespace PresentationLayer.Admin.Employee
                 docSLIST.Close();
                 Response.ContentType = "application/pdf";
                 Response.AddHeader("content-disposition", "attachment; filename=Permit_Details_" + date + "_" + time + ".pdf");
-                // Response.End throws ThreadAbortException, which the empty catch swallows
-                // together with any real export error.
+                // Response.End throws ThreadAbortException, which is let through; any real export
+                // error clears the partial output and shows a message.
                 Response.End();
 
             }
+            catch (System.Threading.ThreadAbortException)
+            {
+            }
             catch
             {
+                Response.Clear();
+                Response.ClearHeaders();
+                Alert(this.Page, "Unable to generate the PDF. Please check the dates and try again.");
             }
 
         }
@@ -454,8 +460,14 @@ namespace PresentationLayer.Admin.Employee
                     Response.End();
                 }
             }
+            catch (System.Threading.ThreadAbortException)
+            {
+            }
             catch
             {
+                Response.Clear();
+                Response.ClearHeaders();
+                Alert(this.Page, "Unable to generate the Excel file. Please check the dates and try again.");
             }
 
         }
