@@ -73,6 +73,10 @@ namespace PresentationLayer.Admin.Employee
                     btnExcel.Visible = false;
                 }
             }
+            else
+            {
+                Response.Redirect("Dashboard.aspx");
+            }
             if (!Page.IsPostBack)
             {
                 lbldesi.Text = Session["Designation"].ToString() + " - ";
@@ -288,10 +292,14 @@ namespace PresentationLayer.Admin.Employee
                     Response.End();
                 }
             }
-            catch
+            catch (System.Threading.ThreadAbortException)
             {
-
-
+                throw;
+            }
+            catch (Exception)
+            {
+                Response.Clear();
+                Alert(this.Page, "Unable to export the PDF.");
             }
 
         }
@@ -369,10 +377,14 @@ namespace PresentationLayer.Admin.Employee
                     }
                 }
             }
-            catch
+            catch (System.Threading.ThreadAbortException)
             {
-
-
+                throw;
+            }
+            catch (Exception)
+            {
+                Response.Clear();
+                Alert(this.Page, "Unable to export the Excel file.");
             }
 
         }
