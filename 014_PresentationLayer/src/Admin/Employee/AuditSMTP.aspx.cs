@@ -75,6 +75,10 @@ namespace PresentationLayer.Admin.Employee
                 else
                     btnExcel.Visible = false;
             }
+            else
+            {
+                Response.Redirect("Dashboard.aspx");
+            }
 
             if (!Page.IsPostBack)
             {
@@ -171,7 +175,7 @@ namespace PresentationLayer.Admin.Employee
         /// </summary>
         protected void btnPdf_Click(object sender, EventArgs e)
         {
-            // Errors are swallowed, so a failed export gives the user no feedback.
+            // Errors clear the output and alert the user.
             try
             {
                 DateTime dt15 = System.DateTime.Now;
@@ -278,8 +282,14 @@ namespace PresentationLayer.Admin.Employee
                     Response.End();
                 }
             }
-            catch
+            catch (System.Threading.ThreadAbortException)
             {
+                throw;
+            }
+            catch (Exception)
+            {
+                Response.Clear();
+                Alert(this.Page, "Unable to export the PDF.");
             }
         }
 
@@ -343,8 +353,14 @@ namespace PresentationLayer.Admin.Employee
 
                 }
             }
-            catch
+            catch (System.Threading.ThreadAbortException)
             {
+                throw;
+            }
+            catch (Exception)
+            {
+                Response.Clear();
+                Alert(this.Page, "Unable to export the Excel file.");
             }
         }
 
