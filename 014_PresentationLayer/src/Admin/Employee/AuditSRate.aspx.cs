@@ -36,8 +36,7 @@ namespace PresentationLayer.Admin.Employee
             }
             ARights objScreen = objARights.GetScreen(MRCODE, MCode, "Audit Trail");
 
-            // When no rights row is returned, the buttons keep whatever visibility the markup
-            // gives them.
+            // When no rights row is returned, the user is sent to the dashboard.
             if (objScreen != null)
             {
                 // Delete only counts toward this all-"N" check; no button depends on it. Any
@@ -71,6 +70,10 @@ namespace PresentationLayer.Admin.Employee
                 {
                     btnExcel.Visible = false;
                 }
+            }
+            else
+            {
+                Response.Redirect("Dashboard.aspx");
             }
 
             // Labels, binding and the unfiltered list are set up only on first load. On postbacks
@@ -284,8 +287,14 @@ namespace PresentationLayer.Admin.Employee
                 }
                 #endregion
             }
-            catch
+            catch (System.Threading.ThreadAbortException)
             {
+                throw;
+            }
+            catch (Exception)
+            {
+                Response.Clear();
+                Alert(this.Page, "Unable to export the PDF file. Please check the dates and try again.");
             }
         }
 
@@ -353,8 +362,14 @@ namespace PresentationLayer.Admin.Employee
 
             }
             #endregion
-            catch
+            catch (System.Threading.ThreadAbortException)
             {
+                throw;
+            }
+            catch (Exception)
+            {
+                Response.Clear();
+                Alert(this.Page, "Unable to export the Excel file. Please check the dates and try again.");
             }
         }
 
