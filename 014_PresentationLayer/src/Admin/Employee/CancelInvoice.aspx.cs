@@ -29,6 +29,10 @@ namespace PresentationLayer.Admin.Employee
             String MCODE = String.Empty;
 
 
+            if (Session["RCODE"] == null)
+            {
+                Response.Redirect("~/Default.aspx");
+            }
             RCODE = Session["RCODE"].ToString();
             ARights Mdl = a.GetScreen_EMP_Admin(RCODE);
             if (Mdl != null)
@@ -63,9 +67,13 @@ namespace PresentationLayer.Admin.Employee
             }
         }
 
-        [WebMethod]
+        [WebMethod(EnableSession = true)]
         public static List<string> GetTickets(string Ticket)
         {
+            if (HttpContext.Current.Session == null || HttpContext.Current.Session["RCODE"] == null)
+            {
+                return new List<string>();
+            }
             NewPermit n = new NewPermit();
             List<string> list = new List<string>();
             list = n.GetTrans_Invoice(Ticket);
