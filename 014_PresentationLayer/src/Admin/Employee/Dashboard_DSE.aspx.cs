@@ -437,7 +437,7 @@ namespace PresentationLayer.Admin.Employee
                     if (tc.Text.ToLower() == "others")
                     {
                         NewPermit npdetails = NP.GePDetails(long.Parse(Id));
-                        tc.Text = npdetails.Cargo_Details;
+                        tc.Text = System.Web.HttpUtility.HtmlEncode(npdetails.Cargo_Details);
                     }
                 }
                 catch { }
