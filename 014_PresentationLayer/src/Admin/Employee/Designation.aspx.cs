@@ -18,6 +18,8 @@ namespace PresentationLayer.Admin.Employee
             ARights objModuleAuth = new ARights();
             string strModuleName = string.Empty;
             string strLoginID = string.Empty;
+            if (Session["RCODE"] == null)
+                Response.Redirect("~/Default.aspx");
             strLoginID = Session["RCODE"].ToString();
             ARights objComp1 = objModuleAuth.GetScreen_EMP_Admin(strLoginID);
 
