@@ -86,7 +86,7 @@ namespace PresentationLayer.Admin.Employee
                 Int64 wt;
 
                 NewPermit getAppNo = r2.GePDetails(pID);
-                Registration treg = tr.GetRegDetails(getAppNo.Transporter_ID);
+                Registration treg = getAppNo != null ? tr.GetRegDetails(getAppNo.Transporter_ID) : null;
                 #endregion
                 if (getAppNo != null)
                 {
@@ -250,6 +250,10 @@ namespace PresentationLayer.Admin.Employee
                     {
                         lblcnt.Text = "Control Number : " + inv2.Control_No;
                         lblinvno.Text = "Invoice No : " + ins1.SNO.ToString();
+                    }
+                    else
+                    {
+                        Response.Redirect("Dashboard.aspx");
                     }
 
                     wte = sc.GetSurchargeRate();
@@ -824,7 +828,11 @@ namespace PresentationLayer.Admin.Employee
 
                         catch (Exception exc)
                         {
+                            try { document.Close(); } catch { }
+                            if (System.IO.File.Exists(dirPath + reno + ".pdf"))
+                                System.IO.File.Delete(dirPath + reno + ".pdf");
                             Response.Write(exc.Message);
+                            return;
                         }
                         document.Close();
 
