@@ -58,8 +58,12 @@ namespace PresentationLayer.Admin.Employee
             string code = string.Empty;
             string ucode;
             ucode = string.Empty;
-            // Throws if the session has expired and RCODE is missing. This runs before the
-            // Designation check below, so that redirect is never reached in that case.
+            // Redirects if the session has expired and RCODE is missing. Redirect ends the
+            // request by default, so the RCODE read below does not run with a null value.
+            if (Session["RCODE"] == null)
+            {
+                Response.Redirect("~/Default.aspx");
+            }
             code = Session["RCODE"].ToString();
 
             BusinessLayer.BusinessEntities.Admin.ARights ASPages = ur.GetScreen_EMP_Reports(code);
