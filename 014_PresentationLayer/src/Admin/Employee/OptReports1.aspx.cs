@@ -27,8 +27,11 @@ namespace PresentationLayer.Admin.Employee
             ARights objRights = new ARights();
             string strEmpRoleCode = string.Empty;
             string strScreenEPL_01 = string.Empty;
-            // Throws when the session has no RCODE, before the Designation check below can
-            // redirect.
+            // Without RCODE in the session the user is sent to the login page before the lookup.
+            if (Session["RCODE"] == null)
+            {
+                Response.Redirect("~/Default.aspx");
+            }
             strEmpRoleCode = Session["RCODE"].ToString();
             ARights objScreenEPL_01 = objRights.GetScreen_EMP_Reports(strEmpRoleCode);
             if (objScreenEPL_01 != null)
@@ -105,11 +108,10 @@ namespace PresentationLayer.Admin.Employee
             PdfWriter tableEventHandler = PdfWriter.GetInstance(doc, Response.OutputStream);
             doc.Open();
 
-            // One column per public instance property of T, so the width array, the heading
-            // colspans and the header row all follow this count; the per-row loop skips
-            // Transporter_ID, so for a type that has it each data row holds one cell fewer than
-            // there are columns.
-            int number = props.Count();
+            // One column per public instance property of T other than Transporter_ID, which the
+            // PDF leaves out, so the width array, the heading colspans, the header row and each
+            // data row all follow this count.
+            int number = props.Count(p => p.Name != "Transporter_ID");
            
             // Get instance of Jpeg image
             iTextSharp.text.Image JpgImage = iTextSharp.text.Image.GetInstance(HttpContext.Current.Server.MapPath("~/images/coarm.JPG"));
@@ -176,6 +178,7 @@ namespace PresentationLayer.Admin.Employee
             table.AddCell(pdfcell3);
             foreach (PropertyInfo prop in props)
             {
+                if (prop.Name == "Transporter_ID") continue;
                 PdfPCell cell = new PdfPCell(new Phrase(GetAttributeDisplayName(prop)));
                 cell.Phrase.Font.Size = 10;
                 cell.Phrase.Font.SetStyle(Font.BOLD);
@@ -190,9 +193,8 @@ namespace PresentationLayer.Admin.Employee
                 values = new object[props.Length];
                 for (int i = 0; i < props.Length; i++)
                 {
-                    // Transporter_ID gets neither a header-matched value nor a cell here, but its
-                    // header cell was still added above, so later values sit one column left of
-                    // their headers from that point on.
+                    // Transporter_ID gets no cell here, matching the header row and column count
+                    // above.
                     if (props[i].Name != "Transporter_ID")
                     {
                         //get the value of the property using reflaction.
