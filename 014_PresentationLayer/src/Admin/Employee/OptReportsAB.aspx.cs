@@ -19,9 +19,13 @@ namespace PresentationLayer.Admin.Employee
         {
             BusinessLayer.BusinessEntities.Admin.ARights Ar = new BusinessLayer.BusinessEntities.Admin.ARights();
             string RoleCode = string.Empty; string URL = string.Empty;
+            if (Session["RCODE"] == null)
+            {
+                Response.Redirect("~/Default.aspx");
+            }
             RoleCode = Session["RCODE"].ToString();
             var canSee = Ar.GetScreen_EMP_Reports(RoleCode);
-            if (canSee != null) { var mName = canSee.MCode; }
+            if (canSee != null) { var mName = canSee.MCode; } else { Response.Redirect("Dashboard.aspx"); }
             {
                 if (!Page.IsPostBack)
                 {
@@ -90,7 +94,7 @@ namespace PresentationLayer.Admin.Employee
 
             document.Open();
 
-            int tableColRows = properties.Count();
+            int tableColRows = properties.Count(p => p.Name != "Transporter_ID");
 
             iTextSharp.text.pdf.PdfPTable Table = new iTextSharp.text.pdf.PdfPTable(tableColRows);
 
@@ -137,6 +141,8 @@ namespace PresentationLayer.Admin.Employee
 
             foreach (var prop in properties)
             {
+                if (prop.Name == "Transporter_ID")
+                    continue;
                 iTextSharp.text.pdf.PdfPCell cell21 = new iTextSharp.text.pdf.PdfPCell(new iTextSharp.text.Phrase(GetAttributeDisplayName(prop)));
                 cell21.Phrase.Font.Size = 10;
                 cell21.Phrase.Font.SetStyle(iTextSharp.text.Font.BOLD);
