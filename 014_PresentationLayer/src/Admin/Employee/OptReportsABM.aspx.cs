@@ -48,7 +48,7 @@ namespace PresentationLayer.Admin.Employee
             BusinessLayer.BusinessEntities.Admin.ARights RO = new ARights();
             string RCode = string.Empty;
             string Rname = string.Empty;
-            RCode = Session["RCODE"].ToString();
+            RCode = Convert.ToString(Session["RCODE"]);
             ARights RScreen = RO.GetScreen_EMP_Reports(RCode);
             if (RScreen != null)
             {
