@@ -31,6 +31,10 @@ namespace PresentationLayer.Admin.Employee
             ARights menu = new ARights();
             String Rcode = string.Empty;
             String Mcode = string.Empty;
+            if (Session["RCODE"] == null)
+            {
+                Response.Redirect("~/Default.aspx");
+            }
             Rcode = Session["RCODE"].ToString();
 
             ARights objMenu = menu.GetScreen_EMP_Reports(Rcode);
@@ -104,7 +108,7 @@ namespace PresentationLayer.Admin.Employee
             PdfWriter writer = PdfWriter.GetInstance(pdfDoc, Response.OutputStream);
             pdfDoc.Open();
 
-            int numberOfColumns = properties.Count();
+            int numberOfColumns = properties.Count(p => p.Name != "Transporter_ID");
             iTextSharp.text.Image logo1 = iTextSharp.text.Image.GetInstance(HttpContext.Current.Server.MapPath("~/images/coarm.JPG"));
             logo1.ScalePercent(50f, 50f);
             PdfPTable table = new PdfPTable(numberOfColumns);
@@ -162,6 +166,10 @@ namespace PresentationLayer.Admin.Employee
 
             foreach (PropertyInfo objProperty in properties)
             {
+                if (objProperty.Name == "Transporter_ID")
+                {
+                    continue;
+                }
 
                 PdfPCell myCell = new PdfPCell(new Phrase(GetAttributeDisplayName(objProperty)));
                 myCell.Phrase.Font.Size = 10;
