@@ -27,8 +27,12 @@ namespace PresentationLayer.Admin.Employee
             ARights ar1 = new ARights();
             String rcode = string.Empty;
             String screenName = string.Empty;
-            // The session must already hold RCODE; this line runs on every request, before the
-            // Designation check below.
+            // Without RCODE in the session the user is sent to the start page; this runs on every
+            // request, before the Designation check below.
+            if (Session["RCODE"] == null)
+            {
+                Response.Redirect("~/Default.aspx");
+            }
             rcode = Session["RCODE"].ToString();
             ARights ar = ar1.GetScreen_EMP_Reports(rcode);
             if (ar != null)
