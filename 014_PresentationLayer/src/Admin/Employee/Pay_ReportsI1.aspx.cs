@@ -35,6 +35,10 @@ namespace PresentationLayer.Admin.Employee
             ARights arb = new ARights();
             string RCODE = string.Empty;
             string ERCODE = string.Empty;
+            if (Session["RCODE"] == null)
+            {
+                Response.Redirect("~/Default.aspx");
+            }
             RCODE = Session["RCODE"].ToString();
             ARights arl = arb.GetScreen_EMP_Reports(RCODE);
 
