@@ -29,6 +29,10 @@ namespace PresentationLayer.Admin.Employee
             BusinessLayer.BusinessEntities.Admin.ARights ar = new BusinessLayer.BusinessEntities.Admin.ARights();
             string RCode = string.Empty;
             string MCode = string.Empty;
+            if (Session["RCODE"] == null)
+            {
+                Response.Redirect("~/Default.aspx");
+            }
             RCode = Session["RCODE"].ToString();
             BusinessLayer.BusinessEntities.Admin.ARights lstr = ar.GetScreen_EMP_Reports(RCode);
             if (lstr != null)
@@ -175,6 +179,7 @@ namespace PresentationLayer.Admin.Employee
             iTextSharp.text.Document doc1 = new iTextSharp.text.Document(iTextSharp.text.PageSize.A4, 16f, 16f, 30f, 20f);
             iTextSharp.text.pdf.PdfWriter.GetInstance(doc1, Response.OutputStream);
             doc1.Open();
+            bool failed = false;
 
 
             try
@@ -182,17 +187,22 @@ namespace PresentationLayer.Admin.Employee
                 doc1.Add(rpt.downloadMonthly(rpt.MonthlyPayment(rpttxtMFrom.Text, rpttxtMTo.Text, DropDownTranspoterMonthly.SelectedValue.ToString()), GridViewMonthly, rpttxtMFrom.Text, rpttxtMTo.Text, DropDownTranspoterMonthly));
                 doc1.Close();
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                Response.Write(ex.ToString());
+                failed = true;
+                Response.Clear();
+                lblmon.Text = "Unable to generate the report.";
             }
             finally
             {
 
 
-                Response.ContentType = "application/pdf";
-                Response.AddHeader("content-disposition", "attachment; filename=Monthly_PaymentReport.pdf");
-                Response.End();
+                if (!failed)
+                {
+                    Response.ContentType = "application/pdf";
+                    Response.AddHeader("content-disposition", "attachment; filename=Monthly_PaymentReport.pdf");
+                    Response.End();
+                }
             }
         }
 
