@@ -33,6 +33,10 @@ namespace PresentationLayer.Admin.Employee
 
                 string rcode = string.Empty; string screen_code = string.Empty;
 
+                if (Session["RCODE"] == null)
+                {
+                    Response.Redirect("~/Default.aspx");
+                }
                 rcode = Session["RCODE"].ToString();
                 ARights obj1 = objR.GetScreen_EMP_Reports(rcode);
                 if (obj1 != null)
