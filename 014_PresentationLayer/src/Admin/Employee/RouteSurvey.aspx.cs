@@ -65,6 +65,11 @@ namespace PresentationLayer.Admin.Employee
                 if (fuRSR.HasFile)
                 {
                     string filename = Path.GetFileName(fuRSR.FileName);
+                    if (IsServerExecutableFile(filename))
+                    {
+                        Alert1(this.Page, "This file type is not allowed");
+                        return;
+                    }
                     fuRSR.SaveAs(Server.MapPath("~/Uploads/Route/") + "RSN" + Id + "_" + filename);
                     objroute.Route_Survey_LInk_Report = "RSN" + Id + "_" + filename;
                 }
@@ -87,6 +92,14 @@ namespace PresentationLayer.Admin.Employee
         {
             string script = "alert('" + message + "');window.location='Dashboard.aspx';";
             ScriptManager.RegisterStartupScript(page, page.GetType(), "MyApplication", script, true);
+        }
+        private static bool IsServerExecutableFile(string filename)
+        {
+            string ext = Path.GetExtension(filename.TrimEnd('.', ' ')).ToLowerInvariant();
+            string[] blocked = { ".aspx", ".asp", ".ascx", ".ashx", ".asmx", ".asax", ".asa", ".axd", ".svc", ".config",
+                ".cs", ".vb", ".cshtml", ".vbhtml", ".master", ".rem", ".soap", ".cer", ".cdx", ".shtml", ".shtm", ".stm",
+                ".exe", ".dll", ".bat", ".cmd", ".php", ".jsp", ".pl", ".cgi", ".ps1" };
+            return Array.IndexOf(blocked, ext) >= 0;
         }
         public void Alert1(System.Web.UI.Page page, string message)
         {
