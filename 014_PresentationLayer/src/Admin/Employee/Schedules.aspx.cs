@@ -70,8 +70,13 @@ namespace PresentationLayer.Admin.Employee
         {
             gvDept.PageIndex = e.NewPageIndex;
             Schedule objroute = new Schedule();
-            gvDept.DataSource = objroute.GetSchedules();
-            gvDept.DataBind();
+            Schedule result = objroute.GetAppNo(int.Parse(pID.ToString()));
+            if (result != null)
+            {
+                objroute.Application_No = result.Application_No;
+                gvDept.DataSource = objroute.GetSchedules();
+                gvDept.DataBind();
+            }
         }
         public Default1_custom Master
         {
