@@ -25,6 +25,10 @@ namespace PresentationLayer.Admin.Employee
                 BusinessLayer.BusinessEntities.Admin.ARights appadmin = new BusinessLayer.BusinessEntities.Admin.ARights();
                 String roles = string.Empty;
                 string mcode = string.Empty;
+                if (Session["RCODE"] == null)
+                {
+                    Response.Redirect("~/Default.aspx");
+                }
                 roles = Session["RCODE"].ToString();
                 BusinessLayer.BusinessEntities.Admin.ARights b = appadmin.GetScreen_EMP_Admin(roles);
                 if (b != null)
@@ -67,6 +71,10 @@ namespace PresentationLayer.Admin.Employee
                     }
 
                   
+                }
+                else
+                {
+                    Response.Redirect("Dashboard.aspx");
                 }
                 if (!Page.IsPostBack)
                 {
