@@ -15,6 +15,11 @@ namespace PresentationLayer.Admin.Employee
             string retCode = string.Empty;
             string MCode = string.Empty;
 
+            if (Session["RCODE"] == null)
+            {
+                Response.Redirect("~/Default.aspx");
+            }
+
             retCode = Session["RCODE"].ToString();
 
             ARights objParnt = rights.GetScreen_EMP_Admin(retCode);
