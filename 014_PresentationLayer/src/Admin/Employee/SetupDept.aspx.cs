@@ -15,6 +15,10 @@ namespace PresentationLayer.Admin.Employee
             ARights ar = new ARights();
             string Urole = string.Empty;
             string SCode = string.Empty;
+            if (Session["RCODE"] == null)
+            {
+                Response.Redirect("~/Default.aspx");
+            }
             Urole = Session["RCODE"].ToString();
             ARights MScreen = ar.GetScreen_EMP_Admin(Urole);
             if (MScreen != null)
@@ -55,6 +59,10 @@ namespace PresentationLayer.Admin.Employee
                         btnDelete.Visible = false;
                     }
                 }
+            }
+            else
+            {
+                Response.Redirect("Dashboard.aspx");
             }
             if (!this.Page.IsPostBack)
             {
