@@ -15,6 +15,10 @@ namespace PresentationLayer.Admin.Employee
             ARights aAdmin = new ARights();
             string RCode = string.Empty;
             string MCode = string.Empty;
+            if (Session["RCODE"] == null)
+            {
+                Response.Redirect("~/Default.aspx");
+            }
             RCode = Session["RCODE"].ToString();
 
             ARights a = aAdmin.GetScreen_EMP_Admin(RCode);
