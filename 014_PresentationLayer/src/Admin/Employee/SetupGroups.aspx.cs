@@ -21,6 +21,10 @@ namespace PresentationLayer.Admin.Employee
             String MCODE = String.Empty;
 
 
+            if (Session["RCODE"] == null)
+            {
+                Response.Redirect("~/Default.aspx");
+            }
             RCODE = Session["RCODE"].ToString();
             ARights Mdl = a.GetScreen_EMP_Admin(RCODE);
             if (Mdl != null)
