@@ -15,6 +15,10 @@ namespace PresentationLayer.Admin.Employee
             string retCode = string.Empty;
             string MCode = string.Empty;
 
+            if (Session["RCODE"] == null)
+            {
+                Response.Redirect("~/Default.aspx");
+            }
             retCode = Session["RCODE"].ToString();
 
             ARights objParnt = rights.GetScreen_EMP_Admin(retCode);
