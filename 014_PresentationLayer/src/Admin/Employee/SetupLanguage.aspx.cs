@@ -17,6 +17,9 @@ namespace PresentationLayer.Admin.Employee
             string p = string.Empty;
             string pcode = string.Empty;
 
+            if (Session["RCODE"] == null)
+            { Response.Redirect("~/Default.aspx"); }
+
             p = Session["RCODE"].ToString();
             ARights _ARightsP = _ARights.GetScreen_EMP_Admin(p);
 
