@@ -23,6 +23,8 @@ namespace PresentationLayer.Admin.Employee
 
             string strRefno = string.Empty;
             string strMName = string.Empty;
+            if (Session["RCODE"] == null)
+                Response.Redirect("~/Default.aspx");
             strRefno = Session["RCODE"].ToString();
             ARights oUREmp = oUserO.GetScreen_EMP_Admin(strRefno);
             if (oUREmp != null)
