@@ -16,6 +16,10 @@ namespace PresentationLayer.Admin.Employee
                 ARights BOJOBScreen = new ARights();
                 string RCODE = string.Empty;
                 string MCODE = string.Empty;
+                if (Session["RCODE"] == null)
+                {
+                    Response.Redirect("~/Default.aspx");
+                }
                 RCODE = Session["RCODE"].ToString();
                 ARights RMODULE = BOJOBScreen.GetScreen_EMP_Admin(RCODE);
                 if (RMODULE != null)
