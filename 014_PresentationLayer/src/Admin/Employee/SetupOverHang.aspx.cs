@@ -14,6 +14,10 @@ namespace PresentationLayer.Admin.Employee
             ARights obj = new ARights();
             String DeptCode = string.Empty;
             String Pcode = string.Empty;
+            if (Session["RCODE"] == null)
+            {
+                Response.Redirect("~/Default.aspx");
+            }
             DeptCode = Session["RCODE"].ToString();
             ARights objP = obj.GetScreen_EMP_Admin(DeptCode);
             if (objP != null)
