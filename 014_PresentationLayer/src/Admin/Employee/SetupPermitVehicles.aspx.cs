@@ -21,9 +21,9 @@ namespace PresentationLayer.Admin.Employee
         protected Button btnCancel;
         protected GridView gvDept;
 
-        private bool _bAdd = true;
-        private bool _bUpdate = true;
-        private bool _bDelete = true;
+        private bool _bAdd = false;
+        private bool _bUpdate = false;
+        private bool _bDelete = false;
 
         #region Page Load
 
@@ -32,6 +32,10 @@ namespace PresentationLayer.Admin.Employee
             BusinessLayer.BusinessEntities.Admin.ARights oArights = new BusinessLayer.BusinessEntities.Admin.ARights();
             string sRCode = string.Empty;
             string sMId = string.Empty;
+            if (Session["RCODE"] == null)
+            {
+                Response.Redirect("~/Default.aspx");
+            }
             sRCode = Session["RCODE"].ToString();
             BusinessLayer.BusinessEntities.Admin.ARights oArights_MID = oArights.GetScreen_EMP_Admin(sRCode);
             if (oArights_MID != null)
@@ -152,8 +156,10 @@ namespace PresentationLayer.Admin.Employee
                     {
 
                         BusinessLayer.BusinessEntities.Admin.P_Vehicle oPVeh = new BusinessLayer.BusinessEntities.Admin.P_Vehicle();
+                        BusinessLayer.BusinessEntities.Admin.P_Vehicle oPVehCur = oPVeh.EditVehicle((int)_SNo);
+                        bool bSameName = oPVehCur != null && string.Equals((oPVehCur.Vehicle_Name ?? string.Empty).Trim(), txtVehicle.Text.Trim(), StringComparison.OrdinalIgnoreCase);
 
-                        if (oPVeh.ValidateVehicle(txtVehicle.Text.Trim()) == true)
+                        if (!bSameName && oPVeh.ValidateVehicle(txtVehicle.Text.Trim()) == true)
                         {
                             Alert1(this.Page, "Vehicle name is alredy exists, please enter new one");
                         }
