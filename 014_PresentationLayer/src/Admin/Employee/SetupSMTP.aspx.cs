@@ -33,9 +33,9 @@ namespace PresentationLayer.Admin.Employee
         protected Button btnCancel;
         protected GridView gvDept;
 
-        private bool _bAdd = true;
-        private bool _bUpdate = true;
-        private bool _bDelete = true;
+        private bool _bAdd = false;
+        private bool _bUpdate = false;
+        private bool _bDelete = false;
 
         #region Page Load
 
@@ -44,6 +44,10 @@ namespace PresentationLayer.Admin.Employee
             BusinessLayer.BusinessEntities.Admin.ARights oArights = new BusinessLayer.BusinessEntities.Admin.ARights();
             string sRCode = string.Empty;
             string sMId = string.Empty;
+            if (Session["RCODE"] == null)
+            {
+                Response.Redirect("~/Default.aspx");
+            }
             sRCode = Session["RCODE"].ToString();
             BusinessLayer.BusinessEntities.Admin.ARights oArights_MID = oArights.GetScreen_EMP_Admin(sRCode);
             if (oArights_MID != null)
@@ -85,6 +89,12 @@ namespace PresentationLayer.Admin.Employee
                 {
                     btnDelete.Visible = false;
                 }
+            }
+            else
+            {
+                btnSubmit.Visible = false;
+                btnUpdate.Visible = false;
+                btnDelete.Visible = false;
             }
             if (!Page.IsPostBack)
             {
