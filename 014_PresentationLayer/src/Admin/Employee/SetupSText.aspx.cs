@@ -31,6 +31,10 @@ namespace PresentationLayer.Admin.Employee
             BusinessLayer.BusinessEntities.Admin.ARights oArights = new BusinessLayer.BusinessEntities.Admin.ARights();
             string sRCode = string.Empty;
             string sMId = string.Empty;
+            if (Session["RCODE"] == null)
+            {
+                Response.Redirect("~/Default.aspx");
+            }
             sRCode = Session["RCODE"].ToString();
             BusinessLayer.BusinessEntities.Admin.ARights oArights_MID = oArights.GetScreen_EMP_Admin(sRCode);
             if (oArights_MID != null)
