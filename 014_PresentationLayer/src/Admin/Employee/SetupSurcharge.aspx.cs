@@ -19,6 +19,10 @@ namespace PresentationLayer.Admin.Employee
             ARights objAR = new ARights();
             string RCode = string.Empty;
             string MCode = string.Empty;
+            if (Session["RCODE"] == null)
+            {
+                Response.Redirect("~/Default.aspx");
+            }
             RCode = Session["RCODE"].ToString();
             ARights objSM = objAR.GetScreen_EMP_Admin(RCode);
             if (objSM != null)
