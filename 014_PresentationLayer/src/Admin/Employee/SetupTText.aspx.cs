@@ -21,6 +21,10 @@ namespace PresentationLayer.Admin.Employee
             ARights __ARights = new ARights();
             string __MCode = string.Empty;
             string __SCode = string.Empty;
+            if (Session["RCODE"] == null)
+            {
+                Response.Redirect("~/Default.aspx");
+            }
             __SCode = Session["RCODE"].ToString();
             ARights __Codes = __ARights.GetScreen_EMP_Admin(__SCode);
             if (__Codes != null)
