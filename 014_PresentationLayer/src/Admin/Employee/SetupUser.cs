@@ -54,6 +54,10 @@ namespace PresentationLayer.Admin.Employee
             string code = string.Empty;
             string status = string.Empty;
 
+            if (Session["RCODE"] == null)
+            {
+                Response.Redirect("~/Default.aspx");
+            }
             code = Session["RCODE"].ToString();
             ARights objar = rcode.GetScreen_EMP_Admin(code);
             if (objar != null)
@@ -94,6 +98,10 @@ namespace PresentationLayer.Admin.Employee
                 }
 
 
+            }
+            else
+            {
+                Response.Redirect("Dashboard.aspx");
             }
             if (!Page.IsPostBack)
             {
@@ -181,9 +189,9 @@ namespace PresentationLayer.Admin.Employee
                             SendSupport.Credentials = new System.Net.NetworkCredential(objsmtp.SMTP_UName, BusinessLayer.Common.Utility.DecodeFrom64(objsmtp.SMTP_Password));
                         }
                         testSupp.IsBodyHtml = true;
-                        SendSupport.Send(testSupp);
                         
                         objud.AddUser(objud);
+                        SendSupport.Send(testSupp);
                         Alert(this.Page, "New user successfully added");
                     }
 
@@ -332,7 +340,11 @@ namespace PresentationLayer.Admin.Employee
                     {
                         ddlDesignation.SelectedValue = objtest.Designation;
                     }
-                    catch { }
+                    catch
+                    {
+                        ddlDesignation.Items.Add(new ListItem(objtest.Designation, objtest.Designation));
+                        ddlDesignation.SelectedValue = objtest.Designation;
+                    }
                     txtDesignation.Text = objtest.Designation;
                     ddlDepartment.SelectedValue = Convert.ToString(objtest.DeptID);
                     txtEmailID.Text = objtest.Email_ID;
