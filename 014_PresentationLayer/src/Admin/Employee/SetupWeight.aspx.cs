@@ -14,6 +14,10 @@ namespace PresentationLayer.Admin.Employee
             ARights obj = new ARights();
             String DeptCode = string.Empty;
             String Pcode = string.Empty;
+            if (Session["RCODE"] == null)
+            {
+                Response.Redirect("~/Default.aspx");
+            }
             DeptCode = Session["RCODE"].ToString();
             ARights objP = obj.GetScreen_EMP_Admin(DeptCode);
             if (objP != null)
@@ -45,6 +49,10 @@ namespace PresentationLayer.Admin.Employee
                 }
                 else
                     btnDelete.Visible = false;
+            }
+            else
+            {
+                Response.Redirect("Dashboard.aspx");
             }
             if (!Page.IsPostBack)
             {
@@ -103,7 +111,7 @@ namespace PresentationLayer.Admin.Employee
                     {
                         BusinessLayer.BusinessEntities.Transporter.NewPermit pm = new BusinessLayer.BusinessEntities.Transporter.NewPermit();
                         BusinessLayer.BusinessEntities.Admin.MassWeight odep = dep.EMassWeight(RefNo);
-                        if (dep.ValidateWeight(decimal.Parse(txtWFrom.Text), decimal.Parse(txtWTo.Text)))
+                        if ((odep == null || odep.Weight_From != decimal.Parse(txtWFrom.Text) || odep.Weight_To != decimal.Parse(txtWTo.Text)) && dep.ValidateWeight(decimal.Parse(txtWFrom.Text), decimal.Parse(txtWTo.Text)))
                         {
                             Alert1(this.Page, "Weight alredy exists, please enter new one");
                             return;
