@@ -38,6 +38,8 @@ namespace PresentationLayer.Admin.Employee
             ARights arights1 = new ARights();
             string role = string.Empty;
             string main = string.Empty;
+            if (Session["RCODE"] == null)
+                Response.Redirect("~/Default.aspx");
             role = Session["RCODE"].ToString();
             ARights sub1 = arights1.GetScreen_EMP_Trans(role);
             if (sub1 != null)
