@@ -264,9 +264,10 @@ namespace PresentationLayer.Admin.Employee
             {
 
                 TextBox txtAW = (TextBox)phAxel.FindControl("txtAW" + k);
-                if (!string.IsNullOrEmpty(txtAW.Text))
+                int aw;
+                if (!string.IsNullOrEmpty(txtAW.Text) && int.TryParse(txtAW.Text, out aw))
 
-                    weight = weight + int.Parse(txtAW.Text);
+                    weight = weight + aw;
 
 
 
