@@ -86,6 +86,7 @@ namespace PresentationLayer.Admin.Employee
                     ac.Comments = AntiXssEncoder.HtmlEncode(txtComments.Text, true);
                     ac.FullName = Session["EFullName"].ToString();
                     desg = Session["Designation"].ToString();
+                    designation = "";
                     NewPermit st = pro.GetStatus(int.Parse(pID.ToString()));
                     if (st != null)
                     {
@@ -104,7 +105,7 @@ namespace PresentationLayer.Admin.Employee
                         }
                         else
                         {
-                            ac.Designation = "Acting " + st.Designation;
+                            ac.Designation = "Acting " + designation;
                         }
                     }
                     ac.Status = "Forward to DPS";
