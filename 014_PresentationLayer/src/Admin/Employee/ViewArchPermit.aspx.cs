@@ -565,7 +565,7 @@ namespace PresentationLayer.Admin.Employee
                 }
                 catch (Exception rm)
                 {
-                    Response.Write(rm.ToString());
+                    Response.Write(rm.Message);
                 }
             }
 
