@@ -158,7 +158,7 @@ namespace PresentationLayer.Admin.Employee
                     lblDSE.Text = designation;
 
                 }
-                else
+                else if (statobj != null)
                 {
                     designation = statobj.Designation;
                     if (designation == "Approved for Payment" || designation == "Issued Permit")
@@ -250,7 +250,7 @@ namespace PresentationLayer.Admin.Employee
                         lblTrans.Text = "Attached Document to Transporter";
                     }
 
-                    if (vinfo.Status == "Fee Paid" || vinfo.Status == "Issued Permit" || vinfo.Status == "Approved for Payment")
+                    if ((vinfo.Status == "Fee Paid" || vinfo.Status == "Issued Permit" || vinfo.Status == "Approved for Payment") && wtginfo != null)
                     {
                         long Fee = 0;
                         decimal sFee = 0;
