@@ -610,7 +610,7 @@ namespace PresentationLayer.Admin.Employee
                         S_SMS salc = this.smss.getSMSText();
                         if (salc != null)
                         {
-                            UserDetails othermobile = U.GetMobile(designa.Designation);
+                            UserDetails othermobile = U.GetMobile("SE");
                             SText stext = this.smst.GetSMST("11");
                             if (!string.IsNullOrEmpty(othermobile.Mobile_Number))
                             {
