@@ -96,7 +96,7 @@ namespace PresentationLayer.Admin.Employee
                 ast.Status_ID = 0;
                 ast.Comments_From = dnation;
                 ast.Comments_Return = "yes";
-                cmt.AuditBy = (long)Session["EID"];
+                ast.AuditBy = (long)Session["EID"];
                 ast.UpdateComments(ast);
                 np.Application_No = pID;
                 np.Status = "Return to Applicant";
