@@ -212,7 +212,7 @@ namespace PresentationLayer.Admin.Employee
                         PermitDays DaysObj = daysObj.GetVDays();
                         if (DaysObj != null)
                         {
-                            gvmObj.PDays = daysObj.SNO;
+                            gvmObj.PDays = DaysObj.SNO;
                         }
 
                         InvoiceDays InDaysObj = inDaysObj.GetVDays();
