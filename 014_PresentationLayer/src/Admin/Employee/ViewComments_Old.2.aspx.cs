@@ -185,7 +185,7 @@ namespace PresentationLayer.Admin.Employee
                     designation = status1.Designation;
                 }
                 result = desg.Equals(designation);
-                if (result == true)
+                if (result == true || status1 == null)
                 {
                     designation = Session["Designation"].ToString();
                     lbldesi.Text = designation + " - ";
@@ -227,10 +227,11 @@ namespace PresentationLayer.Admin.Employee
 
                 BusinessLayer.BusinessEntities.Transporter.NewPermit ENP = viewPermit.GePDetails(pID);
 
-                List<BusinessLayer.BusinessEntities.Transporter.EVRegistration> listevr = evr.GetEReg(ENP.Permit_Application_No);
+                List<BusinessLayer.BusinessEntities.Transporter.EVRegistration> listevr = ENP != null ? evr.GetEReg(ENP.Permit_Application_No) : null;
 
-                basAddComment.ViewComments((long)Session["EID"], ENP.Transporter_ID, pID);
-                List<BusinessLayer.BusinessEntities.Admin.WeightTicketAxel> listAx = wta.CheckPDetails(ENP.Permit_Application_No);
+                if (ENP != null)
+                    basAddComment.ViewComments((long)Session["EID"], ENP.Transporter_ID, pID);
+                List<BusinessLayer.BusinessEntities.Admin.WeightTicketAxel> listAx = ENP != null ? wta.CheckPDetails(ENP.Permit_Application_No) : null;
                 gvComments.DataSource = basAddComment.CheckComments(pID);
                 gvComments.DataBind();
 
