@@ -481,6 +481,8 @@ namespace PresentationLayer.Admin.Employee
                             }
                             catch
                             {
+                                flagp = false;
+                                flag = false;
                                 errmessgae = "Presently webservice is down, Please try after some time";
                                 break;
                             }
