@@ -219,7 +219,7 @@ namespace PresentationLayer.Admin.Employee
                         PermitDays pd3 = pd.GetVDays();
                         if (pd3 != null)
                         {
-                            wg.PDays = pd.SNO;
+                            wg.PDays = pd3.SNO;
                         }
 
                         InvoiceDays id1 = id.GetVDays();
