@@ -100,6 +100,10 @@ namespace PresentationLayer.Admin.Employee
                 dynamicTextboxes();
                 dynamicRegistration();
             }
+            if (Page.IsPostBack && lblWidth.Text.Length > 0)
+            {
+                ERegistration();
+            }
             
             if (!IsPostBack)
             {
@@ -367,13 +371,13 @@ namespace PresentationLayer.Admin.Employee
 
                                 WeightTicketGVM F = wtg.GetDFHS(Appno);
 
-                                PermitAmount FeeGV = pAmount.EditFee(F.PFee);
+                                PermitAmount FeeGV = F != null ? pAmount.EditFee(F.PFee) : null;
                                 if (FeeGV != null)
                                 {
                                     Amount = FeeGV.Fee;
                                 }
 
-                                Surcharge SurGV = sch.EditSurcharge(F.PSurcharge);
+                                Surcharge SurGV = F != null ? sch.EditSurcharge(F.PSurcharge) : null;
                                 if (SurGV != null)
                                 {
                                     SCharge = SurGV.S_Surcharge;
