@@ -66,6 +66,10 @@ namespace PresentationLayer.Admin.Employee
                 BusinessLayer.BusinessEntities.Transporter.Permit _permit = new BusinessLayer.BusinessEntities.Transporter.Permit();
 
                 NewPermit new13 = _newPermit16.GePDetails(pID);
+                if (new13 == null)
+                {
+                    Response.Redirect("Dashboard.aspx");
+                }
                 string transporterName = "";
                 string transporterAdd = "";
                 string regNo = "";
@@ -436,6 +440,10 @@ namespace PresentationLayer.Admin.Employee
                         }
                         long pAmount = 0;
                         Payment _paymentinfo = _payment.GetPAppDetails(_Pending);
+                        if (_paymentinfo == null)
+                        {
+                            Response.Redirect("Dashboard.aspx");
+                        }
                         if (_paymentinfo != null)
                         {
                             pAmount = _paymentinfo.Amount;
@@ -563,7 +571,7 @@ namespace PresentationLayer.Admin.Employee
                             PdfPCell Cell6;
                             Cell6 = new PdfPCell();
                             Cell6.BorderColor = BaseColor.White;
-                            Cell6.AddElement(new iTextSharp.text.Paragraph("Invoice No : " + _invoice1.SNO, minifont1));
+                            Cell6.AddElement(new iTextSharp.text.Paragraph("Invoice No : " + (_invoice1 != null ? Convert.ToString(_invoice1.SNO) : ""), minifont1));
                             Cell6.AddElement(new iTextSharp.text.Paragraph("Application No : " + _paymentinfo.Application_No, minifont1));
                             Cell6.AddElement(new iTextSharp.text.Paragraph("Payments to be made against A/c No : 0150237556200", minifont1));
                             Cell6.AddElement(new iTextSharp.text.Paragraph("Mode of Payment : " + _paymentinfo.Payment_Type, minifont1));
@@ -648,6 +656,19 @@ namespace PresentationLayer.Admin.Employee
                         }
                         catch
                         {
+                            try
+                            {
+                                doc.Close();
+                            }
+                            catch
+                            {
+                            }
+                            string failedPath = f_Path + "/Receipts/" + new13.Permit_Application_No + ".pdf";
+                            if (System.IO.File.Exists(failedPath))
+                            {
+                                System.IO.File.Delete(failedPath);
+                            }
+                            return;
                         }
                         doc.Close();
                         #endregion
