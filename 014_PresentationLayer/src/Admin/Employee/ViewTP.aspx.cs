@@ -62,17 +62,17 @@ namespace PresentationLayer.Admin.Employee
                 NewPermit n1 = n.GetTPNo(pID);
                 Registration r = new Registration();
                 Registration r1 = r.GetRegDetails(n1.Transporter_ID);
-                lblT.Text = r1.Transporter_Type;
-                lblCompany.Text = r1.Transporter_Name;
-                lblTIN.Text = r1.Trans_Comp_Reg_No;
-                lblCPN.Text = r1.Contact_Person;
-                lblDesig.Text = r1.Designation;
-                lblADD1.Text = r1.Address1;
-                lblADD2.Text = r1.Address2;
-                lblPostal.Text = r1.Pobox;
-                lblWork.Text = r1.Contact_Per_Home;
-                lblHome.Text = r1.Mobile_Number;
-                lblEmail.Text = r1.Email_ID;
+                lblT.Text = HttpUtility.HtmlEncode(r1.Transporter_Type);
+                lblCompany.Text = HttpUtility.HtmlEncode(r1.Transporter_Name);
+                lblTIN.Text = HttpUtility.HtmlEncode(r1.Trans_Comp_Reg_No);
+                lblCPN.Text = HttpUtility.HtmlEncode(r1.Contact_Person);
+                lblDesig.Text = HttpUtility.HtmlEncode(r1.Designation);
+                lblADD1.Text = HttpUtility.HtmlEncode(r1.Address1);
+                lblADD2.Text = HttpUtility.HtmlEncode(r1.Address2);
+                lblPostal.Text = HttpUtility.HtmlEncode(r1.Pobox);
+                lblWork.Text = HttpUtility.HtmlEncode(r1.Contact_Per_Home);
+                lblHome.Text = HttpUtility.HtmlEncode(r1.Mobile_Number);
+                lblEmail.Text = HttpUtility.HtmlEncode(r1.Email_ID);
 
                 if (lblT.Text == "1")
                 {                    
