@@ -30,6 +30,11 @@ namespace PresentationLayer.Admin.Employee
             String Group = string.Empty;
             String Menu = string.Empty;
 
+            if (Session["RCODE"] == null)
+            {
+                Response.Redirect("~/Default.aspx");
+            }
+
             Group = Session["RCODE"].ToString();
             ARights mcode = setup.GetScreen_EMP_Reports(Group);
             if (mcode != null)
@@ -79,7 +84,7 @@ namespace PresentationLayer.Admin.Employee
 
                 // UPDATE
 
-                if (ss.Update == "Y")
+                if (ss.Update == "Y" || ss.View == "Y" || ss.Add == "Y")
                 {
 
                     btnSubmit.Visible = true;
