@@ -207,7 +207,7 @@ namespace PresentationLayer.Admin
             Document document = new Document(PageSize.A4.Rotate(), 1f, 1f, 5f, 1f);
             PdfWriter.GetInstance(document, this.Response.OutputStream);
             document.Open();
-            int count = Props.Count<PropertyInfo>();
+            int count = Props.Count<PropertyInfo>(p => p.Name != "Transporter_ID");
             iTextSharp.text.Image image = iTextSharp.text.Image.GetInstance(HttpContext.Current.Server.MapPath("~/images/coarm.JPG"));
             image.ScalePercent(50f);
             PdfPTable datatable = new PdfPTable(count);
@@ -256,6 +256,10 @@ namespace PresentationLayer.Admin
             datatable.AddCell(titlecell);
             foreach (PropertyInfo info in Props)
             {
+                if (info.Name == "Transporter_ID")
+                {
+                    continue;
+                }
                 PdfPCell header = new PdfPCell(new Phrase(this.GetAttributeDisplayName(info)));
                 header.Phrase.Font.Size = 10f;
                 header.Phrase.Font.SetStyle(1);
