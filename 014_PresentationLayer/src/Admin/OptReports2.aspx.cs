@@ -29,6 +29,8 @@ namespace PresentationLayer.Admin
 
         protected void Page_Load(object sender, EventArgs e)
         {
+            if (Session["AID"] == null)
+                Response.Redirect("~/Default.aspx");
             if (!Page.IsPostBack)
             {
                 if (Session["AID"] == null) { Response.Redirect("~/Default.aspx"); }
@@ -101,7 +103,7 @@ namespace PresentationLayer.Admin
             PdfWriter.GetInstance(Doc, Response.OutputStream);
             Doc.Open();
 
-            int _ColumnCount = _Properties.Count();
+            int _ColumnCount = _Properties.Count(p => p.Name != "Transporter_ID");
             iTextSharp.text.Image logo = iTextSharp.text.Image.GetInstance(HttpContext.Current.Server.MapPath("~/images/coarm.JPG"));
             logo.ScalePercent(50f);
             PdfPTable _Table = new PdfPTable(_ColumnCount); _Table.WidthPercentage = 100;
@@ -160,6 +162,7 @@ namespace PresentationLayer.Admin
             //adding table headers
             foreach (PropertyInfo prop in _Properties)
             {
+                if (prop.Name == "Transporter_ID") continue;
                 PdfPCell cell = new PdfPCell(new Phrase(GetAttributeDisplayName(prop)));
                 cell.Phrase.Font.Size = 10;
                 cell.Phrase.Font.SetStyle(iTextSharp.text.Font.BOLD);
