@@ -23,12 +23,12 @@ namespace PresentationLayer.Admin
         PresentationLayer.Reports rpt = new PresentationLayer.Reports();
         protected void Page_Load(object sender, EventArgs e)
         {
+            if (Session["AID"] == null)
+            {
+                Response.Redirect("~/Default.aspx");
+            }
             if (!Page.IsPostBack)
             {
-                if (Session["AID"] == null)
-                {
-                    Response.Redirect("~/Default.aspx");
-                }
                 Page.DataBind();
                 cmpVal.Validate();
                 reg.dynamicTransporters(DrpAbnormalLoad);
@@ -61,7 +61,7 @@ namespace PresentationLayer.Admin
                 }
                 catch (Exception ex)
                 {
-                    Response.Write(ex.ToString());
+                    Response.Write("An error occurred while generating the report.");
                 }
 
             }
@@ -82,7 +82,7 @@ namespace PresentationLayer.Admin
             PdfWriter writer = PdfWriter.GetInstance(doc, Response.OutputStream);
             doc.Open();
 
-            int cellCount = properties.Count();
+            int cellCount = properties.Count(p => p.Name != "Transporter_ID");
 
             iTextSharp.text.Image gif = iTextSharp.text.Image.GetInstance(HttpContext.Current.Server.MapPath("~/images/coarm.JPG"));
             gif.ScalePercent(50f, 50f);
@@ -124,7 +124,7 @@ namespace PresentationLayer.Admin
             orddomaintitle.BorderWidth = 0f;
             orddomaintitle.HorizontalAlignment = Element.ALIGN_CENTER;
             table.AddCell(orddomaintitle);
-            foreach (var prop in properties)
+            foreach (var prop in properties.Where(p => p.Name != "Transporter_ID"))
             {
                 
                 PdfPCell celldesc =new PdfPCell(new Phrase(GetAttributeDisplayName(prop)));
@@ -265,7 +265,7 @@ namespace PresentationLayer.Admin
                 }
                 catch (Exception ex)
                 {
-                    Response.Write(ex.ToString());
+                    Response.Write("An error occurred while generating the report.");
                 }
             }
         }
@@ -290,7 +290,7 @@ namespace PresentationLayer.Admin
                 }
                 catch (Exception ex)
                 {
-                    Response.Write(ex.ToString());
+                    Response.Write("An error occurred while generating the report.");
                 }
             }
         }
