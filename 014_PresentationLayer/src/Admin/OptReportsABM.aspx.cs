@@ -28,6 +28,8 @@ namespace PresentationLayer.Admin
 
         protected void Page_Load(object sender, EventArgs e)
         {
+            if (Session["AID"] == null)
+                Response.Redirect("~/Default.aspx");
             if (!IsPostBack)
             {
                 if (Session["AID"] == null)
@@ -197,7 +199,7 @@ namespace PresentationLayer.Admin
             PdfWriter.GetInstance(document, Response.OutputStream);
            
             document.Open();
-            int columnCount = properties.Count();
+            int columnCount = properties.Count(p => p.Name != "Transporter_ID");
 
 
             iTextSharp.text.Image jpg = iTextSharp.text.Image.GetInstance(HttpContext.Current.Server.MapPath("~/images/coarm.JPG"));
@@ -244,6 +246,8 @@ namespace PresentationLayer.Admin
             //Get the header names from display name attribute
             foreach (PropertyInfo property in properties)
             {
+                if (property.Name == "Transporter_ID")
+                    continue;
                 PdfPCell cell1 = new PdfPCell(new Phrase(GetAttributeDisplayName(property)));
                     cell1.Phrase.Font.Size = 10;
                     cell1.Phrase.Font.SetStyle(Font.BOLD);  
@@ -290,7 +294,9 @@ namespace PresentationLayer.Admin
 
             Response.ContentType = "application/pdf";
             Response.AddHeader("content-disposition", "attachment; filename= Abnormal_LoadReport.pdf");
-            Response.End();
+            Response.Flush();
+            Response.SuppressContent = true;
+            HttpContext.Current.ApplicationInstance.CompleteRequest();
 
 
 
@@ -363,7 +369,8 @@ namespace PresentationLayer.Admin
                 pck.SaveAs(MyMemoryStream);
                 MyMemoryStream.WriteTo(Response.OutputStream);
                 Response.Flush();
-                Response.End();
+                Response.SuppressContent = true;
+                HttpContext.Current.ApplicationInstance.CompleteRequest();
                 }
                 finally
                 {
