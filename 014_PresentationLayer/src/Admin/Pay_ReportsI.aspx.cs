@@ -174,9 +174,15 @@ namespace PresentationLayer.Admin
                 }
                 catch (Exception ex)
                 {
-                    // The exception text is written into the response body, and the PDF content
+                    // Only a short message is written into the response body, and the PDF content
                     // type is still set in finally.
-                    Response.Write(ex.ToString());
+                    System.Diagnostics.Trace.TraceError(ex.ToString());
+                    if (document.IsOpen())
+                    {
+                        try { document.Close(); } catch (Exception) { }
+                    }
+                    Response.ClearContent();
+                    Response.Write("The invoice could not be generated.");
                 }
 
                 finally
