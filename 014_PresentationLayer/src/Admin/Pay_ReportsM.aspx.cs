@@ -31,6 +31,8 @@ namespace PresentationLayer.Admin
 
         protected void Page_Load(object sender, EventArgs e)
         {
+            if (Session["AID"] == null)
+                Response.Redirect("~/Default.aspx");
             if (!IsPostBack)
             {
                 if (Session["AID"] == null)
@@ -226,6 +228,11 @@ namespace PresentationLayer.Admin
                 lblmon.Text = "Click Run Report then Download";
                 GridViewMonthly.DataSource = null;
                 GridViewMonthly.DataBind();
+                return;
+            }
+            if (GridViewMonthly.HeaderRow == null)
+            {
+                lblmon.Text = "No data exists";
                 return;
             }
 
