@@ -29,6 +29,8 @@ namespace PresentationLayer.Admin
         RepV rep = new RepV();
         protected void Page_Load(object sender, EventArgs e)
         {
+            if (Session["AID"] == null)
+                Response.Redirect("~/Default.aspx");
             if (!Page.IsPostBack)
             {
                 if (Session["AID"] == null)
@@ -104,6 +106,10 @@ namespace PresentationLayer.Admin
                     {
                         this.DownloadPDF(colle);
                     }
+                }
+                catch (System.Threading.ThreadAbortException)
+                {
+                    throw;
                 }
                 catch (Exception Ex)
                 {
@@ -343,6 +349,10 @@ namespace PresentationLayer.Admin
                     {
                         this.DownloadExcel(colle);
                     }
+                }
+                catch (System.Threading.ThreadAbortException)
+                {
+                    throw;
                 }
                 catch (Exception Ex)
                 {
