@@ -107,7 +107,7 @@ namespace PresentationLayer.Admin
                 // Application details are loaded here for the transporter lookup and the body of
                 // the page.
                 NewPermit objGDetails = objNewPermit.GePDetails(pID);
-                Registration objVD = objReg.GetRegDetails(objGDetails.Transporter_ID);
+                Registration objVD = objGDetails != null ? objReg.GetRegDetails(objGDetails.Transporter_ID) : null;
                 string tname = "";
                 string regNos = "";
                 string escortRegNos = "";
