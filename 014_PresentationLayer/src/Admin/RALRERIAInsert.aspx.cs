@@ -222,6 +222,10 @@ namespace PresentationLayer.Admin
                                     _Comments_Name1 = _AC.GetFullName("DSE", (int)appNo);
                                 }
                                 // Get the case manager details
+                                if (_Comments_Name == null || _Comments_Name1 == null)
+                                {
+                                    continue;
+                                }
                                 UserDetails _User = _UD.GetEmpDetails(_Comments_Name.Emp_Detail_ID);
                                 UserDetails _User1 = _UD.GetEmpDetails(_Comments_Name1.Emp_Detail_ID);
                                 var hw = 0L;
@@ -263,7 +267,7 @@ namespace PresentationLayer.Admin
 
                                     if (vaf > 0)
                                     {
-                                        surchargeTzs = vaf * (long)vbPaymnetS.BOT;
+                                        surchargeTzs = vbPaymnetS != null ? vaf * (long)vbPaymnetS.BOT : 0;
 
                                         if (vABot > surchargeTzs)
                                         {
