@@ -116,6 +116,7 @@ namespace PresentationLayer.Admin.Reports
                         StringWriter sw = new StringWriter();
                         HtmlTextWriter hw = new HtmlTextWriter(sw);
 
+                        gvDaily.Visible = true;
                         gvDaily.RenderControl(hw);
                         Response.Write(sw.ToString());
                         // Response.End ends the request with a ThreadAbortException, so nothing
@@ -141,6 +142,7 @@ namespace PresentationLayer.Admin.Reports
                         StringWriter sw = new StringWriter();
                         HtmlTextWriter hw = new HtmlTextWriter(sw);
 
+                        gvMonthly.Visible = true;
                         gvMonthly.RenderControl(hw);
                         Response.Write(sw.ToString());
                         Response.End();
