@@ -133,6 +133,7 @@ namespace PresentationLayer.Admin.Reports
                     Response.ContentType = "application/ms-excel";
                     StringWriter objStringWriter = new StringWriter();
                     HtmlTextWriter objHtmlTextWriter = new HtmlTextWriter(objStringWriter);
+                    gvDaily.Visible = true;
                     gvDaily.RenderControl(objHtmlTextWriter);
                     Response.Write(objStringWriter.ToString());
                     // Response.End stops the rest of the request, so the code after it in this
@@ -161,6 +162,7 @@ namespace PresentationLayer.Admin.Reports
                     Response.ContentType = "application/ms-excel";
                     StringWriter objStringWriter = new StringWriter();
                     HtmlTextWriter objHtmlTextWriter = new HtmlTextWriter(objStringWriter);
+                    gvMonthly.Visible = true;
                     gvMonthly.RenderControl(objHtmlTextWriter);
                     Response.Write(objStringWriter.ToString());
                     Response.End();
