@@ -26,6 +26,8 @@ namespace PresentationLayer.Admin
         /// <param name="e">An System.EventArgs that contains no event data.</param>
         protected void Page_Load(object sender, EventArgs e)
         {
+            if (Session["AID"] == null)
+                Response.Redirect("~/Default.aspx");
             //Check page is post back.
             if (!Page.IsPostBack)
             {
@@ -99,7 +101,9 @@ namespace PresentationLayer.Admin
                     if (!flag)
                     {
                         P_Vehicle objPVeh = new P_Vehicle();
-                        if (objPVeh.ValidateVehicle(txtVehicle.Text.Trim()))
+                        P_Vehicle objCurVeh = objPVeh.EditVehicle((int)oid);
+                        bool sameName = objCurVeh != null && objCurVeh.Vehicle_Name != null && objCurVeh.Vehicle_Name.Trim() == txtVehicle.Text.Trim();
+                        if (!sameName && objPVeh.ValidateVehicle(txtVehicle.Text.Trim()))
                         {
                             Alert1(this.Page, "Vehicle name is alredy exists, please enter new one");
                         }
