@@ -187,7 +187,7 @@ namespace PresentationLayer.Admin
                         isno.HeaderText = "Invoice No";
                         isno.DataField = "SNO";
                         // Only this first column skips HTML encoding. The other cells keep encoded
-                        // text such as "&amp;", and that text is what ends up in the spreadsheet.
+                        // text such as "&amp;", which is decoded again when written to the spreadsheet.
                         isno.HtmlEncode = false;
                         gvDept.Columns.Add(isno);
                         BoundField apl = new BoundField();
@@ -331,7 +331,7 @@ namespace PresentationLayer.Admin
                                         // Empty values render as "&nbsp;", which is turned back
                                         // into a space. The values written are the texts after
                                         // gvRowDataBound has rewritten them.
-                                        ws.Cells[i + 1, j].Value = gvDept.Rows[i - 1].Cells[j - 1].Text.Replace("&nbsp;", " ");
+                                        ws.Cells[i + 1, j].Value = HttpUtility.HtmlDecode(gvDept.Rows[i - 1].Cells[j - 1].Text.Replace("&nbsp;", " "));
                                     }
                                 }
                                 // The whole workbook is built in memory before any byte is sent,
@@ -494,7 +494,7 @@ namespace PresentationLayer.Admin
                                 {
                                     for (int j = 1; j <= columnCount; j++)
                                     {
-                                        ws.Cells[i + 1, j].Value = gvDept.Rows[i - 1].Cells[j - 1].Text.Replace("&nbsp;", " ");
+                                        ws.Cells[i + 1, j].Value = HttpUtility.HtmlDecode(gvDept.Rows[i - 1].Cells[j - 1].Text.Replace("&nbsp;", " "));
                                     }
                                 }
                                 using (MemoryStream memoryStream = new MemoryStream())
@@ -662,7 +662,7 @@ namespace PresentationLayer.Admin
                                 {
                                     for (int j = 1; j <= columnCount; j++)
                                     {
-                                        ws.Cells[i + 1, j].Value = gvDept.Rows[i - 1].Cells[j - 1].Text.Replace("&nbsp;", " ");
+                                        ws.Cells[i + 1, j].Value = HttpUtility.HtmlDecode(gvDept.Rows[i - 1].Cells[j - 1].Text.Replace("&nbsp;", " "));
                                     }
                                 }
                                 using (MemoryStream memoryStream = new MemoryStream())
@@ -789,7 +789,7 @@ namespace PresentationLayer.Admin
                                 {
                                     for (int j = 1; j <= columnCount; j++)
                                     {
-                                        ws.Cells[i + 1, j].Value = gvDept.Rows[i - 1].Cells[j - 1].Text.Replace("&nbsp;", " ");
+                                        ws.Cells[i + 1, j].Value = HttpUtility.HtmlDecode(gvDept.Rows[i - 1].Cells[j - 1].Text.Replace("&nbsp;", " "));
                                     }
                                 }
                                 using (MemoryStream memoryStream = new MemoryStream())
@@ -918,7 +918,7 @@ namespace PresentationLayer.Admin
                                 {
                                     for (int j = 1; j <= columnCount; j++)
                                     {
-                                        ws.Cells[i + 1, j].Value = gvDept.Rows[i - 1].Cells[j - 1].Text.Replace("&nbsp;", " ");
+                                        ws.Cells[i + 1, j].Value = HttpUtility.HtmlDecode(gvDept.Rows[i - 1].Cells[j - 1].Text.Replace("&nbsp;", " "));
                                     }
                                 }
                                 using (MemoryStream memoryStream = new MemoryStream())
