@@ -50,6 +50,8 @@ namespace PresentationLayer.Admin
         private BusinessLayer.BusinessEntities.Admin.Roles role = new BusinessLayer.BusinessEntities.Admin.Roles();
         protected void Page_Load(object sender, EventArgs e)
         {
+            if (Session["AID"] == null)
+                Response.Redirect("~/Default.aspx");
 
             if (!Page.IsPostBack)
             {
@@ -135,8 +137,8 @@ namespace PresentationLayer.Admin
                             SendSupport.Credentials = new System.Net.NetworkCredential(objsmtp.SMTP_UName, BusinessLayer.Common.Utility.DecodeFrom64(objsmtp.SMTP_Password));
                         }
                         testSupp.IsBodyHtml = true;
-                        SendSupport.Send(testSupp);
                         objud.AddUser(objud);
+                        SendSupport.Send(testSupp);
                         Alert(this.Page, "New user successfully added");
                     }
 
@@ -284,6 +286,10 @@ namespace PresentationLayer.Admin
 
                     try
                     {
+                        if (ddlDesignation.Items.FindByValue(objtest.Designation) == null)
+                        {
+                            ddlDesignation.Items.Add(new ListItem(objtest.Designation, objtest.Designation));
+                        }
                         ddlDesignation.SelectedValue = objtest.Designation;
                     }
                     catch { }
