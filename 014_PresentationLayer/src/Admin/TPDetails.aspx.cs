@@ -50,17 +50,17 @@ namespace PresentationLayer.Admin
 
                 var objReg1 = objReg.GetRegDetails(objnp1.Transporter_ID);
 
-                lblT.Text = objReg1.Transporter_Type;
-                lblCompany.Text = objReg1.Transporter_Name;
-                lblTIN.Text = objReg1.Trans_Comp_Reg_No;
-                lblCPN.Text = objReg1.Contact_Person;
-                lblDesig.Text = objReg1.Designation;
-                lblADD1.Text = objReg1.Address1;
-                lblADD2.Text = objReg1.Address2;
-                lblPostal.Text = objReg1.Pobox;
-                lblWork.Text = objReg1.Contact_Per_Home;
-                lblHome.Text = objReg1.Mobile_Number;
-                lblEmail.Text = objReg1.Email_ID;
+                lblT.Text = HttpUtility.HtmlEncode(objReg1.Transporter_Type);
+                lblCompany.Text = HttpUtility.HtmlEncode(objReg1.Transporter_Name);
+                lblTIN.Text = HttpUtility.HtmlEncode(objReg1.Trans_Comp_Reg_No);
+                lblCPN.Text = HttpUtility.HtmlEncode(objReg1.Contact_Person);
+                lblDesig.Text = HttpUtility.HtmlEncode(objReg1.Designation);
+                lblADD1.Text = HttpUtility.HtmlEncode(objReg1.Address1);
+                lblADD2.Text = HttpUtility.HtmlEncode(objReg1.Address2);
+                lblPostal.Text = HttpUtility.HtmlEncode(objReg1.Pobox);
+                lblWork.Text = HttpUtility.HtmlEncode(objReg1.Contact_Per_Home);
+                lblHome.Text = HttpUtility.HtmlEncode(objReg1.Mobile_Number);
+                lblEmail.Text = HttpUtility.HtmlEncode(objReg1.Email_ID);
 
                 if (lblT.Text == "1")
                 {
