@@ -23,6 +23,11 @@ namespace PresentationLayer.Admin
         {
             // The new page index must be set before DataBind, or the old page is rendered.
             GridVTransporterDetails.PageIndex = e.NewPageIndex;
+            if (!string.IsNullOrEmpty(txtTransportersSearch.Text))
+            {
+                rpt.transporterSearchDetails(GridVTransporterDetails, txtTransportersSearch.Text);
+                return;
+            }
             GridVTransporterDetails.DataSource = rpt.TransporterList();
             GridVTransporterDetails.DataBind();
         }
