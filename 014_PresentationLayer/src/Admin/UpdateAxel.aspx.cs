@@ -278,7 +278,7 @@ namespace PresentationLayer.Admin
         }
 
         /// <summary>
-        /// The total GVM is the sum of the non-empty weight boxes. For example, weights 6000, 10200
+        /// The total GVM is the sum of the non-empty numeric weight boxes. For example, weights 6000, 10200
         /// and empty give 16200.
         /// </summary>
         public void dynamicWeight()
@@ -290,7 +290,11 @@ namespace PresentationLayer.Admin
             {
                 if (!String.IsNullOrEmpty(((TextBox)phAxel.FindControl("txtAW" + i1)).Text))
                 {
-                    totalweight = totalweight + int.Parse(((TextBox)phAxel.FindControl("txtAW" + i1)).Text);
+                    int weight;
+                    if (int.TryParse(((TextBox)phAxel.FindControl("txtAW" + i1)).Text, out weight))
+                    {
+                        totalweight = totalweight + weight;
+                    }
 
                 }
             }
