@@ -139,6 +139,10 @@ namespace PresentationLayer.Admin
 
         protected void lnkeemp_Click(object sender, EventArgs e)
         {
+            if (!string.IsNullOrEmpty(Request.QueryString["eID"]))
+            {
+                eID = Convert.ToInt32(Convert.ToInt32(Utility.DecodeFrom64(Request.QueryString["eID"])));
+            }
             Response.Redirect("UpdateEmp.aspx?eID=" + Utility.GetEncryptedData(eID.ToString()));
         }
 
