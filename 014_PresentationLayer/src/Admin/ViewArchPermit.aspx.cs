@@ -579,7 +579,7 @@ namespace PresentationLayer.Admin
                 }
                 catch (Exception ex)
                 {
-                    Response.Write(ex.ToString());
+                    Response.Write(ex.Message);
                 }
             }
         }
