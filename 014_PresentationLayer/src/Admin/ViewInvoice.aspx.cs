@@ -90,7 +90,7 @@ namespace PresentationLayer.Admin
                 NewPermit newpermit_transs=  newpermit_trans.GePDetails(pID);
 
                
-                Registration Regs= Reg.GetRegDetails(newpermit_transs.Transporter_ID);
+                Registration Regs= newpermit_transs != null ? Reg.GetRegDetails(newpermit_transs.Transporter_ID) : null;
                 string strName = "";
                 string strvehi = "";
                 string strevehi = "";
@@ -333,12 +333,17 @@ namespace PresentationLayer.Admin
 
                     Int64 PermitFee = 0;
                     decimal SurchargeFee = 0;
-                    PermitFee = invoice1.Permit_Fee;
-                    SurchargeFee = invoice1.Surcharge_Fee;
+                    if (invoice1 != null)
+                    {
+                        PermitFee = invoice1.Permit_Fee;
+                        SurchargeFee = invoice1.Surcharge_Fee;
+                    }
 
                     // The permit fee and surcharge come from the stored invoice row. For example,
                     // 100 + 25.5 = 125.5.
                     decimal Total_Fee = Convert.ToDecimal(PermitFee) + SurchargeFee;
+                    if (invoiceservice != null)
+                    {
                     lblperfee.Text = "Permit fee = " + invoiceservice.Permit_Fee + " USD ";
                     // The surcharge rows are made visible only for a positive surcharge. With zero
                     // they keep whatever visibility the markup gives them.
@@ -357,6 +362,7 @@ namespace PresentationLayer.Admin
                     lbltotfee.Text = "Total fee = " + invoiceservice.Total_Fee + " USD ";
                     lblOne.Text = "One USD = " + invoiceservice.BOT + " Tshs as on Date " + invoiceservice.Exchange_Date.ToString("dd/MM/yyyy");
                     lblTsh.Text = "Total fee in Tshs  " + Total_fee.ToString();
+                    }
                     // Label text is rendered as raw HTML, so every value from the database is
                     // HTML-encoded. The "<br>" breaks are literal markup.
                     lblvehi.Text = "Vehicle Registration No(s) " + HttpUtility.HtmlEncode(strvehi) + "<br> Total GVM " + HttpUtility.HtmlEncode(Convert.ToString(WeightNo.GVM_Actual_Weight)) + "<br> Route From " + HttpUtility.HtmlEncode(newpermit_transs.Route_From) + " Route To " + HttpUtility.HtmlEncode(newpermit_transs.Route_To) + " Via " + HttpUtility.HtmlEncode(newpermit_transs.Route_Via);
@@ -373,7 +379,7 @@ namespace PresentationLayer.Admin
                     }
                     
 
-                    lblinvdate.Text = invoice1.Submit_Date.ToString("dd/MM/yyyy");
+                    if (invoice1 != null) lblinvdate.Text = invoice1.Submit_Date.ToString("dd/MM/yyyy");
                     
                 }
                 else
@@ -950,16 +956,19 @@ namespace PresentationLayer.Admin
                         }
                         catch (Exception ex)
                         {
-                            // The message is written to the buffered response. Execution then
-                            // falls through to the close and transmit steps.
+                            // The message is written to the buffered response. The partial file is
+                            // removed so it is neither sent nor kept, and the request ends here.
                             Response.Write(ex.Message);
+                            if (doc.IsOpen()) doc.Close();
+                            if (System.IO.File.Exists(webFilePath)) System.IO.File.Delete(webFilePath);
+                            Response.End();
                         }
                         // Closing the document flushes the PDF to disk, so this must come before
                         // TransmitFile. By default the writer also closes the underlying
                         // FileStream here.
                         doc.Close();
-                        // Clearing the buffer discards any exception message written by the catch
-                        // above. Only the file is sent.
+                        // Clearing the buffer discards anything written before. Only the file is
+                        // sent.
                         Response.Clear();
                         Response.ContentType = "application/pdf";
                         Response.AddHeader("content-disposition", "attachment;filename=" + strAppNo + ".pdf");
