@@ -567,9 +567,8 @@ namespace PresentationLayer.Admin
 
 
                             // amtdet and ideta are used without null checks inside this try. A
-                            // missing payment or invoice throws, the empty catch swallows it, and
-                            // Close then finishes a document cut short at that point, which is
-                            // still saved and sent.
+                            // missing payment or invoice throws, the catch removes the partial
+                            // file and rethrows, so nothing is saved or sent.
                             Paragraph para2 = new Paragraph("Receipt No." + amtdet.Receipt_No.ToString(), EnglishPosterFont2);
                             para2.Alignment = Element.ALIGN_RIGHT;
                             para2.SpacingAfter = 5;
@@ -587,7 +586,7 @@ namespace PresentationLayer.Admin
                             para6.SpacingAfter = 15;
 
                             // The crest image is loaded from the site root. A missing file throws
-                            // and cuts the PDF short in the same way as described above.
+                            // and ends the build in the same way as described above.
                             iTextSharp.text.Image img = iTextSharp.text.Image.GetInstance(imagepath);
                             img.ScalePercent(50f, 50f);
                             img.SpacingAfter = 5;
@@ -742,10 +741,15 @@ namespace PresentationLayer.Admin
                             doc.Add(para41);
                             doc.Add(para42);
                         }
-                        catch { }
+                        catch
+                        {
+                            try { doc.Close(); } catch { }
+                            File.Delete(f_Path + "/Receipts/" + np.Permit_Application_No + ".pdf");
+                            throw;
+                        }
                         // Close has to come before the transmit so the PDF trailer is written and
-                        // the file is complete on disk. It runs even after a failure in the try,
-                        // so an incomplete document is still saved.
+                        // the file is complete on disk. A failure in the try removes the file
+                        // instead, so an incomplete document is not kept.
                         doc.Close();
                         #endregion
                         Response.Clear();
