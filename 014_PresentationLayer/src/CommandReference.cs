@@ -21,8 +21,11 @@ namespace PresentationLayer
         #endregion
 
         
+        private readonly EventHandler commandCanExecuteChangedHandler;
+
         public CommandReference()
         {
+            commandCanExecuteChangedHandler = OnCommandCanExecuteChanged;
         }
 
         #region Properties
@@ -60,14 +63,23 @@ namespace PresentationLayer
             if (oldCommand != null)
             {
                 // The handlers are moved from the old command to the new one so CanExecuteChanged
-                // follows whichever command is current. The subscription copies the delegate as it
-                // stands when the command changes, so handlers added later are not forwarded.
-                oldCommand.CanExecuteChanged -= commandReference.CanExecuteChanged;
+                // follows whichever command is current. A single forwarding handler raises the event,
+                // so handlers added later are forwarded too.
+                oldCommand.CanExecuteChanged -= commandReference.commandCanExecuteChangedHandler;
             }
 
             if (newCommand != null)
             {
-                newCommand.CanExecuteChanged += commandReference.CanExecuteChanged;
+                newCommand.CanExecuteChanged += commandReference.commandCanExecuteChangedHandler;
+            }
+        }
+
+        private void OnCommandCanExecuteChanged(object sender, EventArgs e)
+        {
+            var handler = CanExecuteChanged;
+            if (handler != null)
+            {
+                handler(this, e);
             }
         }
 
