@@ -76,9 +76,9 @@ namespace PresentationLayer.Controllers
                 ModelState.AddModelError(string.Empty, "Přihlášení se nezdařilo");
                 return View(model);
             }
-            // User still holds the identity this request arrived with; a sign-in made during the
-            // request applies from the next request onward.
-            if (User.IsInRole("Klient"))
+            // User still holds the identity this request arrived with (a sign-in made during the
+            // request applies from the next request onward), so the role is read from the store.
+            if (await _userManager.IsInRoleAsync(Client, "Klient"))
             {
                 return RedirectToAction("Client", "Home");
             }
@@ -127,7 +127,7 @@ namespace PresentationLayer.Controllers
             Microsoft.AspNetCore.Identity.SignInResult s = await _accountManagment.Login(model.Username, model.Pasword);
             if (s.Succeeded)
             {
-                if (User.IsInRole("Klient"))
+                if (await _userManager.IsInRoleAsync(Client, "Klient"))
                 {
                     return RedirectToAction("Client", "Home");
                 }
@@ -139,7 +139,6 @@ namespace PresentationLayer.Controllers
 
         public IActionResult Logout()
         {
-            // The result of Logout is not awaited before the redirect.
             _accountManagment.Logout();
             return RedirectToAction("Index", "Home");
         }
@@ -287,7 +286,7 @@ namespace PresentationLayer.Controllers
                 ModelState.AddModelError(string.Empty, "Přihlášení se nezdařilo");
                 return View(model);
             }
-            if (User.IsInRole("Klient"))
+            if (await _userManager.IsInRoleAsync(Client, "Klient"))
             {
                 return RedirectToAction("Client", "Home");
             }
