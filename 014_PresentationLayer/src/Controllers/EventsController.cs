@@ -81,6 +81,7 @@ namespace PresentationLayer.Controllers
             if (result != "Ok")
             {
                 ModelState.AddModelError(string.Empty, result);
+                ViewBag.Types = Enum.GetValues(typeof(Event.EventType)).Cast<Event.EventType>().ToList();
                 return View(model);
             }
             return RedirectToAction(nameof(EventsController.Index), "Events");
@@ -158,6 +159,7 @@ namespace PresentationLayer.Controllers
             if (result != "Ok")
             {
                 ModelState.AddModelError(string.Empty, result);
+                ViewBag.Types = Enum.GetValues(typeof(Event.EventType)).Cast<Event.EventType>().ToList();
                 return View(model);
             }
 
