@@ -60,6 +60,8 @@ namespace PresentationLayer.Controllers
             }
 
             var client = _clientManagement.GetByID(model.ClientID);
+            model.Clients = _clientManagement.GetAll();
+            model.Types = _membershipManagement.GetAllTypes();
 
             if (client == null)
             {
@@ -153,6 +155,8 @@ namespace PresentationLayer.Controllers
             }
 
             var client = _clientManagement.GetByID(model.ClientID);
+            model.Client = client;
+            model.Types = _membershipManagement.GetAllTypes();
 
             if (client == null)
             {
@@ -201,6 +205,7 @@ namespace PresentationLayer.Controllers
         }
 
         [HttpPost]
+        [ValidateAntiForgeryToken]
         public IActionResult CreateType(CreateMembershipType model)
         {
             if (!ModelState.IsValid)
@@ -260,6 +265,7 @@ namespace PresentationLayer.Controllers
         }
 
         [HttpPost]
+        [ValidateAntiForgeryToken]
         public IActionResult EditType(EditMembershipType model)
         {
             if (!ModelState.IsValid)
