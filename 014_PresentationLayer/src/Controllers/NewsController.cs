@@ -112,6 +112,7 @@ namespace PresentationLayer.Controllers
 
         [Authorize(Roles = "Admin,Správce,Předseda")]
         [HttpPost]
+        [ValidateAntiForgeryToken]
         public async Task<IActionResult> Edit(EditNews model)
         {
             var user = await _userManager.GetUserAsync(User);
