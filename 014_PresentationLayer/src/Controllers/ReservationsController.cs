@@ -278,6 +278,16 @@ namespace PresentationLayer.Controllers
         {
 
             Reservation reservation = _reservationManagement.GetByID(id.ToString());
+            if (reservation == null)
+            {
+                Models.Error error = new Models.Error()
+                {
+                    Message = BusinessLayer.ErrorClass.ReservationErrors.NotFound(id.ToString()),
+                    ViewName = "Index",
+                    ControllerName = "Home"
+                };
+                return RedirectToAction("Error", "Home", error);
+            }
             string user = _userManager.GetUserId(User);
 
             if (User.IsInRole("Klient"))
@@ -322,6 +332,16 @@ namespace PresentationLayer.Controllers
         public IActionResult DeleteLongTerm(int id)
         {
             Reservation reservation = _reservationManagement.GetByID(id.ToString());
+            if (reservation == null)
+            {
+                Models.Error error = new Models.Error()
+                {
+                    Message = BusinessLayer.ErrorClass.ReservationErrors.NotFound(id.ToString()),
+                    ViewName = "Index",
+                    ControllerName = "Home"
+                };
+                return RedirectToAction("Error", "Home", error);
+            }
             string user = _userManager.GetUserId(User);
             if (User.IsInRole("Klient"))
             {
