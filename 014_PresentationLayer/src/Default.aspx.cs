@@ -255,8 +255,14 @@ namespace PresentationLayer
                 /* employee begin*/
                 else if (txtEmail.Text.Trim() == "admin@ministry.example")
                 {
+                    if (((Application["AdminLogAtt"] as int?) ?? 0) >= 3 && Application["AdminLogTime"] != null && (DateTime.Now - (DateTime)Application["AdminLogTime"]).TotalMinutes < 15)
+                    {
+                        ScriptManager.RegisterStartupScript(this, this.GetType(), "alertmessage", "javascript:alert('Your account has been blocked, Wait 15 Minutes')", true);
+                        return;
+                    }
                     if (employee.ValidateCredentials(txtEmail.Text, BusinessLayer.Common.Utility.GetEncryptedData(txtPwd.Text)))
                     {
+                        Application["AdminLogAtt"] = 0;
                         try
                         {
                             Track.EID = 0;
@@ -279,6 +285,15 @@ namespace PresentationLayer
                     }
                     else
                     {
+                        Application.Lock();
+                        int adminAtt = (Application["AdminLogAtt"] as int?) ?? 0;
+                        if (Application["AdminLogTime"] == null || (DateTime.Now - (DateTime)Application["AdminLogTime"]).TotalMinutes >= 15)
+                        {
+                            adminAtt = 0;
+                        }
+                        Application["AdminLogAtt"] = adminAtt + 1;
+                        Application["AdminLogTime"] = DateTime.Now;
+                        Application.UnLock();
                         ScriptManager.RegisterStartupScript(this, this.GetType(), "alertmessage", "javascript:alert('" + "Please enter correct password" + "');document.getElementById('" + txtPwd.ClientID + "').focus();", true);
                     }
                 }
