@@ -46,10 +46,15 @@ namespace PresentationLayer
             };
 
             
-            // Session["TID"] must hold a boxed long. If it is missing, unboxing null throws
-            // NullReferenceException. If it holds another type, such as an int, the cast throws
-            // InvalidCastException. Either exception stops the master page and every content page
+            // Session["TID"] must hold a boxed long. If it is missing, the visitor is sent to the
+            // login page. If it holds another type, such as an int, the cast throws
+            // InvalidCastException. That exception stops the master page and every content page
             // that uses it.
+            if (Session["TID"] == null)
+            {
+                Response.Redirect("~/Default.aspx");
+                return;
+            }
             Registration objlanguage = objReg.GetLanguage((long)Session["TID"]);
             if (objlanguage != null)
             {
