@@ -37,6 +37,11 @@ namespace PresentationLayer
             //Common file referred by all aspx pages within the project to add menu items (Dynamically)
 
 
+            if (this.Session["Designation"] == null)
+            {
+                Response.Redirect("~/Default.aspx");
+                return;
+            }
             string DName = this.Session["Designation"].ToString();
             BusinessLayer.BusinessEntities.Employee.UserDetails UserDetails = new BusinessLayer.BusinessEntities.Employee.UserDetails();
 
