@@ -375,6 +375,7 @@ namespace PresentationLayer.Controllers
         /// <param name="model">Role data</param>
         /// <returns>Roles view</returns>
         [HttpPost]
+        [ValidateAntiForgeryToken]
         [Authorize(Roles = "Admin,Předseda")]
         public async Task<IActionResult> SetRole(Models.UserModels.ClientRole model)
         {
