@@ -75,6 +75,14 @@ namespace Club.Web.Tests
         }
 
         [Fact]
+        public async Task DeletingAMissingReservationShowsTheErrorPage()
+        {
+            HttpClient member = await factory.SignIn("member");
+            string error = (await member.GetAsync("/Reservations/Delete/999999")).Location();
+            Assert.Contains("Rezervace s ID: 999999 nebyla v databázi nalezena", await member.Page(error));
+        }
+
+        [Fact]
         public async Task GetDataClosesDaysOutsideSeasonsAndLetsStaffReserveForOthers()
         {
             JsonElement slot = (await factory.Anonymous().Json("/Reservations/GetData?date=" + Http.Day(70))).GetProperty("courtThree")[0];
