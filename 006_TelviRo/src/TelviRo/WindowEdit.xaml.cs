@@ -676,7 +676,8 @@ namespace TelviRo
         private void Border_MouseDown(object sender, MouseButtonEventArgs e)
         {
             // WindowStyle is None, so this bar stands in for the title bar when moving the window.
-            DragMove();
+            if (e.ChangedButton == MouseButton.Left && e.ButtonState == MouseButtonState.Pressed)
+                DragMove();
         }
         #endregion
     }
