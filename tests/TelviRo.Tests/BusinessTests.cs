@@ -137,6 +137,25 @@ namespace TelviRo.Tests
         }
 
         [Fact]
+        public void SelectingNoBuildKeepsTheBuildsItemsAndSkills()
+        {
+            var hero = new Hero { Name = "Sven" };
+            hero.AddNewItemBuild();
+            hero.AddNewSkillBuild();
+            hero.CurrentItemBuild = hero.ItemBuilds[0];
+            hero.CurrentItems.Add(new ItemHero { Name = "Bracer" });
+            hero.CurrentSkillBuild = hero.SkillBuilds[0];
+            hero.CurrentSkills.Add(new Skill { Name = "Storm Bolt" });
+
+            // The edit window's build lists set null when their selection is cleared.
+            hero.CurrentItemBuild = null;
+            hero.CurrentSkillBuild = null;
+            Assert.Equal("Bracer", hero.ItemBuilds[0].Items.Single().Name);
+            Assert.Equal("Storm Bolt", hero.SkillBuilds[0].Skills.Single().Name);
+            Assert.Empty(hero.CurrentItems);
+        }
+
+        [Fact]
         public void FiltersTheCurrentItemsByTheDisplayOptions()
         {
             var hero = new Hero();
