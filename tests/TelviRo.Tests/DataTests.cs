@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Xml.Schema;
+using System.Xml.Serialization;
 using TelviRo.Business.Components;
 using TelviRo.Business.Entities;
 using TelviRo.Data;
@@ -51,6 +52,21 @@ namespace TelviRo.Tests
             // Only the first additional item counts; an amount below 1 is ignored.
             Assert.Equal(310, stack.TotalCost);
             Assert.Equal(0, stack.AdditionalItems[1].TotalCost);
+        }
+
+        [Fact]
+        public void ACopiedItemKeepsItsAdditionalItemsInTheFile()
+        {
+            var stack = new Item { Name = "Salve stack", AdditionalItemsAmount = 3 };
+            stack.AdditionalItems.Add(new ItemHero { Name = "Healing Salve" });
+            // The items editor edits and saves copies of the loaded items.
+            var list = new ItemsCollection();
+            list.Items.Add(stack.Clone());
+
+            var xml = new StringWriter();
+            new XmlSerializer(typeof(ItemsCollection)).Serialize(xml, list);
+            Assert.Contains("<AdditionalItemsAmount>3</AdditionalItemsAmount>", xml.ToString());
+            Assert.Contains("<Name>Healing Salve</Name>", xml.ToString());
         }
     }
 }
