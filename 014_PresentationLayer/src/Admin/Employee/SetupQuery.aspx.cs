@@ -190,8 +190,7 @@ namespace PresentationLayer.Admin.Employee
                         Id.HeaderText = "Invoice No";
                         Id.DataField = "SNO";
                         // Only the first column skips HTML encoding. The other BoundFields encode
-                        // by default, so a value containing characters such as & or < reaches the
-                        // sheet as its HTML entity text.
+                        // by default; the export decodes their text again before writing the sheet.
                         Id.HtmlEncode = false;
                         gvDept.Columns.Add(Id);
 
@@ -347,7 +346,7 @@ namespace PresentationLayer.Admin.Employee
                                     // turned into a single space so the sheet does not show the
                                     // entity text. A cell in such a row is therefore " ", never
                                     // empty.
-                                    ws.Cells[rw + 1, cl].Value = gvDept.Rows[rw - 1].Cells[cl - 1].Text.Replace("&nbsp;", " ");
+                                    ws.Cells[rw + 1, cl].Value = HttpUtility.HtmlDecode(gvDept.Rows[rw - 1].Cells[cl - 1].Text.Replace("&nbsp;", " "));
                                 }
                             }
                             using (var memoryStream = new MemoryStream())
@@ -525,7 +524,7 @@ namespace PresentationLayer.Admin.Employee
                             {
                                 for (int cl = 1; cl <= colCount; cl++)
                                 {
-                                    ws.Cells[rw + 1, cl].Value = gvDept.Rows[rw - 1].Cells[cl - 1].Text.Replace("&nbsp;", " ");
+                                    ws.Cells[rw + 1, cl].Value = HttpUtility.HtmlDecode(gvDept.Rows[rw - 1].Cells[cl - 1].Text.Replace("&nbsp;", " "));
                                 }
                             }
                             using (var memoryStream = new MemoryStream())
@@ -710,7 +709,7 @@ namespace PresentationLayer.Admin.Employee
                             {
                                 for (int cl = 1; cl <= colCount; cl++)
                                 {
-                                    ws.Cells[rw + 1, cl].Value = gvDept.Rows[rw - 1].Cells[cl - 1].Text.Replace("&nbsp;", " ");
+                                    ws.Cells[rw + 1, cl].Value = HttpUtility.HtmlDecode(gvDept.Rows[rw - 1].Cells[cl - 1].Text.Replace("&nbsp;", " "));
                                 }
                             }
                             using (var memoryStream = new MemoryStream())
@@ -847,7 +846,7 @@ namespace PresentationLayer.Admin.Employee
                             {
                                 for (int cl = 1; cl <= colCount; cl++)
                                 {
-                                    ws.Cells[rw + 1, cl].Value = gvDept.Rows[rw - 1].Cells[cl - 1].Text.Replace("&nbsp;", " ");
+                                    ws.Cells[rw + 1, cl].Value = HttpUtility.HtmlDecode(gvDept.Rows[rw - 1].Cells[cl - 1].Text.Replace("&nbsp;", " "));
                                 }
                             }
                             using (var memoryStream = new MemoryStream())
@@ -986,7 +985,7 @@ namespace PresentationLayer.Admin.Employee
                             {
                                 for (int cl = 1; cl <= colCount; cl++)
                                 {
-                                    ws.Cells[rw + 1, cl].Value = gvDept.Rows[rw - 1].Cells[cl - 1].Text.Replace("&nbsp;", " ");
+                                    ws.Cells[rw + 1, cl].Value = HttpUtility.HtmlDecode(gvDept.Rows[rw - 1].Cells[cl - 1].Text.Replace("&nbsp;", " "));
                                 }
                             }
                             using (var memoryStream = new MemoryStream())
