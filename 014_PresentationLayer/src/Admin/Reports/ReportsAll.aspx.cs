@@ -143,6 +143,7 @@ namespace PresentationLayer.Admin.Reports
                 StringWriter stringWrite = new StringWriter();
                 HtmlTextWriter htmlWrite = new HtmlTextWriter(stringWrite);
 
+                gvInvoice.Visible = true;
                 gvInvoice.RenderControl(htmlWrite);
                 Response.Write(stringWrite.ToString());
                 Response.End();
@@ -169,6 +170,7 @@ namespace PresentationLayer.Admin.Reports
                 StringWriter stringWrite = new StringWriter();
                 HtmlTextWriter htmlWrite = new HtmlTextWriter(stringWrite);
 
+                gvdtr.Visible = true;
                 gvdtr.RenderControl(htmlWrite);
                 Response.Write(stringWrite.ToString());
                 Response.End();
@@ -195,6 +197,7 @@ namespace PresentationLayer.Admin.Reports
                 StringWriter stringWrite = new StringWriter();
                 HtmlTextWriter htmlWrite = new HtmlTextWriter(stringWrite);
 
+                gvabn.Visible = true;
                 gvabn.RenderControl(htmlWrite);
                 Response.Write(stringWrite.ToString());
                 Response.End();
@@ -221,6 +224,7 @@ namespace PresentationLayer.Admin.Reports
                 StringWriter stringWrite = new StringWriter();
                 HtmlTextWriter htmlWrite = new HtmlTextWriter(stringWrite);
 
+                gvdrp.Visible = true;
                 gvdrp.RenderControl(htmlWrite);
                 Response.Write(stringWrite.ToString());
                 Response.End();
