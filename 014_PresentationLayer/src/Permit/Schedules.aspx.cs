@@ -74,6 +74,7 @@ namespace PresentationLayer.Permit
         {
             gvDept.PageIndex = e.NewPageIndex;
             BusinessLayer.BusinessEntities.Transporter.Schedule obj7 = new BusinessLayer.BusinessEntities.Transporter.Schedule();
+            obj7.Application_No = obj7.GetAppNo((int)pID).Application_No;
             gvDept.DataSource = obj7.GetSchedules();
             gvDept.DataBind();
         }
