@@ -33,6 +33,10 @@ namespace PresentationLayer.Admin.Employee
             BusinessLayer.BusinessEntities.Admin.ARights ar = new BusinessLayer.BusinessEntities.Admin.ARights();
             string RCode = string.Empty;
             string MCode = string.Empty;
+            if (Session["RCODE"] == null)
+            {
+                Response.Redirect("~/Default.aspx");
+            }
             RCode = Session["RCODE"].ToString();
             BusinessLayer.BusinessEntities.Admin.ARights lstr = ar.GetScreen_EMP_Reports(RCode);
             if (lstr != null)
