@@ -121,6 +121,11 @@ namespace Permits.Tests
                 await b.Get("Admin/Employee/SetupCargo.aspx");
                 Assert.Contains("btnSubmit", b.Html);
                 Assert.DoesNotContain("btnDelete", b.Html);
+
+                // signed out, the screen sends him to sign in again
+                await b.Get("Admin/Employee/Logout.aspx");
+                await b.Get("Admin/Employee/SetupCargo.aspx");
+                Assert.Equal("/Default.aspx", b.Page);
             }
             finally
             {
