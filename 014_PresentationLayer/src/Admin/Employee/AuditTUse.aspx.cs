@@ -82,11 +82,12 @@ namespace PresentationLayer.Admin.Employee
 
         protected void gvDept_PageIndexChanging(object sender, GridViewPageEventArgs e)
         {
-            if (txtFDate.Text != "" && txtTDate.Text != "")
+            DateTime fDate, tDate;
+            if (txtFDate.Text != "" && txtTDate.Text != "" && DateTime.TryParse(txtFDate.Text, out fDate) && DateTime.TryParse(txtTDate.Text, out tDate))
             {
                 gvDept.PageIndex = e.NewPageIndex;
                 T_Use __T_Use = new T_Use();
-                gvDept.DataSource = __T_Use.GetTerms_Audit_Date(DateTime.Parse(txtFDate.Text), DateTime.Parse(txtTDate.Text));
+                gvDept.DataSource = __T_Use.GetTerms_Audit_Date(fDate, tDate);
                 gvDept.DataBind();
             }
             else
