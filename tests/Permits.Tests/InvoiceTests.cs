@@ -257,7 +257,8 @@ namespace Permits.Tests
             var a = Approved("Ticket Ltd", "991300" + new Random().Next(100000, 999999));
             var b = await Browser.Admin();
             await b.Get("Admin/CancelInvoice.aspx");
-            using var http = new HttpClient(new HttpClientHandler { ServerCertificateCustomValidationCallback = (m, c, ch, e) => true });
+            // the page's own call, in the administrator's session (the page method answers no one else)
+            var http = b.Http;
             var r = await http.PostAsync(SiteFixture.Base + "Admin/CancelInvoice.aspx/GetTickets",
                 new StringContent(JsonSerializer.Serialize(new { Ticket = a.No.Substring(0, 10) }), Encoding.UTF8, "application/json"));
             using var json = JsonDocument.Parse(await r.Content.ReadAsStringAsync());

@@ -63,6 +63,7 @@ namespace Permits.Tests
     public class Browser
     {
         readonly HttpClient http;
+        public HttpClient Http => http;  // its cookies, for a page method's own JSON call
         readonly bool follow;
         public string Html { get; private set; } = "";
         public byte[] Bytes { get; private set; } = new byte[0];  // the body as sent, for downloads
