@@ -314,7 +314,7 @@ namespace PresentationLayer.Admin.Employee
                     if (status.Text.ToLower() == "others")
                     {
                         NewPermit objPermit1 = orderRoute.GePDetails(long.Parse(label));
-                        status.Text = objPermit1.Cargo_Details;
+                        status.Text = System.Web.HttpUtility.HtmlEncode(objPermit1.Cargo_Details);
                     }
                 }
                 catch
