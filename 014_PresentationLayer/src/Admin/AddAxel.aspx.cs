@@ -252,7 +252,7 @@ public class AddAxel : System.Web.UI.Page
 
     /// <summary>
     /// Sets GVM to the sum of the filled weights; blank boxes count as 0. For example, 6000 + 8000
-    /// + 8000 gives 22000. Non-digit text throws.
+    /// + 8000 gives 22000. Non-digit text counts as 0.
     /// </summary>
     public void dynamicWeight()
     {
@@ -260,9 +260,10 @@ public class AddAxel : System.Web.UI.Page
         int g = 0;
         for (int i = 1; (i < (count + 1)); i++)
         {
-            if ((string.IsNullOrEmpty(((TextBox)(phAxel.FindControl(("txtAW" + i)))).Text) == false))
+            int weight;
+            if (int.TryParse(((TextBox)(phAxel.FindControl(("txtAW" + i)))).Text, out weight))
             {
-                g = (g + int.Parse(((TextBox)(phAxel.FindControl(("txtAW" + i)))).Text));
+                g = (g + weight);
             }
         }
 
