@@ -7,12 +7,12 @@ namespace PresentationLayer.Admin.Employee
     {
         protected void Page_Load(object sender, EventArgs e)
         {
+            if (Session["Designation"] == null)
+            {
+                Response.Redirect("~/Default.aspx");
+            }
             if (!Page.IsPostBack)
             {
-                if (Session["Designation"] == null)
-                {
-                    Response.Redirect("~/Default.aspx");
-                }
                 lbldesi.Text = Session["Designation"].ToString() + " - ";
                 Master.lbl_User = Session["EFullName"].ToString();
             }
