@@ -117,7 +117,8 @@ namespace PresentationLayer.Admin.Employee
 
         public void dynamicTextboxes()
         {
-            int axel = int.Parse(txtAC.Text.Trim());
+            int axel;
+            int.TryParse(txtAC.Text.Trim(), out axel);
 
             for (int i = 1; i < axel + 1; i++)
             {
