@@ -201,6 +201,28 @@ namespace Permits.Tests
         }
 
         [Fact]
+        public async Task Archive_search_by_dates_and_place_lists_only_that_place()
+        {
+            var there = NewApplication("Process");
+            var other = NewApplication("Process");
+            string place = "Kigoma " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            Db.Scalar("UPDATE permit_apply SET route_from = @p WHERE permit_app_no = @n", ("@p", place), ("@n", there.No));
+            var b = new Browser();
+            await b.SignIn(NewEmployee("ALC"), "Officer@2024");
+            try
+            {
+                await b.Get("Admin/Employee/Archive.aspx");
+                await b.Post("btnSubmit", ("txtFDate", "2020-01-01"), ("txtTDate", "2040-12-31"), ("txtFrom", place));
+                Assert.Contains(there.No, b.Html);
+                Assert.DoesNotContain(other.No, b.Html);
+            }
+            finally
+            {
+                await b.Get("Admin/Employee/Logout.aspx");
+            }
+        }
+
+        [Fact]
         public async Task Employee_finds_a_permit_and_its_transporter()
         {
             var b = new Browser();
