@@ -73,8 +73,8 @@ namespace PresentationLayer.Admin
                     if (sel == false)
                     {
                         NewPermit Det = new NewPermit();
-                            dep.EMassWeight(i);
-                            if (dep.ValidateWeight(decimal.Parse(txtWFrom.Text), decimal.Parse(txtWTo.Text)))
+                            MassWeight odep = dep.EMassWeight(i);
+                            if ((odep == null || odep.Weight_From != decimal.Parse(txtWFrom.Text) || odep.Weight_To != decimal.Parse(txtWTo.Text)) && dep.ValidateWeight(decimal.Parse(txtWFrom.Text), decimal.Parse(txtWTo.Text)))
                             {
                                 this.Alert1(this.Page, "Weight alredy exists, please enter new one");
                             }
