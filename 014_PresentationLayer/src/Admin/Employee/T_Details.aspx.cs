@@ -47,6 +47,11 @@ namespace PresentationLayer.Admin.Employee
         protected void GridVTransporterDetails_PageIndexChanging(object sender, GridViewPageEventArgs e)
         {
             GridVTransporterDetails.PageIndex = e.NewPageIndex;
+            if (!string.IsNullOrEmpty(txtTransportersSearch.Text))
+            {
+                rpt.transporterSearchDetails(GridVTransporterDetails, txtTransportersSearch.Text);
+                return;
+            }
             GridVTransporterDetails.DataSource = rpt.TransporterList();
             GridVTransporterDetails.DataBind();
         }
