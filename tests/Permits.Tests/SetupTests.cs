@@ -315,6 +315,13 @@ namespace Permits.Tests
                 await b.Post("btnSubmit", ("txtMass", mass + " B"), ("txtWFrom", (from + 5).ToString()), ("txtWTo", (from + 20).ToString()), ("rblPR", "no"));
                 Assert.Equal("Width alredy exists, please enter new one", b.Alert);
 
+                // a change that keeps the row's own range is no overlap
+                await b.Get("Admin/Employee/SetupWeight.aspx");
+                await b.Select(mass);
+                await b.Post("btnUpdate", ("rblPR", "no"));
+                Assert.Equal("Category data successfully updated", b.Alert);
+                Assert.Equal("no", Db.Scalar("SELECT doc1_required FROM mass_weight WHERE mweight = @m", ("@m", mass)));
+
                 await b.Get("Admin/Employee/SetupWeight.aspx");
                 await b.Select(mass);
                 await b.Post("btnDelete");
