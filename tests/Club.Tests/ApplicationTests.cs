@@ -37,6 +37,13 @@ namespace Club.Tests
 
             applications.Delete(application.ID.ToString());
             Assert.Empty(applications.GetEventApplication(ev.ID.ToString()));
+
+            Event other = OpenEvent(club, DateTime.Now.AddDays(1));
+            var second = new Application { ClientID = member.Id, EventID = other.ID, FirstName = "Jan", LastName = "Novák", Phone = "601234567" };
+            Assert.Equal("Ok", applications.Create(second).Result);
+            Assert.Equal("Ok", applications.Create(new Application { ClientID = member.Id, EventID = ev.ID, FirstName = "Jan", LastName = "Novák", Phone = "601234567" }).Result);
+            second.EventID = ev.ID;
+            Assert.NotEqual("Ok", applications.EditAsync(second).Result);
         }
 
         [Fact]
