@@ -36,6 +36,8 @@ namespace PresentationLayer.Admin
         #region Event PageLoad
         protected void Page_Load(object sender, EventArgs e)
         {
+            if (Session["AID"] == null)
+                Response.Redirect("~/Default.aspx");
              if (!Page.IsPostBack)
             {
                 if (Session["AID"] == null)
