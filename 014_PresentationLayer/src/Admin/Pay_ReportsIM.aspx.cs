@@ -28,6 +28,8 @@ namespace PresentationLayer.Admin
         global::BusinessLayer.BusinessEntities.Transporter.Registration reg = new global::BusinessLayer.BusinessEntities.Transporter.Registration();
         protected void Page_Load(object sender, EventArgs e)
         {
+            if (Session["AID"] == null)
+                Response.Redirect("~/Default.aspx");
             if (!Page.IsPostBack)
             {
                 if (Session["AID"] == null)
