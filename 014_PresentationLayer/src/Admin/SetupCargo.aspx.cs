@@ -27,6 +27,8 @@ namespace PresentationLayer.Admin
         LoadC ldc = new LoadC();
         protected void Page_Load(object sender, EventArgs e)
         {
+            if (Session["AID"] == null)
+                Response.Redirect("~/Default.aspx");
             if (!Page.IsPostBack)
             {
                 if (Session["AID"] == null)
