@@ -21,11 +21,12 @@ namespace PresentationLayer.Admin
 
         protected void Page_Load(object sender, EventArgs e)
         {
+            if (Session["AID"] == null)
+                Response.Redirect("~/Default.aspx");
             if (!Page.IsPostBack)
             {
-                // Only first-load GET requests are checked for a session; postbacks are not
-                // re-checked here. Response.Redirect ends the response, so nothing below runs for
-                // a visitor without an AID.
+                // Response.Redirect ends the response, so nothing below runs for a visitor without
+                // an AID.
                 if (Session["AID"] == null)
                 {
                     Response.Redirect("~/Default.aspx");
