@@ -22,6 +22,8 @@ namespace PresentationLayer.Admin
         protected GridView gvDept;
         protected void Page_Load(object sender, EventArgs e)
         {
+            if (Session["AID"] == null)
+                Response.Redirect("~/Default.aspx");
             if (!Page.IsPostBack)
             {
                 if (Session["AID"] == null)
