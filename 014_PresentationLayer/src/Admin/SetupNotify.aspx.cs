@@ -15,6 +15,8 @@ namespace PresentationLayer.Admin
         public string f_Path = System.Web.Configuration.WebConfigurationManager.AppSettings["FilePath"].ToString();
         protected void Page_Load(object sender, EventArgs e)
         {
+            if (Session["AID"] == null)
+                Response.Redirect("~/Default.aspx");
             ScriptManager Sman = ScriptManager.GetCurrent(this.Page);
             Sman.RegisterPostBackControl(this.lnkEDoc1);
             if (!Page.IsPostBack)
