@@ -24,6 +24,8 @@ namespace PresentationLayer.Admin
         /// <param name="e">An System.EventArgs that contains no event data.</param>
         protected void Page_Load(object sender, EventArgs e)
         {
+            if (Session["AID"] == null)
+                Response.Redirect("~/Default.aspx");
             //Check page is post back.
             if (!Page.IsPostBack)
             {
