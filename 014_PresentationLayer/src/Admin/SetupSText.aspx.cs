@@ -17,6 +17,8 @@ namespace PresentationLayer.Admin
         #region LoadMethod
         protected void Page_Load(object sender, EventArgs e)
         {
+            if (Session["AID"] == null)
+                Response.Redirect("~/Default.aspx");
             if (!Page.IsPostBack)
             {
                 if (Session["AID"] == null)
