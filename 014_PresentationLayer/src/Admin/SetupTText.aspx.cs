@@ -13,6 +13,8 @@ namespace PresentationLayer.Admin
         #region Page Events
         protected void Page_Load(object sender, EventArgs e)
         {
+            if (Session["AID"] == null)
+                Response.Redirect("~/Default.aspx");
             if (!Page.IsPostBack)
             {
 
