@@ -11,6 +11,8 @@ namespace PresentationLayer.Admin
         V_Types dep = new V_Types();
         protected void Page_Load(object sender, EventArgs e)
         {
+            if (Session["AID"] == null)
+                Response.Redirect("~/Default.aspx");
             if (!Page.IsPostBack)
             {
                 if (Session["AID"] == null)
