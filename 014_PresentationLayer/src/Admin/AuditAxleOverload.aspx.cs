@@ -198,8 +198,14 @@ namespace PresentationLayer.Admin
                     Response.End();
                 }
             }
-            catch
+            catch (System.Threading.ThreadAbortException)
             { }
+            catch (Exception)
+            {
+                Response.ClearHeaders();
+                Response.ClearContent();
+                Alert(Page, "Export failed");
+            }
         }
         protected void btnExcel_Click(object sender, EventArgs e)
         {
@@ -252,8 +258,14 @@ namespace PresentationLayer.Admin
                     }
                 }
             }
-            catch
+            catch (System.Threading.ThreadAbortException)
             { }
+            catch (Exception)
+            {
+                Response.ClearHeaders();
+                Response.ClearContent();
+                Alert(Page, "Export failed");
+            }
         }
         public void Alert(System.Web.UI.Page page, string message)
         {
