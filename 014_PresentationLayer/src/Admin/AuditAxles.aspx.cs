@@ -205,9 +205,15 @@ namespace PresentationLayer.Admin
 
                 }
             }
-            catch (Exception ex)
+            catch (System.Threading.ThreadAbortException)
             {
 
+            }
+            catch (Exception)
+            {
+                Response.ClearHeaders();
+                Response.ClearContent();
+                Alert(this.Page, "Export failed");
             }
         }
 
@@ -261,9 +267,15 @@ namespace PresentationLayer.Admin
                 }
 
             }
-            catch
+            catch (System.Threading.ThreadAbortException)
             {
 
+            }
+            catch (Exception)
+            {
+                Response.ClearHeaders();
+                Response.ClearContent();
+                Alert(this.Page, "Export failed");
             }
         }
         
