@@ -234,8 +234,14 @@ namespace PresentationLayer.Admin
                 Response.AddHeader("content-disposition", "attachment; " + "filename=Cargo_Names_" + dt + "_" + dtt + ".pdf");
                 Response.End();
             }
-            catch
+            catch (System.Threading.ThreadAbortException)
             { }
+            catch (Exception)
+            {
+                Response.ClearHeaders();
+                Response.ClearContent();
+                Alert(this.Page, "Export failed");
+            }
         }
 
 
@@ -312,7 +318,13 @@ namespace PresentationLayer.Admin
                     Response.End();
                 }
             }
-            catch { }
+            catch (System.Threading.ThreadAbortException) { }
+            catch (Exception)
+            {
+                Response.ClearHeaders();
+                Response.ClearContent();
+                Alert(this.Page, "Export failed");
+            }
         }
 
 
