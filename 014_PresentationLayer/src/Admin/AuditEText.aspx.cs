@@ -244,13 +244,19 @@ namespace PresentationLayer.Admin
                     Response.AddHeader("content-disposition", "attachment; filename=" + "Email_Text_" + GetDate + "_" + GetTime + ".pdf");
 
                     // End throws ThreadAbortException, which the empty catch below swallows. Any
-                    // real error in this method is silently lost as well.
+                    // real error clears the partial output and shows an alert.
                     Response.End();
 
                 }
             }
-            catch
+            catch (System.Threading.ThreadAbortException)
             {
+            }
+            catch (Exception)
+            {
+                Response.ClearHeaders();
+                Response.ClearContent();
+                Alert(this.Page, "Export failed");
             }
 
            
@@ -329,8 +335,14 @@ namespace PresentationLayer.Admin
                 }
 
             }
-            catch
+            catch (System.Threading.ThreadAbortException)
             {
+            }
+            catch (Exception)
+            {
+                Response.ClearHeaders();
+                Response.ClearContent();
+                Alert(this.Page, "Export failed");
             }
 
  
