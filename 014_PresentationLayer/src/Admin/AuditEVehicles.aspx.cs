@@ -195,9 +195,15 @@ namespace PresentationLayer.Admin
                     Response.End();
                 }
             }
-            catch
+            catch (System.Threading.ThreadAbortException)
             {
 
+            }
+            catch (Exception)
+            {
+                Response.ClearHeaders();
+                Response.ClearContent();
+                Alert(this.Page, "Export failed");
             }
         }
         protected void btnExcel_Click(object sender, EventArgs e)
@@ -259,9 +265,15 @@ namespace PresentationLayer.Admin
 
                 }
             }
-            catch
+            catch (System.Threading.ThreadAbortException)
             {
 
+            }
+            catch (Exception)
+            {
+                Response.ClearHeaders();
+                Response.ClearContent();
+                Alert(this.Page, "Export failed");
             }
 
         }
