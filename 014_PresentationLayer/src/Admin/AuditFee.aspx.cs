@@ -141,8 +141,8 @@ namespace PresentationLayer.Admin
         }
 
         /// <summary>
-        /// The catch block swallows every failure, including the exception Response.End raises to
-        /// stop the page, so a broken export produces no message.
+        /// The exception Response.End raises to stop the page is passed on; any other failure
+        /// clears the partial output and shows an alert.
         /// </summary>
         protected void btnPdf_Click(object sender, EventArgs e)
         {
@@ -254,8 +254,14 @@ namespace PresentationLayer.Admin
                     Response.End();
                 }
             }
-            catch
+            catch (System.Threading.ThreadAbortException)
             {
+            }
+            catch (Exception)
+            {
+                Response.ClearHeaders();
+                Response.ClearContent();
+                Alert(Page, "Export failed");
             }
         }
 
@@ -330,8 +336,14 @@ namespace PresentationLayer.Admin
                     }
                 }
             }
-            catch
+            catch (System.Threading.ThreadAbortException)
             {
+            }
+            catch (Exception)
+            {
+                Response.ClearHeaders();
+                Response.ClearContent();
+                Alert(Page, "Export failed");
             }
 
 
