@@ -207,9 +207,15 @@ namespace PresentationLayer.Admin
                     Response.End();
                 }
             }
-            catch
+            catch (System.Threading.ThreadAbortException)
             {
                 
+            }
+            catch (Exception)
+            {
+                Response.ClearHeaders();
+                Response.ClearContent();
+                Alert(this.Page, "Export failed");
             }
         }
         protected void btnExcel_Click(object sender, EventArgs e)
@@ -272,9 +278,15 @@ namespace PresentationLayer.Admin
 
                 }
             }
-            catch
+            catch (System.Threading.ThreadAbortException)
             {
                 
+            }
+            catch (Exception)
+            {
+                Response.ClearHeaders();
+                Response.ClearContent();
+                Alert(this.Page, "Export failed");
             }
 
         }
