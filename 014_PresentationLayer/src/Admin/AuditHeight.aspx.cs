@@ -193,8 +193,14 @@ namespace PresentationLayer.Admin
                     Response.End();
                 }
             }
-            catch
+            catch (System.Threading.ThreadAbortException)
             { }
+            catch (Exception)
+            {
+                Response.ClearHeaders();
+                Response.ClearContent();
+                Alert(Page, "Export failed");
+            }
         }
         protected void btnExcel_Click(object sender, EventArgs e)
         {
@@ -247,8 +253,14 @@ namespace PresentationLayer.Admin
                     }
                 }
             }
-            catch
+            catch (System.Threading.ThreadAbortException)
             { }
+            catch (Exception)
+            {
+                Response.ClearHeaders();
+                Response.ClearContent();
+                Alert(Page, "Export failed");
+            }
         }
         public void Alert(System.Web.UI.Page page, string message)
         {
