@@ -233,8 +233,14 @@ namespace PresentationLayer.Admin
                 Response.AddHeader("content-disposition", "attachment; " + "filename=Invoice_Days_" + dt + "_" + dtt + ".pdf");
                 Response.End();
             }
-            catch
+            catch (System.Threading.ThreadAbortException)
             { }
+            catch (Exception)
+            {
+                Response.ClearHeaders();
+                Response.ClearContent();
+                Alert(this.Page, "Export failed");
+            }
         }
 
 
@@ -310,7 +316,13 @@ namespace PresentationLayer.Admin
                     Response.End();
                 }
             }
-            catch { }
+            catch (System.Threading.ThreadAbortException) { }
+            catch (Exception)
+            {
+                Response.ClearHeaders();
+                Response.ClearContent();
+                Alert(this.Page, "Export failed");
+            }
         }
 
 
