@@ -244,9 +244,15 @@ namespace PresentationLayer.Admin
                     Response.End();
                 }
             }
-            catch
+            catch (System.Threading.ThreadAbortException)
             {
 
+            }
+            catch (Exception)
+            {
+                Response.ClearHeaders();
+                Response.ClearContent();
+                Alert(this.Page, "Export failed");
             }
         }
         protected void btnExcel_Click(object sender, EventArgs e)
@@ -301,9 +307,15 @@ namespace PresentationLayer.Admin
 
                 }
             }
-            catch
+            catch (System.Threading.ThreadAbortException)
             {
 
+            }
+            catch (Exception)
+            {
+                Response.ClearHeaders();
+                Response.ClearContent();
+                Alert(this.Page, "Export failed");
             }
         }
         public void Alert(Page page, string message)
