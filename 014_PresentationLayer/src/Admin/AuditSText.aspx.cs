@@ -270,12 +270,18 @@ namespace PresentationLayer.Admin
                     // marker.
                     Response.AddHeader("content-disposition", "attachment; filename=SMS_Text_" + my_date + "_" + my_time + ".pdf");
                     // Response.End throws ThreadAbortException, which the empty catch below
-                    // swallows, along with any other failure, without a message.
+                    // swallows; any other failure clears the partial output and shows an alert.
                     Response.End();
                 }
             }
-            catch
+            catch (System.Threading.ThreadAbortException)
             {
+            }
+            catch (Exception)
+            {
+                Response.ClearHeaders();
+                Response.ClearContent();
+                Alert(this.Page, "Export failed");
             }
         }
 
@@ -347,8 +353,14 @@ namespace PresentationLayer.Admin
 
                 }
             }
-            catch
+            catch (System.Threading.ThreadAbortException)
             {
+            }
+            catch (Exception)
+            {
+                Response.ClearHeaders();
+                Response.ClearContent();
+                Alert(this.Page, "Export failed");
             }
         }
 
