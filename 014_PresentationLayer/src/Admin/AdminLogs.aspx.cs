@@ -236,14 +236,20 @@ namespace PresentationLayer.Admin
                     // marker.
                     Response.AddHeader("content-disposition", "attachment; filename=" + "Admin_Logs_" + GetDate + "_" + GetTime + ".pdf");
 
-                    // Response.End raises ThreadAbortException. The empty catch absorbs it, along
-                    // with every other failure in this handler.
+                    // Response.End raises ThreadAbortException. The empty catch absorbs it; any
+                    // other failure clears the partial output and shows an alert.
                     Response.End();
 
                 }
             }
-            catch
+            catch (System.Threading.ThreadAbortException)
             {
+            }
+            catch (Exception)
+            {
+                Response.ClearHeaders();
+                Response.ClearContent();
+                Alert(this.Page, "Export failed");
             }
         
     }
@@ -317,8 +323,14 @@ namespace PresentationLayer.Admin
                     }
                 }
             }
-            catch
+            catch (System.Threading.ThreadAbortException)
             {
+            }
+            catch (Exception)
+            {
+                Response.ClearHeaders();
+                Response.ClearContent();
+                Alert(this.Page, "Export failed");
             }
 
            
