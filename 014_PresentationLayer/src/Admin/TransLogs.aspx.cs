@@ -108,8 +108,8 @@ namespace PresentationLayer.Admin
 
 
         /// <summary>
-        /// Writes the filtered logs as a landscape A4 PDF straight into the response; every error
-        /// is swallowed, so a failure leaves the page without any message.
+        /// Writes the filtered logs as a landscape A4 PDF straight into the response; an error
+        /// clears the partial output and shows an alert.
         /// </summary>
         protected void btnPdf_Click(object sender, EventArgs e)
         {
@@ -236,8 +236,14 @@ namespace PresentationLayer.Admin
                     Response.End();
                 }
             }
-            catch
+            catch (System.Threading.ThreadAbortException)
             {
+            }
+            catch (Exception)
+            {
+                Response.ClearHeaders();
+                Response.ClearContent();
+                Alert(this.Page, "Export failed");
             }
 
 
@@ -246,7 +252,7 @@ namespace PresentationLayer.Admin
 
         /// <summary>
         /// Same export as the PDF button, but as an .xlsx workbook built with EPPlus; exceptions
-        /// are swallowed in the same way.
+        /// are handled in the same way.
         /// </summary>
         protected void btnExcel_Click(object sender, EventArgs e)
         {
@@ -328,7 +334,13 @@ namespace PresentationLayer.Admin
                 }
 
             }
-            catch { }
+            catch (System.Threading.ThreadAbortException) { }
+            catch (Exception)
+            {
+                Response.ClearHeaders();
+                Response.ClearContent();
+                Alert(this.Page, "Export failed");
+            }
         }
 
 
