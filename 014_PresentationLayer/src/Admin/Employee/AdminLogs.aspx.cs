@@ -170,9 +170,14 @@ namespace PresentationLayer.Admin.Employee
                 Response.AddHeader("content-disposition", "attachment; filename=Admin_Logs_" + stDate + "_" + stTime + ".pdf");
                 Response.End();
             }
+            catch (System.Threading.ThreadAbortException)
+            {
+                throw;
+            }
             catch (Exception)
             {
-
+                Response.Clear();
+                Alert(Page, "Unable to export the PDF.");
             }
         }
         
@@ -252,9 +257,14 @@ namespace PresentationLayer.Admin.Employee
                 }
 
             }
+            catch (System.Threading.ThreadAbortException)
+            {
+                throw;
+            }
             catch (Exception)
             {
-
+                Response.Clear();
+                Alert(Page, "Unable to export the Excel file.");
             }
         }
         
