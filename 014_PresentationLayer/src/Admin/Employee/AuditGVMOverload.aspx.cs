@@ -196,8 +196,15 @@ namespace PresentationLayer.Admin.Employee
                     }
                 }
             }
-            catch
-            { }
+            catch (System.Threading.ThreadAbortException)
+            {
+                throw;
+            }
+            catch (Exception)
+            {
+                Response.Clear();
+                Alert(this.Page, "Unable to export the PDF.");
+            }
         }
 
         protected void btnExcel_Click(Object sender, EventArgs e)
@@ -259,8 +266,15 @@ namespace PresentationLayer.Admin.Employee
                     }
                 }
             }
-            catch
-            { }
+            catch (System.Threading.ThreadAbortException)
+            {
+                throw;
+            }
+            catch (Exception)
+            {
+                Response.Clear();
+                Alert(this.Page, "Unable to export the Excel file.");
+            }
         }
         public void Alert(Page page, string message)
         {
