@@ -72,6 +72,10 @@ namespace PresentationLayer.Admin.Employee
                     btnExcel.Visible = false;
                 }
             }
+            else
+            {
+                Response.Redirect("Dashboard.aspx");
+            }
 
             if (!Page.IsPostBack)
             {
@@ -223,9 +227,14 @@ namespace PresentationLayer.Admin.Employee
                     Response.End();
                 }
             }
-            catch
+            catch (System.Threading.ThreadAbortException)
             {
-
+                throw;
+            }
+            catch (Exception)
+            {
+                Response.Clear();
+                Alert(Page, "Unable to export the PDF.");
             }
         }
 
@@ -280,7 +289,15 @@ namespace PresentationLayer.Admin.Employee
                     }
                 }
             }
-            catch { }
+            catch (System.Threading.ThreadAbortException)
+            {
+                throw;
+            }
+            catch (Exception)
+            {
+                Response.Clear();
+                Alert(Page, "Unable to export the Excel file.");
+            }
         }
 
         public void Alert(System.Web.UI.Page page, string message)
