@@ -66,6 +66,10 @@ namespace PresentationLayer.Admin.Employee
                 }
 
             }
+            else
+            {
+                Response.Redirect("Dashboard.aspx");
+            }
 
             if (!Page.IsPostBack)
             {
@@ -219,9 +223,14 @@ namespace PresentationLayer.Admin.Employee
                     Response.End();
                 }
             }
-            catch
+            catch (System.Threading.ThreadAbortException)
             {
-
+                throw;
+            }
+            catch (Exception)
+            {
+                Response.Clear();
+                Alert(this.Page, "Unable to export the PDF.");
             }
         }
 
@@ -285,8 +294,14 @@ namespace PresentationLayer.Admin.Employee
                     }
                 }
             }
-            catch
+            catch (System.Threading.ThreadAbortException)
             {
+                throw;
+            }
+            catch (Exception)
+            {
+                Response.Clear();
+                Alert(this.Page, "Unable to export the Excel file.");
             }
         }
 
