@@ -69,6 +69,10 @@ namespace PresentationLayer.Admin.Employee
                     btnExcel.Visible = false;
                 }
             }
+            else
+            {
+                Response.Redirect("Dashboard.aspx");
+            }
 
             if (!Page.IsPostBack)
             {
@@ -231,8 +235,15 @@ namespace PresentationLayer.Admin.Employee
                 }
             }
 
-            catch
-            { }
+            catch (System.Threading.ThreadAbortException)
+            {
+                throw;
+            }
+            catch (Exception)
+            {
+                Response.Clear();
+                Alert(this.Page, "Unable to export the PDF.");
+            }
 
 
 
@@ -293,8 +304,15 @@ namespace PresentationLayer.Admin.Employee
                 }
             }
 
-            catch
-            { }
+            catch (System.Threading.ThreadAbortException)
+            {
+                throw;
+            }
+            catch (Exception)
+            {
+                Response.Clear();
+                Alert(this.Page, "Unable to export the Excel file.");
+            }
         }
 
         #region Other Methods
