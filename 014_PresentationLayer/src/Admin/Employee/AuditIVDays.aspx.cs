@@ -54,8 +54,8 @@ namespace PresentationLayer.Admin.Employee
                 strMaincode = obj.MCode;
             }
 
-            // If no rights row is found for this role and screen, every button keeps its markup
-            // default and the page is not blocked.
+            // If no rights row is found for this role and screen, the user is sent to the
+            // dashboard.
             ARights objRIGHT = objrights.GetScreen(strRoleCode, strMaincode, "Audit Trail");
             if (objRIGHT != null)
             {
@@ -82,6 +82,10 @@ namespace PresentationLayer.Admin.Employee
                     btnExcel.Visible = true;
                 else
                     btnExcel.Visible = false;
+            }
+            else
+            {
+                Response.Redirect("Dashboard.aspx");
             }
 
             if (!Page.IsPostBack)
@@ -186,7 +190,7 @@ namespace PresentationLayer.Admin.Employee
         /// </summary>
         protected void btnPdf_Click(object sender, EventArgs e)
         {
-            // Any failure in the export is swallowed, so the user gets no file and no message.
+            // Any failure in the export clears the output and alerts the user.
             try
             {
                 DateTime dt15 = System.DateTime.Now;
@@ -302,8 +306,14 @@ namespace PresentationLayer.Admin.Employee
                     Response.End();
                 }
             }
-            catch
+            catch (System.Threading.ThreadAbortException)
             {
+                throw;
+            }
+            catch (Exception)
+            {
+                Response.Clear();
+                Alert(this.Page, "Unable to export the PDF.");
             }
         }
 
@@ -371,8 +381,14 @@ namespace PresentationLayer.Admin.Employee
 
                 }
             }
-            catch
+            catch (System.Threading.ThreadAbortException)
             {
+                throw;
+            }
+            catch (Exception)
+            {
+                Response.Clear();
+                Alert(this.Page, "Unable to export the Excel file.");
             }
         }
 
