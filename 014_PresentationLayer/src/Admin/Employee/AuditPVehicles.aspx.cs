@@ -72,6 +72,10 @@ namespace PresentationLayer.Admin.Employee
                     btnExcel.Visible = false;
                 }
             }
+            else
+            {
+                Response.Redirect("Dashboard.aspx");
+            }
             if (!Page.IsPostBack)
             {
                 lbldesi.Text = Session["Designation"].ToString() + " - ";
@@ -277,10 +281,14 @@ namespace PresentationLayer.Admin.Employee
                     Response.End();
                 }
             }
-            catch
+            catch (System.Threading.ThreadAbortException)
             {
-
-
+                throw;
+            }
+            catch (Exception)
+            {
+                Response.Clear();
+                Alert(this.Page, "Unable to export the PDF.");
             }
 
         }
@@ -357,10 +365,14 @@ namespace PresentationLayer.Admin.Employee
                     }
                 }
             }
-            catch
+            catch (System.Threading.ThreadAbortException)
             {
-
-
+                throw;
+            }
+            catch (Exception)
+            {
+                Response.Clear();
+                Alert(this.Page, "Unable to export the Excel file.");
             }
         }
 
