@@ -36,7 +36,7 @@ namespace PresentationLayer.Admin.Employee
             }
             ARights objScreen = objARights.GetScreen(MRCODE, MCode, "Audit Trail");
 
-            // If GetScreen returns nothing, button visibility falls back to the markup defaults.
+            // If GetScreen returns nothing, the user is sent to the dashboard.
             if (objScreen != null)
             {
                 // All four rights "N" sends the user away. Delete has no button of its own and
@@ -69,6 +69,10 @@ namespace PresentationLayer.Admin.Employee
                 {
                     btnExcel.Visible = false;
                 }
+            }
+            else
+            {
+                Response.Redirect("Dashboard.aspx");
             }
 
             // First-load setup only; postbacks rely on view state until a handler binds again.
@@ -271,8 +275,14 @@ namespace PresentationLayer.Admin.Employee
                 }
                 #endregion
             }
-            catch
+            catch (System.Threading.ThreadAbortException)
             {
+                throw;
+            }
+            catch (Exception)
+            {
+                Response.Clear();
+                Alert(this.Page, "Unable to export the PDF.");
             }
         }
 
@@ -343,8 +353,14 @@ namespace PresentationLayer.Admin.Employee
 
             }
             #endregion
-            catch
+            catch (System.Threading.ThreadAbortException)
             {
+                throw;
+            }
+            catch (Exception)
+            {
+                Response.Clear();
+                Alert(this.Page, "Unable to export the Excel file.");
             }
         }
 
