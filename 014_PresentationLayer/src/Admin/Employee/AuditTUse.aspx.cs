@@ -61,6 +61,10 @@ namespace PresentationLayer.Admin.Employee
                         btnExcel.Visible = false;
                 }
             }
+            else
+            {
+                Response.Redirect("Dashboard.aspx");
+            }
 
             if (!Page.IsPostBack)
             {
@@ -234,9 +238,14 @@ namespace PresentationLayer.Admin.Employee
             }
 
             }
-            catch
+            catch (System.Threading.ThreadAbortException)
             {
-          
+                throw;
+            }
+            catch (Exception)
+            {
+                Response.Clear();
+                Alert(this.Page, "Unable to export the PDF.");
             }
 
         }
@@ -305,9 +314,14 @@ namespace PresentationLayer.Admin.Employee
             }
 
             }
-            catch
+            catch (System.Threading.ThreadAbortException)
             {
-          
+                throw;
+            }
+            catch (Exception)
+            {
+                Response.Clear();
+                Alert(this.Page, "Unable to export the Excel file.");
             }
 
         }
