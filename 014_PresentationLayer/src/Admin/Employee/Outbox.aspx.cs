@@ -129,7 +129,7 @@ namespace PresentationLayer.Admin.Employee
                     if (tc.Text.ToLower() == "others")
                     {
                         NewPermit obNP = np.GePDetails(long.Parse(permitId));
-                        tc.Text = obNP.Cargo_Details;
+                        tc.Text = System.Web.HttpUtility.HtmlEncode(obNP.Cargo_Details);
                     }
                 }
                 catch
