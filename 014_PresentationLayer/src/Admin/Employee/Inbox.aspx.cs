@@ -180,7 +180,7 @@ namespace PresentationLayer.Admin.Employee
                     if (cell.Text.ToLower() == "others")
                     {
                         NewPermit dset = np.GePDetails(long.Parse(lblID));
-                        cell.Text = dset.Cargo_Details;
+                        cell.Text = System.Web.HttpUtility.HtmlEncode(dset.Cargo_Details);
                     }
                 }
                 catch
