@@ -196,7 +196,7 @@ namespace PresentationLayer.Admin.Employee
                     {
                         NewPermit cargoDetails = n.GePDetails(long.Parse(strID));
 
-                        cell.Text = cargoDetails.Cargo_Details;
+                        cell.Text = System.Web.HttpUtility.HtmlEncode(cargoDetails.Cargo_Details);
                     }
                 }
                 catch (Exception ex)
