@@ -109,7 +109,7 @@ namespace PresentationLayer.Admin.Employee
                     if (tbCell.Text.ToLower() == "others")
                     {
                         NewPermit npermit = np.GePDetails(long.Parse(perID));
-                        tbCell.Text = npermit.Cargo_Details;
+                        tbCell.Text = System.Web.HttpUtility.HtmlEncode(npermit.Cargo_Details);
                     }
                 }
                 catch
