@@ -181,7 +181,7 @@ namespace PresentationLayer.Permit
                     if (detailcell.Text.ToLower() == "others")
                     {
                         NewPermit NP = Nt.GePDetails(long.Parse(appNo));
-                        detailcell.Text = NP.Cargo_Details;
+                        detailcell.Text = System.Web.HttpUtility.HtmlEncode(NP.Cargo_Details);
                     }
                     // Any status containing "process", "forward" or "return", in any case, is
                     // shown to the transporter as "In Process".
