@@ -141,7 +141,7 @@ namespace PresentationLayer.Permit
                     if (cell.Text == "Others")
                     {
                         BusinessLayer.BusinessEntities.Transporter.NewPermit objGood = obj.GePDetails(long.Parse(appN));
-                        cell.Text = objGood.Cargo_Details;
+                        cell.Text = System.Web.HttpUtility.HtmlEncode(objGood.Cargo_Details);
                     }
                 }
                 catch
