@@ -232,7 +232,7 @@ namespace PresentationLayer.Pcheck
                 }
                 if (m1.ToLower() == "others")
                 {
-                    m1 = newp.Cargo_Details;
+                    m1 = System.Web.HttpUtility.HtmlEncode(newp.Cargo_Details);
                 }
 
                 per.Permit_Application_No = appNo;
