@@ -28,8 +28,14 @@ namespace PresentationLayer
         protected void Button2_Click(object sender, System.EventArgs e)
         {
             BusinessObjects.Employee objboemp = new BusinessObjects.Employee();
-            // Empty or non-numeric input throws here before any delete is attempted.
-            objboemp.Eno = int.Parse(TextBox4.Text);
+            // Empty or non-numeric input is rejected here before any delete is attempted.
+            int eno;
+            if (!int.TryParse(TextBox4.Text, out eno))
+            {
+                Label2.Text = "Failed to Delete Employee";
+                return;
+            }
+            objboemp.Eno = eno;
             int result = objbllemp.DeleteEmployee(objboemp);
             // Only a result of exactly 1 counts as a deletion.
             if (result == 1)
