@@ -16,7 +16,7 @@ namespace PresentationLayer.Models.AccountModels
 
         [Required(ErrorMessage = "Email je povinný")]
         [EmailAddress(ErrorMessage = "Zadný email je neplatný")]
-        [RegularExpression("^[a-z]{2,}[@]{1}[a-z]{2,}\\.[a-z]{2,}$", ErrorMessage = "Zadaný email je neplatný")]
+        [RegularExpression("^[a-z0-9._%+-]+[@]{1}[a-z0-9-]+(\\.[a-z0-9-]+)*\\.[a-z]{2,}$", ErrorMessage = "Zadaný email je neplatný")]
         public string Email { get; set; }
 
         [Required(ErrorMessage = "Uživatelské jméno je povinné")]
