@@ -331,7 +331,7 @@ namespace PresentationLayer.Pcheck
                     }
                 }
 
-                lblroute.Text = "In response to your application vide application No " + appNo + " of " + newp.Posted_Date.ToString("dd/MM/yyyy") + ". This " + newp.CargoLoad + " permit has been granted as per section 9(a, b, c, d and e) of the East African Community Vehicle Load Control Act, 2016 and Its Regulations of 2017) to M/S  " + transporter + " to transport the following cargo from " + newp.Route_From + " to " + newp.Route_To + " via " + newp.Route_Via;
+                lblroute.Text = "In response to your application vide application No " + appNo + " of " + newp.Posted_Date.ToString("dd/MM/yyyy") + ". This " + newp.CargoLoad + " permit has been granted as per section 9(a, b, c, d and e) of the East African Community Vehicle Load Control Act, 2016 and Its Regulations of 2017) to M/S  " + HttpUtility.HtmlEncode(transporter) + " to transport the following cargo from " + HttpUtility.HtmlEncode(newp.Route_From) + " to " + HttpUtility.HtmlEncode(newp.Route_To) + " via " + HttpUtility.HtmlEncode(newp.Route_Via);
 
                 lbldays.Text = "The permit is valid for " + d + " Days on a single journey of 1 trip from the date of Issue and it is neither renewable nor extendable. This permit is applicable to the cargo detailed below. ";
                 lblreg.Text = tel;
@@ -364,7 +364,7 @@ namespace PresentationLayer.Pcheck
                 lblfee.Text = "USD " + total + " has been paid Vide Receipt Number. " + pay.Receipt_No + " of the " + newp.CargoLoad + " load permit.";
                 if (stotal > 0)
                 {
-                    lblsur.Text = "Surcharge fee of " + stotal + " USD has been paid Vide Receipt Number. " + pay.Receipt_No + " dated " + permit.Permit_Fee_Date.ToShortDateString() + " for overload as a damage compensation.";
+                    lblsur.Text = "Surcharge fee of " + stotal + " USD has been paid Vide Receipt Number. " + s_rcptNo + " dated " + permit.Permit_Fee_Date.ToShortDateString() + " for overload as a damage compensation.";
                 }
                 else
                 {
