@@ -124,11 +124,10 @@ namespace Permits.Tests
             object Charge(string column, string table, long overload) => Db.Scalar("SELECT " + column + " FROM " + table +
                 " WHERE @w BETWEEN over_weight_from AND over_weight_to AND effective_date <= NOW() ORDER BY effective_date DESC LIMIT 1", ("@w", overload));
             decimal axle = Convert.ToDecimal(Charge("group1", "overload_axle", 2000)), gvm = Convert.ToDecimal(Charge("charge_amount", "overload_gvm", 1000));
-            decimal axleCharge = Convert.ToDecimal(Charge("charge_amount", "overload_axle", 2000));   // the total counts it beside the group's fee
             const string Ticket = "(SELECT weight_ticket_sno FROM weight_ticket_gvm WHERE permit_app_no = @n)";
             Assert.Equal(axle, Convert.ToDecimal(Db.Scalar("SELECT fees FROM weight_ticket_axel WHERE weight_ticket_sno = " + Ticket + " AND axel_no = '1'", ("@n", no))));
             Assert.Equal(gvm, Convert.ToDecimal(Db.Scalar("SELECT overload_gvm_fee FROM weight_ticket_gvm WHERE permit_app_no = @n", ("@n", no))));
-            Assert.Equal(axleCharge + axle + gvm, Convert.ToDecimal(Db.Scalar("SELECT axel_gvm_surcharge FROM weight_ticket_surcharge WHERE weight_ticket_sno = " + Ticket, ("@n", no))));
+            Assert.Equal(axle + gvm, Convert.ToDecimal(Db.Scalar("SELECT axel_gvm_surcharge FROM weight_ticket_surcharge WHERE weight_ticket_sno = " + Ticket, ("@n", no))));
         }
 
         [Fact]

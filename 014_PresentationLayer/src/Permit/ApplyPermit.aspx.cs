@@ -704,6 +704,10 @@ namespace PresentationLayer.Permit
                             lblCDetails.Visible = true;
                             txtCDetails.Focus();
                         }
+                        else if (ign == false || egn == false)
+                        {
+                            Alert1(this.Page, "Registration numbers of vehicles and escort vehicles must not repeat");
+                        }
                         else
                         {
                             pano = np.AddPermit(np);
@@ -836,7 +840,10 @@ namespace PresentationLayer.Permit
                                                 wta.Adjusted_Weight = (long)overloadAxel.Group4.Value;
                                             }
                                             wta.Fees = overloadAxel.Charge_Amount;
-                                            total += overloadAxel.Charge_Amount;
+                                            if (!(ad2.GSno >= 1 && ad2.GSno <= 4))
+                                            {
+                                                total += overloadAxel.Charge_Amount;
+                                            }
                                             if (ad2.GSno == 1 && ad2.GSno != null)
                                             {
                                                 wta.Fees = overloadAxel.Group1.Value;
