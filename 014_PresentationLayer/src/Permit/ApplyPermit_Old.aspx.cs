@@ -669,6 +669,10 @@ ClientScript.GetPostBackEventReference(btnSubmit, null) + ";");
                             }
                         }
                             
+                        else if (st_value == false || st_value1 == false)
+                        {
+                            Alert1(this.Page, "Duplicate registration numbers are not allowed");
+                        }
                         else if ( hauler==false)
                         {
                             lblCDetails.Visible = true;
@@ -695,7 +699,7 @@ ClientScript.GetPostBackEventReference(btnSubmit, null) + ";");
                         ti.AuditBy = (long)Session["TID"];
                         ti.AddVehicle(ti);
                         ti.Type = "Width";
-                        ti.Unladen = txtWidth.Text;
+                        ti.Unladen = txtWidth2.Text;
                         ti.Load = txtWidth1.Text;
                         ti.Laden = txtWidth.Text;
                         ti.AuditBy = (long)Session["TID"];
@@ -831,22 +835,22 @@ ClientScript.GetPostBackEventReference(btnSubmit, null) + ";");
                                         if (axl.GSno == 1 && axl.GSno != null)
                                         {
                                             wta.Fees = OD.Group1.Value;
-                                            sur_val = sur_val + OD.Group1.Value;
+                                            sur_val = sur_val - (decimal)OD.Charge_Amount + OD.Group1.Value;
                                         }
                                         if (axl.GSno == 2 && axl.GSno != null)
                                         {
                                             wta.Fees = OD.Group2.Value;
-                                            sur_val = sur_val + OD.Group2.Value;
+                                            sur_val = sur_val - (decimal)OD.Charge_Amount + OD.Group2.Value;
                                         }
                                         if (axl.GSno == 3 && axl.GSno != null)
                                         {
                                             wta.Fees = OD.Group3.Value;
-                                            sur_val = sur_val + OD.Group3.Value;
+                                            sur_val = sur_val - (decimal)OD.Charge_Amount + OD.Group3.Value;
                                         }
                                         if (axl.GSno == 4 && axl.GSno != null)
                                         {
                                             wta.Fees = OD.Group4.Value;
-                                            sur_val = sur_val + OD.Group4.Value;
+                                            sur_val = sur_val - (decimal)OD.Charge_Amount + OD.Group4.Value;
                                         }
                                     }
                                     else
@@ -945,9 +949,9 @@ ClientScript.GetPostBackEventReference(btnSubmit, null) + ";");
                         Alert(this.Page, "Your permit application successfully submitted"); 
                    }
                 }
-                catch (Exception ap)
+                catch (Exception)
                 {
-                    Response.Write(ap.ToString());
+                    Alert1(this.Page, "Unable to submit the application. Please check the entered details.");
                 }
             }
         }
