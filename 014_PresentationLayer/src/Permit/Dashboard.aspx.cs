@@ -72,7 +72,7 @@ namespace PresentationLayer.Permit
 
 
                     // Session["TID"] is cast to long elsewhere but parsed into an int here, so a
-                    // value above int.MaxValue throws and lands in the empty catch.
+                    // value above int.MaxValue throws and is passed on by the catch below.
                     empUser.Transporter_ID = int.Parse(Session["TID"].ToString());
                     empUser.UpdateTime(empUser);
                     NewPermit rs = new NewPermit();
@@ -103,7 +103,7 @@ namespace PresentationLayer.Permit
                    
                     // Anything whose status contains "Forward" counts as in process, along with
                     // the exact status "Process". A null Status throws here and aborts the rest of
-                    // the page through the empty catch.
+                    // the page with that error.
                     Process = lstAppDetails.FindAll(p => p.Status == "Process" || p.Status.Contains("Forward")).Count();
                     double[] Total1 = new double[] { Process };
                     // A zero count leaves the markup's default Y value in place and only hides the
@@ -276,7 +276,7 @@ namespace PresentationLayer.Permit
                 }
                 catch
                 {
-                                    
+                    throw;
                 }
             }
         }
