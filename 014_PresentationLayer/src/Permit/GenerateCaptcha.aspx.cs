@@ -20,7 +20,7 @@ namespace PresentationLayer.Permit
             graphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
             graphics.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
             graphics.PixelOffsetMode = System.Drawing.Drawing2D.PixelOffsetMode.HighQuality;
-            graphics.DrawString(Session["captcha"].ToString(), new Font("Helvetica", 12, System.Drawing.FontStyle.Bold), Brushes.Black, rect1);
+            graphics.DrawString(Convert.ToString(Session["captcha"]), new Font("Helvetica", 12, System.Drawing.FontStyle.Bold), Brushes.Black, rect1);
             graphics.DrawRectangle(new Pen(Color.Blue), 1, 1, captchaWidth - 2, captchaHeight - 2);
             graphics.Flush(); 
             Response.ContentType = "image/jpeg"; 
