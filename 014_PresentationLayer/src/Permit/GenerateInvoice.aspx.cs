@@ -63,6 +63,11 @@ namespace PresentationLayer.Permit
                     NewPermit objP1 = new NewPermit();
                     NewPermit objP2 = objP1.GetAppNo(int.Parse(pID.ToString()));
                     string AppNo = objP2.Permit_Application_No;
+                    NewPermit objOwner = objP1.GePDetails(pID);
+                    if (objOwner == null || Convert.ToInt64(objOwner.Transporter_ID) != Convert.ToInt64(Session["TID"].ToString()))
+                    {
+                        Response.Redirect("Dashboard.aspx");
+                    }
                     string filepath = f_Path + "/Invoices/";
 
                     string pdfPath = filepath + AppNo + ".pdf";
@@ -248,12 +253,14 @@ namespace PresentationLayer.Permit
                             {
 
                                 #region "Invoice"
+                                System.IO.FileStream fs = null;
                                 try
                                 {
 
                                     string Invoice = f_Path + "/Invoices/" + objI1_Service.Permit_Application_No + ".pdf";
                                     string img = f_Path + "/coarm.JPG";
-                                    PdfWriter.GetInstance(pdfDoc, new System.IO.FileStream(Invoice, FileMode.Create));
+                                    fs = new System.IO.FileStream(Invoice, FileMode.Create);
+                                    PdfWriter.GetInstance(pdfDoc, fs);
 
                                     pdfDoc.Open();
                                     Font boldfont = FontFactory.GetFont("Times New Roman", 10, Font.BOLD);
@@ -506,7 +513,20 @@ namespace PresentationLayer.Permit
 
                                 catch (Exception exc)
                                 {
+                                    try
+                                    {
+                                        pdfDoc.Close();
+                                    }
+                                    catch
+                                    {
+                                    }
+                                    if (fs != null)
+                                    {
+                                        fs.Close();
+                                    }
+                                    System.IO.File.Delete(f_Path + "/Invoices/" + objI1_Service.Permit_Application_No + ".pdf");
                                     Response.Write(exc.Message);
+                                    return;
                                 }
                                 pdfDoc.Close();
                                 Response.Clear();

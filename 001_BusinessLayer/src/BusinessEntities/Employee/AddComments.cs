@@ -71,7 +71,7 @@ namespace BusinessLayer.BusinessEntities.Employee
         /// <summary>True when the application reached the status with no employee's hand (an automatic invoice).</summary>
         public bool GetFullName_Automatic(string status, long applicationNo)
         {
-            return DBHelper.Exists("SELECT sno FROM permit_comments WHERE application_no = @a AND status = @s AND (audit_by IS NULL OR audit_by = 0)", "@a", applicationNo, "@s", status);
+            return DBHelper.Exists("SELECT sno FROM permit_comments WHERE application_no = @a AND status = @s AND (audit_by IS NULL OR audit_by = 0 OR comments = 'Automatic Invoice')", "@a", applicationNo, "@s", status);
         }
 
         /// <summary>Who moved the application to the given status, or null.</summary>
