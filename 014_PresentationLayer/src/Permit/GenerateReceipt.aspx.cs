@@ -55,6 +55,11 @@ namespace PresentationLayer.Permit
                     NewPermit np = new NewPermit();
                     NewPermit pm_App_Det = np.GetAppNo(pID);
                     string App = pm_App_Det.Permit_Application_No;
+                    NewPermit owner_Det = np.GePDetails(pID);
+                    if (owner_Det == null || Convert.ToString(owner_Det.Transporter_ID) != Session["TID"].ToString())
+                    {
+                        Response.Redirect("Dashboard.aspx");
+                    }
                     string temp = f_Path + "/Receipts/";
                     string fname = temp + App + ".pdf";
                     if (File.Exists(fname))
@@ -231,7 +236,12 @@ namespace PresentationLayer.Permit
                         TotalFee = uz2 + uz3;
                         uzcv2 = uz2 * cv1;
 
+                        if (ptf == null)
+                        {
+                            Response.Redirect("Dashboard.aspx");
+                        }
                         Document doc = new Document(PageSize.A4, 20f, 20f, 20f, 20f);
+                        bool built = true;
                         try
                         {
                             string fName = f_Path + "/Receipts/" + pd_Det.Permit_Application_No + ".pdf";
@@ -424,6 +434,13 @@ namespace PresentationLayer.Permit
                         }
                         catch
                         {
+                            built = false;
+                        }
+                        if (!built)
+                        {
+                            try { doc.Close(); } catch { }
+                            File.Delete(f_Path + "/Receipts/" + pd_Det.Permit_Application_No + ".pdf");
+                            Response.Redirect("Dashboard.aspx");
                         }
                         doc.Close();
                         Response.Clear();
