@@ -36,8 +36,8 @@ namespace PresentationLayer.Permit
    if (!Page.IsPostBack)
    {
     lblsta.Text = "<font color='black'>&nbsp;&gt;&gt;&nbsp;</font><a class='navigationbar' href='PaymentStatus.aspx?status=" + BusinessLayer.Common.Utility.GetEncryptedData(status)+"&trans="+ BusinessLayer.Common.Utility.GetEncryptedData(trans) + "'>Payment Status</a>";
-    lblResponse.Text = status;
-    lblReceipt.Text = "Your Transaction No: " + trans;
+    lblResponse.Text = HttpUtility.HtmlEncode(status);
+    lblReceipt.Text = "Your Transaction No: " + HttpUtility.HtmlEncode(trans);
     if (status == "Approved")
     {
      lblStatus.Text = "Your payment has successfully completed, your payment receipt has sent to your registered mail account. Authorize person issue your permit shortly.";
