@@ -66,7 +66,7 @@ namespace PresentationLayer.Permit
                 PermitAmount p = new PermitAmount();
                 Payment pmts = new Payment();
                 NewPermit vw = v.GePDetails(pID);
-                if (vw.Status != "Approved for Payment")
+                if (vw.Status != "Approved for Payment" || Convert.ToInt64(vw.Transporter_ID) != Convert.ToInt64(Session["TID"]))
                 {
                     Response.Redirect("Dashboard.aspx");
                 }
@@ -255,7 +255,6 @@ namespace PresentationLayer.Permit
 
                 if (totalFee < 1)
                 {
-                    Response.Redirect("Dashboard.aspx");
                     BusinessLayer.BusinessEntities.Employee.UserDetails ud = new BusinessLayer.BusinessEntities.Employee.UserDetails();
                     BusinessLayer.BusinessEntities.Employee.AddComments ac = new BusinessLayer.BusinessEntities.Employee.AddComments();
                     VehicleRegistration er = new VehicleRegistration();
@@ -1299,7 +1298,12 @@ namespace PresentationLayer.Permit
                         }
 
                     }
-                    catch { }
+                    catch
+                    {
+                        try { doc.Close(); } catch { }
+                        Alert(this.Page, "Permit document could not be generated");
+                        return;
+                    }
 
                     doc.Close();
                     try
