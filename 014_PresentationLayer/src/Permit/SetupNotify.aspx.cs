@@ -172,7 +172,7 @@ namespace PresentationLayer.Permit
             }
             else
             {
-                fsR.Visible = false;
+                fsR.Visible = true;
             }
 
             if (gvPermit1.Rows.Count == 0)
@@ -181,7 +181,7 @@ namespace PresentationLayer.Permit
             }
             else
             {
-                fsA.Visible = false;
+                fsA.Visible = true;
             }
 
             if (gvPermit2.Rows.Count == 0)
@@ -190,7 +190,7 @@ namespace PresentationLayer.Permit
             }
             else
             {
-                fsI.Visible = false;
+                fsI.Visible = true;
             }
         }
 
