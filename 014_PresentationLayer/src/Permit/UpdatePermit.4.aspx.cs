@@ -74,7 +74,7 @@ namespace PresentationLayer.Permit
             // The comparison is exact and case-sensitive, because the code mixes upper and lower
             // case letters. Session["captcha"] must have been set by FillCapctha before validation
             // runs.
-            if (Session["captcha"].ToString() != txtCaptcha.Text)
+            if (Session["captcha"] == null || Session["captcha"].ToString() != txtCaptcha.Text)
             {
                 args.IsValid = false;
                 txtCaptcha.Focus();
@@ -562,12 +562,13 @@ namespace PresentationLayer.Permit
                 {
 
 
-                    // An empty axle box counts as zero. A non-empty box must parse as a long. The
+                    // An empty axle box counts as zero, as does one that does not parse as a long. The
                     // validators allow digits only, and MaxLength 5 limits each value to 99999 kg.
-                    if (!string.IsNullOrEmpty(((TextBox)phPermit.FindControl("txtWeight" + i+"")).Text))
+                    long weight;
+                    if (long.TryParse(((TextBox)phPermit.FindControl("txtWeight" + i + "")).Text, out weight))
                     {
                         // For example, boxes "12000", "", "8000" give a total of 20000.
-                        total = total + long.Parse(((TextBox)phPermit.FindControl("txtWeight" + i + "")).Text);
+                        total = total + weight;
                     }
                 }
 
@@ -596,10 +597,13 @@ namespace PresentationLayer.Permit
                 
         protected void txtWidth_TextChanged(object sender, EventArgs e)
         {
-            // Width and height must both parse, or this handler throws. Width selects the category
-            // row that drives the police, route survey, advertisement and escort rows.
-            Decimal Width = decimal.Parse(txtWidth.Text);
-            float Height = float.Parse(txtHeight.Text);
+            // Width and height must both parse, or this handler returns without changing the rows.
+            // Width selects the category row that drives the police, route survey, advertisement
+            // and escort rows.
+            Decimal Width;
+            float Height;
+            if (!decimal.TryParse(txtWidth.Text, out Width) || !float.TryParse(txtHeight.Text, out Height))
+                return;
             BusinessLayer.BusinessEntities.Admin.CategoryDetails categorys = new BusinessLayer.BusinessEntities.Admin.CategoryDetails();
             BusinessLayer.BusinessEntities.Admin.Tanesco_Height height=new BusinessLayer.BusinessEntities.Admin.Tanesco_Height();
             float thight = 0;
