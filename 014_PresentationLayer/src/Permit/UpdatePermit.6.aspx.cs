@@ -566,7 +566,7 @@ namespace PresentationLayer.Permit
                     }
                 }
             }
-            else
+            else if (!txtLength.Enabled)
             {
                 // Leaving the unstable-animals combination clears and unlocks every size box. Any
                 // values typed before it was chosen are not restored.
@@ -805,7 +805,7 @@ namespace PresentationLayer.Permit
                     }
                 }
             }
-            else
+            else if (!txtLength.Enabled)
             {
                 txtLength2.Text = string.Empty;
                 txtLength1.Text = string.Empty;
@@ -1039,7 +1039,7 @@ namespace PresentationLayer.Permit
                     }
                 }
             }
-            else
+            else if (!txtLength.Enabled)
             {
                 txtLength2.Text = string.Empty;
                 txtLength1.Text = string.Empty;
