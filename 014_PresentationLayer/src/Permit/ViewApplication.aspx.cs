@@ -41,6 +41,11 @@ namespace PresentationLayer.Permit
                 if (!string.IsNullOrEmpty(Request.QueryString["pID"]))
                 {
                     pID = Convert.ToInt32(Convert.ToInt32(BusinessLayer.Common.Utility.DecodeFrom64(Request.QueryString["pID"])));
+                    NewPermit owner = viewPermit.GePDetails(pID);
+                    if (owner != null && owner.Transporter_ID.ToString() != Session["TID"].ToString())
+                    {
+                        Response.Redirect("Dashboard.aspx");
+                    }
                 }
                 else
                 {
