@@ -34,6 +34,12 @@ namespace PresentationLayer.Permit
                 pID = Convert.ToInt32(Convert.ToInt32(BusinessLayer.Common.Utility.DecodeFrom64(Request.QueryString["pID"])));
             }
 
+            NewPermit owner = new NewPermit().GePDetails(pID);
+            if (owner != null && owner.Transporter_ID != int.Parse(Session["TID"].ToString()))
+            {
+                Response.Redirect("Dashboard.aspx");
+            }
+
             //Registration
             Registration reg = new Registration();
             reg.Transporter_ID = int.Parse(Session["TID"].ToString());
@@ -52,6 +58,11 @@ namespace PresentationLayer.Permit
 
 
             //ends
+
+            if (Page.IsPostBack && lblWidth.Text.Length > 0)
+            {
+                ERegistration();
+            }
 
             if (Page.IsPostBack && lblAC.Text.Length>0)
             {
