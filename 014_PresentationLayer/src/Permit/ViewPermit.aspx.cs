@@ -57,6 +57,11 @@ namespace PresentationLayer.Permit
             {
                 Response.Redirect("Dashboard.aspx");
             }
+            NewPermit ownerCheck = viewPermit.GePDetails(pID);
+            if (ownerCheck != null && Convert.ToString(ownerCheck.Transporter_ID) != Session["TID"].ToString())
+            {
+                Response.Redirect("Dashboard.aspx");
+            }
             empUser.Transporter_ID = int.Parse(Session["TID"].ToString());
             empUser.UpdateTime(empUser);
 
