@@ -54,6 +54,11 @@ namespace PresentationLayer.Permit
             {
                 Response.Redirect("Dashboard.aspx");
             }
+            NewPermit ownedPermit = viewPermit.GePDetails(pID);
+            if (ownedPermit != null && Convert.ToString(ownedPermit.Transporter_ID) != Session["TID"].ToString())
+            {
+                Response.Redirect("Dashboard.aspx");
+            }
             empUser.Transporter_ID = int.Parse(Session["TID"].ToString());
             empUser.UpdateTime(empUser);
             ScriptManager scriptManager = ScriptManager.GetCurrent(this.Page);
