@@ -26,6 +26,11 @@ namespace PresentationLayer.Permit
             if (!string.IsNullOrEmpty(Request.QueryString["pID"]))
             {
                 pID = Convert.ToInt32(Convert.ToInt32(Utility.DecodeFrom64(Request.QueryString["pID"])));
+                NewPermit own = new NewPermit().GePDetails(pID);
+                if (own != null && Convert.ToInt64(own.Transporter_ID) != Convert.ToInt64(Session["TID"]))
+                {
+                    Response.Redirect("Dashboard.aspx");
+                }
             }
 
             Registration r = new Registration();
