@@ -428,7 +428,7 @@ namespace PresentationLayer.RALRERIA
 
                         GridViewRow HeaderText = GridViewInvoice.HeaderRow;
 
-                        for (int i = 1; i <= totalCols; i++)
+                        for (int i = 1; HeaderText != null && i <= totalCols; i++)
                         {
                             workSheet.Cells[1, i].Value = HeaderText.Cells[i - 1].Text.Replace("<br />", " ");
 
@@ -562,7 +562,7 @@ namespace PresentationLayer.RALRERIA
 
                         GridViewRow HeaderText = GridViewMonthly.HeaderRow;
 
-                        for (int i = 1; i <= totalCols; i++)
+                        for (int i = 1; HeaderText != null && i <= totalCols; i++)
                         {
                             workSheet.Cells[1, i].Value = HeaderText.Cells[i - 1].Text.Replace("<br />", " ");
 
@@ -695,7 +695,7 @@ namespace PresentationLayer.RALRERIA
 
                         GridViewRow HeaderText = GridPaymentReport.HeaderRow;
 
-                        for (int i = 1; i <= totalCols; i++)
+                        for (int i = 1; HeaderText != null && i <= totalCols; i++)
                         {
                             workSheet.Cells[1, i].Value = HeaderText.Cells[i - 1].Text.Replace("<br />", " ");
 
