@@ -337,9 +337,9 @@ namespace PresentationLayer
                 if (drp == "All")
                 {
                     // Permits are counted per month in 'ttr'. MonthNumeric is selected so the rows
-                    // sort in calendar order rather than by month name. Grouping is on the month
-                    // name only.
-                    string qu = "SELECT DATE_FORMAT(permit_date,'%Y') as 'year',  DATE_FORMAT(permit_date,'%M') as 'Month', COUNT(*) as 'ttr', DATE_FORMAT(permit_date,'%c') as 'MonthNumeric' FROM permit_details WHERE permit_date >= '" + dFrom.ToString("yyyy-MM-01") + "' and permit_date <= '" + dTo.ToString("yyyy-MM-31") + "' GROUP BY Month ORDER BY year, MonthNumeric ASC";
+                    // sort in calendar order rather than by month name. Grouping is on the year
+                    // and the month name.
+                    string qu = "SELECT DATE_FORMAT(permit_date,'%Y') as 'year',  DATE_FORMAT(permit_date,'%M') as 'Month', COUNT(*) as 'ttr', DATE_FORMAT(permit_date,'%c') as 'MonthNumeric' FROM permit_details WHERE permit_date >= '" + dFrom.ToString("yyyy-MM-01") + "' and permit_date <= '" + dTo.ToString("yyyy-MM-31") + "' GROUP BY year, Month ORDER BY year, MonthNumeric ASC";
                     da = new MySqlDataAdapter(qu, cn);
                     ds = new DataSet();
                     da.Fill(ds);
@@ -362,7 +362,7 @@ namespace PresentationLayer
                 else
                 {
                     int transporter = Convert.ToInt32(drp.Split('|').Last());
-                    string qu1 = "SELECT DATE_FORMAT(permit_date,'%Y') as 'year',  DATE_FORMAT(permit_date,'%M') as 'Month', COUNT(*) as 'ttr', DATE_FORMAT(permit_date,'%c') as 'MonthNumeric' FROM permit_details, permit_apply WHERE permit_date >= '" + dFrom.ToString("yyyy-MM-01") + "' and permit_date <= '" + dTo.ToString("yyyy-MM-31") + "' and permit_apply.transporter_id = '" + transporter + "' and permit_details.application_no = permit_apply.permit_app_no GROUP BY Month ORDER BY year, MonthnUMERIC ASC";
+                    string qu1 = "SELECT DATE_FORMAT(permit_date,'%Y') as 'year',  DATE_FORMAT(permit_date,'%M') as 'Month', COUNT(*) as 'ttr', DATE_FORMAT(permit_date,'%c') as 'MonthNumeric' FROM permit_details, permit_apply WHERE permit_date >= '" + dFrom.ToString("yyyy-MM-01") + "' and permit_date <= '" + dTo.ToString("yyyy-MM-31") + "' and permit_apply.transporter_id = '" + transporter + "' and permit_details.application_no = permit_apply.permit_app_no GROUP BY year, Month ORDER BY year, MonthnUMERIC ASC";
                     da = new MySqlDataAdapter(qu1, cn);
                     ds = new DataSet();
                     da.Fill(ds);
