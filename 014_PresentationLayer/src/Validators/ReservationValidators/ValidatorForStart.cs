@@ -5,7 +5,7 @@ using System.ComponentModel.DataAnnotations;
 namespace PresentationLayer.Validators.ReservationValidators
 {
     /// <summary>
-    /// Compares only the date part of the start, so any time today passes, including a time that
+    /// Rejects a start that lies before the current date, or earlier today at a time that
     /// has already gone by.
     /// </summary>
     public class ValidatorForStart : ValidationAttribute
@@ -15,7 +15,7 @@ namespace PresentationLayer.Validators.ReservationValidators
             CreateReservation reservation = (CreateReservation)validationContext.ObjectInstance;
             DateTime now = DateTime.Now;
             DateTime start = reservation.Start;
-            if (start.Date<now.Date)
+            if (start.Date==now.Date && start<now)
             {
                 return new ValidationResult("Čas začátku rezervace musí být větší než je aktuální čas");
             }
