@@ -195,7 +195,7 @@ namespace PresentationLayer.ViewModels
         #region Methods
         private void MainViewModel_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
-            if (e.PropertyName == "Hero")
+            if (e.PropertyName == "Hero" && _hero != null)
                 _hero.PropertyChanged += new System.ComponentModel.PropertyChangedEventHandler(_hero_PropertyChanged);
         }
 
