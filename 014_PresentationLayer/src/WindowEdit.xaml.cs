@@ -68,7 +68,6 @@ namespace PresentationLayer
         /// <param name="e"></param>
         private void ItemsControl_ButtonItemClickedEvent(object sender, ButtonItemClickedEventArgs e)
         {
-            ComboBoxAuthor.Text = "dupa kuraw";
             // Item clicks are ignored while the items grid is disabled.
             if (DataGridItems.IsEnabled)
             {
