@@ -38,8 +38,10 @@ namespace LogicLayer
         {
             // The completion handler closes the client after each reply, so a later report needs a
             // fresh client; a closed WCF client cannot be reopened.
-            if (errorReportClient.State == System.ServiceModel.CommunicationState.Closed)
+            if (errorReportClient.State == System.ServiceModel.CommunicationState.Closed
+                || errorReportClient.State == System.ServiceModel.CommunicationState.Faulted)
             {
+                errorReportClient.Abort();
                 errorReportClient = new ErrorReportingServiceClient();
                 errorReportClient.ReportErrorCompleted += errorReportClient_ReportErrorCompleted;
                 errorReportClient.Open();
