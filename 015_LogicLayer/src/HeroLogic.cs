@@ -147,10 +147,12 @@ namespace LogicLayer
             CheckResult(heroDAL);
 
             // When nothing loads, a blank hero is built from the arguments; list[0] must be the
-            // name and list[1] a Side, so every overload passes at least both.
+            // name and list[1], when given, a Side.
             if (hero == null)
             {
-                hero = new Hero {Name = list[0].ToString(), Side = (Side) list[1] };
+                hero = new Hero {Name = list[0].ToString() };
+                if (list.Length > 1)
+                    hero.Side = (Side) list[1];
             }
 
             return hero;
