@@ -41,10 +41,10 @@ Write(Html.ActionLink("Vytvořit rezervaci", "CourtAvaibility", "Reservations", 
 #line 6 "E:\Dokumenty\Škola\Testovací turnaje\PresentationLayer\Views\Reservations\Index.cshtml"
 Write(Html.Grid(Model).Build(columns =>
 {
-    // The cell value is the formatted text, so sorting and filtering in the header work on this
-    // string, not on the DateTime.
-    columns.Add(model => model.Start.ToString("dd.MM.yyyy HH:mm")).Titled("Začátek").Sortable(true);
-    columns.Add(model => model.End.ToString("dd.MM.yyyy HH:mm")).Titled("Konec").Sortable(true);
+    // The cell value is the DateTime, only displayed as formatted text, so sorting in the header
+    // orders by the date itself.
+    columns.Add(model => model.Start).Formatted("{0:dd.MM.yyyy HH:mm}").Titled("Začátek").Sortable(true);
+    columns.Add(model => model.End).Formatted("{0:dd.MM.yyyy HH:mm}").Titled("Konec").Sortable(true);
     columns.Add(model => model.Court).Titled("Kurt");
     // Only Ano or Ne is displayed. Sorting and filtering still use the EventID expression itself.
     columns.Add(model => model.EventID).Titled("Událost").RenderedAs(model => {

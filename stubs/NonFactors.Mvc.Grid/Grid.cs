@@ -37,11 +37,13 @@ namespace NonFactors.Mvc.Grid
         internal object Title;
         internal bool IsSortable;
         internal bool IsEncoded = true;
+        internal string Format;
 
         public GridColumn<T> Titled(object title) { Title = title; return this; }
         public GridColumn<T> Sortable(bool sortable) { IsSortable = sortable; return this; }
         public GridColumn<T> Encoded(bool encoded) { IsEncoded = encoded; return this; }
         public GridColumn<T> RenderedAs(Func<T, object> render) { Render = render; return this; }
+        public GridColumn<T> Formatted(string format) { Format = format; return this; }
     }
 
     public class GridColumns<T> : List<GridColumn<T>>
@@ -101,6 +103,12 @@ namespace NonFactors.Mvc.Grid
             return value?.ToString() ?? "";
         }
 
+        // The format of Formatted gives the shown and filtered text; sorting keeps the value.
+        private static string Text(GridColumn<T> column, object value)
+        {
+            return column.Format != null && value != null ? string.Format(column.Format, value) : Text(value);
+        }
+
         private string Link(params (string Key, string Value)[] changes)
         {
             Dictionary<string, string> values = query.ToDictionary(q => q.Key, q => q.Value.ToString());
@@ -117,11 +125,12 @@ namespace NonFactors.Mvc.Grid
             bool filtered = filterMode == GridFilterMode.Header;
             for (int i = 0; i < columns.Count; i++)
             {
-                Func<T, object> value = columns[i].Value;
+                GridColumn<T> column = columns[i];
+                Func<T, object> value = column.Value;
                 string filter = query["f" + i];
                 if (filtered && value != null && !string.IsNullOrEmpty(filter))
                 {
-                    rows = rows.Where(row => Text(value(row)).Contains(filter, StringComparison.OrdinalIgnoreCase));
+                    rows = rows.Where(row => Text(column, value(row)).Contains(filter, StringComparison.OrdinalIgnoreCase));
                 }
             }
 
@@ -188,7 +197,7 @@ namespace NonFactors.Mvc.Grid
                     }
                     else
                     {
-                        writer.Write(column.IsEncoded ? encoder.Encode(Text(value)) : Text(value));
+                        writer.Write(column.IsEncoded ? encoder.Encode(Text(column, value)) : Text(column, value));
                     }
                     writer.Write("</td>");
                 }
