@@ -48,7 +48,7 @@ namespace UpdaterLib
 
         public void RunUpdater()
         {
-            string updaterFile = "Temp/Updater.exe";
+            string updaterFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Temp/Updater.exe");
             if (File.Exists(updaterFile))
             {
                 Process.Start(updaterFile);
@@ -164,6 +164,12 @@ namespace UpdaterLib
 
                 CreateTempDir();
                 DownloadUpdate();
+
+                if (String.IsNullOrEmpty(this._hash) ||
+                    !String.Equals(this._hash.Trim(), GetHashOfCurrentUpdater(), StringComparison.OrdinalIgnoreCase))
+                {
+                    return;
+                }
 
             }
 
