@@ -10,14 +10,14 @@ namespace PresentationLayer.Models.UserModels
     {
         [Required(ErrorMessage = "Jméno je povinné")]
         [StringLength(30, ErrorMessage = "Jméno nemůže být delší než 30 znaků a musí mít alespň dva znaky", MinimumLength = 2)]
-        [RegularExpression("^[A-ZĚŠČŘŽÝÁÍÉ]{1}[a-žěščřžýáíé]{1,}$", ErrorMessage = "Zadané jméno nesplňuje požadovaný formát")]
+        [RegularExpression("^[A-ZĚŠČŘŽÝÁÍÉÚŮÓĎŤŇ]{1}[a-žěščřžýáíé]{1,}$", ErrorMessage = "Zadané jméno nesplňuje požadovaný formát")]
         public string FirstName { get; set; }
         /// <summary>
         /// Uses the same rules as FirstName; attribute order does not affect validation.
         /// </summary>
         [StringLength(30, ErrorMessage = "Příjmení nemůže být delší než 30 znaků a musí mít alespň dva znaky", MinimumLength = 2)]
         [Required(ErrorMessage = "Příjmení je povinné")]
-        [RegularExpression("^[A-ZĚŠČŘŽÝÁÍÉ]{1}[a-žěščřžýáíé]{1,}$", ErrorMessage = "Zadané příjmení nesplňuje požadovaný formát")]
+        [RegularExpression("^[A-ZĚŠČŘŽÝÁÍÉÚŮÓĎŤŇ]{1}[a-žěščřžýáíé]{1,}$", ErrorMessage = "Zadané příjmení nesplňuje požadovaný formát")]
         public string LastName { get; set; }
         /// <summary>
         /// Uses the same email pattern as CreateClient, so a stored address the pattern rejects
@@ -25,7 +25,7 @@ namespace PresentationLayer.Models.UserModels
         /// </summary>
         [Required(ErrorMessage = "Email je povinný")]
         [EmailAddress(ErrorMessage = "Zadný email je neplatný")]
-        [RegularExpression("^[a-z]{2,}[@]{1}[a-z]{2,}\\.[a-z]{2,}$", ErrorMessage = "Zadaný email je neplatný")]
+        [RegularExpression("^[a-z0-9._%+-]+[@]{1}[a-z0-9-]+(\\.[a-z0-9-]+)*\\.[a-z]{2,}$", ErrorMessage = "Zadaný email je neplatný")]
         public string Email { get; set; }
         /// <summary>
         /// Uses the same nine-digit Czech format with an optional +420 as CreateClient.
