@@ -11,12 +11,12 @@ namespace PresentationLayer.Models.ProfileModels
         [Required(ErrorMessage = "Jméno je povinné")]
         [StringLength(30, ErrorMessage = "Jméno nemůže být delší než 30 znaků a musí mít alespň dva znaky", MinimumLength = 2)]
         [Display(Name = "Jméno")]
-        [RegularExpression("^[A-ZĚŠČŘŽÝÁÍÉ]{1}[a-žěščřžýáíé]{1,}$", ErrorMessage = "Zadané jméno nesplňuje požadovaný formát")]
+        [RegularExpression("^[A-ZĚŠČŘŽÝÁÍÉÚŮÓĎŤŇ]{1}[a-žěščřžýáíé]{1,}$", ErrorMessage = "Zadané jméno nesplňuje požadovaný formát")]
         public string FirstName { get; set; }
         [StringLength(30, ErrorMessage = "Příjmení nemůže být delší než 30 znaků a musí mít alespň dva znaky", MinimumLength = 2)]
         [Required(ErrorMessage = "Příjmení je povinné")]
         [Display(Name = "Příjmení")]
-        [RegularExpression("^[A-ZĚŠČŘŽÝÁÍÉ]{1}[a-žěščřžýáíé]{1,}$", ErrorMessage = "Zadané příjmení nesplňuje požadovaný formát")]
+        [RegularExpression("^[A-ZĚŠČŘŽÝÁÍÉÚŮÓĎŤŇ]{1}[a-žěščřžýáíé]{1,}$", ErrorMessage = "Zadané příjmení nesplňuje požadovaný formát")]
         public string LastName { get; set; }
         /// <summary>
         /// Phone uses the default error message, while the pattern uses a custom one.
@@ -28,7 +28,7 @@ namespace PresentationLayer.Models.ProfileModels
         public string Phone { get; set; }
         [Required(ErrorMessage = "Email je povinný")]
         [EmailAddress(ErrorMessage = "Zadný email je neplatný")]
-        [RegularExpression("^[a-z]{2,}[@]{1}[a-z]{2,}\\.[a-z]{2,}$", ErrorMessage = "Zadaný email je neplatný")]
+        [RegularExpression("^[a-z0-9._%+-]+[@]{1}[a-z0-9-]+(\\.[a-z0-9-]+)*\\.[a-z]{2,}$", ErrorMessage = "Zadaný email je neplatný")]
         public string Email { get; set; }
     }
 }
