@@ -6,12 +6,12 @@ namespace PresentationLayer.Models.AccountModels
     {
         [Required(ErrorMessage = "Jméno je povinné")]
         [StringLength(30,MinimumLength =2, ErrorMessage = "Jméno nemůže být delší než 30 znaků a musí mít alespň dva znaky")]
-        [RegularExpression("^[A-ZĚŠČŘŽÝÁÍÉÚŮ]{1}[a-žěščřžýáíéúů]{1,}$", ErrorMessage = "Zadané jméno nesplňuje požadovaný formát")]
+        [RegularExpression("^[A-ZĚŠČŘŽÝÁÍÉÚŮÓĎŤŇ]{1}[a-žěščřžýáíéúů]{1,}$", ErrorMessage = "Zadané jméno nesplňuje požadovaný formát")]
         public string FirstName { get; set; }
 
         [Required(ErrorMessage = "Příjmení je povinné")]
         [StringLength(30, MinimumLength = 2, ErrorMessage = "Příjmení nemůže být delší než 30 znaků a musí mít alespň dva znaky")]
-        [RegularExpression("^[A-ZĚŠČŘŽÝÁÍÉÚŮ]{1}[a-žěščřžýáíéúů]{1,}$", ErrorMessage = "Zadané příjmení nesplňuje požadovaný formát")]
+        [RegularExpression("^[A-ZĚŠČŘŽÝÁÍÉÚŮÓĎŤŇ]{1}[a-žěščřžýáíéúů]{1,}$", ErrorMessage = "Zadané příjmení nesplňuje požadovaný formát")]
         public string LastName { get; set; }
 
         [Required(ErrorMessage = "Email je povinný")]
