@@ -45,7 +45,7 @@ namespace PresentationLayer.Models.EventModels
         /// character, such as "Jan Novak".
         /// </summary>
         [Required(ErrorMessage = "Jméno Organizátora je povinné")]
-        [RegularExpression("^[A-ZĚŠČŘŽÝÁÍÉ]{1}[a-žěščřžýáíé]{1,}[\\s][A-ZĚŠČŘŽÝÁÍÉ]{1}[a-žěščřžýáíé]{1,}$", ErrorMessage = "Zadané jméno nesplňuje požadovaný formát")]
+        [RegularExpression("^[A-ZĚŠČŘŽÝÁÍÉÚŮÓĎŤŇ]{1}[a-žěščřžýáíé]{1,}[\\s][A-ZĚŠČŘŽÝÁÍÉÚŮÓĎŤŇ]{1}[a-žěščřžýáíé]{1,}$", ErrorMessage = "Zadané jméno nesplňuje požadovaný formát")]
         public string OrganizerName { get; set; }
 
         /// <summary>
