@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Text.Json;
@@ -59,6 +60,16 @@ namespace Club.Web.Tests
             response = await staff.Submit("/Reservations/CourtAvaibility", "/Reservations/Create", ("Court", "1"),
                 ("Start", Http.Day(8) + "T19:00"), ("End", Http.Day(9) + "T09:00"));
             Assert.Contains("Datum konce rezervace musí být stejný den jako je začátek rezervace", await Text(response));
+        }
+
+        [Fact]
+        public async Task RegisterAndProfileEditTakeCzechCapitalsAndDottedAddresses()
+        {
+            HttpClient client = factory.Anonymous();
+            (string, string)[] person = { ("FirstName", "Ondřej"), ("LastName", "Ďurica"), ("Email", "ondrej.durica2@mail.klub.cz"), ("Phone", "777222444") };
+            HttpResponseMessage response = await client.Submit("/Account/Register", "/Account/Register", person.Append(("UserName", "ondrej")).Append(("Password", "Ondra123")).ToArray());
+            Assert.Equal("/Home/Client", response.Location());
+            Assert.Equal("/Profile", (await client.Submit("/Profile/Edit", "/Profile/Edit", person)).Location());
         }
 
         [Fact]
