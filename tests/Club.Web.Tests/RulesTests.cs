@@ -73,6 +73,23 @@ namespace Club.Web.Tests
         }
 
         [Fact]
+        public async Task SortingReservationsByStartOrdersThemByDate()
+        {
+            HttpClient staff = await factory.SignIn("boss");
+            DateTime next = DateTime.Today.AddDays(2).AddMonths(1);
+            DateTime later = new DateTime(next.Year, next.Month, 2, 16, 0, 0);
+            // The last day of a month, whose day-first text sorts after the later date's.
+            DateTime earlier = later.AddDays(-2);
+            foreach (DateTime start in new[] { earlier, later })
+            {
+                Assert.Equal("/Reservations", (await staff.Submit("/Reservations/CourtAvaibility", "/Reservations/Create", ("Court", "2"),
+                    ("Start", start.ToString("yyyy-MM-ddTHH:mm")), ("End", start.AddHours(1).ToString("yyyy-MM-ddTHH:mm")))).Location());
+            }
+            string page = await staff.Page("/Reservations/Index?f4=Bohumil&sort=0&order=asc");
+            Assert.InRange(page.IndexOf(earlier.ToString("dd.MM.yyyy HH:mm")), 0, page.IndexOf(later.ToString("dd.MM.yyyy HH:mm")) - 1);
+        }
+
+        [Fact]
         public async Task AReservationIsRefusedOnATakenCourt()
         {
             HttpClient member = await factory.SignIn("member");
