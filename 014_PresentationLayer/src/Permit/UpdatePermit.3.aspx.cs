@@ -695,6 +695,10 @@ namespace PresentationLayer.Permit
                         lblCDetails.Visible = true;
                         txtCDetails.Focus();
                     }
+                    else if (status == false || status1 == false)
+                    {
+                        Alert1(this.Page, "Registration numbers of vehicles and escort vehicles must not repeat");
+                    }
                     else
                     {
                         HorseRegistration hor = hr.GetSNO(n.Permit_Application_No, long.Parse(ddlCargo.SelectedValue));
