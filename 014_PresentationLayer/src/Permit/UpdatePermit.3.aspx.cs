@@ -936,7 +936,10 @@ namespace PresentationLayer.Permit
                                         }
 
                                         obj4.Fees = (decimal)oaxel.Charge_Amount;
-                                        surcharge = surcharge + (decimal)oaxel.Charge_Amount;
+                                        if (!(axel.GSno >= 1 && axel.GSno <= 4))
+                                        {
+                                            surcharge = surcharge + (decimal)oaxel.Charge_Amount;
+                                        }
 
                                         if (axel.GSno == 1 && axel.GSno != null)
                                         {
