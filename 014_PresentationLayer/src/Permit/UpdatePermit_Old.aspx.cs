@@ -1240,6 +1240,10 @@ namespace PresentationLayer.Permit
                         lblCDetails.Visible = true;
                         txtCDetails.Focus();
                     }
+                    else if (vb == false || vo == false)
+                    {
+                        Alert1(this.Page, "Duplicate registration numbers are not allowed");
+                    }
                     else
                     {
                         BusinessLayer.BusinessEntities.Transporter.HorseRegistration odr = hr.GetSNO(PDetails.Permit_Application_No, long.Parse(ddlCargo.SelectedValue));
