@@ -1442,7 +1442,10 @@ namespace PresentationLayer.Permit
                                             wl.Adjusted_Weight = (long)of.Group4.Value;
                                         }
                                         wl.Fees = of.Charge_Amount;
-                                        ld = ld + of.Charge_Amount;
+                                        if (!(ah2.GSno >= 1 && ah2.GSno <= 4))
+                                        {
+                                            ld = ld + of.Charge_Amount;
+                                        }
                                         if (ah2.GSno == 1 && ah2.GSno != null)
                                         {
                                             wl.Fees = of.Group1.Value;
