@@ -1152,9 +1152,9 @@ namespace PresentationLayer.Permit
                         }
                     }
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
-                    Response.Write(ex.ToString());
+                    Alert1(this.Page, "Unable to submit the application. Please check the entered details.");
                 }
             }
         }
