@@ -1332,9 +1332,9 @@ namespace PresentationLayer.Permit
                         Alert(this.Page, "Your permit application successfully updated");
                     }
                 }
-                catch (Exception exp)
+                catch (Exception)
                 {
-                    Response.Write(exp.ToString());
+                    Alert1(this.Page, "Unable to submit the application. Please check the entered details.");
                 }
             }
         }
