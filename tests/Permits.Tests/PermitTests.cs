@@ -195,6 +195,20 @@ namespace Permits.Tests
         }
 
         [Fact]
+        public async Task A_registration_number_given_twice_is_refused_and_nothing_is_filed()
+        {
+            var b = await Transporter("Twice Haulage");
+            await FillApplication(b, Day(3));
+            long before = Convert.ToInt64(Db.Scalar("SELECT COUNT(*) FROM permit_apply"));
+            await Submit(b, 9000, 17000, "WRONG1", "Dar es Salaam");   // the page comes back with what was entered
+
+            await b.PostFiles("btnSubmit", new[] { ("fuHorse1", "horse.pdf", Pdf), ("fuHorse2", "trailer.pdf", Pdf) },
+                ("txtVR2", "T 123 ABC"), ("txtCaptcha", await b.Captcha()));
+            Assert.Equal("Registration numbers of vehicles and escort vehicles must not repeat", b.Alert);
+            Assert.Equal(before, Convert.ToInt64(Db.Scalar("SELECT COUNT(*) FROM permit_apply")));
+        }
+
+        [Fact]
         public async Task A_returned_application_is_edited_and_goes_back_to_the_ALC()
         {
             var b = await Transporter("Edit Haulage");
