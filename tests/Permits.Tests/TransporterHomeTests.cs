@@ -48,6 +48,24 @@ namespace Permits.Tests
         }
 
         [Fact]
+        public async Task The_notices_page_lists_his_returned_approved_and_issued_applications()
+        {
+            string email = Db.NewTransporter("Listed Haulage");
+            var returned = Db.NewApplication(email, "Return to Applicant");
+            var approved = Db.NewApplication(email, "Approved for Payment");
+            var b = new Browser();
+            await b.SignIn(email, "Transport@2024");
+            await b.Get("Permit/SetupNotify.aspx");
+            Assert.Contains(">" + returned.No + "</a>", b.Html);
+            Assert.Contains(">" + approved.No + "</a>", b.Html);
+            Assert.DoesNotContain("<legend>Permit issued</legend>", b.Html);   // none issued: that list stays hidden
+
+            var issued = Db.NewApplication(email, "Issued Permit");
+            await b.Get("Permit/SetupNotify.aspx");
+            Assert.Contains(">" + issued.No + "</a>", b.Html);
+        }
+
+        [Fact]
         public async Task Notices_in_force_are_listed_and_their_document_downloads()
         {
             string tag = Guid.NewGuid().ToString("N").Substring(0, 8), file = "notice-" + tag + ".txt";
