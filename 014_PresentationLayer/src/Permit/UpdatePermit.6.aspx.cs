@@ -183,11 +183,13 @@ namespace PresentationLayer.Permit
         /// <summary>
         /// Shows the extra height clearance rows when the entered height is greater than the stored
         /// limit. If GetVHeight returns nothing, the limit stays 0, so any positive height shows
-        /// the rows. float.Parse throws on an empty or non-numeric entry.
+        /// the rows. An empty or non-numeric entry leaves the rows as they are.
         /// </summary>
         protected void txtHeight_TextChanged(object sender, EventArgs e)
         {
-            float vheight = float.Parse(txtHeight.Text);
+            float vheight;
+            if (!float.TryParse(txtHeight.Text, out vheight))
+                return;
             Tanesco_Height th = new Tanesco_Height();
             float h_value = 0;
             Tanesco_Height th1 = th.GetVHeight();
