@@ -124,7 +124,7 @@ namespace PresentationLayer.Permit
 
         protected void cvCaptcha_ServerValidate(object source, ServerValidateEventArgs args)
         {
-            if (Session["captcha"].ToString() != txtCaptcha.Text)
+            if (Session["captcha"] == null || Session["captcha"].ToString() != txtCaptcha.Text)
             {
                 args.IsValid = false;
                 txtCaptcha.Focus();
