@@ -250,7 +250,7 @@ namespace PresentationLayer.Admin
                     int totalCols = ds.Tables[0].Columns.Count;
                     int totalRows = ds.Tables[0].Rows.Count;
                     GridViewRow headerRow1 = GridViewInvoice.HeaderRow;
-                    for (int i = 1; i <= totalCols; i++)
+                    for (int i = 1; headerRow1 != null && i <= totalCols; i++)
                     {
                         workSheet.Cells[1, i].Value = headerRow1.Cells[i - 1].Text.Replace("<br />", " ");
                     }
