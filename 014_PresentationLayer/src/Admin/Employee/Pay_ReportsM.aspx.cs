@@ -255,7 +255,7 @@ namespace PresentationLayer.Admin.Employee
 
                 GridViewRow row = GridViewMonthly.HeaderRow;
 
-                for (int i = 1; i <= colCount; i++)
+                for (int i = 1; row != null && i <= colCount; i++)
                 {
                     wsSheet1.Cells[1, i].Value = row.Cells[i - 1].Text.Replace("<br />", " ");
                 }
