@@ -450,11 +450,11 @@ namespace PresentationLayer.Admin.Employee
                     // payment record.
                     lblfee.Text = "USD " + payable + " has been paid Vide Receipt Number. " + HttpUtility.HtmlEncode(rel1.Receipt_No) + " of the " + HttpUtility.HtmlEncode(npw.CargoLoad) + " load permit.";
                     // The surcharge sentence appears only when the summed surcharge is above zero.
-                    // It reuses the payment receipt number and the permit's fee date.
+                    // It shows the receipt numbers of the surcharge rows and the permit's fee date.
                     if (payableTotalsurcharge1 > 0)
                     {
                         lblsur.Text = "Surcharge fee of " + payableTotalsurcharge1 + " USD" + " has been paid Vide Receipt Number. "
-                     + HttpUtility.HtmlEncode(rel1.Receipt_No) + " dated " + permit1.Permit_Fee_Date.ToShortDateString() + " for overload as a damage compensation.";
+                     + HttpUtility.HtmlEncode(Surcharge_Receipt_No) + " dated " + permit1.Permit_Fee_Date.ToShortDateString() + " for overload as a damage compensation.";
                     }
                     else
                     {
