@@ -33,11 +33,18 @@ public class AddeEmployee : System.Web.UI.Page
         protected void Button1_Click(object sender, System.EventArgs e)
         {
             BusinessObjects.Employee objboemp = new BusinessObjects.Employee();
-            // int.Parse throws on empty or non-numeric input, so the add never runs then.
-            objboemp.Eno = int.Parse(TextBox1.Text);
+            // Empty or non-numeric input is rejected here before any add is attempted.
+            // double.TryParse uses the server's current culture for the decimal separator.
+            int eno;
+            double salary;
+            if (!int.TryParse(TextBox1.Text, out eno) || !double.TryParse(TextBox3.Text, out salary))
+            {
+                label1.Text = "Failed to add Employee";
+                return;
+            }
+            objboemp.Eno = eno;
             objboemp.Ename = TextBox2.Text;
-            // double.Parse uses the server's current culture for the decimal separator.
-            objboemp.Salary = double.Parse(TextBox3.Text);
+            objboemp.Salary = salary;
             int result = objbllemp.AddEmployee(objboemp);
             // Any result other than 1 is reported as failure.
             if (result == 1)
