@@ -284,6 +284,27 @@ namespace Permits.Tests
         }
 
         [Fact]
+        public async Task Police_check_shows_the_surcharge_with_its_own_receipt()
+        {
+            // permit 1001 gets a surcharge paid under a receipt of its own; the application's payment stays RCPT-0003
+            long receipt = 800_000 + new Random().Next(100_000);
+            Db.Scalar("INSERT INTO permit_details (permit_no, application_no, permit_date, transporter_name, authorized, status, surcharge_fee, receipt_no, permit_fee_date) " +
+                      "VALUES (1001, 'APP-0003', NOW(), 'Haulage Example Ltd', 'Director of Roads', 'Issued', 20, @r, NOW())", ("@r", receipt));
+            var b = new Browser();
+            await b.SignIn(NewEmployee("Police", "WBT" + Guid.NewGuid().ToString("N").Substring(0, 8)), "Officer@2024");
+            try
+            {
+                await b.Post("btnSearch", ("txtSearch", "EAC-EP1001"));
+                Assert.Contains("has been paid Vide Receipt Number. " + receipt + " dated", b.Html);
+            }
+            finally
+            {
+                Db.Scalar("DELETE FROM permit_details WHERE application_no = 'APP-0003' AND receipt_no = @r", ("@r", receipt));
+                await b.Get("Admin/Employee/Logout.aspx");
+            }
+        }
+
+        [Fact]
         public async Task Police_check_refuses_an_expired_permit_and_a_number_without_its_prefix()
         {
             var app = NewApplication("Issued Permit", daysSinceChange: 40);

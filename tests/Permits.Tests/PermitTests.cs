@@ -237,6 +237,23 @@ namespace Permits.Tests
         }
 
         [Fact]
+        public async Task An_edited_application_keeps_its_sizes_when_the_load_type_changes_and_bears_an_emptied_height()
+        {
+            var b = await Transporter("Size Haulage");
+            var (id, no) = await Apply(b);
+            Db.Scalar("UPDATE permit_apply SET status = 'Return to Applicant' WHERE application_no = @a", ("@a", id));
+            Db.Scalar("UPDATE application_status SET status = 'Return to Applicant', status_id = 0 WHERE application_no = @a", ("@a", id));
+
+            await b.Get("Permit/UpdatePermit.aspx?pID=" + Id(id));
+            await b.Post("ddlLoad", ("ddlLoad", "1100"));                   // Divisible: still no unstable animals
+            Assert.Matches("value=\"20\"[^>]*txtLength\"", b.Html);
+            await b.Post("txtHeight", ("txtHeight", ""));
+            Assert.Contains(no, b.Html);
+            await b.Post("txtWidth", ("txtWidth", "3.5"));                  // the height box is still empty
+            Assert.Contains(no, b.Html);
+        }
+
+        [Fact]
         public async Task The_application_shows_its_details_documents_and_once_approved_its_fee()
         {
             var b = await Transporter("View Haulage");

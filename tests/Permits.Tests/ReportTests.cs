@@ -106,6 +106,41 @@ namespace Permits.Tests
         }
 
         [Fact]
+        public async Task Reports_portal_exports_an_empty_invoice_report_as_an_empty_workbook()
+        {
+            var b = new Browser();
+            await b.Get("ZALVATIA_Reports.aspx?userid=" + Uri.EscapeDataString(Id("reports@portal.example")) + "&password=" + Uri.EscapeDataString(Id("<reports-password>")));
+            await b.Get("RALRERIA/Pay_Reports.aspx");
+            await b.Post("lnkInvoice");
+            string transporter = Regex.Match(b.Html, "<option[^>]*value=\"(Haulage Example Ltd *\\|1)\"").Groups[1].Value;
+            await b.Post("btnIExcel", ("invoicetxtDateFrom", "01/01/2020"), ("invoicetxtDateTo", "01/31/2020"), ("DropDownTranspoterInvoice", transporter));
+            Assert.Equal("PK", Encoding.ASCII.GetString(b.Bytes, 0, 2));   // a workbook, with no rows
+            await b.Get("RALRERIA/Logout.aspx");
+        }
+
+        [Fact]
+        public async Task Permits_issued_report_keeps_the_same_month_of_two_years_apart()
+        {
+            const string add = "INSERT INTO permit_details (permit_no, application_no, permit_date, transporter_name, authorized, status) VALUES (@n, 'APP-YEARS', @d, 'Test', 'Director of Roads', 'Issued')";
+            Db.Scalar(add, ("@n", 1_900_001), ("@d", new DateTime(2020, 3, 10)));
+            Db.Scalar(add, ("@n", 1_900_002), ("@d", new DateTime(2021, 3, 10)));
+            var b = new Browser();
+            await b.SignIn("admin@ministry.example", "Admin@2024");
+            try
+            {
+                await b.Get("Admin/OptReportsP.aspx");
+                await b.Post("btnAnnualReport", ("rpttxtMFroma", "03/2020"), ("rpttxtMToa", "03/2021"), ("DropAnnualTrans", "All"));
+                Assert.Contains("<td>2020</td><td>March</td><td>1</td>", b.Html);
+                Assert.Contains("<td>2021</td><td>March</td><td>1</td>", b.Html);
+            }
+            finally
+            {
+                Db.Scalar("DELETE FROM permit_details WHERE application_no = 'APP-YEARS'");
+                await b.Get("Admin/Logout.aspx");
+            }
+        }
+
+        [Fact]
         public async Task Weighbridge_report_lists_a_verification_for_all_weighbridges_and_for_its_own()
         {
             string note = "checked " + Guid.NewGuid().ToString("N").Substring(0, 8);
@@ -151,6 +186,8 @@ namespace Permits.Tests
             Assert.Contains("Employee Added", b.Html);
             await b.Post("Button1", ("TextBox1", eno), ("TextBox2", "Again"), ("TextBox3", "1"));
             Assert.Contains("Failed to add Employee", b.Html);       // the number is taken
+            await b.Post("Button1", ("TextBox1", ""), ("TextBox2", "Nobody"), ("TextBox3", "1"));
+            Assert.Contains("Failed to add Employee", b.Html);       // no number
 
             await b.Get("DisplayEmployee.aspx");
             Assert.Contains("<td>" + eno + "</td><td>Amina " + eno + "</td><td>1500</td>", b.Html);
@@ -160,6 +197,8 @@ namespace Permits.Tests
             Assert.Contains("Employee Deleted", b.Html);
             await b.Post("Button2", ("TextBox4", eno));
             Assert.Contains("Failed to Delete Employee", b.Html);
+            await b.Post("Button2", ("TextBox4", "x" + eno));
+            Assert.Contains("Failed to Delete Employee", b.Html);      // not a number
             await b.Get("DisplayEmployee.aspx");
             Assert.DoesNotContain("Amina " + eno, b.Html);
         }
