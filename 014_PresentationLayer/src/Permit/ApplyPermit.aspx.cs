@@ -1208,7 +1208,7 @@ namespace PresentationLayer.Permit
         protected void cvCaptcha_ServerValidate(object source, ServerValidateEventArgs args)
         {
 
-            if (Session["captcha"].ToString() != txtCaptcha.Text)
+            if (Session["captcha"] == null || Session["captcha"].ToString() != txtCaptcha.Text)
             {
                 args.IsValid = false;
                 txtCaptcha.Focus();
@@ -1225,8 +1225,10 @@ namespace PresentationLayer.Permit
 
         protected void txtWidth_TextChanged(object sender, EventArgs e)
         {
-            decimal twidth = Decimal.Parse(txtWidth.Text);
-            float theight = float.Parse(txtHeight.Text);
+            decimal twidth;
+            float theight;
+            if (!Decimal.TryParse(txtWidth.Text, out twidth) || !float.TryParse(txtHeight.Text, out theight))
+                return;
             CategoryDetails c = new CategoryDetails();
             BusinessLayer.BusinessEntities.Admin.Tanesco_Height th = new BusinessLayer.BusinessEntities.Admin.Tanesco_Height();
             Tanesco_Height th1;
@@ -1561,9 +1563,10 @@ namespace PresentationLayer.Permit
                 tot = 0;
                 for (int i = 0; i < axle; i++)
                 {
-                    if (!string.IsNullOrEmpty(((TextBox)phPermit.FindControl("txtWeight" + i)).Text))
+                    long weight;
+                    if (Int64.TryParse(((TextBox)phPermit.FindControl("txtWeight" + i)).Text, out weight))
                     {
-                        tot += Int64.Parse(((TextBox)phPermit.FindControl("txtWeight" + i)).Text);
+                        tot += weight;
                     }
                 }
                 txtWT.Text = Convert.ToString(tot);
@@ -3141,7 +3144,9 @@ namespace PresentationLayer.Permit
         }
         protected void txtHeight_TextChanged(object sender, EventArgs e)
         {
-            float theight = float.Parse(txtHeight.Text);
+            float theight;
+            if (!float.TryParse(txtHeight.Text, out theight))
+                return;
             BusinessLayer.BusinessEntities.Admin.Tanesco_Height th = new BusinessLayer.BusinessEntities.Admin.Tanesco_Height();
             Tanesco_Height th1;
             float vh = 0;
