@@ -1947,6 +1947,10 @@ namespace PresentationLayer.Permit
                     }
                 }
             }
+            // Only leaving the unstable-animals combination, which locks the size boxes, clears
+            // and unlocks them.
+            if (txtLength.Enabled)
+                return;
             txtLength2.Text = string.Empty;
             txtLength1.Text = string.Empty;
             txtLength.Text = string.Empty;
@@ -2148,6 +2152,10 @@ namespace PresentationLayer.Permit
                     }
                 }
             }
+            // Only leaving the unstable-animals combination, which locks the size boxes, clears
+            // and unlocks them.
+            if (txtLength.Enabled)
+                return;
             txtLength2.Text = string.Empty;
             txtLength1.Text = string.Empty;
             txtLength.Text = string.Empty;
@@ -2350,6 +2358,10 @@ namespace PresentationLayer.Permit
                     }
                 }
             }
+            // Only leaving the unstable-animals combination, which locks the size boxes, clears
+            // and unlocks them.
+            if (txtLength.Enabled)
+                return;
             txtLength2.Text = string.Empty;
             txtLength1.Text = string.Empty;
             txtLength.Text = string.Empty;
