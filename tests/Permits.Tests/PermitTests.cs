@@ -237,7 +237,7 @@ namespace Permits.Tests
         }
 
         [Fact]
-        public async Task An_edited_application_keeps_its_sizes_when_the_load_type_changes_and_bears_an_emptied_height()
+        public async Task An_application_keeps_its_sizes_when_the_load_type_changes_and_an_edited_one_bears_an_emptied_height()
         {
             var b = await Transporter("Size Haulage");
             var (id, no) = await Apply(b);
@@ -251,6 +251,10 @@ namespace Permits.Tests
             Assert.Contains(no, b.Html);
             await b.Post("txtWidth", ("txtWidth", "3.5"));                  // the height box is still empty
             Assert.Contains(no, b.Html);
+
+            await FillApplication(b, Day(3));                                // a new application keeps them too
+            await b.Post("ddlLoad", ("ddlLoad", "1100"), ("txtLength", "20"));
+            Assert.Matches("value=\"20\"[^>]*txtLength\"", b.Html);
         }
 
         [Fact]
