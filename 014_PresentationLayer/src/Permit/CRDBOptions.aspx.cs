@@ -104,7 +104,7 @@ namespace PresentationLayer.Permit
                 Registration r = new Registration();
                 Payment pnew = new Payment();
                 NewPermit newP = np.GePDetails(pID);
-                if (newP.Status != "Approved for Payment")
+                if (newP.Status != "Approved for Payment" || Convert.ToInt64(newP.Transporter_ID) != Convert.ToInt64(Session["TID"]))
                 {
                     Response.Redirect("Dashboard.aspx");
                 }
