@@ -89,7 +89,7 @@ namespace PresentationLayer.Permit
                     var payment = new Payment();
 
                     NewPermit newpermitRefNo = newPermit.GePDetails(pID);
-                    if (newpermitRefNo.Status != "Approved for Payment")
+                    if (newpermitRefNo.Status != "Approved for Payment" || Convert.ToInt64(newpermitRefNo.Transporter_ID) != Convert.ToInt64(Session["TID"]))
                     {
                         Response.Redirect("Dashboard.aspx");
                     }
