@@ -283,6 +283,25 @@ namespace Permits.Tests
         long ApprovedPermit(string status) => Db.NewApplication(email, status).Id;
 
         [Fact]
+        public async Task Another_transporters_application_sends_him_to_his_dashboard()
+        {
+            string owner = Db.NewTransporter("Owner Haulage");
+            var (id, _) = Db.NewApplication(owner, "Approved for Payment");
+            var b = await Transporter("Other Haulage");
+            var (own, no) = Db.NewApplication(email, "Approved for Payment");
+            await b.Get("Permit/ViewApplication.aspx?pID=" + Id(own));
+            Assert.Contains(no, b.Html);
+
+            foreach (string page in new[] { "ViewPermit", "ViewPermit1", "ViewApplication" })
+            {
+                await b.Get("Permit/" + page + ".aspx?pID=" + Id(id));
+                Assert.Equal("/Permit/Dashboard.aspx", b.Page);
+            }
+            await b.Get("Permit/UpdatePermit.aspx?pID=" + Id(Db.NewApplication(owner, "Return to Applicant").Id));
+            Assert.Equal("/Permit/Dashboard.aspx", b.Page);
+        }
+
+        [Fact]
         public async Task A_travel_schedule_of_an_approved_permit_is_added_changed_and_deleted()
         {
             var b = await Transporter("Schedule Haulage");
