@@ -164,6 +164,33 @@ namespace Permits.Tests
         }
 
         [Fact]
+        public async Task A_receipt_of_a_permit_issued_without_a_payment_is_refused_and_leaves_no_file()
+        {
+            var a = Approved("Direct Permit Ltd", "991300" + new Random().Next(100000, 999999));
+            Db.Scalar("INSERT INTO permit_details (permit_no, application_no, permit_date, transporter_name, permit_fee, surcharge_fee, status) " +
+                "SELECT COALESCE(MAX(permit_no), 1000) + 1, @n, NOW(), 'x', 150, 25, 'Issued' FROM permit_details", ("@n", a.No));
+            var t = new Browser();
+            await t.SignIn(a.Email, "Transport@2024");
+            await t.Get("Permit/GenerateReceipt.aspx?pID=" + Id(a.Id));
+            Assert.Equal("/Permit/Dashboard.aspx", t.Page);
+            Assert.False(File.Exists(Path.Combine(Uploads, "Receipts", a.No + ".pdf")));
+        }
+
+        [Fact]
+        public async Task Another_transporters_invoice_and_receipt_send_him_to_his_dashboard()
+        {
+            var a = Approved("Owner Invoice Ltd", "991300" + new Random().Next(100000, 999999));
+            Issued(a, new Random().Next(100000, 999999).ToString());
+            var b = new Browser();
+            await b.SignIn(Db.NewTransporter("Other Invoice Ltd"), "Transport@2024");
+            foreach (string page in new[] { "GenerateInvoice", "GenerateReceipt" })
+            {
+                await b.Get("Permit/" + page + ".aspx?pID=" + Id(a.Id));
+                Assert.Equal("/Permit/Dashboard.aspx", b.Page);
+            }
+        }
+
+        [Fact]
         public async Task Permit_page_shows_the_issued_permit_with_the_fees_paid()
         {
             var a = Approved("Permit Page Ltd", "991300" + new Random().Next(100000, 999999));
