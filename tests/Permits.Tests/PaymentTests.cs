@@ -148,6 +148,31 @@ namespace Permits.Tests
         }
 
         [Fact]
+        public async Task Another_transporters_fee_pages_send_him_to_his_dashboard()
+        {
+            var app = Approved(Db.NewTransporter("Owner Haulage"));
+            var (b, _) = await Transporter("Other Haulage");
+            foreach (string page in new[] { "PermitFee1", "PermitFee", "PayOptions", "CRDBOptions" })
+            {
+                await b.Get("Permit/" + page + ".aspx?pID=" + Id(app.Id));
+                Assert.Equal("/Permit/Dashboard.aspx", b.Page);
+            }
+        }
+
+        [Fact]
+        public async Task An_application_whose_fee_an_earlier_permit_paid_gets_its_new_permit_without_paying()
+        {
+            var (b, email) = await Transporter("Reissue Haulage");
+            var app = Approved(email);
+            Db.Scalar("INSERT INTO permit_details (permit_no, application_no, permit_date, transporter_name, permit_fee, surcharge_fee, status) " +
+                "SELECT COALESCE(MAX(permit_no), 1000) + 1, @n, NOW(), 'x', @f, @f, 'Issued' FROM permit_details", ("@n", app.No), ("@f", app.Fee));
+
+            Assert.True((await b.Get("Permit/PermitFee1.aspx?pID=" + Id(app.Id))).IsSuccessStatusCode);
+            Assert.Equal("Issued Permit", Db.Scalar("SELECT status FROM permit_apply WHERE application_no = @a", ("@a", app.Id)));
+            Assert.Equal(2L, Convert.ToInt64(Db.Scalar("SELECT COUNT(*) FROM permit_details WHERE application_no = @n", ("@n", app.No))));
+        }
+
+        [Fact]
         public async Task The_bank_option_shows_its_instructions_and_the_fee_in_shillings_at_the_central_bank_rate()
         {
             var (b, email) = await Transporter("Bank Haulage");
