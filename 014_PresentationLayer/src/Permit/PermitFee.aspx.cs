@@ -69,7 +69,7 @@ namespace PresentationLayer.Permit
                 BusinessLayer.BusinessEntities.Transporter.Payment pf1 = new BusinessLayer.BusinessEntities.Transporter.Payment();
                 BusinessLayer.BusinessEntities.Transporter.NewPermit sp1 = np.GePDetails(this.pID);
 
-                if (sp1.Status != "Approved for Payment")
+                if (sp1.Status != "Approved for Payment" || Convert.ToInt64(sp1.Transporter_ID) != Convert.ToInt64(Session["TID"]))
                 {
                     Response.Redirect("Dashboard.aspx");
                 }
