@@ -33,6 +33,11 @@ namespace PresentationLayer.Permit
                 if (!String.IsNullOrEmpty(Request.QueryString["pID"]))
                 {
                     pID = Convert.ToInt32(Convert.ToInt32(Utility.DecodeFrom64(Request.QueryString["pID"])));
+                    BusinessLayer.BusinessEntities.Transporter.NewPermit owner = new BusinessLayer.BusinessEntities.Transporter.NewPermit().GePDetails(pID);
+                    if (owner != null && owner.Transporter_ID.ToString() != Session["TID"].ToString())
+                    {
+                        Response.Redirect("Dashboard.aspx");
+                    }
                 }
                 else
                 {
