@@ -208,13 +208,19 @@ namespace Permits.Tests
             Assert.Equal(before, Convert.ToInt64(Db.Scalar("SELECT COUNT(*) FROM permit_apply")));
         }
 
+        async Task<(long Id, string No)> ApplyAndReturn(Browser b)
+        {
+            var (id, no) = await Apply(b);
+            Db.Scalar("UPDATE permit_apply SET status = 'Return to Applicant' WHERE application_no = @a", ("@a", id));
+            Db.Scalar("UPDATE application_status SET status = 'Return to Applicant', status_id = 0 WHERE application_no = @a", ("@a", id));
+            return (id, no);
+        }
+
         [Fact]
         public async Task A_returned_application_is_edited_and_goes_back_to_the_ALC()
         {
             var b = await Transporter("Edit Haulage");
-            var (id, no) = await Apply(b);
-            Db.Scalar("UPDATE permit_apply SET status = 'Return to Applicant' WHERE application_no = @a", ("@a", id));
-            Db.Scalar("UPDATE application_status SET status = 'Return to Applicant', status_id = 0 WHERE application_no = @a", ("@a", id));
+            var (id, no) = await ApplyAndReturn(b);
 
             await b.Get("Permit/UpdatePermit.aspx?pID=" + Id(id));      // the link of EditApplications
             Assert.Contains(no, b.Html);
@@ -240,9 +246,7 @@ namespace Permits.Tests
         public async Task An_application_keeps_its_sizes_when_the_load_type_changes_and_an_edited_one_bears_an_emptied_height()
         {
             var b = await Transporter("Size Haulage");
-            var (id, no) = await Apply(b);
-            Db.Scalar("UPDATE permit_apply SET status = 'Return to Applicant' WHERE application_no = @a", ("@a", id));
-            Db.Scalar("UPDATE application_status SET status = 'Return to Applicant', status_id = 0 WHERE application_no = @a", ("@a", id));
+            var (id, no) = await ApplyAndReturn(b);
 
             await b.Get("Permit/UpdatePermit.aspx?pID=" + Id(id));
             await b.Post("ddlLoad", ("ddlLoad", "1100"));                   // Divisible: still no unstable animals

@@ -241,7 +241,6 @@ namespace PresentationLayer.Permit
                             Response.Redirect("Dashboard.aspx");
                         }
                         Document doc = new Document(PageSize.A4, 20f, 20f, 20f, 20f);
-                        bool built = true;
                         try
                         {
                             string fName = f_Path + "/Receipts/" + pd_Det.Permit_Application_No + ".pdf";
@@ -433,10 +432,6 @@ namespace PresentationLayer.Permit
                             doc.Add(p6);
                         }
                         catch
-                        {
-                            built = false;
-                        }
-                        if (!built)
                         {
                             try { doc.Close(); } catch { }
                             File.Delete(f_Path + "/Receipts/" + pd_Det.Permit_Application_No + ".pdf");
