@@ -22,6 +22,6 @@ for proj in tests/*/*.csproj; do
     rm -f "$log"
 done
 # the Permits tests started the site through its start script: stop it again
-bash 014_PresentationLayer/Permits/stop.sh >/dev/null 2>&1 || true
+bash PresentationLayer/Permits/stop.sh >/dev/null 2>&1 || true
 echo "$passed passed, $failed failed"
 exit $status

@@ -283,7 +283,7 @@ namespace Permits.Tests
             Assert.Equal("Route servey successfully added", b.Alert);
             string report = (string)Db.Scalar("SELECT route_survey_link_report FROM route_survey WHERE route_details = @d", ("@d", details));
             Assert.Equal(new DateTime(2026, 12, 1), Convert.ToDateTime(Db.Scalar("SELECT valid_date FROM route_survey WHERE route_details = @d", ("@d", details))));
-            string file = Path.Combine(SiteFixture.Root, "014_PresentationLayer", "src", "Uploads", "Route", report);
+            string file = Path.Combine(SiteFixture.Root, "PresentationLayer", "src", "Uploads", "Route", report);
             Assert.True(File.Exists(file));
             File.Delete(file);
             await SignOut(b);

@@ -46,7 +46,7 @@ namespace Permits.Tests
 
         public SiteFixture()
         {
-            var start = new ProcessStartInfo("bash", Path.Combine(Root, "014_PresentationLayer", "Permits", "start.sh"))
+            var start = new ProcessStartInfo("bash", Path.Combine(Root, "PresentationLayer", "Permits", "start.sh"))
             { RedirectStandardOutput = true };
             using var p = Process.Start(start);
             string output = p.StandardOutput.ReadToEnd();

@@ -1,4 +1,4 @@
--- Permits database (MariaDB): the tables that the business layer (001_BusinessLayer, BusinessLayer.*)
+-- Permits database (MariaDB): the tables that the business layer (BusinessLayer, BusinessLayer.*)
 -- and Reports.cs name. Columns carry the names of the entity properties they fill (case-insensitive),
 -- and the names Reports.cs selects. Safe to run again: nothing is dropped.
 
