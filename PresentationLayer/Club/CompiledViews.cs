@@ -1,4 +1,4 @@
-// 016's five Razor views, compiled to C# long ago, registered at their view paths.
+// AspNetCore's five Razor views, compiled to C# long ago, registered at their view paths.
 using Microsoft.AspNetCore.Razor.Hosting;
 
 [assembly: RazorCompiledItem(typeof(AspNetCore.Views_User_Index), "mvc.1.0.view", "/Views/User/Index.cshtml")]
