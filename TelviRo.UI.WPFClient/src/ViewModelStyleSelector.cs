@@ -43,7 +43,7 @@ namespace TelviRo.UI.WPFClient
 
         public object Source
         {
-            get { return (object)GetValue(SourceProperty); }
+            get { return GetValue(SourceProperty); }
             set { SetValue(SourceProperty, value); }
         }
 
