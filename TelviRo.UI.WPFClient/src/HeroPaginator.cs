@@ -217,7 +217,7 @@ namespace TelviRo.UI.WPFClient
 
 					#region skill build
 					// At most 25 skills, numbered from 1.
-					for (int i = 0; i < 25; i++)
+					for (int i = 0; i < _hero.MaxNumberOfSkills; i++)
 					{
 						if (i >= page.SkillBuild.Skills.Count)
 						{
