@@ -1,4 +1,4 @@
-<%@ Page Title="Applications" Language="C#" MasterPageFile="~/Default1_admin.master" AutoEventWireup="true" CodeBehind="Dashboard.2.aspx.cs" Inherits="PresentationLayer.Admin.Dashboard1" %>
+<%@ Page Title="Applications" Language="C#" MasterPageFile="~/Default1_admin.master" AutoEventWireup="true" CodeBehind="Dashboard1.aspx.cs" Inherits="PresentationLayer.Admin.Dashboard1" %>
 <asp:Content ID="Content2" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
     <h2>Applications and their transporters</h2>
     <asp:GridView ID="gvPermit" runat="server" AutoGenerateColumns="false" AllowPaging="true" PageSize="20" EmptyDataText="No applications"
