@@ -1,4 +1,4 @@
-<%@ Page Title="Dashboard" Language="C#" MasterPageFile="~/Default1_custom.Master" AutoEventWireup="true" CodeBehind="Dashboard.2.aspx.cs" Inherits="PresentationLayer.Admin.Employee.Dashboard_Old" %>
+<%@ Page Title="Dashboard" Language="C#" MasterPageFile="~/Default1_custom.Master" AutoEventWireup="true" CodeBehind="Dashboard_Old.aspx.cs" Inherits="PresentationLayer.Admin.Employee.Dashboard_Old" %>
 <asp:Content ID="Content2" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
     <asp:UpdatePanel ID="upRegister" runat="server">
         <ContentTemplate>
