@@ -1,4 +1,4 @@
-<%@ Page Title="Abnormal/Wide Load Permit" Language="C#" MasterPageFile="~/Default1_admin.master" AutoEventWireup="true" CodeBehind="OptReportsAB.2.aspx.cs" Inherits="PresentationLayer.Admin.OptReportsAB" %>
+<%@ Page Title="Abnormal/Wide Load Permit" Language="C#" MasterPageFile="~/Default1_admin.master" AutoEventWireup="true" CodeBehind="OptReportsAB.aspx.cs" Inherits="PresentationLayer.Admin.OptReportsAB" %>
 <asp:Content ID="Content2" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
     <h2>Abnormal/Wide Load Permit</h2>
     <asp:LinkButton ID="lnkViewOTdetails" runat="server" CausesValidation="false" OnClick="lnkViewOTdetails_Click">Transporter details</asp:LinkButton>
