@@ -1,4 +1,4 @@
-<%@ Page Title="Payment status" Language="C#" MasterPageFile="~/Default1.Master" AutoEventWireup="true" CodeBehind="PaymentStatus.aspx.cs" Inherits="PresentationLayer.Permit.PaymentStatus1" %>
+<%@ Page Title="Payment status" Language="C#" MasterPageFile="~/Default1.Master" AutoEventWireup="true" CodeBehind="PaymentStatus1.aspx.cs" Inherits="PresentationLayer.Permit.PaymentStatus1" %>
 <asp:Content ID="Content2" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
     <asp:UpdatePanel ID="upRegistration" runat="server">
         <ContentTemplate>
