@@ -1,4 +1,4 @@
-<%@ Page Title="Payment status" Language="C#" MasterPageFile="~/Default1.Master" AutoEventWireup="true" CodeBehind="PaymentStatus.2.aspx.cs" Inherits="PresentationLayer.Permit.PaymentStatus" %>
+<%@ Page Title="Payment status" Language="C#" MasterPageFile="~/Default1.Master" AutoEventWireup="true" CodeBehind="PaymentStatus.aspx.cs" Inherits="PresentationLayer.Permit.PaymentStatus" %>
 <asp:Content ID="Content2" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
     <asp:UpdatePanel ID="upRegistration" runat="server">
         <ContentTemplate>
