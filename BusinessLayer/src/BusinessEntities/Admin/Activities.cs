@@ -42,7 +42,7 @@ namespace BusinessLayer.BusinessEntities.Admin
 
         public long GetLastInsertedId()
         {
-            return (long)DBHelper.Count("SELECT COALESCE(MAX(sno), 0) FROM activities");
+            return DBHelper.Count("SELECT COALESCE(MAX(sno), 0) FROM activities");
         }
 
         public bool ValidateMdoule(string value1, string value2)

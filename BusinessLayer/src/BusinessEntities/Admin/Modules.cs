@@ -40,7 +40,7 @@ namespace BusinessLayer.BusinessEntities.Admin
 
         public long GetLastInsertedId()
         {
-            return (long)DBHelper.Count("SELECT COALESCE(MAX(sno), 0) FROM modules");
+            return DBHelper.Count("SELECT COALESCE(MAX(sno), 0) FROM modules");
         }
 
         public List<Modules> GetModules_Active()

@@ -36,7 +36,7 @@ namespace BusinessLayer.BusinessEntities.Admin
 
         public long GetLastInsertedId()
         {
-            return (long)DBHelper.Count("SELECT COALESCE(MAX(sno), 0) FROM roles");
+            return DBHelper.Count("SELECT COALESCE(MAX(sno), 0) FROM roles");
         }
     }
 }
