@@ -32,7 +32,7 @@ namespace BusinessLayer.BusinessEntities.Employee
 
         const string Select = "SELECT permit_app_no AS permit_application_no, permit_invoice.* FROM permit_invoice ";
 
-        static object D(DateTime d)
+        static object DateOrNull(DateTime d)
         {
             return d == DateTime.MinValue ? (object)null : d;
         }
@@ -43,7 +43,7 @@ namespace BusinessLayer.BusinessEntities.Employee
             DBHelper.Execute("INSERT INTO permit_invoice (sno, permit_app_no, permit_fee, surcharge_fee, total_fee, total_fee_local, paid_fee, bot, exchange_date, submit_date, expired_date, status, audit_by) "
                 + "VALUES (NULLIF(@n, 0), @a, @pf, @sf, @tf, @tl, @paid, @bot, @ed, NOW(), @exp, 'Pending', @b)",
                 "@n", i.SNO, "@a", i.Permit_Application_No, "@pf", i.Permit_Fee, "@sf", i.Surcharge_Fee, "@tf", i.Total_Fee, "@tl", i.Total_Fee_Local, "@paid", i.Paid_Fee,
-                "@bot", i.BOT, "@ed", D(i.Exchange_Date), "@exp", D(i.Expired_Date), "@b", i.AuditBy);
+                "@bot", i.BOT, "@ed", DateOrNull(i.Exchange_Date), "@exp", DateOrNull(i.Expired_Date), "@b", i.AuditBy);
         }
 
         /// <summary>The highest invoice number so far (0 when none).</summary>
