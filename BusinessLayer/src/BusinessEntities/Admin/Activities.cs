@@ -45,9 +45,9 @@ namespace BusinessLayer.BusinessEntities.Admin
             return DBHelper.Count("SELECT COALESCE(MAX(sno), 0) FROM activities");
         }
 
-        public bool ValidateMdoule(string value1, string value2)
+        public bool ValidateMdoule(string moduleName, string activityName)
         {
-            return DBHelper.Exists("SELECT t.sno FROM activities t WHERE t.mname = @v0 AND t.descr = @v1", "@v0", value1, "@v1", value2);
+            return DBHelper.Exists("SELECT t.sno FROM activities t WHERE t.mname = @v0 AND t.descr = @v1", "@v0", moduleName, "@v1", activityName);
         }
     }
 }

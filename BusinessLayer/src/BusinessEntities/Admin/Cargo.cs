@@ -57,9 +57,9 @@ namespace BusinessLayer.BusinessEntities.Admin
             return DBHelper.Table("SELECT t.sno AS `SNO`, t.status_flag AS Status_Flag, t.cargo AS `Cargo_Name`, t.cload AS `Cload`, t.history AS History, t.changed_on AS Audit_Date, COALESCE(e.full_name, 'Admin') AS Audit_Name FROM cargo_names_audit t LEFT JOIN emp_details e ON e.emp_details_id = t.audit_by WHERE t.changed_on >= @f AND t.changed_on < @t ORDER BY t.changed_on DESC", "@f", from.Date, "@t", to.Date.AddDays(1));
         }
 
-        public bool ValidateCargo(string value)
+        public bool ValidateCargo(string cargoName)
         {
-            return DBHelper.Exists("SELECT t.sno FROM cargo_names t WHERE t.cargo = @v0 AND (t.history IS NULL OR t.history != 'yes')", "@v0", value);
+            return DBHelper.Exists("SELECT t.sno FROM cargo_names t WHERE t.cargo = @v0 AND (t.history IS NULL OR t.history != 'yes')", "@v0", cargoName);
         }
 
         /// <summary>True when an application names this cargo.</summary>

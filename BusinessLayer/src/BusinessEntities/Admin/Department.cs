@@ -55,9 +55,9 @@ namespace BusinessLayer.BusinessEntities.Admin
             return DBHelper.Table("SELECT t.deptid AS `DeptID`, t.status_flag AS Status_Flag, t.department_name AS `Department_Name`, t.history AS History, t.changed_on AS Audit_Date, COALESCE(e.full_name, 'Admin') AS Audit_Name FROM department_audit t LEFT JOIN emp_details e ON e.emp_details_id = t.audit_by WHERE t.changed_on >= @f AND t.changed_on < @t ORDER BY t.changed_on DESC", "@f", from.Date, "@t", to.Date.AddDays(1));
         }
 
-        public bool ValidateDept(string value)
+        public bool ValidateDept(string departmentName)
         {
-            return DBHelper.Exists("SELECT t.deptid FROM department t WHERE t.department_name = @v0 AND (t.history IS NULL OR t.history != 'yes')", "@v0", value);
+            return DBHelper.Exists("SELECT t.deptid FROM department t WHERE t.department_name = @v0 AND (t.history IS NULL OR t.history != 'yes')", "@v0", departmentName);
         }
     }
 }

@@ -34,9 +34,9 @@ namespace BusinessLayer.BusinessEntities.Admin
             return DBHelper.ListOrEmpty<Designation>("SELECT t.sno AS `SNO`, t.desig AS `Desig`, t.desig_name AS `Desig_Name`, t.status_codes AS `StatusCodes` FROM designation t WHERE (t.history IS NULL OR t.history != 'yes') ORDER BY t.sno");
         }
 
-        public bool ValidateDesignation(string value)
+        public bool ValidateDesignation(string desig)
         {
-            return DBHelper.Exists("SELECT t.sno FROM designation t WHERE t.desig = @v0 AND (t.history IS NULL OR t.history != 'yes')", "@v0", value);
+            return DBHelper.Exists("SELECT t.sno FROM designation t WHERE t.desig = @v0 AND (t.history IS NULL OR t.history != 'yes')", "@v0", desig);
         }
 
         /// <summary>The designations in force (the list the screen assignment offers).</summary>

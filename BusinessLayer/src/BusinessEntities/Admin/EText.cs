@@ -57,9 +57,9 @@ namespace BusinessLayer.BusinessEntities.Admin
             return DBHelper.One<EText>("SELECT t.sno AS `SNO`, t.flow_id AS `Flow_ID`, t.e_text AS `E_Text` FROM email_text t WHERE (t.history IS NULL OR t.history != 'yes') ORDER BY t.sno DESC LIMIT 1");
         }
 
-        public bool ValidateEmailText(string value)
+        public bool ValidateEmailText(string flowId)
         {
-            return DBHelper.Exists("SELECT t.sno FROM email_text t WHERE t.flow_id = @v0 AND (t.history IS NULL OR t.history != 'yes')", "@v0", value);
+            return DBHelper.Exists("SELECT t.sno FROM email_text t WHERE t.flow_id = @v0 AND (t.history IS NULL OR t.history != 'yes')", "@v0", flowId);
         }
 
         /// <summary>The e-mail text of a work-flow step, or null.</summary>

@@ -37,9 +37,9 @@ namespace BusinessLayer.BusinessEntities.Admin
             return DBHelper.ListOrEmpty<Groups>("SELECT t.sno AS `SNO`, t.group_name AS `Group_Name`, t.descr AS `Desc` FROM axle_groups t WHERE 1 = 1 ORDER BY t.sno");
         }
 
-        public bool ValidateGroup(string value)
+        public bool ValidateGroup(string groupName)
         {
-            return DBHelper.Exists("SELECT t.sno FROM axle_groups t WHERE t.group_name = @v0", "@v0", value);
+            return DBHelper.Exists("SELECT t.sno FROM axle_groups t WHERE t.group_name = @v0", "@v0", groupName);
         }
     }
 }

@@ -42,9 +42,9 @@ namespace BusinessLayer.BusinessEntities.Admin
             return DBHelper.Table("SELECT t.sno AS `SNO`, t.vno AS `VNO`, t.vname AS `VName`, t.length AS `Length`, t.width AS `Width`, t.height AS `Height`, t.weight AS `Weight` FROM legal_limits t WHERE 1 = 1 ORDER BY t.sno");
         }
 
-        public bool ValidateLegal(long value)
+        public bool ValidateLegal(long vno)
         {
-            return DBHelper.Exists("SELECT t.sno FROM legal_limits t WHERE t.vno = @v0", "@v0", value);
+            return DBHelper.Exists("SELECT t.sno FROM legal_limits t WHERE t.vno = @v0", "@v0", vno);
         }
 
         /// <summary>The legal limits of a vehicle type, or null.</summary>

@@ -36,9 +36,9 @@ namespace BusinessLayer.BusinessEntities.Admin
             return DBHelper.ListOrEmpty<Load>("SELECT t.sno AS `SNO`, t.load_name AS `Load_Name` FROM load_types t WHERE 1 = 1 ORDER BY t.sno");
         }
 
-        public bool ValidateLoad(string value)
+        public bool ValidateLoad(string loadName)
         {
-            return DBHelper.Exists("SELECT t.sno FROM load_types t WHERE t.load_name = @v0", "@v0", value);
+            return DBHelper.Exists("SELECT t.sno FROM load_types t WHERE t.load_name = @v0", "@v0", loadName);
         }
     }
 }

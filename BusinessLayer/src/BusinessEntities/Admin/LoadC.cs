@@ -36,9 +36,9 @@ namespace BusinessLayer.BusinessEntities.Admin
             return DBHelper.ListOrEmpty<LoadC>("SELECT t.sno AS `SNO`, t.loadc_name AS `LoadC_Name` FROM load_classes t WHERE 1 = 1 ORDER BY t.sno");
         }
 
-        public bool ValidateLoadC(string value)
+        public bool ValidateLoadC(string loadClassName)
         {
-            return DBHelper.Exists("SELECT t.sno FROM load_classes t WHERE t.loadc_name = @v0", "@v0", value);
+            return DBHelper.Exists("SELECT t.sno FROM load_classes t WHERE t.loadc_name = @v0", "@v0", loadClassName);
         }
     }
 }

@@ -39,9 +39,9 @@ namespace BusinessLayer.BusinessEntities.Admin
             return DBHelper.Table("SELECT t.sno AS `SNO`, t.left_hang AS `Left`, t.right_hang AS `Right`, t.wall AS `Wall` FROM overhang t WHERE 1 = 1 ORDER BY t.sno");
         }
 
-        public bool ValidateOverHang(string value)
+        public bool ValidateOverHang(string rightHang)
         {
-            return DBHelper.Exists("SELECT t.sno FROM overhang t WHERE t.right_hang = @v0", "@v0", value);
+            return DBHelper.Exists("SELECT t.sno FROM overhang t WHERE t.right_hang = @v0", "@v0", rightHang);
         }
 
         /// <summary>The permitted overhang in force as text ("left/right/wall"), or an empty text.</summary>

@@ -56,9 +56,9 @@ namespace BusinessLayer.BusinessEntities.Admin
             return DBHelper.Table("SELECT t.vehicle_sno AS `Vehicle_SNO`, t.status_flag AS Status_Flag, t.vehicle_name AS `Vehicle_Name`, t.no_registrations AS `NO_Registrations`, t.history AS History, t.changed_on AS Audit_Date, COALESCE(e.full_name, 'Admin') AS Audit_Name FROM permit_vehicle_audit t LEFT JOIN emp_details e ON e.emp_details_id = t.audit_by WHERE t.changed_on >= @f AND t.changed_on < @t ORDER BY t.changed_on DESC", "@f", from.Date, "@t", to.Date.AddDays(1));
         }
 
-        public bool ValidateVehicle(string value)
+        public bool ValidateVehicle(string vehicleName)
         {
-            return DBHelper.Exists("SELECT t.vehicle_sno FROM permit_vehicle t WHERE t.vehicle_name = @v0 AND (t.history IS NULL OR t.history != 'yes')", "@v0", value);
+            return DBHelper.Exists("SELECT t.vehicle_sno FROM permit_vehicle t WHERE t.vehicle_name = @v0 AND (t.history IS NULL OR t.history != 'yes')", "@v0", vehicleName);
         }
 
         public P_Vehicle GetVehicleName(long id)

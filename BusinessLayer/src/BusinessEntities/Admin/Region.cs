@@ -32,9 +32,9 @@ namespace BusinessLayer.BusinessEntities.Admin
             return DBHelper.One<Region>("SELECT t.regionid AS `RegionID`, t.region_name AS `Region_Name`, t.region_status AS `Region_Status` FROM region t WHERE t.regionid = @key", "@key", id);
         }
 
-        public bool ValidateRegion(string value)
+        public bool ValidateRegion(string regionName)
         {
-            return DBHelper.Exists("SELECT t.regionid FROM region t WHERE t.region_name = @v0", "@v0", value);
+            return DBHelper.Exists("SELECT t.regionid FROM region t WHERE t.region_name = @v0", "@v0", regionName);
         }
 
         /// <summary>Every region, active or not.</summary>

@@ -61,9 +61,9 @@ namespace BusinessLayer.BusinessEntities.Admin
             return DBHelper.One<Tanesco_Height>("SELECT t.sno AS `SNO`, t.height AS `Height` FROM tanesco_height t WHERE (t.history IS NULL OR t.history != 'yes') ORDER BY t.sno DESC LIMIT 1");
         }
 
-        public bool ValidateHeight(decimal value)
+        public bool ValidateHeight(decimal height)
         {
-            return DBHelper.Exists("SELECT t.sno FROM tanesco_height t WHERE t.height = @v0 AND (t.history IS NULL OR t.history != 'yes')", "@v0", value);
+            return DBHelper.Exists("SELECT t.sno FROM tanesco_height t WHERE t.height = @v0 AND (t.history IS NULL OR t.history != 'yes')", "@v0", height);
         }
     }
 }

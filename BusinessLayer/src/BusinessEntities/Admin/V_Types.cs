@@ -37,9 +37,9 @@ namespace BusinessLayer.BusinessEntities.Admin
             return DBHelper.Table("SELECT t.vehicle_sno AS `Vehicle_SNO`, t.vehicle_name AS `Vehicle_Name`, t.no_registrations AS `NO_Registrations` FROM vehicle_types t WHERE 1 = 1 ORDER BY t.vehicle_sno");
         }
 
-        public bool ValidateVehicle(string value)
+        public bool ValidateVehicle(string vehicleName)
         {
-            return DBHelper.Exists("SELECT t.vehicle_sno FROM vehicle_types t WHERE t.vehicle_name = @v0", "@v0", value);
+            return DBHelper.Exists("SELECT t.vehicle_sno FROM vehicle_types t WHERE t.vehicle_name = @v0", "@v0", vehicleName);
         }
     }
 }
