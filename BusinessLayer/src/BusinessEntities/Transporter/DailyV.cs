@@ -47,18 +47,18 @@ namespace BusinessLayer.BusinessEntities.Transporter
         /// </summary>
         public List<DailyV> GetPaymentDetails(DateTime from, DateTime to, long transporterId, string category)
         {
-            decimal w1 = 0, w2 = decimal.MaxValue;
+            decimal widthFrom = 0, widthTo = decimal.MaxValue;
             string[] range = (category ?? "All").Split('-');
             if (range.Length == 2)
             {
-                w1 = decimal.Parse(range[0]);
-                w2 = decimal.Parse(range[1]);
+                widthFrom = decimal.Parse(range[0]);
+                widthTo = decimal.Parse(range[1]);
             }
             return DBHelper.List<DailyV>("SELECT p.permit_app_no, p.posted_date, COALESCE(t.transporter_name, t.contact_person) AS transporter_name, c.cargo, p.cargo_details, "
                 + "(SELECT GROUP_CONCAT(v.registration_no ORDER BY v.sno SEPARATOR '/') FROM permit_vehicle_details v WHERE v.permit_app_no = p.permit_app_no) AS registration_no, p.axle_configuration, "
                 + "p.total_length, p.total_width, p.total_height, p.total_weight, p.route_from, p.route_to, p.route_via, p.status FROM permit_apply p JOIN transporter_reg t ON t.transporter_id = p.transporter_id "
                 + "LEFT JOIN cargo_names c ON c.sno = p.cargo_name WHERE p.posted_date >= @f AND p.posted_date < @t AND (@tr = 0 OR p.transporter_id = @tr) AND p.total_width >= @w1 AND p.total_width <= @w2 "
-                + "ORDER BY p.posted_date", "@f", from.Date, "@t", to.Date.AddDays(1), "@tr", transporterId, "@w1", w1, "@w2", w2);
+                + "ORDER BY p.posted_date", "@f", from.Date, "@t", to.Date.AddDays(1), "@tr", transporterId, "@w1", widthFrom, "@w2", widthTo);
         }
     }
 }
