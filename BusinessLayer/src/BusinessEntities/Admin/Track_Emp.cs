@@ -26,7 +26,7 @@ namespace BusinessLayer.BusinessEntities.Admin
         }
     
 
-        /// <summary>The sign-ins and sign-outs, latest first.</summary>
+        /// <summary>The employees' sign-ins and sign-outs, latest first.</summary>
         public DataTable GetEMP_Track()
         {
             return DBHelper.Table("SELECT t.sno AS SNO, t.eid AS EID, t.name AS Name, t.email AS Email, t.ip_address AS IP_Address, t.login_time AS Login_Time, t.logout_time AS Logout_Time FROM track_emp t WHERE t.eid > 0 ORDER BY t.login_time DESC");
@@ -37,7 +37,7 @@ namespace BusinessLayer.BusinessEntities.Admin
             return DBHelper.Table("SELECT t.sno AS SNO, t.eid AS EID, t.name AS Name, t.email AS Email, t.ip_address AS IP_Address, t.login_time AS Login_Time, t.logout_time AS Logout_Time FROM track_emp t WHERE t.eid > 0 AND t.login_time >= @f AND t.login_time < @t ORDER BY t.login_time DESC", "@f", from.Date, "@t", to.Date.AddDays(1));
         }
 
-        /// <summary>The sign-ins and sign-outs, latest first.</summary>
+        /// <summary>The administrator's sign-ins and sign-outs (eid 0), latest first.</summary>
         public DataTable Admin_Track()
         {
             return DBHelper.Table("SELECT t.sno AS SNO, t.eid AS EID, t.name AS Name, t.email AS Email, t.ip_address AS IP_Address, t.login_time AS Login_Time, t.logout_time AS Logout_Time FROM track_emp t WHERE t.eid = 0 ORDER BY t.login_time DESC");

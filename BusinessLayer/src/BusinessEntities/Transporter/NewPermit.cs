@@ -84,7 +84,7 @@ namespace BusinessLayer.BusinessEntities.Transporter
         /// <summary>An application's columns under the property names.</summary>
         const string Select = "SELECT p.permit_app_no AS permit_application_no, p.axle_configuration AS axel_configuration, p.* FROM permit_apply p ";
 
-        /// <summary>Invoice validity in days, from the setup (table invoice_days).</summary>
+        /// <summary>Marks unpaid invoices older than the validity days of the setup (table invoice_days) as expired.</summary>
         const string ExpiredInvoice = "UPDATE permit_apply p JOIN permit_invoice i ON i.permit_app_no = p.permit_app_no SET p.status = 'Invoice Expired', p.audit_date = NOW(), i.status = 'Expired' "
             + "WHERE p.status = 'Approved for Payment' AND i.submit_date < NOW() - INTERVAL (SELECT days FROM invoice_days WHERE history IS NULL OR history != 'yes' ORDER BY sno DESC LIMIT 1) DAY";
 

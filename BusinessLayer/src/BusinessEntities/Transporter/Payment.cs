@@ -131,10 +131,6 @@ namespace BusinessLayer.BusinessEntities.Transporter
             return DBHelper.Exists("SELECT payment_sno FROM payment_table WHERE application_no = @a", "@a", applicationNo);
         }
 
-        const string Rows = "SELECT y.payment_sno AS Payment_SNO, y.application_no AS Application_No, COALESCE(t.transporter_name, t.contact_person) AS Transporter_Name, y.payment_trans_no AS Payment_Trans_No, "
-            + "y.receipt_no AS Receipt_No, y.payment_date AS Payment_Date, y.control_num AS Control_Num, y.amount AS Amount, y.payment_type AS Payment_Type, y.status AS Status FROM payment_table y "
-            + "LEFT JOIN permit_apply p ON p.permit_app_no = y.application_no LEFT JOIN transporter_reg t ON t.transporter_id = p.transporter_id ";
-
         /// <summary>Each change of a payment (Status_Flag I, U or D), from the audit rows the triggers of payment_table write.</summary>
         const string AuditRows = "SELECT y.payment_sno AS Payment_SNO, y.status_flag AS Status_Flag, y.payment_trans_no AS Payment_Trans_No, y.receipt_no AS Receipt_No, y.control_num AS Control_Num, y.application_no AS Application_No, "
             + "y.payment_type AS Payment_Type, y.amount AS Amount, y.payment_date AS Payment_Date, y.status AS Status, y.pay_name AS Pay_Name, y.changed_on AS Audit_Date FROM payment_table_audit y ";
