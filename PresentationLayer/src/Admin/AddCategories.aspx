@@ -1,4 +1,4 @@
-<%@ Page Title="Add a dimensions category" Language="C#" MasterPageFile="~/Default1_admin.master" AutoEventWireup="true" CodeBehind="CategoryManagement.aspx.cs" Inherits="PresentationLayer.Admin.AddCategories" %>
+<%@ Page Title="Add a dimensions category" Language="C#" MasterPageFile="~/Default1_admin.master" AutoEventWireup="true" CodeBehind="AddCategories.aspx.cs" Inherits="PresentationLayer.Admin.AddCategories" %>
 <asp:Content ID="Content2" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
     <asp:UpdatePanel ID="upRegister" runat="server">
         <ContentTemplate>

@@ -1,4 +1,4 @@
-<%@ Page Title="Permit fees" Language="C#" MasterPageFile="~/Default1_admin.master" AutoEventWireup="true" CodeBehind="Adminfees.aspx.cs" Inherits="PresentationLayer.Admin.Fees" %>
+<%@ Page Title="Permit fees" Language="C#" MasterPageFile="~/Default1_admin.master" AutoEventWireup="true" CodeBehind="Fees.aspx.cs" Inherits="PresentationLayer.Admin.Fees" %>
 <asp:Content ID="Content2" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
     <asp:UpdatePanel ID="upRegister" runat="server">
         <ContentTemplate>

@@ -1,4 +1,4 @@
-<%@ Page Title="Permit" Language="C#" MasterPageFile="~/Default1.Master" AutoEventWireup="true" CodeBehind="PermitPage.aspx.cs" Inherits="PresentationLayer.Permit.Permit" %>
+<%@ Page Title="Permit" Language="C#" MasterPageFile="~/Default1.Master" AutoEventWireup="true" CodeBehind="Permit.aspx.cs" Inherits="PresentationLayer.Permit.Permit" %>
 <asp:Content ID="Content2" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
     <asp:UpdatePanel ID="upRegister" runat="server">
         <ContentTemplate>

@@ -1,4 +1,4 @@
-<%@ Page Title="Pay permit fee" Language="C#" MasterPageFile="~/Default1.Master" AutoEventWireup="true" CodeBehind="PermitLFee1.aspx.cs" Inherits="PresentationLayer.Permit.PermitFee1" %>
+<%@ Page Title="Pay permit fee" Language="C#" MasterPageFile="~/Default1.Master" AutoEventWireup="true" CodeBehind="PermitFee1.aspx.cs" Inherits="PresentationLayer.Permit.PermitFee1" %>
 <asp:Content ID="Content2" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
     <p><asp:LinkButton ID="lnkEnglish" runat="server" OnClick="lnkEnglish_Click" CausesValidation="false">English</asp:LinkButton>
        <asp:LinkButton ID="lnkSwahili" runat="server" OnClick="lnkSwahili_Click" CausesValidation="false">Kiswahili</asp:LinkButton></p>

@@ -1,4 +1,4 @@
-<%@ Page Title="Add height and width of a permit vehicle" Language="C#" MasterPageFile="~/Default1_custom.Master" AutoEventWireup="true" CodeBehind="AddVehicleHW.aspx.cs" Inherits="PresentationLayer.Admin.Employee.AdddVehicleHW" %>
+<%@ Page Title="Add height and width of a permit vehicle" Language="C#" MasterPageFile="~/Default1_custom.Master" AutoEventWireup="true" CodeBehind="AdddVehicleHW.aspx.cs" Inherits="PresentationLayer.Admin.Employee.AdddVehicleHW" %>
 <asp:Content ID="Content2" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
     <asp:UpdatePanel ID="upRegister" runat="server">
         <ContentTemplate>

@@ -1,4 +1,4 @@
-<%@ Page Title="Abnormal/Wide Load Permit" Language="C#" MasterPageFile="~/Default1_custom.Master" AutoEventWireup="true" CodeBehind="OptReportsAB.aspx.cs" Inherits="PresentationLayer.Admin.Employee.OptReportsAB1" %>
+<%@ Page Title="Abnormal/Wide Load Permit" Language="C#" MasterPageFile="~/Default1_custom.Master" AutoEventWireup="true" CodeBehind="OptReportsAB1.aspx.cs" Inherits="PresentationLayer.Admin.Employee.OptReportsAB1" %>
 <asp:Content ID="Content2" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
     <h2>Abnormal/Wide Load Permit</h2>
     <asp:Label ID="lbldesi" runat="server" />

@@ -1,4 +1,4 @@
-<%@ Page Title="Permits Issued" Language="C#" MasterPageFile="~/Default1_custom.Master" AutoEventWireup="true" CodeBehind="OptReports.aspx.cs" Inherits="PresentationLayer.Admin.Employee.OptReportsP" %>
+<%@ Page Title="Permits Issued" Language="C#" MasterPageFile="~/Default1_custom.Master" AutoEventWireup="true" CodeBehind="OptReportsP.aspx.cs" Inherits="PresentationLayer.Admin.Employee.OptReportsP" %>
 <asp:Content ID="Content2" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
     <h2>Permits Issued</h2>
     <asp:Label ID="lbldesi" runat="server" />

@@ -1,4 +1,4 @@
-<%@ Page Title="Designation" Language="C#" MasterPageFile="~/Default1_custom.Master" AutoEventWireup="true" CodeBehind="Designation.aspx.cs" Inherits="PresentationLayer.Admin.Employee.SetupDesignation" %>
+<%@ Page Title="Designation" Language="C#" MasterPageFile="~/Default1_custom.Master" AutoEventWireup="true" CodeBehind="SetupDesignation.aspx.cs" Inherits="PresentationLayer.Admin.Employee.SetupDesignation" %>
 <asp:Content ID="Content2" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
     <asp:UpdatePanel ID="upRegister" runat="server">
         <ContentTemplate>

@@ -1,4 +1,4 @@
-<%@ Page Title="Permit vehicles" Language="C#" MasterPageFile="~/Default1_custom.Master" AutoEventWireup="true" CodeBehind="SetupPermitVehicles.aspx.cs" Inherits="PresentationLayer.Admin.Employee.SetupPermitV" %>
+<%@ Page Title="Permit vehicles" Language="C#" MasterPageFile="~/Default1_custom.Master" AutoEventWireup="true" CodeBehind="SetupPermitV.aspx.cs" Inherits="PresentationLayer.Admin.Employee.SetupPermitV" %>
 <asp:Content ID="Content2" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
     <asp:UpdatePanel ID="upRegister" runat="server">
         <ContentTemplate>

@@ -1,4 +1,4 @@
-<%@ Page Title="Invoice" Language="C#" MasterPageFile="~/Default1_custom.Master" AutoEventWireup="true" CodeBehind="Invoice.aspx.cs" Inherits="PresentationLayer.Admin.Employee.ViewInvoice" %>
+<%@ Page Title="Invoice" Language="C#" MasterPageFile="~/Default1_custom.Master" AutoEventWireup="true" CodeBehind="ViewInvoice.aspx.cs" Inherits="PresentationLayer.Admin.Employee.ViewInvoice" %>
 <asp:Content ID="Content2" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
     <asp:UpdatePanel ID="upRegister" runat="server">
         <ContentTemplate>
