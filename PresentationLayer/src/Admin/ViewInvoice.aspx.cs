@@ -126,7 +126,7 @@ namespace PresentationLayer.Admin
                     int policeCount = (int)newpermit_transs.No_Polices;
                     int vehicleCount = (int)newpermit_transs.No_Vehicles;
 
-                    NewPermit newpermit1 = newpermit_trans.GetAppNo((Int64)(pID));
+                    NewPermit newpermit1 = newpermit_trans.GetAppNo(pID);
                     string strAppNo = newpermit1.Permit_Application_No;
                     // The breadcrumb link carries the id through GetEncryptedData, not the base64
                     // form read from this page's own query string.
@@ -412,7 +412,7 @@ namespace PresentationLayer.Admin
             try
             {
                 NewPermit newpermit_trans = new NewPermit();
-                NewPermit newpermit1 = newpermit_trans.GetAppNo((Int64)(pID));
+                NewPermit newpermit1 = newpermit_trans.GetAppNo(pID);
                 string strAppNo = newpermit1.Permit_Application_No;
                 string appPath = f_Path + "/Invoices/";
          

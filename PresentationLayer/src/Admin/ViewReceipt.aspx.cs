@@ -176,7 +176,7 @@ namespace PresentationLayer.Admin
                     WeightTicketGVM weightNo = weightDFHS.GetWeightNo(pappno);
                     long weightno = weightNo.Weight_Ticket_SNo;
 
-                    WeightTicketAxel weightticket1 = weightIndi.GetTotalSurcharge((long)weightno);
+                    WeightTicketAxel weightticket1 = weightIndi.GetTotalSurcharge(weightno);
 
                     string ndfasur = Convert.ToString(pdetails1.Surcharge_Fee);
                     long ndfa1 = pdetails1.Permit_Fee;
@@ -285,7 +285,7 @@ namespace PresentationLayer.Admin
                     // permitfeeUsd and the other values computed from weight-ticket data (ndfa,
                     // ndfasur, ndfa1, vday, stype, cargoname, escort1/2, evregno, add2) never
                     // reach any label or the PDF. Only the summed permit rows drive what is shown.
-                    decimal permitfeeUsd = (decimal)(appfeeusd + asfee);
+                    decimal permitfeeUsd = appfeeusd + asfee;
                     totalusd = (decimal)appfeedoll + surtotal;
                     // The shilling amount for the permit fee is the USD sum times the rate,
                     // computed as a double. For example, 150 USD at 2500 gives 375000. It is
@@ -481,7 +481,7 @@ namespace PresentationLayer.Admin
                         WeightTicketGVM weightNo = weightDFHS.GetWeightNo(pappno1);
                         long weightno = weightNo.Weight_Ticket_SNo;
 
-                        WeightTicketAxel weightticket1 = weightIndi.GetTotalSurcharge((long)weightno);
+                        WeightTicketAxel weightticket1 = weightIndi.GetTotalSurcharge(weightno);
 
                         string ndfasur = Convert.ToString(pdetails1.Surcharge_Fee);
                         long ndfa1 = pdetails1.Permit_Fee;
@@ -540,7 +540,7 @@ namespace PresentationLayer.Admin
                             surtotal = permit.Sum(pf => pf.Surcharge_Fee);
 
                         }
-                        decimal permitfeeUsd = (decimal)(appfeeusd + asfee);
+                        decimal permitfeeUsd = appfeeusd + asfee;
                         totalusd = (decimal)appfeedoll + surtotal;
                         permit1 = appfeedoll * botamt;
                         #region  CODE FOR SAVING RECEIPT IN PDF FORMAT

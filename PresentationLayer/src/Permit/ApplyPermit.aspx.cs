@@ -815,7 +815,7 @@ namespace PresentationLayer.Permit
                                 {
                                     veh_sno = ad2.Axel_Allowed_Weight;
                                     wta.Axel_Allowed_Weight = veh_sno;
-                                    axeldiff = (long)(axelweight - veh_sno);
+                                    axeldiff = axelweight - veh_sno;
                                     if (axeldiff > 0)
                                     {
                                         wta.Overload_Weight = axeldiff;

@@ -77,8 +77,8 @@ namespace PresentationLayer.Permit
                 BusinessLayer.BusinessEntities.Transporter.Permit pr = new BusinessLayer.BusinessEntities.Transporter.Permit();
                 BusinessLayer.BusinessEntities.Transporter.Registration er = new BusinessLayer.BusinessEntities.Transporter.Registration();
 
-                BusinessLayer.BusinessEntities.Transporter.NewPermit sp = np.GetAppNo((long)this.pID);
-                np.GetTPNo((long)this.pID);
+                BusinessLayer.BusinessEntities.Transporter.NewPermit sp = np.GetAppNo(this.pID);
+                np.GetTPNo(this.pID);
                 lblview.Text = "<font color='black'>&nbsp;&gt;&gt;&nbsp;</font><a class='navigationbar' href='ViewPermit.aspx?pID=" + BusinessLayer.Common.Utility.GetEncryptedData(pID.ToString()) + "'>View Application</a>";
                 lblfee.Text = "<font color='black'>&nbsp;&gt;&gt;&nbsp;</font><a class='navigationbar' href='PermitFee.aspx?pID=" + BusinessLayer.Common.Utility.GetEncryptedData(pID.ToString()) + "'>Pay Permit Fee</a>";
 

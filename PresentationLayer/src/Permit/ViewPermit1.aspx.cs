@@ -588,7 +588,7 @@ namespace PresentationLayer.Permit
                                                                     }
 
                                                                     {
-                                                                        NewPermit nnper = td.GetAppNo((long)pID);
+                                                                        NewPermit nnper = td.GetAppNo(pID);
                                                                         {
                                                                             string appNo = nnper.Permit_Application_No;
                                                                             gvSurcharge.DataSource = wta.GetAxels(appNo);

@@ -311,7 +311,7 @@ namespace PresentationLayer.Admin.Employee
                 // Row 1 of the sheet holds the rendered header texts. Data starts at row 2, so
                 // grid row i goes to sheet row i+1. For example, grid row 0 is written to sheet
                 // row 2.
-                GridViewRow row1 = (GridViewRow)gvDept.HeaderRow;
+                GridViewRow row1 = gvDept.HeaderRow;
                 for (int i = 1; i <= iColCount; i++)
                 {
                     ws.Cells[1, i].Value = row1.Cells[i - 1].Text;

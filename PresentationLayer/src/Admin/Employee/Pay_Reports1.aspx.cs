@@ -427,7 +427,7 @@ namespace PresentationLayer.Admin.Employee
                         {
                             string date = DateTime.Now.ToString("dd/MM/yyyy");
                             string time = DateTime.Now.ToString("hh:mm:ss");
-                            DataSet ds = (DataSet)rpt.DailyPayment(rpttxtDateFrom.Text, rpttxtDateTo.Text, DropDownTranspoter.SelectedValue);
+                            DataSet ds = rpt.DailyPayment(rpttxtDateFrom.Text, rpttxtDateTo.Text, DropDownTranspoter.SelectedValue);
                             ExcelPackage ep = new ExcelPackage();
                             ExcelWorksheet sheet = ep.Workbook.Worksheets.Add("DailyPaymentReport");
 

@@ -88,7 +88,7 @@ namespace PresentationLayer.Admin.Employee
                 }
                 lbldesi.Text = Session["Designation"].ToString() + " - ";
 
-                Default1_custom men = (Default1_custom)this.Master;
+                Default1_custom men = this.Master;
                 men.lbl_User = Session["EFullName"].ToString();
 
                 NewPermit np = new NewPermit();

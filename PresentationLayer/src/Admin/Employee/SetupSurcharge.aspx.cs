@@ -69,7 +69,7 @@ namespace PresentationLayer.Admin.Employee
                 }
                 lbldesi.Text = Session["Designation"].ToString() + " - ";
 
-                ((Default1_custom)this.Master).lbl_User = Session["EFullName"].ToString();
+                this.Master.lbl_User = Session["EFullName"].ToString();
 
                 BusinessLayer.BusinessEntities.Admin.Surcharge surcharge = new BusinessLayer.BusinessEntities.Admin.Surcharge();
                 gvDept.DataSource = surcharge.GetSurcharges();

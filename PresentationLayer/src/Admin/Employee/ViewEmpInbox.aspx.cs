@@ -996,7 +996,7 @@ namespace PresentationLayer.Admin.Employee
             NewPermit ND = NP.GePDetails(pID);
             if (ND != null)
             {
-                NP.Application_No = (long)pID;
+                NP.Application_No = pID;
                 NP.Status = "Applicant want to Modify issued Permit";
 
                 
@@ -1015,7 +1015,7 @@ namespace PresentationLayer.Admin.Employee
 
                 ED.InsertComments(ED);
 
-                ASS.Application_No = (long)pID;
+                ASS.Application_No = pID;
                 ASS.Status = "Applicant";
                 ASS.Status_ID = 0;
                 ASS.Comments_From = "Applicant";
