@@ -97,17 +97,17 @@ namespace PresentationLayer.Admin
                 try
                 {
                     long ActivitiesID = 0;
-                    bool isSelected = true;
+                    bool Not_Selected = true;
                     for (int i = 0; i < gvDept.Rows.Count;i++ )
                     {
                         RadioButton rdo = (RadioButton)gvDept.Rows[i].FindControl("rbDept");
                         if (rdo.Checked == true)
                         {
                             ActivitiesID = long.Parse(gvDept.Rows[i].Cells[1].Text);
-                            isSelected = false;
+                            Not_Selected = false;
                         }
                     }
-                    if (isSelected == false)
+                    if (Not_Selected == false)
                     {
                         act.Sno = (int)ActivitiesID;
                         act.MName = ddlmodule.SelectedItem.Text;
@@ -164,18 +164,18 @@ namespace PresentationLayer.Admin
         protected void btnDelete_Click(object sender, EventArgs e)
         {
             long ActivitiesID = 0;
-            bool isSelected = true;
+            bool Not_Selected = true;
             for (int i = 0; i < gvDept.Rows.Count;i++ )
             {
                 RadioButton rdo = (RadioButton)gvDept.Rows[i].FindControl("rbDept");
                 if (rdo.Checked == true)
                 {
                     ActivitiesID = long.Parse(gvDept.Rows[i].Cells[1].Text);
-                    isSelected = false;
+                    Not_Selected = false;
                 }
             }
 
-            if (isSelected == false)
+            if (Not_Selected == false)
             {
                 act.Sno = ActivitiesID;
                 act.DeleteActivity(ActivitiesID);

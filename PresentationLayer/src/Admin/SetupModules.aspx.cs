@@ -70,17 +70,17 @@ namespace PresentationLayer.Admin
                 try
                 {
                     long ModuleID = 0;
-                    bool isSelected = true;
+                    bool Not_Selected = true;
                     for (int i = 0; i < gvDept.Rows.Count;i++ )
                     {
                         RadioButton rdo = (RadioButton)gvDept.Rows[i].FindControl("rbDept");
                         if (rdo.Checked == true)
                         {
                             ModuleID = long.Parse(gvDept.Rows[i].Cells[1].Text);
-                            isSelected = false;
+                            Not_Selected = false;
                         }
                     }
-                    if (isSelected == false)
+                    if (Not_Selected == false)
                     {
                         module.Sno = (int)ModuleID;
                         module.Name = txtname.Text.Trim();
@@ -133,18 +133,18 @@ namespace PresentationLayer.Admin
         protected void btnDelete_Click(object sender, EventArgs e)
         {
             long ModuleID = 0;
-            bool isSelected = true;
+            bool Not_Selected = true;
             for (int i = 0; i < gvDept.Rows.Count; i++)
             {
                 RadioButton rdo = (RadioButton)gvDept.Rows[i].FindControl("rbDept");
                 if (rdo.Checked == true)
                 {
                     ModuleID = long.Parse(gvDept.Rows[i].Cells[1].Text);
-                    isSelected = false;
+                    Not_Selected = false;
                 }
             }
             
-            if (isSelected == false)
+            if (Not_Selected == false)
             {
                 module.Sno = ModuleID;
                 module.DeleteModule(ModuleID);

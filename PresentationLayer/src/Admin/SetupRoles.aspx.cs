@@ -68,17 +68,17 @@ namespace PresentationLayer.Admin
                 try
                 {
                     long SDid = 0;
-                    bool isSelected = true;
+                    bool Not_Selected = true;
                     for (int i = 0; i < gvDept.Rows.Count;i++ )
                     {
                         RadioButton rdo = (RadioButton)gvDept.Rows[i].FindControl("rbDept");
                         if (rdo.Checked == true)
                         {
                             SDid = long.Parse(gvDept.Rows[i].Cells[1].Text);
-                            isSelected = false;
+                            Not_Selected = false;
                         }
                     }
-                    if (isSelected == false)
+                    if (Not_Selected == false)
                     {
                         S_SMS obj = new S_SMS();  
                         role.Sno = (int)SDid;
@@ -130,18 +130,18 @@ namespace PresentationLayer.Admin
         protected void btnDelete_Click(object sender, EventArgs e)
         {
             long SDID = 0;
-            bool isSelected = true;
+            bool Not_Selected = true;
             for (int i = 0; i < gvDept.Rows.Count; i++)
             {
                 RadioButton rdo = (RadioButton)gvDept.Rows[i].FindControl("rbDept");
                 if (rdo.Checked == true)
                 {
                     SDID = long.Parse(gvDept.Rows[i].Cells[1].Text);
-                    isSelected = false;
+                    Not_Selected = false;
                 }
             }
 
-            if (isSelected == false)
+            if (Not_Selected == false)
             {
                 role.Sno = (int)SDID;
             }

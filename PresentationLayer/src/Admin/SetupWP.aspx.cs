@@ -153,7 +153,7 @@ namespace PresentationLayer.Admin
                 try
                 {
                     long empid = 0;
-                    bool selected = true;
+                    bool Not_Selected = true;
 
                     foreach (GridViewRow R in gvDept.Rows)
                     {
@@ -162,11 +162,11 @@ namespace PresentationLayer.Admin
                         if (radiobutton.Checked)
                         {
                             empid = long.Parse(R.Cells[1].Text);
-                            selected = false;
+                            Not_Selected = false;
                         }
                     }
 
-                    if (!selected)
+                    if (!Not_Selected)
                     {
                         UserDetails UD = new UserDetails();
                         UserDetails UD1 = UD.GetEmpDetails(empid);
@@ -315,7 +315,7 @@ namespace PresentationLayer.Admin
         protected void btnDelete_Click(object sender, EventArgs e)
         {           
                 long empid = 0;
-                bool selected = true;
+                bool Not_Selected = true;
 
                 foreach (GridViewRow R in gvDept.Rows)
                 {
@@ -324,11 +324,11 @@ namespace PresentationLayer.Admin
                     if (radiobutton.Checked)
                     {
                         empid = long.Parse(R.Cells[1].Text);
-                        selected = false;
+                        Not_Selected = false;
                     }
                 }
 
-                if (!selected)
+                if (!Not_Selected)
                 {                   
                         S_SMTP SMTP = new S_SMTP();
                         SMTP.DeleteSMTP(empid);
