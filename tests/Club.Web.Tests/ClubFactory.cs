@@ -18,7 +18,7 @@ namespace Club.Web.Tests
 {
     /// <summary>
     /// One host of the web program for all tests, on a new SQLite file. It adds the users the tests
-    /// sign in as (staff "boss" in role Admin, members "member", "pavel", "olga") and a season from
+    /// sign in as (staff "boss" and "simon" in role Admin, the chairman "petr", members "member", "pavel", "olga") and a season from
     /// tomorrow for 60 days.
     /// </summary>
     public class ClubFactory : WebApplicationFactory<PresentationLayer.Program>, IAsyncLifetime
@@ -40,7 +40,7 @@ namespace Club.Web.Tests
         {
             using IServiceScope scope = Services.CreateScope();
             UserManager<User> users = scope.ServiceProvider.GetRequiredService<UserManager<User>>();
-            foreach ((string name, string first, string role) in new[] { ("boss", "Bohumil", "Admin"), ("member", "Karel", "Klient"), ("pavel", "Pavel", "Klient"), ("olga", "Olga", "Klient") })
+            foreach ((string name, string first, string role) in new[] { ("boss", "Bohumil", "Admin"), ("simon", "Simon", "Admin"), ("petr", "Petr", "Předseda"), ("member", "Karel", "Klient"), ("pavel", "Pavel", "Klient"), ("olga", "Olga", "Klient") })
             {
                 User user = new User { UserName = name, FirstName = first, LastName = "Clen", Email = name + "@klub.cz", PhoneNumber = "777111222" };
                 Assert.True((await users.CreateAsync(user, Password)).Succeeded);

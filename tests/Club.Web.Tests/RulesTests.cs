@@ -73,6 +73,16 @@ namespace Club.Web.Tests
         }
 
         [Fact]
+        public async Task AChairmanCannotChangeTheRoleOfAnAdministrator()
+        {
+            HttpClient staff = await factory.SignIn("boss");
+            string id = Regex.Match(await staff.Page("/User/Roles?f0=Simon"), "href=\"/User/SetRole/([^\"]+)\"").Groups[1].Value;
+            HttpClient chairman = await factory.SignIn("petr");
+            Assert.Equal("/User/Roles", (await chairman.Submit("/User/SetRole/" + id, "/User/SetRole", ("ClientID", id), ("RoleName", "Klient"))).Location());
+            Assert.Contains("<td>Simon</td><td>Clen</td><td>Admin</td>", await staff.Page("/User/Roles?f0=Simon"));
+        }
+
+        [Fact]
         public async Task SortingReservationsByStartOrdersThemByDate()
         {
             HttpClient staff = await factory.SignIn("boss");

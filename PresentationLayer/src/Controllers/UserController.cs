@@ -379,7 +379,7 @@ namespace PresentationLayer.Controllers
         [Authorize(Roles = "Admin,Předseda")]
         public async Task<IActionResult> SetRole(Models.UserModels.ClientRole model)
         {
-            if (model.RoleName == "Admin" && !User.IsInRole("Admin"))
+            if ((model.RoleName == "Admin" || await _clientManagement.GetClientRole(model.ClientID) == "Admin") && !User.IsInRole("Admin"))
             {
                 return RedirectToAction("Roles", "User");
             }
