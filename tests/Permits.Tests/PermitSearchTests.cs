@@ -258,6 +258,7 @@ namespace Permits.Tests
             string wb = "WBT" + Guid.NewGuid().ToString("N").Substring(0, 8);
             var b = new Browser();
             await b.SignIn(NewEmployee("Police", wb), "Officer@2024");
+            Db.Scalar("INSERT INTO permit_terms (permit_app_no, conditions) VALUES ('APP-0003', '<i>Escort</i> ahead')");
             try
             {
                 Assert.Equal("/Pcheck/SearchPermit.aspx", b.Page);
@@ -265,6 +266,7 @@ namespace Permits.Tests
                 Assert.Equal("/Pcheck/Permit.aspx", b.Page);
                 Assert.Contains("Permit Number: EAC-EP1001", b.Html);
                 Assert.Contains("T 303 CCC, T 304 CCD", b.Html);
+                Assert.Contains("&lt;i&gt;Escort&lt;/i&gt; ahead", b.Html);     // a condition is shown as its text
 
                 await b.Post("btnSubmit", ("txtFullName", "Inspector Test"), ("txtTitle", ""));
                 Assert.Equal("", b.Alert);
@@ -279,6 +281,7 @@ namespace Permits.Tests
             }
             finally
             {
+                Db.Scalar("DELETE FROM permit_terms WHERE permit_app_no = 'APP-0003' AND conditions = '<i>Escort</i> ahead'");
                 await b.Get("Admin/Employee/Logout.aspx");
             }
         }

@@ -388,7 +388,7 @@ namespace PresentationLayer.Pcheck
                         Srn = ToRomanNumeral(i);
                         TERMS.Append("<table style='width: 100%;'><tr><td style='width: 5%;'></td>");
                         TERMS.Append("<td style='width: 3%;'>(" + Srn + ")</td>");
-                        TERMS.Append("<td style='width: 87%;'>" + t.Conditions + "</td>");
+                        TERMS.Append("<td style='width: 87%;'>" + HttpUtility.HtmlEncode(t.Conditions) + "</td>");
                         TERMS.Append("<td style='width: 5%;'></td></tr>");
                         TERMS.Append("<tr><td colspan='4' style='width: 100%; height: 20px;'></td></tr></table>");
                         i++;
