@@ -157,6 +157,9 @@ namespace Permits.Tests
                 await b.Get("Permit/" + page + ".aspx?pID=" + Id(app.Id));
                 Assert.Equal("/Permit/Dashboard.aspx", b.Page);
             }
+            object payment = Db.Scalar("INSERT INTO payment_table (application_no, receipt_no, response_code, status) VALUES (@n, '4711', '0', 'Passed'); SELECT LAST_INSERT_ID()", ("@n", app.No));
+            await b.Get("Permit/PaymentStatus1.aspx?pno=" + Id(payment));
+            Assert.Equal("/Permit/Dashboard.aspx", b.Page);
         }
 
         [Fact]

@@ -45,6 +45,11 @@ namespace PresentationLayer.Permit
 
                 Payment py = new Payment();
                 Payment py1 = py.GetPaymentDetails((int)pno);
+                NewPermit owner = py1 != null ? new NewPermit().GetPermitID(py1.Application_No) : null;
+                if (owner != null && owner.Transporter_ID.ToString() != Session["TID"].ToString())
+                {
+                    Response.Redirect("Dashboard.aspx");
+                }
                 if (py1 != null)
                 {
                     lblsta.Text = "<font color='black'>&nbsp;&gt;&gt;&nbsp;</font><a class='navigationbar' href='PaymentStatus.aspx?pno=" + Utility.GetEncryptedData(pno.ToString()) + "'>Payment Status</a>";
