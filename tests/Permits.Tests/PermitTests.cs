@@ -296,7 +296,7 @@ namespace Permits.Tests
             await b.Get("Permit/ViewApplication.aspx?pID=" + Id(own));
             Assert.Contains(no, b.Html);
 
-            foreach (string page in new[] { "ViewPermit", "ViewPermit1", "ViewApplication" })
+            foreach (string page in new[] { "ViewPermit", "ViewPermit1", "ViewApplication", "PermitSchedule", "Schedules", "UpdateSchedule", "VASchedules", "ViewSchedule" })
             {
                 await b.Get("Permit/" + page + ".aspx?pID=" + Id(id));
                 Assert.Equal("/Permit/Dashboard.aspx", b.Page);

@@ -39,6 +39,10 @@ namespace PresentationLayer.Permit
 
                 BusinessLayer.BusinessEntities.Transporter.NewPermit np = new NewPermit();
                 BusinessLayer.BusinessEntities.Transporter.NewPermit n = np.GePDetails(pID);
+                if (n != null && n.Transporter_ID.ToString() != Session["TID"].ToString())
+                {
+                    Response.Redirect("Dashboard.aspx");
+                }
 
                 if (n != null)
                 {
@@ -68,6 +72,11 @@ namespace PresentationLayer.Permit
                     if (!string.IsNullOrEmpty(Request.QueryString["pID"]))
                         pID = Convert.ToInt32(Convert.ToInt32(Utility.DecodeFrom64(Request.QueryString["pID"])));
 
+                    NewPermit owner = new NewPermit().GePDetails(pID);
+                    if (owner != null && owner.Transporter_ID.ToString() != Session["TID"].ToString())
+                    {
+                        Response.Redirect("Dashboard.aspx");
+                    }
                     if (pID > 0)
                     {
                         Schedule schedule = new Schedule();

@@ -32,6 +32,11 @@ namespace PresentationLayer.Permit
             {
                 pID = Convert.ToInt32(Convert.ToInt32(BusinessLayer.Common.Utility.DecodeFrom64(Request.QueryString["pID"])));
             }
+            BusinessLayer.BusinessEntities.Transporter.NewPermit owner = new BusinessLayer.BusinessEntities.Transporter.NewPermit().GePDetails(pID);
+            if (owner != null && owner.Transporter_ID.ToString() != Session["TID"].ToString())
+            {
+                Response.Redirect("Dashboard.aspx");
+            }
             if (!Page.IsPostBack)
             {
                 Master.lbl_User = Session["Contact"].ToString();

@@ -34,6 +34,11 @@ namespace PresentationLayer.Permit
             {
                 pID = Convert.ToInt32(Convert.ToInt32(Utility.DecodeFrom64(Request.QueryString["pID"])));
             }
+            NewPermit owner = new NewPermit().GePDetails(pID);
+            if (owner != null && owner.Transporter_ID.ToString() != Convert.ToString(Session["TID"]))
+            {
+                Response.Redirect("Dashboard.aspx");
+            }
             
             if (!Page.IsPostBack)
             {

@@ -37,6 +37,11 @@ namespace PresentationLayer.Permit
 
                 Master.lbl_User = Session["Contact"].ToString();
 
+                NewPermit owner = new NewPermit().GePDetails(pID);
+                if (owner != null && owner.Transporter_ID.ToString() != Session["TID"].ToString())
+                {
+                    Response.Redirect("Dashboard.aspx");
+                }
                 BusinessLayer.BusinessEntities.Transporter.Schedule sc = new Schedule();
 
                 BusinessLayer.BusinessEntities.Transporter.Schedule app = sc.GetAppNo(int.Parse(pID.ToString()));
