@@ -306,6 +306,30 @@ namespace Permits.Tests
         }
 
         [Fact]
+        public async Task A_download_serves_the_applications_own_drawing_and_no_other_file()
+        {
+            var b = await Transporter("Drawing Haulage");
+            var (id, no) = Db.NewApplication(email, "Approved for Payment");
+            Db.Scalar("UPDATE permit_apply SET cargo_drawings = @d, drawings_ct = 'application/pdf' WHERE application_no = @a", ("@d", no + "_drawing.pdf"), ("@a", id));
+            string folder = Path.Combine(Root, "PresentationLayer", "src", "Uploads", "Route");
+            File.WriteAllBytes(Path.Combine(folder, no + "_drawing.pdf"), Pdf);
+            File.WriteAllText(Path.Combine(folder, no + "_survey.txt"), "another survey");
+            try
+            {
+                string page = "Permit/ViewDownload.aspx?pID=" + Id(id) + "&type=" + Uri.EscapeDataString(Id("Route")) + "&file=";
+                await b.Get(page + Uri.EscapeDataString(Id(no + "_drawing.pdf")));
+                Assert.Equal(Pdf, b.Bytes);
+                await b.Get(page + Uri.EscapeDataString(Id(no + "_survey.txt")));
+                Assert.DoesNotContain("another survey", b.Html);
+            }
+            finally
+            {
+                File.Delete(Path.Combine(folder, no + "_drawing.pdf"));
+                File.Delete(Path.Combine(folder, no + "_survey.txt"));
+            }
+        }
+
+        [Fact]
         public async Task A_travel_schedule_of_an_approved_permit_is_added_changed_and_deleted()
         {
             var b = await Transporter("Schedule Haulage");

@@ -66,7 +66,7 @@ namespace PresentationLayer.Permit
             {
                 NewPermit obj = new NewPermit();
                 var amendkebs = obj.GePDetails(pID);
-                if (amendkebs != null && Convert.ToString(amendkebs.Transporter_ID) == Session["TID"].ToString())
+                if (amendkebs != null && Convert.ToString(amendkebs.Transporter_ID) == Session["TID"].ToString() && strFile == amendkebs.Cargo_Drawings)
                 {
                     string uploadsRoot = Path.GetFullPath(Server.MapPath("~/Uploads/"));
                     if (!uploadsRoot.EndsWith(Path.DirectorySeparatorChar.ToString()))
