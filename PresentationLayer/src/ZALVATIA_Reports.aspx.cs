@@ -22,9 +22,9 @@ namespace PresentationLayer
                 }   
                 if (!string.IsNullOrEmpty(Enc_UserID) && !string.IsNullOrEmpty(Enc_Password))
                 {
-                    if (Enc_UserID == "reports@portal.example")
+                    if (Enc_UserID == System.Web.Configuration.WebConfigurationManager.AppSettings["ReportsUserID"])
                     {
-                        if (Enc_Password == "<reports-password>")
+                        if (Enc_Password == System.Web.Configuration.WebConfigurationManager.AppSettings["ReportsPassword"])
                         {
                             Session["EPSMIS"] = txtEmail.Text;
                             Response.Redirect("RALRERIA/OptReports.aspx");
@@ -46,9 +46,9 @@ namespace PresentationLayer
         {
             if (Page.IsValid)
             {                
-                if (BusinessLayer.Common.Utility.DecodeFrom64(txtEmail.Text.Trim()) == "reports@portal.example")
+                if (BusinessLayer.Common.Utility.DecodeFrom64(txtEmail.Text.Trim()) == System.Web.Configuration.WebConfigurationManager.AppSettings["ReportsUserID"])
                 {
-                    if (BusinessLayer.Common.Utility.DecodeFrom64(txtPwd.Text) == "<reports-password>")
+                    if (BusinessLayer.Common.Utility.DecodeFrom64(txtPwd.Text) == System.Web.Configuration.WebConfigurationManager.AppSettings["ReportsPassword"])
                     {
                         Session["EPSMIS"] = txtEmail.Text;
                         Response.Redirect("RALRERIA/OptReports.aspx");
