@@ -135,6 +135,9 @@ namespace Permits.Tests
                                      "FROM access_rights WHERE designation = 'Weighbridge'") as string;
             Db.Scalar("DELETE FROM assign_screens WHERE designation = 'Weighbridge'");
             long Has(string screen) => Convert.ToInt64(Value("SELECT COUNT(*) FROM access_rights WHERE designation = 'Weighbridge' AND screen_name = @k", screen));
+            var anonymous = new Browser();
+            await anonymous.Get("Admin/UpdateScreens.aspx?desig=" + SiteFixture.Id("Weighbridge"));
+            Assert.Equal("/Default.aspx", anonymous.Page);
             var admin = await Browser.Admin();
             try
             {

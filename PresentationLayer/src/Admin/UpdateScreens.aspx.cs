@@ -15,6 +15,8 @@ namespace PresentationLayer.Admin
         private string desig = "";
         protected void Page_Load(object sender, EventArgs e)
         {
+            if (Session["AID"] == null)
+                Response.Redirect("~/Default.aspx");
             if ((!string.IsNullOrEmpty(Request.QueryString["desig"])))
             {
 
