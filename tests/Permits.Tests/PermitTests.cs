@@ -303,6 +303,13 @@ namespace Permits.Tests
             }
             await b.Get("Permit/UpdatePermit.aspx?pID=" + Id(Db.NewApplication(owner, "Return to Applicant").Id));
             Assert.Equal("/Permit/Dashboard.aspx", b.Page);
+
+            // nor is the owner's schedule shown or changed through his own application
+            object sno = Db.Scalar("INSERT INTO permit_schedule (application_no, travel_date, parking_place) SELECT permit_app_no, NOW(), 'Moshi depot' FROM permit_apply WHERE application_no = @a; SELECT LAST_INSERT_ID()", ("@a", id));
+            await b.Get("Permit/UpdateSchedule.aspx?sid=" + Id(sno) + "&pID=" + Id(own));
+            Assert.DoesNotContain("Moshi depot", b.Html);
+            await b.Post("btnReg", ("txtFDate", Day(6)), ("txtFrom", "Morogoro"), ("txtTo", "Dodoma"), ("txtTFrom", "06:00"), ("txtTTo", "11:00"), ("txtDistance", "260"), ("txtPlace", "Dodoma yard"));
+            Assert.Equal("Moshi depot", Db.Scalar("SELECT parking_place FROM permit_schedule WHERE sno = @s", ("@s", sno)));
         }
 
         [Fact]

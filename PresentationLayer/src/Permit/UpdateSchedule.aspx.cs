@@ -64,7 +64,7 @@ namespace PresentationLayer.Permit
                         lblsup.Text = "<font color='black'>" + "&nbsp;&gt;&gt;&nbsp;" + "</font>" + "<a class='navigationbar' href='UpdateSchedule.aspx?sid=" + Utility.GetEncryptedData(sid.ToString()) + "&pID=" + Utility.GetEncryptedData(pID.ToString()) + "'>Update Travel Schedule</a>";
                     }
 
-                    if (sc != null)
+                    if (sc != null && sc.Application_No == app.Application_No)
                     {
                         lblApp.Text = sc.Application_No;
 

@@ -25,7 +25,7 @@ namespace BusinessLayer.BusinessEntities.Transporter
 
         public void UpdateSchedule(Schedule s)
         {
-            DBHelper.Execute("UPDATE permit_schedule SET application_no = @application_no, travel_date = @travel_date, travel_from = @travel_from, travel_to = @travel_to, travel_time_from = @travel_time_from, travel_time_to = @travel_time_to, distance = @distance, parking_place = @parking_place, audit_by = @b, audit_date = NOW() WHERE sno = @id", "@application_no", s.Application_No, "@travel_date", s.Travel_Date, "@travel_from", s.Travel_From, "@travel_to", s.Travel_To, "@travel_time_from", s.Travel_Time_From, "@travel_time_to", s.Travel_Time_To, "@distance", s.Distance, "@parking_place", s.Parking_Place, "@b", s.AuditBy, "@id", s.SNO);
+            DBHelper.Execute("UPDATE permit_schedule SET application_no = @application_no, travel_date = @travel_date, travel_from = @travel_from, travel_to = @travel_to, travel_time_from = @travel_time_from, travel_time_to = @travel_time_to, distance = @distance, parking_place = @parking_place, audit_by = @b, audit_date = NOW() WHERE sno = @id AND application_no = @application_no", "@application_no", s.Application_No, "@travel_date", s.Travel_Date, "@travel_from", s.Travel_From, "@travel_to", s.Travel_To, "@travel_time_from", s.Travel_Time_From, "@travel_time_to", s.Travel_Time_To, "@distance", s.Distance, "@parking_place", s.Parking_Place, "@b", s.AuditBy, "@id", s.SNO);
         }
 
         public void DeleteSchedule(long sno, string applicationNo)
