@@ -157,6 +157,9 @@ namespace Permits.Tests
                 await b.Get("Permit/" + page + ".aspx?pID=" + Id(app.Id));
                 Assert.Equal("/Permit/Dashboard.aspx", b.Page);
             }
+            await b.Get("Permit/PermitFeeReturn1.aspx?pID=" + Id(app.Id) + "&vpc_TxnResponseCode=2");   // the card gateway's return
+            Assert.Equal("/Permit/Dashboard.aspx", b.Page);
+            Assert.Equal(0L, Convert.ToInt64(Db.Scalar("SELECT COUNT(*) FROM payment_table WHERE application_no = @n", ("@n", app.No))));
             object payment = Db.Scalar("INSERT INTO payment_table (application_no, receipt_no, response_code, status) VALUES (@n, '4711', '0', 'Passed'); SELECT LAST_INSERT_ID()", ("@n", app.No));
             await b.Get("Permit/PaymentStatus1.aspx?pno=" + Id(payment));
             Assert.Equal("/Permit/Dashboard.aspx", b.Page);

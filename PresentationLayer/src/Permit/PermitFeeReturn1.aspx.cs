@@ -103,6 +103,10 @@ namespace PresentationLayer.Permit
 
                 NewPermit apn = per.GetAppNo((int)pID);
                 NewPermit tpn = per.GetTPNo((int)pID);
+                if (Convert.ToInt64(tpn.Transporter_ID) != Convert.ToInt64(Session["TID"]))
+                {
+                    Response.Redirect("Dashboard.aspx");
+                }
 
                 string appno = apn.Permit_Application_No;
                 pay.ValidateAppno_Status(appno);
