@@ -285,7 +285,14 @@ namespace PresentationLayer.Admin
                             streamWriter1.Close();
                         }
 
-                        Alert1(this.Page, "Successfully Received Control No");
+                        if (m == "7101")
+                        {
+                            Alert1(this.Page, "Successfully Received Control No");
+                        }
+                        else
+                        {
+                            Alert1(this.Page, m + ": Control No Not Received");
+                        }
                     }
                     else  if (sin.ValidateInvoice(txtSearch.Text.Trim()))
                     {

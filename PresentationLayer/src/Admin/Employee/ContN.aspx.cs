@@ -270,7 +270,14 @@ namespace PresentationLayer.Admin.Employee
                         fs2.Close();
                     }
 
-                    Alert(this.Page, "Successfully Received Control No");                
+                    if (status == "7101")
+                    {
+                        Alert(this.Page, "Successfully Received Control No");
+                    }
+                    else
+                    {
+                        Alert1(this.Page, status + ": Control No Not Received");
+                    }
                 } 
 
                 else if (sin.ValidateInvoice(user.Text.Trim()))

@@ -296,7 +296,14 @@ namespace PresentationLayer.Admin.Employee
                             fs2.Close();
                         }
 
-                        Alert1(this.Page, "Successfully Received Control No");
+                        if (resp == "7101")
+                        {
+                            Alert1(this.Page, "Successfully Received Control No");
+                        }
+                        else
+                        {
+                            Alert1(this.Page, resp + ": Control No Not Received");
+                        }
 
                     }
                     else if (sin.ValidateInvoice(txtSearch.Text.Trim()))
