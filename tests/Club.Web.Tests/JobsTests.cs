@@ -179,7 +179,7 @@ namespace Club.Web.Tests
             Assert.Equal("/User/Roles", response.Location());
             Assert.Contains("<td>Tomas</td><td>Dvorak</td><td>Správce</td>", await staff.Page("/User/Roles?f0=Tomas"));
 
-            Assert.Equal("/User", (await staff.GetAsync("/User/Delete/" + id)).Location());
+            Assert.Equal("/User", (await staff.Submit("/User/Detail/" + id, "/User/Delete/" + id)).Location());
             Assert.DoesNotContain("<td>Tomas</td>", await staff.Page("/User/Roles?f0=Tomas"));
         }
 

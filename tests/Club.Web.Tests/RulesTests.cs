@@ -1,4 +1,9 @@
+using DataLayer;
+using DataLayer.Models;
+using Microsoft.AspNetCore.Identity;
+using Microsoft.Extensions.DependencyInjection;
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
@@ -116,8 +121,36 @@ namespace Club.Web.Tests
         public async Task DeletingAMissingReservationShowsTheErrorPage()
         {
             HttpClient member = await factory.SignIn("member");
-            string error = (await member.GetAsync("/Reservations/Delete/999999")).Location();
+            string error = (await member.Submit("/Reservations/CourtAvaibility", "/Reservations/Delete/999999")).Location();
             Assert.Contains("Rezervace s ID: 999999 nebyla v databázi nalezena", await member.Page(error));
+        }
+
+        [Fact]
+        public async Task DeletesRefuseAGetAndAPostWithoutTheAntiforgeryToken()
+        {
+            using IServiceScope scope = factory.Services.CreateScope();
+            DatabaseContext db = scope.ServiceProvider.GetRequiredService<DatabaseContext>();
+            User user = new User { UserName = "karolina", FirstName = "Karolina", LastName = "Clen", Email = "karolina@klub.cz", PhoneNumber = "777111333" };
+            Assert.True((await scope.ServiceProvider.GetRequiredService<UserManager<User>>().CreateAsync(user, ClubFactory.Password)).Succeeded);
+            News news = new News { Title = "Zruseno", Text = "Nic", Author = "Bohumil Clen", DateOfPublish = DateTime.Today };
+            Membership membership = new Membership { ClientID = user.Id, Type = new MembershipType { Name = "Rocni", Price = 3000, Validity = 365 },
+                Price = 3000, Start = DateTime.Today.AddDays(1), End = DateTime.Today.AddDays(366) };
+            Reservation reservation = new Reservation { ClientID = user.Id, Court = 1, Start = DateTime.Today.AddDays(58).AddHours(7), End = DateTime.Today.AddDays(58).AddHours(8) };
+            db.AddRange(news, membership, reservation);
+            db.SaveChanges();
+            int season = db.Seasons.First().ID;
+
+            HttpClient staff = await factory.SignIn("boss");
+            foreach (string url in new[] { "/News/Delete/" + news.ID, "/User/Delete/" + user.Id, "/Reservations/Delete/" + reservation.ID, "/Reservations/DeleteLongTerm/" + reservation.ID,
+                "/Membership/Delete/" + membership.ID, "/Membership/DeleteType/" + membership.MembershipTypeID, "/Season/Delete/" + season, "/Events/Delete/999999",
+                "/Application/Delete/999999?EventID=999999", "/Application/DeleteByClient?EventID=999999", "/Application/Create" })
+            {
+                Assert.Equal(HttpStatusCode.MethodNotAllowed, (await staff.GetAsync(url)).StatusCode);
+                Assert.Equal(HttpStatusCode.BadRequest, (await staff.PostAsync(url, new FormUrlEncodedContent(new Dictionary<string, string>()))).StatusCode);
+            }
+            db.ChangeTracker.Clear();
+            Assert.True(db.News.Any(n => n.ID == news.ID) && db.Users.Any(u => u.Id == user.Id) && db.Reservations.Any(r => r.ID == reservation.ID)
+                && db.Memberships.Any(m => m.ID == membership.ID) && db.MembershipTypes.Any(t => t.ID == membership.MembershipTypeID) && db.Seasons.Any(s => s.ID == season));
         }
 
         [Fact]

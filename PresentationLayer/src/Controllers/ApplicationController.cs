@@ -112,6 +112,8 @@ namespace PresentationLayer.Controllers
             return RedirectToAction("Index", "Events");
         }
 
+        [HttpPost]
+        [ValidateAntiForgeryToken]
         [Authorize(Roles = "Admin,Správce,Předseda")]
         public async Task<IActionResult> Create(EventApplication model)
         {
@@ -241,6 +243,8 @@ namespace PresentationLayer.Controllers
             return RedirectToAction(nameof(EventsController.DetailAdmin), "Events", new { id = application.EventID });
         }
 
+        [HttpPost]
+        [ValidateAntiForgeryToken]
         [Authorize(Roles = "Předseda,Admin,Správce")]
         public IActionResult Delete(int id, int EventID)
         {
@@ -248,6 +252,8 @@ namespace PresentationLayer.Controllers
             return RedirectToAction(nameof(EventsController.DetailAdmin), "Events", new { id = EventID });
         }
 
+        [HttpPost]
+        [ValidateAntiForgeryToken]
         public IActionResult DeleteByClient(int EventID)
         {
             string ClientID = _userManager.GetUserId(User);

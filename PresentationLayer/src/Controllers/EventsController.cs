@@ -87,6 +87,8 @@ namespace PresentationLayer.Controllers
             return RedirectToAction(nameof(EventsController.Index), "Events");
         }
 
+        [HttpPost]
+        [ValidateAntiForgeryToken]
         [Authorize(Roles = "Admin,Předseda")]
         public IActionResult Delete(int id)
         {

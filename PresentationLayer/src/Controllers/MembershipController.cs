@@ -187,6 +187,8 @@ namespace PresentationLayer.Controllers
             return RedirectToAction("Index", "Membership");
         }
 
+        [HttpPost]
+        [ValidateAntiForgeryToken]
         public IActionResult Delete(int id)
         {
             _membershipManagement.Delete(id.ToString());
@@ -301,6 +303,8 @@ namespace PresentationLayer.Controllers
             return RedirectToAction("Types", "Membership");
         }
 
+        [HttpPost]
+        [ValidateAntiForgeryToken]
         public IActionResult DeleteType(int id)
         {
             _membershipManagement.DeleteType(id.ToString());

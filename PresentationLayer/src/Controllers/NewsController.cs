@@ -145,6 +145,8 @@ namespace PresentationLayer.Controllers
             return RedirectToAction("Detail","News",new { id = model.ID});
         }
 
+        [HttpPost]
+        [ValidateAntiForgeryToken]
         [Authorize(Roles = "Admin,Správce,Předseda")]
         public IActionResult Delete(int id)
         {

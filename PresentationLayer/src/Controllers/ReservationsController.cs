@@ -273,6 +273,8 @@ namespace PresentationLayer.Controllers
         /// </summary>
         /// <param name="id">Reservation's id</param>
         /// <returns>Client reservations or all reservations based on client's role</returns>
+        [HttpPost]
+        [ValidateAntiForgeryToken]
         [Authorize]
         public IActionResult Delete(int id)
         {
@@ -329,6 +331,8 @@ namespace PresentationLayer.Controllers
         /// </summary>
         /// <param name="id">Reservation's id</param>
         /// <returns>Client reservations or all reservations based on client's role</returns>
+        [HttpPost]
+        [ValidateAntiForgeryToken]
         public IActionResult DeleteLongTerm(int id)
         {
             Reservation reservation = _reservationManagement.GetByID(id.ToString());

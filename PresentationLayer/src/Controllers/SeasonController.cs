@@ -140,6 +140,8 @@ namespace PresentationLayer.Controllers
         /// </summary>
         /// <param name="id">Season's id</param>
         /// <returns>Season view</returns>
+        [HttpPost]
+        [ValidateAntiForgeryToken]
         public IActionResult Delete(int id)
         {
             _seasonManagement.Delete(id.ToString());

@@ -90,6 +90,8 @@ namespace PresentationLayer.Controllers
         /// </summary>
         /// <param name="id">Client's id</param>
         /// <returns>Client view</returns>
+        [HttpPost]
+        [ValidateAntiForgeryToken]
         public async Task<IActionResult> Delete(string id)
         {
             var role = await _clientManagement.GetClientRole(id);
