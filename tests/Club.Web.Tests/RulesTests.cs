@@ -163,6 +163,9 @@ namespace Club.Web.Tests
             HttpClient staff = await factory.SignIn("boss");
             slot = (await staff.Json("/Reservations/GetData?date=" + Http.Day(7))).GetProperty("courtOne")[0];
             Assert.Equal("ReserveAdmin(\"8:00\",1)", slot.GetProperty("function").GetString());
+            string clients = await staff.Page("/User/GetClients");
+            Assert.Contains("\"firstName\":\"Olga\"", clients);
+            Assert.DoesNotMatch("(?i)passwordHash|securityStamp", clients);
         }
 
         [Fact]

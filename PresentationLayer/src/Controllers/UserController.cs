@@ -213,7 +213,7 @@ namespace PresentationLayer.Controllers
         {
             User client = _clientManagement.GetByID(id);
 
-            return Json(client);
+            return Json(client == null ? null : new { client.Id, client.UserName, client.FirstName, client.LastName, client.Email, client.PhoneNumber });
         }
 
         /// <summary>
@@ -223,7 +223,7 @@ namespace PresentationLayer.Controllers
         [HttpGet]
         public JsonResult GetClients()
         {
-            return Json(_clientManagement.GetAll());
+            return Json(_clientManagement.GetAll().Select(c => new { c.Id, c.UserName, c.FirstName, c.LastName, c.Email, c.PhoneNumber }));
         }
 
         /// <summary>
