@@ -46,6 +46,10 @@ namespace Club.Tests
 
             Assert.Equal("Ok", memberships.Create(new Membership { ClientID = member.Id, MembershipTypeID = type.ID, Price = 2000, Start = DateTime.Today.AddDays(1) }).Result);
             Assert.Equal("Ok", memberships.Create(new Membership { ClientID = member.Id, MembershipTypeID = type.ID, Price = 2000, Start = DateTime.Today.AddDays(150) }).Result);
+            const string closed = "Uživateli nelze nastavit členství, protože v tuto dobu není otevřená sezóna";
+            Assert.Equal(closed, memberships.Create(new Membership { ClientID = member.Id, MembershipTypeID = type.ID, Price = 2000, Start = DateTime.Today.AddDays(400) }).Result);
+            int first = memberships.GetClientMemeberships(member.Id).Min(m => m.ID);
+            Assert.Equal(closed, memberships.Edit(new Membership { ID = first, Client = member, ClientID = member.Id, MembershipTypeID = type.ID, Price = 2000, Start = DateTime.Today.AddDays(400) }).Result);
             Assert.Equal(new[] { season.End, next.End }, memberships.GetClientMemeberships(member.Id).OrderBy(m => m.Start).Select(m => m.End));
         }
 

@@ -64,8 +64,10 @@ namespace BusinessLayer.Implementations
             if (membershipType.AllSeasonValidity)
             {
                 // Picks the season that contains the membership start.
-                DateTime endOfSeason = _seasonRepository.Get().Where(s => s.Start <= membership.Start && s.End >= membership.Start).FirstOrDefault().End;
-                membership.End = endOfSeason;
+                Season season = _seasonRepository.Get().Where(s => s.Start <= membership.Start && s.End >= membership.Start).FirstOrDefault();
+                if (season == null)
+                    return "Uživateli nelze nastavit členství, protože v tuto dobu není otevřená sezóna";
+                membership.End = season.End;
             }
             else
             {
@@ -182,8 +184,10 @@ namespace BusinessLayer.Implementations
                 {
                     // As in Create, the season here is the one that contains the membership
                     // start.
-                    DateTime endOfSeason = _seasonRepository.Get().Where(s => s.Start <= membership.Start && s.End >= membership.Start).FirstOrDefault().End;
-                    membership.End = endOfSeason;
+                    Season season = _seasonRepository.Get().Where(s => s.Start <= membership.Start && s.End >= membership.Start).FirstOrDefault();
+                    if (season == null)
+                        return "Uživateli nelze nastavit členství, protože v tuto dobu není otevřená sezóna";
+                    membership.End = season.End;
                 }
                 else
                 {
