@@ -108,6 +108,8 @@ namespace TelviRo.Tests
                 Assert.Null(check.Error);
                 Assert.True(check.UpdatesAvailable);
                 Assert.Equal(new Version(99, 1, 0, 0), check.LatestVersion);
+                // The block frees itself just after it posts the check's answer; the user's click on Yes comes later.
+                Assert.True(SpinWait.SpinUntil(() => !updater.IsBusy, 30000));
 
                 var download = Wait<DownloadUpdatesCompletedEventArgs>(h => updater.DownloadUpdatesCompleted += h, () => updater.DownloadUpdatesAsync());
                 Assert.True(download.Error == null, download.Error?.ToString());
@@ -129,6 +131,8 @@ namespace TelviRo.Tests
                 var program = "TelviRoTests" + Guid.NewGuid().ToString("N");
 
                 Wait<CheckUpdatesCompletedEventArgs>(h => updater.CheckUpdatesCompleted += h, () => updater.CheckUpdatesAsync(new Version(1, 0), program));
+                // The block frees itself just after it posts the check's answer; the user's click on Yes comes later.
+                Assert.True(SpinWait.SpinUntil(() => !updater.IsBusy, 30000));
                 var download = Wait<DownloadUpdatesCompletedEventArgs>(h => updater.DownloadUpdatesCompleted += h, () => updater.DownloadUpdatesAsync());
 
                 Assert.IsType<InvalidDataException>(download.Error);
