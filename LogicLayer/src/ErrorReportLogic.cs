@@ -63,9 +63,9 @@ namespace LogicLayer
         {
             if (ReportErrorCompleted != null)
             {
-                // e.Result throws if the call failed, so a failed report reaches subscribers as an
-                // exception rather than as a reply.
-                ReportErrorCompleted(this, new ErrorReportEventArgs(e.Result));
+                // A failed call reaches subscribers as an unsuccessful report; e.Result is read only
+                // when there was no error, as it throws otherwise.
+                ReportErrorCompleted(this, new ErrorReportEventArgs(e.Error == null && e.Result));
             }
 
             // Closed only after subscribers have run.
