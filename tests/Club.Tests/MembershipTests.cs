@@ -34,6 +34,27 @@ namespace Club.Tests
         }
 
         [Fact]
+        public void AMembershipThatStartsBeforeAnotherAndEndsInsideItIsRefused()
+        {
+            using var club = new ClubServices();
+            User member = club.NewUser("prekryv");
+            var memberships = club.Get<IMembershipManagement>();
+            var type = new MembershipType { Name = "Měsíční", Price = 300, Validity = 30 };
+            memberships.CreateType(type);
+            DateTime start = DateTime.Today.AddDays(10);
+            Assert.Equal("Ok", memberships.Create(new Membership { ClientID = member.Id, MembershipTypeID = type.ID, Price = 300, Start = start }).Result);
+            Assert.Equal("Ok", memberships.Create(new Membership { ClientID = member.Id, MembershipTypeID = type.ID, Price = 300, Start = start.AddDays(40) }).Result);
+
+            const string collision = "Uživateli nelze nastavit členství, protože již má nastavéné členství na tuto dobu";
+            Assert.Equal(collision, memberships.Create(new Membership { ClientID = member.Id, MembershipTypeID = type.ID, Price = 300, Start = start.AddDays(-5) }).Result);
+            // Edited as the Edit page does it: the stored membership with a new start.
+            Membership later = memberships.GetByID(memberships.GetClientMemeberships(member.Id).Max(m => m.ID).ToString());
+            later.Start = start.AddDays(-5);
+            Assert.Equal(collision, memberships.Edit(later).Result);
+            Assert.Equal(new[] { start, start.AddDays(40) }, club.Get<DatabaseContext>().Memberships.AsNoTracking().Where(m => m.ClientID == member.Id).OrderBy(m => m.Start).Select(m => m.Start));
+        }
+
+        [Fact]
         public void ASeasonLongMembershipEndsWithTheSeasonItStartsIn()
         {
             using var club = new ClubServices();

@@ -42,15 +42,6 @@ namespace BusinessLayer.Implementations
             // The user found here is not used again in this method.
             User user = await _userManager.FindByIdAsync(membership.ClientID);
 
-            //Collision with users membership
-            Membership CollisionMembership = _membershipRepository.Get().Where(m => m.ClientID == membership.ClientID &&
-                         membership.Start >= m.Start && membership.Start <= m.End).FirstOrDefault();
-
-            // A new membership is rejected when its start falls on or between the start and end of
-            // one the same user already holds. Both ends count as inside.
-            if (CollisionMembership != null)
-                return "Uživateli nelze nastavit členství, protože již má nastavéné členství na tuto dobu";
-
             //Set state of membership: Active when it starts today, Waiting when it starts later
             if (membership.Start.ToShortDateString() != DateTime.Now.ToShortDateString())
                 membership.State = Membership.MembershipState.Waiting;
@@ -76,6 +67,15 @@ namespace BusinessLayer.Implementations
                 DateTime end = membership.Start.AddDays(membershipType.Validity);
                 membership.End = end;
             }
+
+            //Collision with users membership
+            Membership CollisionMembership = _membershipRepository.Get().Where(m => m.ClientID == membership.ClientID &&
+                         membership.Start <= m.End && membership.End >= m.Start).FirstOrDefault();
+
+            // A new membership is rejected when its time from start to end overlaps that of one the
+            // same user already holds. Both ends count as inside.
+            if (CollisionMembership != null)
+                return "Uživateli nelze nastavit členství, protože již má nastavéné členství na tuto dobu";
 
             // Save failures become a message instead of an exception, so the caller must check the
             // returned string.
@@ -163,13 +163,6 @@ namespace BusinessLayer.Implementations
             if (await _userManager.IsInRoleAsync(membership.Client, "Admin"))
                 return MembershipErrors.ClientNotFound(membership.ClientID);
 
-            //Collision with users membership
-            Membership CollisionMembership = _membershipRepository.Get().Where(m => m.ClientID == membership.ClientID &&
-                         membership.Start >= m.Start && membership.Start <= m.End && m.ID != membership.ID).FirstOrDefault();
-
-            if (CollisionMembership != null)
-                return "Uživateli nelze nastavit členství, protože již má nastavéné členství na tuto dobu";
-
             // An ID that is not stored is not updated, yet the method still returns "Ok".
             if (_membershipRepository.GetByID(membership.ID.ToString()) != null)
             {
@@ -195,6 +188,13 @@ namespace BusinessLayer.Implementations
 
                     membership.End = end;
                 }
+
+                //Collision with users membership
+                Membership CollisionMembership = _membershipRepository.Get().Where(m => m.ClientID == membership.ClientID &&
+                             membership.Start <= m.End && membership.End >= m.Start && m.ID != membership.ID).FirstOrDefault();
+
+                if (CollisionMembership != null)
+                    return "Uživateli nelze nastavit členství, protože již má nastavéné členství na tuto dobu";
                 try
                 {
                     _membershipRepository.Update(membership);
