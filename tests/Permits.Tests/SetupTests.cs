@@ -242,6 +242,13 @@ namespace Permits.Tests
                 await b.Post("btnSubmit", new[] { ("txtFrom", (from + 400).ToString()), ("txtTo", (from + 900).ToString()), ("txtOver", "20"), ("txtFDate", "2039-04-01") });
                 Assert.Equal("New GVM overload successfully added", b.Alert);
                 Assert.Equal(12.5m, Convert.ToDecimal(Db.Scalar("SELECT charge_amount FROM overload_gvm WHERE over_weight_from = @f", ("@f", from))));
+
+                // a fee no ticket names is deleted
+                await b.Get("Admin/SetupOLGVM.aspx");
+                await b.Select(from.ToString());
+                await b.Post("btnDelete");
+                Assert.Equal("GVM overload weight successfully deleted", b.Alert);
+                Assert.Equal(0L, Long(Db.Scalar("SELECT COUNT(*) FROM overload_gvm WHERE over_weight_from = @f", ("@f", from))));
             }
             finally
             {

@@ -175,6 +175,7 @@ namespace PresentationLayer.Admin
                     else
                     {
                         objOver.Over_Gvm_Charg_Sno = oid;
+                        objOver.DeleteGVMOverload((int)oid);
                         Alert(this.Page, "GVM overload weight successfully deleted");
                     }
 

@@ -21,6 +21,11 @@ namespace BusinessLayer.BusinessEntities.Admin
             DBHelper.Execute("INSERT INTO overload_gvm (over_weight_from, over_weight_to, currency_code, charge_amount, effective_date, audit_by, audit_date) VALUES (@over_weight_from, @over_weight_to, @currency_code, @charge_amount, @effective_date, @audit_by, NOW())", "@over_weight_from", x.Over_Weight_From, "@over_weight_to", x.Over_Weight_To, "@currency_code", x.Currency_Code, "@charge_amount", x.Charge_Amount, "@effective_date", x.Effective_Date, "@audit_by", x.AuditBy);
         }
 
+        public void DeleteGVMOverload(int id)
+        {
+            DBHelper.Execute("DELETE FROM overload_gvm WHERE over_gvm_charg_sno = @key", "@key", id);
+        }
+
         public OverloadGVM EGVMOverload(int id)
         {
             return DBHelper.One<OverloadGVM>("SELECT t.over_gvm_charg_sno AS `Over_Gvm_Charg_Sno`, t.over_weight_from AS `Over_Weight_From`, t.over_weight_to AS `Over_Weight_To`, t.currency_code AS `Currency_Code`, t.charge_amount AS `Charge_Amount`, t.effective_date AS `Effective_Date` FROM overload_gvm t WHERE t.over_gvm_charg_sno = @key", "@key", id);

@@ -180,6 +180,7 @@ namespace PresentationLayer.Admin.Employee
                     else
                     {
                         og.Over_Gvm_Charg_Sno = SNO;
+                        og.DeleteGVMOverload((int)SNO);
                         Alert(this.Page, "GVM overload weight successfully deleted");
                     }
                 }
