@@ -324,6 +324,26 @@ namespace Permits.Tests
         }
 
         [Fact]
+        public async Task Admin_deletes_an_employee_and_the_mail_server_settings_stay()
+        {
+            string u = Unique(), email = NewEmployee(u, "Clerk" + u, 0);
+            object smtp = Db.Scalar("SELECT COUNT(*) FROM smtp_settings");
+            var admin = await Browser.Admin();
+            try
+            {
+                await admin.Get("Admin/SetupUser.aspx");
+                await admin.Select("Person " + u);
+                await admin.Post("btnDelete");
+                Assert.Equal(0L, Convert.ToInt64(Value("SELECT COUNT(*) FROM emp_details WHERE email_id = @k", email)));
+                Assert.Equal(smtp, Db.Scalar("SELECT COUNT(*) FROM smtp_settings"));
+            }
+            finally
+            {
+                Db.Scalar("DELETE FROM emp_details WHERE email_id = @e", ("@e", email));
+            }
+        }
+
+        [Fact]
         public async Task Police_user_gets_his_region_station_and_weighbridge_and_signs_in_to_the_permit_check()
         {
             string u = Unique(), email = "p" + u + "@ministry.example";
@@ -342,6 +362,11 @@ namespace Permits.Tests
                 Assert.Equal("/Pcheck/SearchPermit.aspx", police.Page);
                 Assert.Contains("Dar es Salaam: Kimara: Kimara Weighbridge", police.Html);
                 await police.Get("Admin/Employee/Logout.aspx");
+
+                await admin.Get("Admin/SetupWP.aspx");
+                await admin.Select("P-" + u);
+                await admin.Post("btnDelete");
+                Assert.Equal(0L, Convert.ToInt64(Value("SELECT COUNT(*) FROM emp_details WHERE email_id = @k", email)));
             }
             finally
             {

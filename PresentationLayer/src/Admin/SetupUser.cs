@@ -337,8 +337,8 @@ namespace PresentationLayer.Admin
             }
             if (!check)
             {
-                S_SMTP objSupplier = new S_SMTP();
-                objSupplier.DeleteSMTP(CheckedID);
+                UserDetails objud = new UserDetails();
+                objud.DeleteUser(CheckedID);
             }
             else
             {

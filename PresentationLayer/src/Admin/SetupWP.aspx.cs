@@ -330,8 +330,8 @@ namespace PresentationLayer.Admin
 
                 if (!Not_Selected)
                 {                   
-                        S_SMTP SMTP = new S_SMTP();
-                        SMTP.DeleteSMTP(empid);
+                        UserDetails UD = new UserDetails();
+                        UD.DeleteUser(empid);
                 }
                 else
                 {

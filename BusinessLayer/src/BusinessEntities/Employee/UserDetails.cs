@@ -181,6 +181,11 @@ namespace BusinessLayer.BusinessEntities.Employee
                 "@r", ud.Region_ID, "@rn", ud.Region_Name, "@ws", ud.WBS_ID, "@wsn", ud.WBS_Name, "@wb", ud.WB_ID, "@wbn", ud.WB_Name);
         }
 
+        public void DeleteUser(long id)
+        {
+            DBHelper.Execute("DELETE FROM emp_details WHERE emp_details_id = @id", "@id", id);
+        }
+
         /// <summary>True when any employee (active or not) has this e-mail.</summary>
         public bool IsAuthenticated_User(string email)
         {

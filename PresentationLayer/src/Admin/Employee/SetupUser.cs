@@ -389,8 +389,8 @@ namespace PresentationLayer.Admin.Employee
             }
             if (!check)
             {
-                S_SMTP objSupplier = new S_SMTP();
-                objSupplier.DeleteSMTP(CheckedID);
+                UserDetails objud = new UserDetails();
+                objud.DeleteUser(CheckedID);
             }
             else
             {

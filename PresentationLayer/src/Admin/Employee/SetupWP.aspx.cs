@@ -390,8 +390,8 @@ namespace PresentationLayer.Admin.Employee
 
             if (!flag)
             {
-                S_SMTP smtp = new S_SMTP();
-                smtp.DeleteSMTP(Emp_Details_ID);
+                UserDetails emp = new UserDetails();
+                emp.DeleteUser(Emp_Details_ID);
             }
             else
             {
