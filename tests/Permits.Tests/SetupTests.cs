@@ -117,6 +117,12 @@ namespace Permits.Tests
                 Assert.Equal("Number of days successfully added", b.Alert);
                 Assert.Equal(2L, Long(Db.Scalar("SELECT audit_by FROM permit_days WHERE valid_days = @d", ("@d", days))));
 
+                // his rights on the overload fee screens let him delete
+                await b.Get("Admin/Employee/SetupOLA.aspx");
+                Assert.Contains("btnDelete", b.Html);
+                await b.Get("Admin/Employee/SetupOLGVM.aspx");
+                Assert.Contains("btnDelete", b.Html);
+
                 // the ALC may add and change cargo names but not delete them
                 await b.Get("Admin/Employee/SetupCargo.aspx");
                 Assert.Contains("btnSubmit", b.Html);

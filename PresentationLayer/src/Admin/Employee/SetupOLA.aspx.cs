@@ -53,7 +53,7 @@ namespace PresentationLayer.Admin.Employee
                     }
                     if (ONEScreen.Delete == "Y")
                     {
-                        btnDelete.Visible = false;
+                        btnDelete.Visible = true;
                     }
                     else
                     {
