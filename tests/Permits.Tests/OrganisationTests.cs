@@ -375,6 +375,29 @@ namespace Permits.Tests
         }
 
         [Fact]
+        public async Task Police_user_is_added_while_no_mail_server_is_set_up()
+        {
+            string u = Unique(), email = "p" + u + "@ministry.example";
+            object live = Db.Scalar("SELECT GROUP_CONCAT(sno) FROM smtp_settings WHERE history IS NULL OR history != 'yes'");
+            var admin = await Browser.Admin();
+            try
+            {
+                Db.Scalar("UPDATE smtp_settings SET history = 'yes' WHERE FIND_IN_SET(sno, @s)", ("@s", live));
+                await admin.Get("Admin/SetupWP.aspx");
+                await admin.Post("ddlRegion", ("ddlRegion", "1"));
+                await admin.Post("ddlWBS", ("ddlWBS", "1"));
+                await admin.Post("btnSubmit", ("txtEmpno", "P-" + u), ("txtFullName", "Police Officer"), ("ddlDesignation", "Police"), ("txtEmailID", email),
+                    ("txtPwd", "Welcome@1"), ("txtConfirm", "Welcome@1"), ("txtWork", Mobile()), ("ddlWB", "WB01"));
+                Assert.Equal(1L, Convert.ToInt64(Value("SELECT COUNT(*) FROM emp_details WHERE email_id = @k", email)));
+            }
+            finally
+            {
+                Db.Scalar("UPDATE smtp_settings SET history = NULL WHERE FIND_IN_SET(sno, @s)", ("@s", live));
+                Db.Scalar("DELETE FROM emp_details WHERE email_id = @e", ("@e", email));
+            }
+        }
+
+        [Fact]
         public async Task Desk_is_handed_to_another_employee_from_today_and_taken_back()
         {
             string u = Unique();

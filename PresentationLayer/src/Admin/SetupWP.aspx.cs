@@ -128,9 +128,9 @@ namespace PresentationLayer.Admin
                         }
 
                         msg.IsBodyHtml = true;
+                        UD.AddUser(UD);
                         client.Send(msg);
 
-                        UD.AddUser(UD);
                         Alert(this.Page, "New user successfully added");
                     }
                 }

@@ -138,8 +138,8 @@ namespace PresentationLayer.Admin.Employee
                         }
 
                         mailMessage.IsBodyHtml = true;
-                        smtpClient.Send(mailMessage);
                         emp.AddUser(emp);
+                        smtpClient.Send(mailMessage);
                         Alert(this.Page, "New user successfully added");
                     }
 
