@@ -95,6 +95,12 @@ namespace Permits.Tests
             Assert.Contains(sms, m => m.Contains("To: 255700001100") && m.Contains("waiting on your desk"));
             Assert.Contains(sms, m => m.Contains("To: +255754000012") && m.Contains("your permit will be issued shortly"));
 
+            // a reload of the gateway's return address records nothing again
+            await b.Get("Permit/PermitFeeReturn1.aspx?pID=" + Id(app.Id) + "&vpc_Amount=" + (long)(app.Fee * Rate) + "00&vpc_Card=VC&vpc_Message=Approved&vpc_ReceiptNo=" + receipt +
+                "&vpc_TransactionNo=" + receipt + "&vpc_TxnResponseCode=0");
+            Assert.Equal(1L, Convert.ToInt64(Db.Scalar("SELECT COUNT(*) FROM payment_table WHERE application_no = @n AND status = 'Passed'", ("@n", app.No))));
+            Assert.Equal(1L, Convert.ToInt64(Db.Scalar("SELECT COUNT(*) FROM permit_details WHERE application_no = @n", ("@n", app.No))));
+
             // a paid application is not offered for payment again
             await b.Get("Permit/PayOptions.aspx?pID=" + Id(app.Id));
             Assert.Equal("/Permit/Dashboard.aspx", b.Page);

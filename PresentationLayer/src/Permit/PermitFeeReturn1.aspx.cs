@@ -103,7 +103,7 @@ namespace PresentationLayer.Permit
 
                 NewPermit apn = per.GetAppNo((int)pID);
                 NewPermit tpn = per.GetTPNo((int)pID);
-                if (Convert.ToInt64(tpn.Transporter_ID) != Convert.ToInt64(Session["TID"]))
+                if (tpn.Status != "Approved for Payment" || Convert.ToInt64(tpn.Transporter_ID) != Convert.ToInt64(Session["TID"]))
                 {
                     Response.Redirect("Dashboard.aspx");
                 }
