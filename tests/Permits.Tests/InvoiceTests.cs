@@ -370,6 +370,7 @@ namespace Permits.Tests
                 await b.Get("Admin/RALRERIAInsert.aspx");
                 Assert.Equal("Register Ltd", Db.Scalar("SELECT ms FROM mis_olp WHERE permit_application_no = @n", ("@n", a.No)));
                 Assert.Equal("T 713 XYZ", Db.Scalar("SELECT truckregno FROM mis_olp WHERE permit_application_no = @n", ("@n", a.No)));
+                Assert.Equal(150m, Db.Scalar("SELECT c.usd FROM mis_olpc c JOIN mis_olp o ON o.sno = c.permitid WHERE o.permit_application_no = @n", ("@n", a.No)));
             }
             finally
             {

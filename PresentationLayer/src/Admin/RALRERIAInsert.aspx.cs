@@ -306,6 +306,7 @@ namespace PresentationLayer.Admin
                                     _MOC.ERVDate = _Invoice1.Submit_Date;
 
                                     _MOC.CreatedBy = (int)_User.Emp_Details_ID;
+                                    _MOC.AddMIS_OLPC(_MOC);
                                 }
                             }
                         }

@@ -1028,6 +1028,24 @@ CREATE TABLE IF NOT EXISTS mis_olp (
   grossweight BIGINT
 );
 
+-- The fees and escorts of an entry of that register (MIS_OLPC).
+CREATE TABLE IF NOT EXISTS mis_olpc (
+  sno BIGINT AUTO_INCREMENT PRIMARY KEY,
+  permitid BIGINT,
+  trafficpolice VARCHAR(50),
+  vehicles VARCHAR(50),
+  vehicleregno VARCHAR(500),
+  regno VARCHAR(500),
+  tzs DECIMAL(14,2),
+  usd DECIMAL(14,2),
+  abnormalpermitno INT,
+  feeofusd DECIMAL(14,2),
+  feeoftzs DECIMAL(14,2),
+  ervno INT,
+  ervdate DATETIME NULL,
+  createdby INT
+);
+
 -- Escort vehicles and prime-mover documents of applications (EVRegistration, HorseRegistration).
 CREATE TABLE IF NOT EXISTS escort_vehicle_details (
   sno BIGINT AUTO_INCREMENT PRIMARY KEY,

@@ -1,4 +1,5 @@
 using System;
+using BusinessLayer.Common;
 
 namespace BusinessLayer.BusinessEntities.Admin
 {
@@ -18,5 +19,14 @@ namespace BusinessLayer.BusinessEntities.Admin
         public int ERVNO { get; set; }
         public DateTime ERVDate { get; set; }
         public int CreatedBy { get; set; }
+
+        /// <summary>Stores the charges of a register entry.</summary>
+        public void AddMIS_OLPC(MIS_OLPC x)
+        {
+            DBHelper.Execute("INSERT INTO mis_olpc (permitid, trafficpolice, vehicles, vehicleregno, regno, tzs, usd, abnormalpermitno, feeofusd, feeoftzs, ervno, ervdate, createdby) "
+                + "VALUES (@p, @tp, @v, @vr, @r, @tzs, @usd, @ap, @fu, @ft, @e, @ed, @cb)",
+                "@p", x.PermitID, "@tp", x.TrafficPolice, "@v", x.Vehicles, "@vr", x.VehicleRegNo, "@r", x.RegNo, "@tzs", x.TZS, "@usd", x.USD, "@ap", x.AbnormalPermitNO,
+                "@fu", x.FeeOfUSD, "@ft", x.FeeOfTZS, "@e", x.ERVNO, "@ed", x.ERVDate, "@cb", x.CreatedBy);
+        }
     }
 }
