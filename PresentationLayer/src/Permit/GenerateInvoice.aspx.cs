@@ -546,9 +546,12 @@ namespace PresentationLayer.Permit
                         }
                     }
                 }
-                catch
+                catch (System.Threading.ThreadAbortException)
                 {
-
+                }
+                catch (Exception exc)
+                {
+                    Response.Write(exc.Message);
                 }
 
             }
