@@ -239,7 +239,7 @@ namespace PresentationLayer.Permit
                 lbloff.Text = "Name of Originating officer: " + HttpUtility.HtmlEncode(Convert.ToString(permit.Examined));
                 if (permit.Truck_No != null)
                 {
-                    lbloff1.Text = "Authorizing Officer: " + HttpUtility.HtmlEncode(Convert.ToString(permit.Truck_No));
+                    lbloff1.Text = "Authorizing Officer: " + HttpUtility.HtmlEncode(Convert.ToString(permit.Authorized));
                 }
                 else
                 {
