@@ -31,22 +31,11 @@ namespace Club.Tests
             Membership stored = memberships.GetClientMemeberships(member.Id).Single();
             Assert.Equal(start.AddDays(30), stored.End);
             Assert.Equal(Membership.MembershipState.Waiting, stored.State);
-        }
 
-        [Fact]
-        public void AMembershipThatStartsBeforeAnotherAndEndsInsideItIsRefused()
-        {
-            using var club = new ClubServices();
-            User member = club.NewUser("prekryv");
-            var memberships = club.Get<IMembershipManagement>();
-            var type = new MembershipType { Name = "Měsíční", Price = 300, Validity = 30 };
-            memberships.CreateType(type);
-            DateTime start = DateTime.Today.AddDays(10);
-            Assert.Equal("Ok", memberships.Create(new Membership { ClientID = member.Id, MembershipTypeID = type.ID, Price = 300, Start = start }).Result);
-            Assert.Equal("Ok", memberships.Create(new Membership { ClientID = member.Id, MembershipTypeID = type.ID, Price = 300, Start = start.AddDays(40) }).Result);
-
+            // One that starts before a held membership and ends inside it overlaps too, created or edited.
             const string collision = "Uživateli nelze nastavit členství, protože již má nastavéné členství na tuto dobu";
             Assert.Equal(collision, memberships.Create(new Membership { ClientID = member.Id, MembershipTypeID = type.ID, Price = 300, Start = start.AddDays(-5) }).Result);
+            Assert.Equal("Ok", memberships.Create(new Membership { ClientID = member.Id, MembershipTypeID = type.ID, Price = 300, Start = start.AddDays(40) }).Result);
             // Edited as the Edit page does it: the stored membership with a new start.
             Membership later = memberships.GetByID(memberships.GetClientMemeberships(member.Id).Max(m => m.ID).ToString());
             later.Start = start.AddDays(-5);
