@@ -463,7 +463,7 @@ namespace PresentationLayer.Permit
                         cell21.VerticalAlignment = PdfPCell.ALIGN_CENTER;
                         PdfPCell cell22 = new PdfPCell();
                         cell22.BorderColor = BaseColor.White;
-                        cell22.AddElement(new Paragraph("Invoice No : " + ii.SNO, font2));
+                        cell22.AddElement(new Paragraph("Invoice No : " + (ii != null ? Convert.ToString(ii.SNO) : ""), font2));
                         cell22.AddElement(new Paragraph("Application No : " + appno, font2));
                         cell22.AddElement(new Paragraph("Payments to be made against A/c No : 0000000000000", font2));
                         cell22.AddElement(new Paragraph("Mode of Payment : " + card, font2));
